@@ -1,0 +1,41 @@
+using System.Runtime.InteropServices;
+using Microsoft.Xna.Framework;
+
+[StructLayout(LayoutKind.Sequential)]
+public struct BillboardParticle
+{
+    public int lifetime;
+    public int age;
+    public float scale;
+    public Vector3 anchor;
+    public Matrix billboard;
+    /// <summary>
+    /// Scale and the billboard matrix keep their previous values.
+    /// </summary>
+    public void Reset()
+    {
+        this.lifetime = 0;
+        this.age = 0;
+        this.anchor = Vector3.Zero;
+    }
+
+    public void Spawn(int p, Vector3 r, float x)
+    {
+        this.lifetime = p;
+        this.anchor = r;
+        this.age = 0;
+        this.scale = 1f;
+    }
+
+    public void Update()
+    {
+        // Once lifetime reaches zero, age stops advancing and the billboard matrix stops being
+        // updated.
+        if (this.lifetime > 0)
+        {
+            this.age++;
+            this.lifetime--;
+            this.billboard = Matrix.CreateBillboard(Vector3.Transform(this.anchor, MainGame2.arl.eid), MainGame2.arl.eim, MainGame2.arl.eio, (Vector3?)(MainGame2.arl.eig.Translation - MainGame2.arl.eim));
+        }
+    }
+}

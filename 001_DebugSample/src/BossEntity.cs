@@ -1,0 +1,683 @@
+using System;
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+
+using CustomModelAnimation;
+
+/// <summary>
+/// Player craft state, updated each frame. Health caps at 100 and regenerates slowly, the Take*Hit
+/// methods apply damage, and HandleInput keeps the craft inside the screen margins.
+/// </summary>
+public sealed class BossEntity
+{
+    //Player Graphics
+    public AnimatedModel bossModel;
+    public AnimatedModel auxModel;
+    public ModelAnimationClip animationClip;
+    public Matrix boneTransform;
+    public ModelBone currentBone;
+    public Texture2D baseTexture, altTexture;
+
+    //Player Attributes
+    public Vector3 moveOffset, worldPosition;
+
+    public Vector3 projectedPosition, screenPoint;
+    public Vector2 screenAnchor;
+    public Vector3 anchorPosition;
+
+    //Player Stats
+    public int health;
+
+    //Player Movement
+    public float tiltAngle;
+
+    public int frameCounter;
+
+    //Player Damage Timer
+    public int cooldown;
+    public Vector3 position;
+
+    public HermiteCurveEffect[] projectiles;
+
+    /// <summary>
+    /// Health 100 matches the cap in UpdateBoss. A cooldown of 0 lets the first hit land. The
+    /// (-2,0,0) offset is the same one ResetState and HandleInput restore.
+    /// </summary>
+    public BossEntity()
+    {
+        health = 100;
+        cooldown = 0;
+        moveOffset = new Vector3(-2, 0, 0);
+        frameCounter = 0;
+        // Exactly 40 slots. UpdateBoss and SpawnProjectile both loop to the literal 40, so
+        // changing the size means changing all three places.
+        projectiles = new HermiteCurveEffect[40];
+        for (int i = 0; i < 40; i++) projectiles[i].Reset();
+    }
+
+    public void LoadContent(ContentManager Content)
+    {
+        //Player Model Initialize
+        bossModel = new AnimatedModel();
+        bossModel.Asset = Content.Load<Model>(StringResolver.DecodeString(1182620180));
+        bossModel.LoadModel(0);
+        baseTexture = Content.Load<Texture2D>(StringResolver.DecodeString(1182641109));
+        altTexture = Content.Load<Texture2D>(StringResolver.DecodeString(1182641140));
+    }
+    /// <summary>
+    /// Restores the constructor values but leaves projectiles, tiltAngle and the loaded content as
+    /// they are.
+    /// </summary>
+    public void ResetState()
+    {
+        health = 100;
+        cooldown = 0;
+        moveOffset = new Vector3(-2, 0, 0);
+        frameCounter = 0;
+    }
+
+    public void UpdateBoss()
+    {
+        MainGame2.abn = 33;
+        // The counter is incremented before the modulo checks, so the first call sees 1.
+        frameCounter++;
+        // This condition picks the slower of two regeneration tables. NORMAL gives +1 every 180
+        // frames, and only while health is 1..19. Other non-challenge arenas give +1 every 240
+        // frames up to 100. CHALLENGE gets none here.
+        if (MainGame2.aah && MainGame2.ard.ks < 105)
+        {
+            if (MainGame2.ArenaSelection != StageGroup.CHALLENGE)
+            {
+                if (MainGame2.ArenaSelection == StageGroup.NORMAL)
+                {
+                    if (health > 0 && health < 20 && frameCounter % 180 == 0) health++;
+                }
+                else
+                {
+                    if (health > 0 && health < 100 && frameCounter % 240 == 0) health++;
+                }
+            }
+            // This BOSS4 bonus applies in every arena. Remainder 1 never coincides with the
+            // multiples of 180, 240, 120 or 200 used by the other ticks.
+            if (health > 0 && MainGame2.CurrentStage == LevelId.BOSS4 && MainGame2.ajt >= 1 && frameCounter % 60 == 1) health++;
+        }
+        else
+        {
+            // This is the faster table: 120 and 200 frames, and 50 for BOSS4.
+            if (MainGame2.ArenaSelection != StageGroup.CHALLENGE)
+            {
+                if (MainGame2.ArenaSelection == StageGroup.NORMAL)
+                {
+                    if (health > 0 && health < 20 && frameCounter % 120 == 0) health++;
+                }
+                else
+                {
+                    if (health > 0 && health < 100 && frameCounter % 200 == 0) health++;
+                }
+            }
+            if (health > 0 && MainGame2.CurrentStage == LevelId.BOSS4 && MainGame2.ajt >= 1 && frameCounter % 50 == 1) health++;
+        }
+        // The cap comes after all regeneration because the BOSS4 tick can take 100 to 101.
+        if (health > 100) health = 100;
+        // Health 0 is excluded, so a destroyed craft is not refilled.
+        if (MainGame2.abg && MainGame2.DebugMode && health < 20 && health != 0) health = 100;
+        bossModel.Advance();
+        // This drain runs after the cap, so nothing here stops health going below 0.
+        if (MainGame2.zx && MainGame2.app % 100 == 1) health--;
+
+        worldPosition = Vector3.Transform(Vector3.Transform(MainGame2.aqu.moveOffset * 4.6f, MainGame2.arl.eht), MainGame2.arl.eid);
+        // Scale stays 0 when moveOffset.X is exactly 0. Example: with egx.bhb = -10, ehm.bhb = 75
+        // and X > 0, scale = 2.7 + 0.5 + 0.5 = 3.7. With egx.bhb = 10, ehm.bhb = 65 and X < 0,
+        // scale = 1 + 1 + 0 = 2.
+        float scale = 0;
+        if (MainGame2.arl.egx.bhb <= 0)
+        {
+            if (MainGame2.aqu.moveOffset.X < 0) scale = 2.7f;
+            if (MainGame2.aqu.moveOffset.X > 0) scale = 2.7f + MainGame2.arl.egx.bhb * -0.05f + (MainGame2.arl.ehm.bhb - 65) * 0.05f;
+        }
+        else
+        {
+            if (MainGame2.aqu.moveOffset.X > 0) scale = 2.7f;
+            if (MainGame2.aqu.moveOffset.X < 0) scale = 1 + MainGame2.arl.egx.bhb * 0.1f + (MainGame2.arl.ehm.bhb - 65) * 0.05f;
+        }
+        Vector3 newPlayerPosition = Vector3.Transform(MainGame2.aqu.moveOffset * scale, MainGame2.arl.eht);
+        Vector3 screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.arl.eid));
+        // Steps of 2 units, with at most 6 adjustments per frame, since the loop breaks when
+        // attempts reaches 6.
+        int attempts = 0;
+        while (Vector2.Distance(MainGame2.aqu.screenAnchor, new Vector2(screenPosition.X, screenPosition.Y)) > 100 * MainGame2.ScreenScale)
+        {
+            if (screenPosition.X > MainGame2.aqu.screenAnchor.Y) newPlayerPosition.X = newPlayerPosition.X - 2;
+            else newPlayerPosition.X = newPlayerPosition.X + 2;
+            screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.arl.eid));
+            attempts++;
+            if (attempts > 5) break;
+        }
+        projectedPosition = Vector3.Transform(newPlayerPosition, MainGame2.arl.eid);
+
+        worldPosition = projectedPosition;
+
+        anchorPosition = Vector3.Transform(position, MainGame2.arl.eie);
+
+        // While health <= 0 the cooldown is pinned at 5, so TakeHit's cooldown check never passes
+        // after defeat.
+        if (cooldown > 0) cooldown--;
+
+        if (health <= 0)
+        {
+            cooldown = 5;
+        }
+
+        // Only live shots (Life > 0) are updated, and only while aaz is set.
+        for (int i = 0; i < 40; i++)
+        {
+            if (MainGame2.aaz && projectiles[i].Life > 0)
+            {
+                projectiles[i].Update();
+            }
+        }
+
+        // After defeat, screenAnchor keeps its last value.
+        if (health > 0)
+        {
+            UpdateScreenPosition();
+        }
+    }
+
+    /// <summary>
+    /// Type 0 is the light hit: 3 or 4 damage and a 20-frame cooldown. Any other type deals 6 or 8
+    /// with a 40-frame cooldown. Every change goes to MainGame2.aqu, not to this instance's fields.
+    /// </summary>
+    public void TakeHit(int type)
+    {
+        MainGame2.abn = 34;
+        if (MainGame2.arf.eba > 0)
+        {
+            return;
+        }
+        if (MainGame2.aqu.cooldown <= 0)
+        {
+            if (type != 0)
+            {
+                // TakeHit and TakeHeavyHit test ks < 106, while regeneration and the medium and
+                // strong hits test ks < 105.
+                if ((MainGame2.aah && MainGame2.ard.ks < 106)) MainGame2.aqu.health -= 8;
+                else MainGame2.aqu.health -= 6;
+                MainGame2.aqu.cooldown = 40;
+                MainGame2.ard.wk(3);
+                MainGame2.arl.ejj(0.5f, .5f, 30);
+            }
+            else
+            {
+                if ((MainGame2.aah && MainGame2.ard.ks < 106)) MainGame2.aqu.health -= 4;
+                else MainGame2.aqu.health -= 3;
+                MainGame2.aqu.cooldown = 20;
+                MainGame2.ard.wk(4);
+                MainGame2.arl.ejj(0.5f, .5f, 15);
+            }
+            MainGame2.arf.eam = 30;
+            MainGame2.arf.eaj -= 10;
+            if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+
+            // eaq loses 100 only while it is below 10000, then is floored at 0. Example: 50
+            // becomes -50, then 0.
+            if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
+            if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+
+            MainGame2.arf.eal++;
+
+            MainGame2.arb.dnh = true;
+
+            MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+
+            if (!MainGame2.aah) MainGame2.GameConfig.saveData.hidan += 1;
+
+            MainGame2.alh = 1;
+
+            MainGame2.ard.vn = 60;
+        }
+    }
+
+    /// <summary>
+    /// No cooldown check here, so every call applies damage. It then sets a 90-frame cooldown. In
+    /// ENDLESS it also clears ebk.
+    /// </summary>
+    public void TakeHeavyHit()
+    {
+        if (MainGame2.arf.eba > 0) return;
+
+        if ((MainGame2.aah && MainGame2.ard.ks < 106)) MainGame2.aqu.health -= 10;
+        else MainGame2.aqu.health -= 8;
+        MainGame2.ard.wk(3);
+        MainGame2.aqu.cooldown = 90;
+        MainGame2.arf.eam = 30;
+        MainGame2.arf.eaj -= 20;
+        if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+
+        if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
+        if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+
+        MainGame2.arf.eal++;
+
+        if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.arf.ebk = false;
+
+        MainGame2.arb.dnh = true;
+
+        MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+
+        if (!MainGame2.aah) MainGame2.GameConfig.saveData.hidan += 1;
+
+        MainGame2.alh = 1;
+        MainGame2.arl.ejj(1f, .5f, 30);
+
+        MainGame2.ard.vn = 60;
+    }
+
+    /// <summary>
+    /// 5 or 3 damage, 60-frame cooldown, eaj -20.
+    /// </summary>
+    public void TakeMediumHit()
+    {
+        if (MainGame2.arf.eba > 0) return;
+
+        if ((MainGame2.aah && MainGame2.ard.ks < 105)) MainGame2.aqu.health -= 5;
+        else MainGame2.aqu.health -= 3;
+        MainGame2.ard.wk(3);
+        MainGame2.aqu.cooldown = 60;
+        MainGame2.arf.eam = 30;
+        MainGame2.arf.eaj -= 20;
+        if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+
+        if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
+        if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+
+        MainGame2.arf.eal++;
+
+        if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.arf.ebk = false;
+
+        MainGame2.arb.dnh = true;
+
+        MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+
+        if (!MainGame2.aah) MainGame2.GameConfig.saveData.hidan += 1;
+
+        MainGame2.alh = 1;
+        MainGame2.arl.ejj(1f, .5f, 30);
+
+        MainGame2.ard.vn = 60;
+    }
+
+    /// <summary>
+    /// 15 or 10 damage, 180-frame cooldown, eaj -50. Unlike the other hits, it leaves hidan and ebk
+    /// untouched.
+    /// </summary>
+    public void TakeStrongHit()
+    {
+        if (MainGame2.arf.eba > 0) return;
+
+        if ((MainGame2.aah && MainGame2.ard.ks < 105)) MainGame2.aqu.health -= 15;
+        else MainGame2.aqu.health -= 10;
+        MainGame2.ard.wk(6);
+        MainGame2.aqu.cooldown = 180;
+        MainGame2.arf.eam = 30;
+        MainGame2.arf.eaj -= 50;
+        if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+
+        if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
+        if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+
+        MainGame2.arf.eal++;
+
+        MainGame2.arb.dnh = true;
+        MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+
+        MainGame2.alh = 1;
+        MainGame2.arl.ejj(3, .1f, 60);
+
+        MainGame2.ard.vn = 60;
+    }
+
+    public void StartDefeat()
+    {
+        MainGame2.abn = 35;
+        MainGame2.aqz.dlk(position, 370);
+        MainGame2.aqz.dln(position, 370);
+
+        MainGame2.arb.dov();
+    }
+
+    /// <summary>
+    /// The depth (Z) of the projected point is dropped from screenAnchor.
+    /// </summary>
+    public void UpdateScreenPosition()
+    {
+        screenPoint = MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid);
+        screenAnchor.X = screenPoint.X;
+        screenAnchor.Y = screenPoint.Y;
+    }
+
+    /// <summary>
+    /// Nothing is drawn once health &lt;= 0. In the pass whose type matches the resolved string
+    /// while SCREENFX is nonzero, bone transforms are not recomputed. BoneWorld must therefore
+    /// already be filled by an earlier pass.
+    /// </summary>
+    public void Draw(string type)
+    {
+        MainGame2.abn = 36;
+        if (health > 0)
+        {
+            int meshIndex = 0;
+            int modeNum;
+            foreach (ModelMesh modeL in bossModel.Asset.Meshes)
+            {
+                modeNum = 0;
+                foreach (ModelMeshPart mesh in modeL.MeshParts)
+                {
+                    MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffer(mesh.VertexBuffer, mesh.VertexOffset);
+                    MainGame2.GraphicsManager.GraphicsDevice.Indices = mesh.IndexBuffer;
+
+                    if (type != StringResolver.DecodeString(1182624773) || MainGame2.GameConfig.config.SCREENFX == 0)
+                    {
+                        // If Player is null, alv keeps whatever it held before.
+                        if (bossModel.Player != null) MainGame2.alv = bossModel.Player.GetBoneTransforms();
+                        boneTransform = Matrix.Identity;
+                        currentBone = modeL.ParentBone;
+                        // Multiplies bone transforms from the mesh's parent bone upward. The loop
+                        // stops before the root, so the root's transform never enters the product.
+                        while (currentBone.Parent != null)
+                        {
+                            boneTransform *= MainGame2.alv[currentBone.Index];
+                            currentBone = currentBone.Parent;
+                        }
+
+                        bossModel.BoneWorld[meshIndex] = boneTransform;
+                    }
+
+                    if (type == StringResolver.DecodeString(1182624773))
+                    {
+                        // The second part of each mesh gets altTexture, and every other part gets
+                        // baseTexture.
+                        if (modeNum == 1) MainGame2.amk.Parameters[StringResolver.DecodeString(1182621278)].SetValue(altTexture);
+                        else MainGame2.amk.Parameters[StringResolver.DecodeString(1182621278)].SetValue(baseTexture);
+                    }
+                    MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateTranslation(position) * MainGame2.arl.eid);
+                    // When eci is set and app > 2300, this assignment replaces the one above,
+                    // adding a 45-degree Y rotation between the tilt and the translation.
+                    if (MainGame2.arf.eci && MainGame2.app > 2300) MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateRotationY(MathHelper.ToRadians(45)) * Matrix.CreateTranslation(position) * MainGame2.arl.eid);
+                    MainGame2.amk.CurrentTechnique.Passes[0].Apply();
+
+                    MainGame2.GraphicsManager.GraphicsDevice.DrawIndexedPrimitives(Microsoft.Xna.Framework.Graphics.PrimitiveType.TriangleList, 0, 0, mesh.NumVertices, mesh.StartIndex, mesh.PrimitiveCount);
+                    modeNum++;
+                }
+                // meshIndex counts meshes, not parts, so all parts of a mesh share one BoneWorld
+                // entry.
+                meshIndex++;
+            }
+        }
+    }
+
+    public void HandleInput()
+    {
+        MainGame2.abn = 15;
+        if (MainGame2.arf.eci || MainGame2.arf.eba > 0 || MainGame2.arf.ecj) return;
+        if (MainGame2.aed && !MainGame2.aec)
+        {
+            // When aed is set, this adds to the stick movement below rather than replacing it.
+            MainGame2.aqu.moveOffset.X += MainGame2.akh.elb.X / 10;
+            MainGame2.aqu.moveOffset.Y += MainGame2.akh.elb.Y / 10;
+        }
+
+        if (!MainGame2.aec)
+        {
+            // The diagonal step is 0.707 times the straight step, so diagonal and straight moves
+            // cover about the same distance. Base values are 0.35 straight and 0.247 diagonal. eau
+            // > 0 halves them. BOSS1 doubles them, and eau then halves that. BOSS3 and BOSS4 use
+            // 1.5x, or 0.75x with eau.
+            float xmod = 0.35F;
+            float xMinMoveX = 0.707F * xmod;
+            float xMinMoveY = 1.0F * xmod;
+            if (MainGame2.arf.eau > 0)
+            {
+                xMinMoveX = 0.3535F * xmod;
+                xMinMoveY = 0.5F * xmod;
+            }
+            if (MainGame2.CurrentStage == LevelId.BOSS1)
+            {
+                xMinMoveX = 1.414f * xmod;
+                xMinMoveY = 2.0F * xmod;
+                if (MainGame2.arf.eau > 0)
+                {
+                    xMinMoveX = 0.707f * xmod;
+                    xMinMoveY = 1.0F * xmod;
+                }
+            }
+            if (MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4)
+            {
+                xMinMoveX = 1.0605F * xmod;
+                xMinMoveY = 1.5F * xmod;
+                if (MainGame2.arf.eau > 0)
+                {
+                    xMinMoveX = 0.707f * xmod * 0.75F;
+                    xMinMoveY = 1.0F * xmod * 0.75F;
+                }
+            }
+
+            // The stick takes priority, and both of its axes use the straight step. Digital
+            // directions apply only when the stick is centred.
+            if (MainGame2.akh.elb.X != 0 || MainGame2.akh.elb.Y != 0)
+            {
+                MainGame2.aqu.moveOffset.X += MainGame2.akh.elb.X * xMinMoveY;
+                MainGame2.aqu.moveOffset.Y += MainGame2.akh.elb.Y * xMinMoveY;
+            }
+            else
+            {
+                if (MainGame2.akh.ekn > 0)
+                {
+                    if (MainGame2.akh.ekp > 0)
+                    {
+                        MainGame2.aqu.moveOffset.Y += xMinMoveX;
+                        MainGame2.aqu.moveOffset.X += xMinMoveX;
+                    }
+                    else if (MainGame2.akh.ekq > 0)
+                    {
+                        MainGame2.aqu.moveOffset.Y += xMinMoveX;
+                        MainGame2.aqu.moveOffset.X -= xMinMoveX;
+                    }
+                    else MainGame2.aqu.moveOffset.Y += xMinMoveY;
+                }
+                if (MainGame2.akh.eko > 0)
+                {
+                    if (MainGame2.akh.ekp > 0)
+                    {
+                        MainGame2.aqu.moveOffset.Y -= xMinMoveX;
+                        MainGame2.aqu.moveOffset.X += xMinMoveX;
+                    }
+                    else if (MainGame2.akh.ekq > 0)
+                    {
+                        MainGame2.aqu.moveOffset.Y -= xMinMoveX;
+                        MainGame2.aqu.moveOffset.X -= xMinMoveX;
+                    }
+                    else MainGame2.aqu.moveOffset.Y -= xMinMoveY;
+                }
+                if (MainGame2.akh.ekn == 0 && MainGame2.akh.eko == 0)
+                {
+                    if (MainGame2.akh.ekp > 0)
+                    {
+                        MainGame2.aqu.moveOffset.X += xMinMoveY;
+                    }
+                    else if (MainGame2.akh.ekq > 0)
+                    {
+                        MainGame2.aqu.moveOffset.X -= xMinMoveY;
+                    }
+                }
+            }
+
+            // Leftward drift per frame. Example: eau = 19 gives 0.095.
+            if (MainGame2.arf.eau > 0)
+            {
+                MainGame2.aqu.moveOffset.X -= (MainGame2.arf.eau * 0.005F);
+            }
+
+            // Only X is clamped per stage. The screen-edge loops below bound Y.
+            if (MainGame2.CurrentStage == LevelId.BOSS1)
+            {
+                if (moveOffset.X > 13f) moveOffset.X = 13f;
+                if (moveOffset.X < -42f) moveOffset.X = -42f;
+            }
+            else if (MainGame2.CurrentStage == LevelId.BOSS3)
+            {
+                if (moveOffset.X > 35) moveOffset.X = 35;
+                if (moveOffset.X < -35) moveOffset.X = -35;
+            }
+            else if (MainGame2.CurrentStage == LevelId.BOSS4)
+            {
+                if (moveOffset.X > 13f) moveOffset.X = 13f;
+                if (moveOffset.X < -40f) moveOffset.X = -40f;
+            }
+            else
+            {
+                if (moveOffset.X > 18f) moveOffset.X = 18f;
+                if (moveOffset.X < -18f) moveOffset.X = -18f;
+            }
+        }
+
+        if (MainGame2.ard.hm) return;
+
+        // Movement is reset and tilt frozen in three cases: on a boss stage while app is below
+        // ark.bix(), outside CHALLENGE while apo < 50, or while eag > 0.
+        if (((MainGame2.CurrentStage == LevelId.BOSS1 || MainGame2.CurrentStage == LevelId.BOSS2 || MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4) && MainGame2.app < MainGame2.ark.bix()) || ((MainGame2.ArenaSelection != StageGroup.CHALLENGE && MainGame2.apo < 50) || MainGame2.arf.eag > 0))
+        {
+            moveOffset = new Vector3(-2, 0, 0);
+        }
+        else
+        {
+            if (MainGame2.akh.elb.Y < 0) tiltAngle += 5;
+            if (MainGame2.akh.elb.Y > 0) tiltAngle -= 5;
+            // Tilt stays a multiple of 5. The ±5 checks zero a leftover 5 so that the 10-per-frame
+            // return does not overshoot to ∓5. Example: 15 goes to 5, then to 0.
+            if (MainGame2.akh.elb.Y == 0)
+            {
+                if (tiltAngle == 5) tiltAngle -= 5;
+                if (tiltAngle == -5) tiltAngle += 5;
+                if (tiltAngle > 0) tiltAngle -= 10;
+                if (tiltAngle < 0) tiltAngle += 10;
+            }
+            tiltAngle = MathHelper.Clamp(tiltAngle, -80, 80);
+        }
+
+        #region Collision
+        // Pushes the craft back inside a margin of 20 * ScreenScale pixels, moving 0.01 per
+        // iteration and re-projecting each time. The number of iterations grows with how far out
+        // the craft was.
+        if (!MainGame2.aed && MainGame2.apo > 50 && MainGame2.arf.eba == 0)
+        {
+            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).X < 20 * MainGame2.ScreenScale) { moveOffset.X += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
+            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).X > MainGame2.ScreenWidth - 20 * MainGame2.ScreenScale) { moveOffset.X -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
+            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).Y < 20 * MainGame2.ScreenScale) { moveOffset.Y -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
+            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).Y > MainGame2.ScreenHeight - 20 * MainGame2.ScreenScale) { moveOffset.Y += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
+        }
+        #endregion
+    }
+
+    /// <summary>
+    /// Three shots from the first slots with dpr == 0. Their offset arguments differ by 120 (0,
+    /// -120, -240), and each shot starts 3 units ahead in X.
+    /// </summary>
+    public void SpawnSpreadShots()
+    {
+        MainGame2.abn = 37;
+        MainGame2.arb.dom();
+        int i = 0;
+        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
+        MainGame2.aqw.dpy[i].dpw(0, 2);
+        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 12);
+        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 6) * 2;
+        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqw.dpy[i].dph.X + (MainGame2.aqu.position.X + 3);
+        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqw.dpy[i].dph.Y + (MainGame2.aqu.position.Y);
+        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqw.dpy[i].dph.Z + (MainGame2.aqu.position.Z);
+        MainGame2.aqw.dpy[i].dpx();
+        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
+        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+
+        i = 0;
+        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
+        MainGame2.aqw.dpy[i].dpw(0, 2);
+        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 12 - 180);
+        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 6 - 120) * 2;
+        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqw.dpy[i].dph.X + (MainGame2.aqu.position.X + 3);
+        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqw.dpy[i].dph.Y + (MainGame2.aqu.position.Y);
+        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqw.dpy[i].dph.Z + (MainGame2.aqu.position.Z);
+        MainGame2.aqw.dpy[i].dpx();
+        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
+        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+
+        i = 0;
+        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
+        MainGame2.aqw.dpy[i].dpw(0, 2);
+        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 12 - 180);
+        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 6 - 240) * 2;
+        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqw.dpy[i].dph.X + (MainGame2.aqu.position.X + 3);
+        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqw.dpy[i].dph.Y + (MainGame2.aqu.position.Y);
+        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqw.dpy[i].dph.Z + (MainGame2.aqu.position.Z);
+        MainGame2.aqw.dpy[i].dpx();
+        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
+        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+    }
+
+    public void SpawnSingleShot()
+    {
+        MainGame2.abn = 38;
+        // dop is called only when eau is exactly 19.
+        if (MainGame2.arf.eau == 19) MainGame2.arb.dop();
+        int i = 0;
+        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
+        MainGame2.aqw.dpy[i].dpw(1, 6);
+        MainGame2.aqw.dpy[i].dpu = MainGame2.arf.eav;
+        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqu.position.X + 3;
+        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqu.position.Y;
+        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqu.position.Z;
+        MainGame2.aqw.dpy[i].dpx();
+        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
+        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+    }
+
+    public void SpawnChargeShot()
+    {
+        MainGame2.abn = 39;
+        MainGame2.arb.don();
+        int i = 0;
+        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
+        MainGame2.aqw.dpy[i].dpw(2, 3);
+        // The charge shot starts 4 units ahead in X instead of 3.
+        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqu.position.X + 4;
+        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqu.position.Y;
+        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqu.position.Z;
+        MainGame2.aqw.dpy[i].dpx();
+        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
+        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+    }
+
+    /// <summary>
+    /// Uses the first projectile slot with Life == 0. When all 40 are busy, the request is dropped.
+    /// </summary>
+    public void SpawnProjectile(int index, int row, int i2)
+    {
+        MainGame2.abn = 40;
+        int slot = 0;
+        while (projectiles[slot].Life != 0)
+        {
+            slot++;
+            if (slot == 40) break;
+        }
+        if (slot != 40)
+        {
+            projectiles[slot].Start(screenPoint, MainGame2.aqv.avl[index].bnm[i2].bkx, index, row, i2);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+/// <summary>
+/// Contains the fields for tracking scores of different players.
+/// </summary>
+public struct ScoreEntry : IComparable
+{
+    public int Score;
+    public string Name;
+    public string Label;
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public ScoreEntry(int s, string n, string v)
+    {
+        Score = s;
+        Name = n;
+        Label = v;
+    }
+
+    /// <summary>
+    /// Sorts through from which score is higher for ranking.
+    /// </summary>
+    public int CompareTo(object obj)
+    {
+        ScoreEntry s = (ScoreEntry)obj;
+        // The reversed comparison ranks the highest first: 500 sorts before 300. An obj that is
+        // not a boxed ScoreEntry throws on the cast.
+        return s.Score.CompareTo(Score);
+    }
+}

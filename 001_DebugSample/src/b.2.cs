@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Design;
+using CustomModelAnimation;
+
+
+using System.Management;
+using System.Security.Cryptography;
+using SkinnedModel;
+
+
+    //ゲームパッド入力関連
+
+    public sealed class AxisSet
+    {
+        /// <summary>
+        /// Each stick reads the dead-zone setting when created, and all six start centred.
+        /// </summary>
+        private AnalogStick[] sticks = new AnalogStick[6];
+
+        public AxisSet()
+        {
+            for (int i = 0; i < 6; i++)
+            {
+                sticks[i] = new AnalogStick();
+            }
+        }
+
+        public AnalogStick GetAxis0()
+        {
+            return GetAxes()[0];
+        }
+
+        public AnalogStick GetAxis1()
+        {
+            return GetAxes()[1];
+        }
+
+        public AnalogStick GetAxis2()
+        {
+            return GetAxes()[2];
+        }
+
+        public AnalogStick GetAxis3()
+        {
+            return GetAxes()[3];
+        }
+
+        public AnalogStick GetAxis4()
+        {
+            return GetAxes()[4];
+        }
+
+        public AnalogStick GetAxis5()
+        {
+            return GetAxes()[5];
+        }
+
+        /// <summary>
+        /// Returns the internal array itself: callers can replace entries, but Add or Remove throws
+        /// NotSupportedException because arrays are fixed size.
+        /// </summary>
+        public IList<AnalogStick> GetAxes()
+        {
+            return sticks;
+        }
+    }
+
+    /// <summary>
+    /// Linear colour blend moving one step per Advance call.
+    /// </summary>
+    public struct ColorLerp
+    {
+        public Color Current;
+        public Color From;
+        public Color To;
+        public int Duration;
+
+        public int Elapsed;
+        public float InvDuration;
+
+        public void SetImmediate(Color bkM)
+        {
+            Current = bkM;
+            Duration = 0;
+            Elapsed = 0;
+            InvDuration = 0f;
+
+
+        }
+
+        public void StartLerp(Color blT, int timeTVC)
+        {
+            From = Current;
+            To = blT;
+            Elapsed = 0;
+            Duration = timeTVC;
+            // With a duration of zero or less Advance does nothing, so Current keeps its old value
+            // rather than jumping to To.
+            if (Duration > 0)
+            {
+                InvDuration = 1.0f / (float)Duration;
+            }
+        }
+
+        public void Advance()
+        {
+            if (Elapsed < Duration)
+            {
+                Elapsed++;
+                // No snap to To at the end; the last step uses InvDuration * Duration, which is 1
+                // within float rounding.
+                Current = Color.Lerp(From, To, InvDuration * Elapsed);
+            }
+        }
+    }
+
+    //ゲームパッドの情報
+    public struct PadState
+    {
+        float leftX;
+        float leftY;
+        float rightX;
+        float rightY;
+        float leftTrigger;
+        float rightTrigger;
+
+        int playerIndex;
+
+        private GamePadDPad dpad;
+
+        private bool connected;
+
+        /// <summary>
+        /// Arguments fill, in order, left X, left Y, right X, right Y, left trigger and right
+        /// trigger.
+        /// </summary>
+        public PadState(bool pluggedIn, Single left, Single right,
+            Single air, Single button, Single trigger, Single click, Int32 playerNumber, GamePadDPad dpads)
+        {
+            connected = pluggedIn;
+            leftX = left;
+            leftY = right;
+            rightX = air;
+            rightY = button;
+            leftTrigger = trigger;
+            rightTrigger = click;
+            playerIndex = playerNumber;
+            dpad = dpads;
+        }
+
+        public bool IsConnected()
+        {
+            return connected;
+        }
+
+        public float GetLeftX()
+        {
+            return leftX;
+        }
+
+        public float GetLeftY()
+        {
+            return leftY;
+        }
+
+        public float GetRightX()
+        {
+            return rightX;
+        }
+
+        public float GetRightY()
+        {
+            return rightY;
+        }
+
+        public float GetLeftTrigger()
+        {
+            return leftTrigger;
+        }
+
+        public float GetRightTrigger()
+        {
+            return rightTrigger;
+        }
+
+        public float GetAxisValue(InputButton kcL)
+        {
+            // Maps each InputButton to an axis in constructor-argument order, so RIGHT returns the
+            // left stick's Y value. Any other value throws.
+            switch (kcL)
+            {
+                case InputButton.LEFT:
+                    return leftX;
+                case InputButton.RIGHT:
+                    return leftY;
+                case InputButton.AIR:
+                    return rightX;
+                case InputButton.BUTTON:
+                    return rightY;
+                case InputButton.TRIGGER:
+                    return leftTrigger;
+                case InputButton.CLICK:
+                    return rightTrigger;
+                default:
+                    throw new InvalidOperationException(StringResolver.DecodeString(1182607501));
+            }
+        }
+
+        public int GetPlayerIndex()
+        {
+            return playerIndex;
+        }
+
+        public GamePadDPad GetDPad()
+        {
+            return dpad;
+        }
+    }
