@@ -94,7 +94,7 @@ public struct AchievementTable
 		{
 			return;
 		}
-		MainGame2.GameConfig.SaveData.jisseki[57] += 1UL;
+		MainGame2.GameConfig.saveData.jisseki[57] += 1UL;
 		this.CheckUnlock(57);
 	}
 
@@ -104,7 +104,7 @@ public struct AchievementTable
 		{
 			return;
 		}
-		MainGame2.GameConfig.SaveData.jisseki[58] += 1UL;
+		MainGame2.GameConfig.saveData.jisseki[58] += 1UL;
 		this.CheckUnlock(58);
 	}
 
@@ -114,7 +114,7 @@ public struct AchievementTable
 		{
 			return;
 		}
-		MainGame2.GameConfig.SaveData.jisseki[59] += 1UL;
+		MainGame2.GameConfig.saveData.jisseki[59] += 1UL;
 		this.CheckUnlock(59);
 	}
 
@@ -127,12 +127,12 @@ public struct AchievementTable
 		int num = 0;
 		for (int i = 0; i < 30; i++)
 		{
-			if (MainGame2.GameConfig.SaveData.eagletFlag[i])
+			if (MainGame2.GameConfig.saveData.eagletFlag[i])
 			{
 				num++;
 			}
 		}
-		MainGame2.GameConfig.SaveData.jisseki[52] = (ulong)((long)num);
+		MainGame2.GameConfig.saveData.jisseki[52] = (ulong)((long)num);
 		this.CheckUnlock(52);
 	}
 
@@ -145,7 +145,7 @@ public struct AchievementTable
 		LevelId stage = MainGame2.CurrentStage;
 		if (stage == LevelId.BOSS1)
 		{
-			if (MainGame2.GameConfig.SaveData.jissekiFlag[48])
+			if (MainGame2.GameConfig.saveData.jissekiFlag[48])
 			{
 				return;
 			}
@@ -161,7 +161,7 @@ public struct AchievementTable
 			{
 				if (stage == LevelId.BOSS4)
 				{
-					if (MainGame2.GameConfig.SaveData.jissekiFlag[51])
+					if (MainGame2.GameConfig.saveData.jissekiFlag[51])
 					{
 						return;
 					}
@@ -174,7 +174,7 @@ public struct AchievementTable
 			}
 			else
 			{
-				if (MainGame2.GameConfig.SaveData.jissekiFlag[50])
+				if (MainGame2.GameConfig.saveData.jissekiFlag[50])
 				{
 					return;
 				}
@@ -187,7 +187,7 @@ public struct AchievementTable
 		}
 		else
 		{
-			if (MainGame2.GameConfig.SaveData.jissekiFlag[49])
+			if (MainGame2.GameConfig.saveData.jissekiFlag[49])
 			{
 				return;
 			}
@@ -217,12 +217,12 @@ public struct AchievementTable
 				this.FlagBits += StringResolver.DecodeString(1182625044);
 			}
 		}
-		MainGame2.GameConfig.SaveData.jisseki[56] = (ulong)Convert.ToInt32(this.FlagBits, 2);
+		MainGame2.GameConfig.saveData.jisseki[56] = (ulong)Convert.ToInt32(this.FlagBits, 2);
 	}
 
 	public void UnpackFlagsFromCounter()
 	{
-		this.FlagBits = Convert.ToString((int)MainGame2.GameConfig.SaveData.jisseki[56], 2);
+		this.FlagBits = Convert.ToString((int)MainGame2.GameConfig.saveData.jisseki[56], 2);
 		if (this.FlagBits.Length < 25)
 		{
 			this.FlagBits = StringResolver.DecodeString(1182644741);
@@ -253,7 +253,7 @@ public struct AchievementTable
 		{
 			this.PackFlagsToCounter();
 		}
-		if (!MainGame2.GameConfig.SaveData.jissekiFlag[55])
+		if (!MainGame2.GameConfig.saveData.jissekiFlag[55])
 		{
 			switch ((int)flag)
 			{
@@ -264,7 +264,7 @@ public struct AchievementTable
 				break;
 			}
 		}
-		if (!MainGame2.GameConfig.SaveData.jissekiFlag[56])
+		if (!MainGame2.GameConfig.saveData.jissekiFlag[56])
 		{
 			int num = 0;
 			for (int i = 0; i < 25; i++)
@@ -283,7 +283,7 @@ public struct AchievementTable
 
 	public float GetCompletion()
 	{
-		if (MainGame2.GameConfig.SaveData.jissekiFlag[56])
+		if (MainGame2.GameConfig.saveData.jissekiFlag[56])
 		{
 			return 1f;
 		}
@@ -313,13 +313,13 @@ public struct AchievementTable
 		this.Popups[i].attempts = this.popupDuration;
 		this.Popups[i].successes = id;
 		this.Popups[i].rank = 0;
-		MainGame2.GameConfig.SaveData.jissekiFlag[id] = true;
+		MainGame2.GameConfig.saveData.jissekiFlag[id] = true;
 		this.Popups[i].label = StringResolver.DecodeString(1182644773) + MainGame2.Achievements.Entries[id].index.ToString() + StringResolver.DecodeString(1182625526) + MainGame2.Achievements.Entries[id].key;
 	}
 
 	public void CheckUnlock(int id)
 	{
-		if (!MainGame2.GameConfig.SaveData.jissekiFlag[id] && MainGame2.GameConfig.SaveData.jisseki[id] >= this.Entries[id].timestamp)
+		if (!MainGame2.GameConfig.saveData.jissekiFlag[id] && MainGame2.GameConfig.saveData.jisseki[id] >= this.Entries[id].timestamp)
 		{
 			this.Unlock(id);
 		}
@@ -328,10 +328,10 @@ public struct AchievementTable
 	public void CheckProgress()
 	{
 		MainGame2.TraceStep = 64;
-		if (MainGame2.CurrentPhase != GameScene.NONE)
+		if (MainGame2.CurrentPhase != GameScene.LAUNCH)
 		{
 			int num = 0;
-			if (!MainGame2.GameConfig.SaveData.jissekiFlag[0] && MainGame2.CurrentPhase == GameScene.TITLE && MainGame2.TitleCursor == -1)
+			if (!MainGame2.GameConfig.saveData.jissekiFlag[0] && MainGame2.CurrentPhase == GameScene.TITLE && MainGame2.TitleCursor == -1)
 			{
 				this.Unlock(0);
 			}
@@ -339,12 +339,12 @@ public struct AchievementTable
 			this.CheckUnlock(num);
 			num = 2;
 			this.CheckUnlock(num);
-			if (MainGame2.GameConfig.SaveData.jisseki[7] < (ulong)((long)MainGame2.PlayState.MaxChain))
+			if (MainGame2.GameConfig.saveData.jisseki[7] < (ulong)((long)MainGame2.PlayState.MaxChain))
 			{
-				MainGame2.GameConfig.SaveData.jisseki[7] = (ulong)((long)MainGame2.PlayState.MaxChain);
+				MainGame2.GameConfig.saveData.jisseki[7] = (ulong)((long)MainGame2.PlayState.MaxChain);
 			}
 			num = 7;
-			if (!MainGame2.GameConfig.SaveData.jissekiFlag[num] && MainGame2.PlayState.MaxChain > (int)this.Entries[num].timestamp)
+			if (!MainGame2.GameConfig.saveData.jissekiFlag[num] && MainGame2.PlayState.MaxChain > (int)this.Entries[num].timestamp)
 			{
 				this.Unlock(num);
 			}
@@ -361,7 +361,7 @@ public struct AchievementTable
 			if (MainGame2.ArenaSelection == StageGroup.ARCADE && MainGame2.PlayState.ClearedCount == 190)
 			{
 				num = 20;
-				if (!MainGame2.GameConfig.SaveData.jissekiFlag[num] && MainGame2.CurrentMenu == MainStage.STAGE2)
+				if (!MainGame2.GameConfig.saveData.jissekiFlag[num] && MainGame2.CurrentMenu == MainStage.STAGE2)
 				{
 					this.Unlock(num);
 				}
@@ -390,7 +390,7 @@ public struct AchievementTable
 		int num = 0;
 		for (int i = 0; i < 100; i++)
 		{
-			if (MainGame2.GameConfig.SaveData.jissekiFlag[i])
+			if (MainGame2.GameConfig.saveData.jissekiFlag[i])
 			{
 				num += this.Entries[i].index;
 			}
@@ -404,7 +404,7 @@ public struct AchievementTable
 		for (int i = 0; i < 100; i++)
 		{
 			num += this.Entries[i].index;
-			MainGame2.GameConfig.SaveData.jissekiFlag[i] = true;
+			MainGame2.GameConfig.saveData.jissekiFlag[i] = true;
 		}
 		return num;
 	}
@@ -423,7 +423,7 @@ public struct AchievementTable
 			{
 				if (advance && this.Popups[i].attempts == 298 && !MainGame2.IsPaused)
 				{
-					MainGame2.Sound.PlayUnlock();
+					MainGame2.Audio.PlayUnlock();
 				}
 				if (!MainGame2.IsPaused && advance)
 				{

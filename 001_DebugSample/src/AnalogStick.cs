@@ -21,7 +21,7 @@ using Microsoft.Xna.Framework.Storage;
             this.SetAxisMode(AnalogMode.Centered);
             // The setting is read once here as a percentage, so 20 gives 0.2; later changes need
             // SetDeadZone.
-            this.SetDeadZone(MainGame2.GameConfig.Options.ANALOGASOBI * 0.01f);
+            this.SetDeadZone(MainGame2.GameConfig.config.ANALOGASOBI * 0.01f);
         }
 
         //アナログスティックの入力形式

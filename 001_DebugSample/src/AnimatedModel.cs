@@ -88,8 +88,8 @@ using System.Runtime.CompilerServices;
             }
             // Spheres is rebuilt from alj for this kind. WorldSpheres is sized to match but holds
             // no positions until UpdateSpheres runs.
-            Array.Resize<SkinnedSphere>(ref this.Spheres, MainGame2.alj[this.ModelKind].Length);
-            Array.Copy(MainGame2.alj[this.ModelKind], this.Spheres, MainGame2.alj[this.ModelKind].Length);
+            Array.Resize<SkinnedSphere>(ref this.Spheres, MainGame2.SphereSets[this.ModelKind].Length);
+            Array.Copy(MainGame2.SphereSets[this.ModelKind], this.Spheres, MainGame2.SphereSets[this.ModelKind].Length);
             Array.Resize<BoundingSphere>(ref this.WorldSpheres, this.Spheres.Length);
         }
 
@@ -243,7 +243,7 @@ using System.Runtime.CompilerServices;
                                 identity *= MainGame2.alv[parent.Index];
                             }
                             this.BoneWorld[index] = identity;
-                            if ((MainGame2.ard.hu > 0) && ((this.ModelKind != 14) && (this.ModelKind != 15) && (this.ModelKind != 0x10)))
+                            if ((MainGame2.ScreenComponent.hu > 0) && ((this.ModelKind != 14) && (this.ModelKind != 15) && (this.ModelKind != 0x10)))
                             {
                                 effect.Parameters[StringResolver.DecodeString(1182621278)].SetValue(MainGame2.ahh);
                                 effect.Parameters[StringResolver.DecodeString(1182621292)].SetValue(MainGame2.age);
@@ -252,27 +252,27 @@ using System.Runtime.CompilerServices;
                                     effect.Parameters[StringResolver.DecodeString(1182621309)].SetValue(MainGame2.ahg);
                                 }
                             }
-                            effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                            effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                             effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.ajb);
                             // World order is the bone chain, then scale, rotation and translation,
                             // then arl.eid.
-                            effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(((identity * Matrix.CreateScale(scale)) * rotation) * Matrix.CreateTranslation(position) * MainGame2.arl.eid);
+                            effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(((identity * Matrix.CreateScale(scale)) * rotation) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
                             effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.arv * 0.003f);
                             effect.Parameters[StringResolver.DecodeString(1182621022)].SetValue(MainGame2.arm.edt[1].color);
                             effect.Parameters[StringResolver.DecodeString(1182640269)].SetValue(2f);
-                            if (MainGame2.ard.ho && (mesh.Name == MainGame2.ard.hp))
+                            if (MainGame2.ScreenComponent.ho && (mesh.Name == MainGame2.ScreenComponent.hp))
                             {
                                 // Pulses the highlighted mesh between 0 and 4. sin(arv * 20
                                 // degrees) repeats every 18 ticks of arv.
                                 effect.Parameters[StringResolver.DecodeString(1182640269)].SetValue(2f + (2f * ((float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame2.arv * 20))))));
-                                MainGame2.ard.hq = index;
+                                MainGame2.ScreenComponent.hq = index;
                             }
                             effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.arm.edt[0].pos);
                             effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edt[0].color);
                             effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edt[1].pos);
                             effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edt[1].color);
                             effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.aht);
-                            effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahr.blx);
+                            effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahr.Current);
                             effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
                             effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
                             effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.eez);
@@ -283,9 +283,9 @@ using System.Runtime.CompilerServices;
                         mesh.Draw();
                         index++;
                     }
-                    if (MainGame2.aov && (MainGame2.CurrentPhase == 0))
+                    if (MainGame2.ShowCollision && (MainGame2.CurrentPhase == 0))
                     {
-                        this.DrawSpheres(MainGame2.aiu, MainGame2.aiv);
+                        this.DrawSpheres(MainGame2.ViewMatrix, MainGame2.aiv);
                     }
                 }
                 // Restores opaque blending for whatever draws next.
@@ -324,7 +324,7 @@ using System.Runtime.CompilerServices;
         /// </summary>
         public void DrawSpheres(Matrix view, Matrix projection)
         {
-            MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.aig;
+            MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.WireframeState;
             int index = 0;
             foreach (BoundingSphere bounds in this.WorldSpheres)
             {
@@ -332,19 +332,19 @@ using System.Runtime.CompilerServices;
                 if (this.Spheres[index].CollisionType == 0)
                 {
                     Matrix world = Matrix.CreateScale(this.Spheres[index].Radius * 2f) * Matrix.CreateTranslation(bounds.Center);
-                    MainGame2.aow.bkv(world, view, projection, drawColor);
+                    MainGame2.DebugSphere.Draw(world, view, projection, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 1)
                 {
-                    MainGame2.asa(Vector3.Zero, bounds.Center, this.Spheres[index].CapsuleTargetPosNow, this.Spheres[index].Radius, drawColor);
+                    MainGame2.DrawCollider(Vector3.Zero, bounds.Center, this.Spheres[index].CapsuleTargetPosNow, this.Spheres[index].Radius, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 2)
                 {
-                    MainGame2.asa(this.Spheres[index].Offset, this.Spheres[index].Size, this.Spheres[index].CapsuleTargetPos, this.Spheres[index].Rot, drawColor);
+                    MainGame2.DrawCollider(this.Spheres[index].Offset, this.Spheres[index].Size, this.Spheres[index].CapsuleTargetPos, this.Spheres[index].Rot, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 3)
                 {
-                    MainGame2.are.dvg(bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
+                    MainGame2.are.DrawSquare(bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
                 }
                 index++;
             }
@@ -357,27 +357,27 @@ using System.Runtime.CompilerServices;
         /// </summary>
         public void DrawSpheresTranslated(Matrix view, Matrix projection, Vector3 offset)
         {
-            MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.aig;
+            MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.WireframeState;
             int index = 0;
             foreach (BoundingSphere bounds in this.WorldSpheres)
             {
                 Color drawColor = this.GetSphereColor(index);
                 if (this.Spheres[index].CollisionType == 0)
                 {
-                    Matrix world = Matrix.CreateScale(this.Spheres[index].Radius * 2f) * Matrix.CreateTranslation(bounds.Center + offset) * MainGame2.arl.eid;
-                    MainGame2.aow.bkv(world, view, projection, drawColor);
+                    Matrix world = Matrix.CreateScale(this.Spheres[index].Radius * 2f) * Matrix.CreateTranslation(bounds.Center + offset) * MainGame2.Camera.World;
+                    MainGame2.DebugSphere.Draw(world, view, projection, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 1)
                 {
-                    MainGame2.asa(offset, bounds.Center, this.Spheres[index].CapsuleTargetPosNow, this.Spheres[index].Radius, drawColor);
+                    MainGame2.DrawCollider(offset, bounds.Center, this.Spheres[index].CapsuleTargetPosNow, this.Spheres[index].Radius, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 2)
                 {
-                    MainGame2.asa(offset, this.Spheres[index].Offset, this.Spheres[index].Size, this.Spheres[index].CapsuleTargetPos, this.Spheres[index].Rot, drawColor);
+                    MainGame2.DrawCollider(offset, this.Spheres[index].Offset, this.Spheres[index].Size, this.Spheres[index].CapsuleTargetPos, this.Spheres[index].Rot, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 3)
                 {
-                    MainGame2.are.dvg(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
+                    MainGame2.are.DrawSquare(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
                 }
                 index++;
             }
@@ -386,27 +386,27 @@ using System.Runtime.CompilerServices;
 
         public void DrawSpheresAt(int slot, Matrix view, Matrix projection, Vector3 offset)
         {
-            MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.aig;
+            MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.WireframeState;
             int index = 0;
             foreach (BoundingSphere bounds in this.WorldSpheres)
             {
                 Color drawColor = this.GetSphereColor(index);
                 if (this.Spheres[index].CollisionType == 0)
                 {
-                    Matrix world = Matrix.CreateScale(this.Spheres[index].Radius * 2f) * Matrix.CreateTranslation(bounds.Center + offset) * MainGame2.arl.eid;
-                    MainGame2.aow.bkv(world, view, projection, drawColor);
+                    Matrix world = Matrix.CreateScale(this.Spheres[index].Radius * 2f) * Matrix.CreateTranslation(bounds.Center + offset) * MainGame2.Camera.World;
+                    MainGame2.DebugSphere.Draw(world, view, projection, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 1)
                 {
-                    MainGame2.asa(offset, bounds.Center, this.Spheres[index].CapsuleTargetPosNow, this.Spheres[index].Radius, drawColor);
+                    MainGame2.DrawCollider(offset, bounds.Center, this.Spheres[index].CapsuleTargetPosNow, this.Spheres[index].Radius, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 2)
                 {
-                    MainGame2.asa(offset, this.Spheres[index].Offset, this.Spheres[index].Size, this.Spheres[index].CapsuleTargetPos, this.Spheres[index].Rot, drawColor);
+                    MainGame2.DrawCollider(offset, this.Spheres[index].Offset, this.Spheres[index].Size, this.Spheres[index].CapsuleTargetPos, this.Spheres[index].Rot, drawColor);
                 }
                 if (this.Spheres[index].CollisionType == 3)
                 {
-                    MainGame2.are.dvg(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
+                    MainGame2.are.DrawSquare(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
                 }
                 index++;
             }

@@ -110,17 +110,17 @@ public struct AnimatedModel2 {
             {
                 effect.CurrentTechnique = effect.Techniques[technique];
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(Matrix.Identity);
-                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 if (technique == StringResolver.DecodeString(1182624773)) {
                     // Written only when SCREENFX is above zero; otherwise the parameter keeps its
                     // last value.
-                    if (MainGame2.GameConfig.elw.SCREENFX > 0) {
+                    if (MainGame2.GameConfig.config.SCREENFX > 0) {
                         effect.Parameters[StringResolver.DecodeString(1182621278)].SetValue(MainGame2.aga);
                     }
                     effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
-                    effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.blx);
+                    effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
                     // The divisor check keeps the reciprocal finite: cal = 3 gives 0.25, cal = 0
                     // gives 1, and at cal = -1 the parameter is left unchanged.
                     if (MainGame2.arj.cal + 1f != 0f) {
@@ -146,8 +146,8 @@ public struct AnimatedModel2 {
             foreach (Effect effect in meshe.Effects)
             {
                 effect.CurrentTechnique = effect.Techniques[technique];
-                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.aqv.avl[objectIndex].bme.bru[0] * Matrix.CreateTranslation(MainGame2.aqv.avl[objectIndex].bmh.btp));
-                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.aqv.Particles[objectIndex].Skeleton.BoneWorld[0] * Matrix.CreateTranslation(MainGame2.aqv.Particles[objectIndex].Clock.Position));
+                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 if (technique == StringResolver.DecodeString(1182624773)) {
@@ -179,7 +179,7 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
                     effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
-                    effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.blx);
+                    effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
                     if (MainGame2.arj.cal + 1f != 0f) {
                         effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
                     }
@@ -209,8 +209,8 @@ public struct AnimatedModel2 {
             foreach (Effect effect in meshe.Effects)
             {
                 effect.CurrentTechnique = effect.Techniques[technique];
-                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.aqv.avl[objectIndex].bme.bru[0] * Matrix.CreateTranslation(MainGame2.aqv.avl[objectIndex].bmh.btp));
-                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.aqv.Particles[objectIndex].Skeleton.BoneWorld[0] * Matrix.CreateTranslation(MainGame2.aqv.Particles[objectIndex].Clock.Position));
+                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 if (technique == StringResolver.DecodeString(1182624773)) {
@@ -233,7 +233,7 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
                     effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
-                    effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.blx);
+                    effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
                     if (MainGame2.arj.cal + 1f != 0f) {
                         effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
                     }
@@ -268,10 +268,10 @@ public struct AnimatedModel2 {
             foreach (Effect effect in meshe.Effects) {
                 // For that technique, TEXQUALITY 1 and 0 each switch to their own fixed technique.
                 // Any other quality, or any other requested technique, uses the name passed in.
-                if (num == 1 && MainGame2.GameConfig.elw.TEXQUALITY == 1) {
+                if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 1) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608176)];
                 }
-                else if (num == 1 && MainGame2.GameConfig.elw.TEXQUALITY == 0) {
+                else if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 0) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608194)];
                 }
                 else {
@@ -297,7 +297,7 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182608036)].SetValue(MainGame2.agg);
                     // Written only at TEXQUALITY 2, the one quality that keeps the requested
                     // technique.
-                    if (MainGame2.GameConfig.elw.TEXQUALITY == 2) {
+                    if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182608053)].SetValue(MainGame2.agd);
                     }
                     if (meshe.Name.Contains(StringResolver.DecodeString(1182608066))) {
@@ -313,9 +313,9 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edu[0].color);
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
-                    if (MainGame2.GameConfig.elw.TEXQUALITY == 2) {
+                    if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
-                        effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.blx);
+                        effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
                         if (MainGame2.arj.cal + 1f != 0f) {
                             effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
                         }
@@ -377,7 +377,7 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
                     effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
                 }
-                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 // XNA multiplies row vectors, so the bone chain applies first, then scale, Y
@@ -404,10 +404,10 @@ public struct AnimatedModel2 {
         }
         foreach (ModelMesh meshe in Model.Meshes) {
             foreach (Effect effect in meshe.Effects) {
-                if (num == 1 && MainGame2.GameConfig.elw.TEXQUALITY == 1) {
+                if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 1) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608176)];
                 }
-                else if (num == 1 && MainGame2.GameConfig.elw.TEXQUALITY == 0) {
+                else if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 0) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608194)];
                 }
                 else {
@@ -425,7 +425,7 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(15);
                     effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(0.5f);
                     effect.Parameters[StringResolver.DecodeString(1182608036)].SetValue(MainGame2.agg);
-                    if (MainGame2.GameConfig.elw.TEXQUALITY == 2) {
+                    if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182608053)].SetValue(MainGame2.agd);
                     }
                     if (meshe.Name.Contains(StringResolver.DecodeString(1182608066))) {
@@ -438,9 +438,9 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edu[0].color);
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
-                    if (MainGame2.GameConfig.elw.TEXQUALITY == 2) {
+                    if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
-                        effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.blx);
+                        effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
                         if (MainGame2.arj.cal + 1f != 0f) {
                             effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
                         }
@@ -454,7 +454,7 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
                     effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
                 }
-                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 // Applied in order: bone chain, then scale, then X rotation, then translation.
@@ -490,7 +490,7 @@ public struct AnimatedModel2 {
                     }
                     currentBone = currentBone.Parent;
                 }
-                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182615152)].SetValue(MainGame2.aiw);
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(boneTransform * Matrix.CreateScale(scale));
                 effect.Parameters[StringResolver.DecodeString(1182608036)].SetValue(MainGame2.agg);
@@ -507,7 +507,7 @@ public struct AnimatedModel2 {
                 effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
                 effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
                 effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
-                effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.blx);
+                effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
                 effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
                 effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.arm.efm);
                 effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
@@ -531,9 +531,9 @@ public struct AnimatedModel2 {
         foreach (ModelMesh meshe in Model.Meshes) {
             foreach (Effect effect in meshe.Effects)
             {
-                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.aiu);
+                effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182615152)].SetValue(MainGame2.aiw);
-                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(Matrix.Identity * Matrix.CreateScale(scale) * MainGame2.arl.eid);
+                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(Matrix.Identity * Matrix.CreateScale(scale) * MainGame2.Camera.World);
                 // Writes efn and efb to the parameters that the other draw methods fill with efl
                 // and eez.
                 effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efn);

@@ -35,7 +35,7 @@ public struct BillboardParticle
         {
             this.age++;
             this.lifetime--;
-            this.billboard = Matrix.CreateBillboard(Vector3.Transform(this.anchor, MainGame2.arl.eid), MainGame2.arl.eim, MainGame2.arl.eio, (Vector3?)(MainGame2.arl.eig.Translation - MainGame2.arl.eim));
+            this.billboard = Matrix.CreateBillboard(Vector3.Transform(this.anchor, MainGame2.Camera.World), MainGame2.Camera.eim, MainGame2.Camera.eio, (Vector3?)(MainGame2.Camera.eig.Translation - MainGame2.Camera.eim));
         }
     }
 }

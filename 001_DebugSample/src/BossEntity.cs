@@ -90,11 +90,11 @@ public sealed class BossEntity
         // This condition picks the slower of two regeneration tables. NORMAL gives +1 every 180
         // frames, and only while health is 1..19. Other non-challenge arenas give +1 every 240
         // frames up to 100. CHALLENGE gets none here.
-        if (MainGame2.aah && MainGame2.ard.ks < 105)
+        if (MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 105)
         {
             if (MainGame2.ArenaSelection != StageGroup.CHALLENGE)
             {
-                if (MainGame2.ArenaSelection == StageGroup.NORMAL)
+                if (MainGame2.ArenaSelection == StageGroup.REACTOR)
                 {
                     if (health > 0 && health < 20 && frameCounter % 180 == 0) health++;
                 }
@@ -112,7 +112,7 @@ public sealed class BossEntity
             // This is the faster table: 120 and 200 frames, and 50 for BOSS4.
             if (MainGame2.ArenaSelection != StageGroup.CHALLENGE)
             {
-                if (MainGame2.ArenaSelection == StageGroup.NORMAL)
+                if (MainGame2.ArenaSelection == StageGroup.REACTOR)
                 {
                     if (health > 0 && health < 20 && frameCounter % 120 == 0) health++;
                 }
@@ -131,23 +131,23 @@ public sealed class BossEntity
         // This drain runs after the cap, so nothing here stops health going below 0.
         if (MainGame2.zx && MainGame2.app % 100 == 1) health--;
 
-        worldPosition = Vector3.Transform(Vector3.Transform(MainGame2.aqu.moveOffset * 4.6f, MainGame2.arl.eht), MainGame2.arl.eid);
+        worldPosition = Vector3.Transform(Vector3.Transform(MainGame2.aqu.moveOffset * 4.6f, MainGame2.Camera.eht), MainGame2.Camera.World);
         // Scale stays 0 when moveOffset.X is exactly 0. Example: with egx.bhb = -10, ehm.bhb = 75
         // and X > 0, scale = 2.7 + 0.5 + 0.5 = 3.7. With egx.bhb = 10, ehm.bhb = 65 and X < 0,
         // scale = 1 + 1 + 0 = 2.
         float scale = 0;
-        if (MainGame2.arl.egx.bhb <= 0)
+        if (MainGame2.Camera.egx.Current <= 0)
         {
             if (MainGame2.aqu.moveOffset.X < 0) scale = 2.7f;
-            if (MainGame2.aqu.moveOffset.X > 0) scale = 2.7f + MainGame2.arl.egx.bhb * -0.05f + (MainGame2.arl.ehm.bhb - 65) * 0.05f;
+            if (MainGame2.aqu.moveOffset.X > 0) scale = 2.7f + MainGame2.Camera.egx.Current * -0.05f + (MainGame2.Camera.ehm.Current - 65) * 0.05f;
         }
         else
         {
             if (MainGame2.aqu.moveOffset.X > 0) scale = 2.7f;
-            if (MainGame2.aqu.moveOffset.X < 0) scale = 1 + MainGame2.arl.egx.bhb * 0.1f + (MainGame2.arl.ehm.bhb - 65) * 0.05f;
+            if (MainGame2.aqu.moveOffset.X < 0) scale = 1 + MainGame2.Camera.egx.Current * 0.1f + (MainGame2.Camera.ehm.Current - 65) * 0.05f;
         }
-        Vector3 newPlayerPosition = Vector3.Transform(MainGame2.aqu.moveOffset * scale, MainGame2.arl.eht);
-        Vector3 screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.arl.eid));
+        Vector3 newPlayerPosition = Vector3.Transform(MainGame2.aqu.moveOffset * scale, MainGame2.Camera.eht);
+        Vector3 screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.Camera.World));
         // Steps of 2 units, with at most 6 adjustments per frame, since the loop breaks when
         // attempts reaches 6.
         int attempts = 0;
@@ -155,15 +155,15 @@ public sealed class BossEntity
         {
             if (screenPosition.X > MainGame2.aqu.screenAnchor.Y) newPlayerPosition.X = newPlayerPosition.X - 2;
             else newPlayerPosition.X = newPlayerPosition.X + 2;
-            screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.arl.eid));
+            screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.Camera.World));
             attempts++;
             if (attempts > 5) break;
         }
-        projectedPosition = Vector3.Transform(newPlayerPosition, MainGame2.arl.eid);
+        projectedPosition = Vector3.Transform(newPlayerPosition, MainGame2.Camera.World);
 
         worldPosition = projectedPosition;
 
-        anchorPosition = Vector3.Transform(position, MainGame2.arl.eie);
+        anchorPosition = Vector3.Transform(position, MainGame2.Camera.eie);
 
         // While health <= 0 the cooldown is pinned at 5, so TakeHit's cooldown check never passes
         // after defeat.
@@ -207,19 +207,19 @@ public sealed class BossEntity
             {
                 // TakeHit and TakeHeavyHit test ks < 106, while regeneration and the medium and
                 // strong hits test ks < 105.
-                if ((MainGame2.aah && MainGame2.ard.ks < 106)) MainGame2.aqu.health -= 8;
+                if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 106)) MainGame2.aqu.health -= 8;
                 else MainGame2.aqu.health -= 6;
                 MainGame2.aqu.cooldown = 40;
-                MainGame2.ard.wk(3);
-                MainGame2.arl.ejj(0.5f, .5f, 30);
+                MainGame2.ScreenComponent.wk(3);
+                MainGame2.Camera.Shake(0.5f, .5f, 30);
             }
             else
             {
-                if ((MainGame2.aah && MainGame2.ard.ks < 106)) MainGame2.aqu.health -= 4;
+                if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 106)) MainGame2.aqu.health -= 4;
                 else MainGame2.aqu.health -= 3;
                 MainGame2.aqu.cooldown = 20;
-                MainGame2.ard.wk(4);
-                MainGame2.arl.ejj(0.5f, .5f, 15);
+                MainGame2.ScreenComponent.wk(4);
+                MainGame2.Camera.Shake(0.5f, .5f, 15);
             }
             MainGame2.arf.eam = 30;
             MainGame2.arf.eaj -= 10;
@@ -232,15 +232,15 @@ public sealed class BossEntity
 
             MainGame2.arf.eal++;
 
-            MainGame2.arb.dnh = true;
+            MainGame2.Audio.PendingHitCue = true;
 
-            MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+            MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
 
-            if (!MainGame2.aah) MainGame2.GameConfig.saveData.hidan += 1;
+            if (!MainGame2.IsReplay) MainGame2.GameConfig.saveData.hidan += 1;
 
             MainGame2.alh = 1;
 
-            MainGame2.ard.vn = 60;
+            MainGame2.ScreenComponent.vn = 60;
         }
     }
 
@@ -252,9 +252,9 @@ public sealed class BossEntity
     {
         if (MainGame2.arf.eba > 0) return;
 
-        if ((MainGame2.aah && MainGame2.ard.ks < 106)) MainGame2.aqu.health -= 10;
+        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 106)) MainGame2.aqu.health -= 10;
         else MainGame2.aqu.health -= 8;
-        MainGame2.ard.wk(3);
+        MainGame2.ScreenComponent.wk(3);
         MainGame2.aqu.cooldown = 90;
         MainGame2.arf.eam = 30;
         MainGame2.arf.eaj -= 20;
@@ -267,16 +267,16 @@ public sealed class BossEntity
 
         if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.arf.ebk = false;
 
-        MainGame2.arb.dnh = true;
+        MainGame2.Audio.PendingHitCue = true;
 
-        MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+        MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
 
-        if (!MainGame2.aah) MainGame2.GameConfig.saveData.hidan += 1;
+        if (!MainGame2.IsReplay) MainGame2.GameConfig.saveData.hidan += 1;
 
         MainGame2.alh = 1;
-        MainGame2.arl.ejj(1f, .5f, 30);
+        MainGame2.Camera.Shake(1f, .5f, 30);
 
-        MainGame2.ard.vn = 60;
+        MainGame2.ScreenComponent.vn = 60;
     }
 
     /// <summary>
@@ -286,9 +286,9 @@ public sealed class BossEntity
     {
         if (MainGame2.arf.eba > 0) return;
 
-        if ((MainGame2.aah && MainGame2.ard.ks < 105)) MainGame2.aqu.health -= 5;
+        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 105)) MainGame2.aqu.health -= 5;
         else MainGame2.aqu.health -= 3;
-        MainGame2.ard.wk(3);
+        MainGame2.ScreenComponent.wk(3);
         MainGame2.aqu.cooldown = 60;
         MainGame2.arf.eam = 30;
         MainGame2.arf.eaj -= 20;
@@ -301,16 +301,16 @@ public sealed class BossEntity
 
         if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.arf.ebk = false;
 
-        MainGame2.arb.dnh = true;
+        MainGame2.Audio.PendingHitCue = true;
 
-        MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+        MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
 
-        if (!MainGame2.aah) MainGame2.GameConfig.saveData.hidan += 1;
+        if (!MainGame2.IsReplay) MainGame2.GameConfig.saveData.hidan += 1;
 
         MainGame2.alh = 1;
-        MainGame2.arl.ejj(1f, .5f, 30);
+        MainGame2.Camera.Shake(1f, .5f, 30);
 
-        MainGame2.ard.vn = 60;
+        MainGame2.ScreenComponent.vn = 60;
     }
 
     /// <summary>
@@ -321,9 +321,9 @@ public sealed class BossEntity
     {
         if (MainGame2.arf.eba > 0) return;
 
-        if ((MainGame2.aah && MainGame2.ard.ks < 105)) MainGame2.aqu.health -= 15;
+        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 105)) MainGame2.aqu.health -= 15;
         else MainGame2.aqu.health -= 10;
-        MainGame2.ard.wk(6);
+        MainGame2.ScreenComponent.wk(6);
         MainGame2.aqu.cooldown = 180;
         MainGame2.arf.eam = 30;
         MainGame2.arf.eaj -= 50;
@@ -334,22 +334,22 @@ public sealed class BossEntity
 
         MainGame2.arf.eal++;
 
-        MainGame2.arb.dnh = true;
-        MainGame2.aqz.dlm(MainGame2.aqu.position, 300);
+        MainGame2.Audio.PendingHitCue = true;
+        MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
 
         MainGame2.alh = 1;
-        MainGame2.arl.ejj(3, .1f, 60);
+        MainGame2.Camera.Shake(3, .1f, 60);
 
-        MainGame2.ard.vn = 60;
+        MainGame2.ScreenComponent.vn = 60;
     }
 
     public void StartDefeat()
     {
         MainGame2.abn = 35;
-        MainGame2.aqz.dlk(position, 370);
-        MainGame2.aqz.dln(position, 370);
+        MainGame2.Effects.SpawnParticles(position, 370);
+        MainGame2.Effects.SpawnEmbers(position, 370);
 
-        MainGame2.arb.dov();
+        MainGame2.Audio.PlayPanPulseCue();
     }
 
     /// <summary>
@@ -357,7 +357,7 @@ public sealed class BossEntity
     /// </summary>
     public void UpdateScreenPosition()
     {
-        screenPoint = MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid);
+        screenPoint = MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World);
         screenAnchor.X = screenPoint.X;
         screenAnchor.Y = screenPoint.Y;
     }
@@ -406,10 +406,10 @@ public sealed class BossEntity
                         if (modeNum == 1) MainGame2.amk.Parameters[StringResolver.DecodeString(1182621278)].SetValue(altTexture);
                         else MainGame2.amk.Parameters[StringResolver.DecodeString(1182621278)].SetValue(baseTexture);
                     }
-                    MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateTranslation(position) * MainGame2.arl.eid);
+                    MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
                     // When eci is set and app > 2300, this assignment replaces the one above,
                     // adding a 45-degree Y rotation between the tilt and the translation.
-                    if (MainGame2.arf.eci && MainGame2.app > 2300) MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateRotationY(MathHelper.ToRadians(45)) * Matrix.CreateTranslation(position) * MainGame2.arl.eid);
+                    if (MainGame2.arf.eci && MainGame2.app > 2300) MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateRotationY(MathHelper.ToRadians(45)) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
                     MainGame2.amk.CurrentTechnique.Passes[0].Apply();
 
                     MainGame2.GraphicsManager.GraphicsDevice.DrawIndexedPrimitives(Microsoft.Xna.Framework.Graphics.PrimitiveType.TriangleList, 0, 0, mesh.NumVertices, mesh.StartIndex, mesh.PrimitiveCount);
@@ -547,11 +547,11 @@ public sealed class BossEntity
             }
         }
 
-        if (MainGame2.ard.hm) return;
+        if (MainGame2.ScreenComponent.hm) return;
 
         // Movement is reset and tilt frozen in three cases: on a boss stage while app is below
         // ark.bix(), outside CHALLENGE while apo < 50, or while eag > 0.
-        if (((MainGame2.CurrentStage == LevelId.BOSS1 || MainGame2.CurrentStage == LevelId.BOSS2 || MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4) && MainGame2.app < MainGame2.ark.bix()) || ((MainGame2.ArenaSelection != StageGroup.CHALLENGE && MainGame2.apo < 50) || MainGame2.arf.eag > 0))
+        if (((MainGame2.CurrentStage == LevelId.BOSS1 || MainGame2.CurrentStage == LevelId.BOSS2 || MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4) && MainGame2.app < MainGame2.ark.GetBossScore()) || ((MainGame2.ArenaSelection != StageGroup.CHALLENGE && MainGame2.apo < 50) || MainGame2.arf.eag > 0))
         {
             moveOffset = new Vector3(-2, 0, 0);
         }
@@ -577,10 +577,10 @@ public sealed class BossEntity
         // the craft was.
         if (!MainGame2.aed && MainGame2.apo > 50 && MainGame2.arf.eba == 0)
         {
-            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).X < 20 * MainGame2.ScreenScale) { moveOffset.X += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
-            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).X > MainGame2.ScreenWidth - 20 * MainGame2.ScreenScale) { moveOffset.X -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
-            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).Y < 20 * MainGame2.ScreenScale) { moveOffset.Y -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
-            while (MainGame2.arl.eif.Project(position, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid).Y > MainGame2.ScreenHeight - 20 * MainGame2.ScreenScale) { moveOffset.Y += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.arl.eht); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).X < 20 * MainGame2.ScreenScale) { moveOffset.X += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).X > MainGame2.ScreenWidth - 20 * MainGame2.ScreenScale) { moveOffset.X -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).Y < 20 * MainGame2.ScreenScale) { moveOffset.Y -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).Y > MainGame2.ScreenHeight - 20 * MainGame2.ScreenScale) { moveOffset.Y += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
         }
         #endregion
     }
@@ -592,75 +592,75 @@ public sealed class BossEntity
     public void SpawnSpreadShots()
     {
         MainGame2.abn = 37;
-        MainGame2.arb.dom();
+        MainGame2.Audio.PlaySideCue();
         int i = 0;
-        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
-        MainGame2.aqw.dpy[i].dpw(0, 2);
-        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 12);
-        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 6) * 2;
-        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqw.dpy[i].dph.X + (MainGame2.aqu.position.X + 3);
-        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqw.dpy[i].dph.Y + (MainGame2.aqu.position.Y);
-        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqw.dpy[i].dph.Z + (MainGame2.aqu.position.Z);
-        MainGame2.aqw.dpy[i].dpx();
-        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
-        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
+        MainGame2.aqw.segments[i].Activate(0, 2);
+        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 12);
+        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 6) * 2;
+        MainGame2.aqw.segments[i].position.X = MainGame2.aqw.segments[i].position.X + (MainGame2.aqu.position.X + 3);
+        MainGame2.aqw.segments[i].position.Y = MainGame2.aqw.segments[i].position.Y + (MainGame2.aqu.position.Y);
+        MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
+        MainGame2.aqw.segments[i].UpdateCorners();
+        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
 
         i = 0;
-        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
-        MainGame2.aqw.dpy[i].dpw(0, 2);
-        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 12 - 180);
-        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 6 - 120) * 2;
-        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqw.dpy[i].dph.X + (MainGame2.aqu.position.X + 3);
-        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqw.dpy[i].dph.Y + (MainGame2.aqu.position.Y);
-        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqw.dpy[i].dph.Z + (MainGame2.aqu.position.Z);
-        MainGame2.aqw.dpy[i].dpx();
-        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
-        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
+        MainGame2.aqw.segments[i].Activate(0, 2);
+        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 12 - 180);
+        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 6 - 120) * 2;
+        MainGame2.aqw.segments[i].position.X = MainGame2.aqw.segments[i].position.X + (MainGame2.aqu.position.X + 3);
+        MainGame2.aqw.segments[i].position.Y = MainGame2.aqw.segments[i].position.Y + (MainGame2.aqu.position.Y);
+        MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
+        MainGame2.aqw.segments[i].UpdateCorners();
+        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
 
         i = 0;
-        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
-        MainGame2.aqw.dpy[i].dpw(0, 2);
-        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 12 - 180);
-        MainGame2.aqw.dpy[i].dph = MainGame2.eov(MainGame2.apo * 6 - 240) * 2;
-        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqw.dpy[i].dph.X + (MainGame2.aqu.position.X + 3);
-        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqw.dpy[i].dph.Y + (MainGame2.aqu.position.Y);
-        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqw.dpy[i].dph.Z + (MainGame2.aqu.position.Z);
-        MainGame2.aqw.dpy[i].dpx();
-        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
-        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
+        MainGame2.aqw.segments[i].Activate(0, 2);
+        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 12 - 180);
+        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 6 - 240) * 2;
+        MainGame2.aqw.segments[i].position.X = MainGame2.aqw.segments[i].position.X + (MainGame2.aqu.position.X + 3);
+        MainGame2.aqw.segments[i].position.Y = MainGame2.aqw.segments[i].position.Y + (MainGame2.aqu.position.Y);
+        MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
+        MainGame2.aqw.segments[i].UpdateCorners();
+        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
     }
 
     public void SpawnSingleShot()
     {
         MainGame2.abn = 38;
         // dop is called only when eau is exactly 19.
-        if (MainGame2.arf.eau == 19) MainGame2.arb.dop();
+        if (MainGame2.arf.eau == 19) MainGame2.Audio.PlayCueFromRight();
         int i = 0;
-        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
-        MainGame2.aqw.dpy[i].dpw(1, 6);
-        MainGame2.aqw.dpy[i].dpu = MainGame2.arf.eav;
-        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqu.position.X + 3;
-        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqu.position.Y;
-        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqu.position.Z;
-        MainGame2.aqw.dpy[i].dpx();
-        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
-        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
+        MainGame2.aqw.segments[i].Activate(1, 6);
+        MainGame2.aqw.segments[i].maxLevel = MainGame2.arf.eav;
+        MainGame2.aqw.segments[i].position.X = MainGame2.aqu.position.X + 3;
+        MainGame2.aqw.segments[i].position.Y = MainGame2.aqu.position.Y;
+        MainGame2.aqw.segments[i].position.Z = MainGame2.aqu.position.Z;
+        MainGame2.aqw.segments[i].UpdateCorners();
+        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
     }
 
     public void SpawnChargeShot()
     {
         MainGame2.abn = 39;
-        MainGame2.arb.don();
+        MainGame2.Audio.PlaySideCueB();
         int i = 0;
-        for (; MainGame2.aqw.dpy[i].dpr != 0; i++) ;
-        MainGame2.aqw.dpy[i].dpw(2, 3);
+        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
+        MainGame2.aqw.segments[i].Activate(2, 3);
         // The charge shot starts 4 units ahead in X instead of 3.
-        MainGame2.aqw.dpy[i].dph.X = MainGame2.aqu.position.X + 4;
-        MainGame2.aqw.dpy[i].dph.Y = MainGame2.aqu.position.Y;
-        MainGame2.aqw.dpy[i].dph.Z = MainGame2.aqu.position.Z;
-        MainGame2.aqw.dpy[i].dpx();
-        MainGame2.aqw.dpy[i].dpv = MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqw.dpy[i].dph) * MainGame2.arl.eid;
-        MainGame2.aqw.dpy[i].dpi = MainGame2.epo(MainGame2.aqw.dpy[i].dph);
+        MainGame2.aqw.segments[i].position.X = MainGame2.aqu.position.X + 4;
+        MainGame2.aqw.segments[i].position.Y = MainGame2.aqu.position.Y;
+        MainGame2.aqw.segments[i].position.Z = MainGame2.aqu.position.Z;
+        MainGame2.aqw.segments[i].UpdateCorners();
+        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
     }
 
     /// <summary>
@@ -677,7 +677,7 @@ public sealed class BossEntity
         }
         if (slot != 40)
         {
-            projectiles[slot].Start(screenPoint, MainGame2.aqv.avl[index].bnm[i2].bkx, index, row, i2);
+            projectiles[slot].Start(screenPoint, MainGame2.aqv.Particles[index].Particles[i2].Point, index, row, i2);
         }
     }
 }

@@ -38,14 +38,14 @@ public sealed class BulletManager
         MainGame2.abn = 0x1b;
         for (int i = 0; i < 0x7d0; i++)
         {
-            if (this.bullets[i].Clock.btl > 0)
+            if (this.bullets[i].Clock.Phase > 0)
             {
-                this.bullets[i].Clock.buz();
+                this.bullets[i].Clock.Update();
                 if (this.bullets[i].IsFinished)
                 {
                     // Finished bullets drift by arl.egp every frame. This happens before the Frame
                     // 2 rotation below, so the rotation acts on the drifted position.
-                    this.bullets[i].Clock.btp += MainGame2.arl.egp;
+                    this.bullets[i].Clock.Position += MainGame2.Camera.egp;
                 }
                 // Frame 2 bullets turn with arl.ehu each frame. Finished ones pivot about arl.eji
                 // and the rest about the origin. Velocity is turned too, so the heading stays
@@ -54,43 +54,43 @@ public sealed class BulletManager
                 {
                     if (this.bullets[i].IsFinished)
                     {
-                        this.bullets[i].Clock.btp = Vector3.Transform(this.bullets[i].Clock.btp - MainGame2.arl.eji, MainGame2.arl.ehu) + MainGame2.arl.eji;
+                        this.bullets[i].Clock.Position = Vector3.Transform(this.bullets[i].Clock.Position - MainGame2.Camera.eji, MainGame2.Camera.ehu) + MainGame2.Camera.eji;
                     }
                     else
                     {
-                        this.bullets[i].Clock.btp = Vector3.Transform(this.bullets[i].Clock.btp, MainGame2.arl.ehu);
+                        this.bullets[i].Clock.Position = Vector3.Transform(this.bullets[i].Clock.Position, MainGame2.Camera.ehu);
                     }
-                    this.bullets[i].Clock.bts = Vector3.Transform(this.bullets[i].Clock.bts, MainGame2.arl.ehu);
+                    this.bullets[i].Clock.Velocity = Vector3.Transform(this.bullets[i].Clock.Velocity, MainGame2.Camera.ehu);
                 }
                 // Frame 11 steers only while btm is between 2 and 29. Finished bullets pull 0.5
                 // toward aqu.dra and are held at speed 1. The others pull only 0.03 toward aqu.drj
                 // at speed 0.5, so they turn much more slowly.
-                if (((this.bullets[i].Frame == 11) && (this.bullets[i].Clock.btm > 1)) && (this.bullets[i].Clock.btm < 30))
+                if (((this.bullets[i].Frame == 11) && (this.bullets[i].Clock.FrameCount > 1)) && (this.bullets[i].Clock.FrameCount < 30))
                 {
                     if (this.bullets[i].IsFinished)
                     {
-                        this.bullets[i].Clock.bts += Vector3.Normalize(MainGame2.aqu.dra - this.bullets[i].Clock.btp) * 0.5f;
-                        this.bullets[i].Clock.bts = Vector3.Normalize(this.bullets[i].Clock.bts) * 1f;
+                        this.bullets[i].Clock.Velocity += Vector3.Normalize(MainGame2.aqu.worldPosition - this.bullets[i].Clock.Position) * 0.5f;
+                        this.bullets[i].Clock.Velocity = Vector3.Normalize(this.bullets[i].Clock.Velocity) * 1f;
                     }
                     else
                     {
-                        this.bullets[i].Clock.bts += Vector3.Normalize(MainGame2.aqu.drj - this.bullets[i].Clock.btp) * 0.03f;
-                        this.bullets[i].Clock.bts = Vector3.Normalize(this.bullets[i].Clock.bts) * 0.5f;
+                        this.bullets[i].Clock.Velocity += Vector3.Normalize(MainGame2.aqu.position - this.bullets[i].Clock.Position) * 0.03f;
+                        this.bullets[i].Clock.Velocity = Vector3.Normalize(this.bullets[i].Clock.Velocity) * 0.5f;
                     }
                 }
                 if (this.bullets[i].IsFinished)
                 {
                     // Screen position btq and view-space Target are refreshed every frame, because
                     // the hit tests and the off-screen cull below both read them.
-                    this.bullets[i].Clock.btq = MainGame2.epq(this.bullets[i].Clock.btp);
-                    this.bullets[i].Target = Vector3.Transform(this.bullets[i].Clock.btp, MainGame2.aiu);
-                    this.bullets[i].Clock.btt = Vector3.Normalize(MainGame2.aqu.dra - this.bullets[i].Clock.btp);
+                    this.bullets[i].Clock.Anchor = MainGame2.epq(this.bullets[i].Clock.Position);
+                    this.bullets[i].Target = Vector3.Transform(this.bullets[i].Clock.Position, MainGame2.ViewMatrix);
+                    this.bullets[i].Clock.Heading = Vector3.Normalize(MainGame2.aqu.worldPosition - this.bullets[i].Clock.Position);
                 }
                 else
                 {
-                    this.bullets[i].Clock.btq = MainGame2.epo(this.bullets[i].Clock.btp);
-                    this.bullets[i].Target = Vector3.Transform(this.bullets[i].Clock.btp, MainGame2.arl.eie);
-                    this.bullets[i].Clock.btt = Vector3.Normalize(MainGame2.aqu.drj - this.bullets[i].Clock.btp);
+                    this.bullets[i].Clock.Anchor = MainGame2.epo(this.bullets[i].Clock.Position);
+                    this.bullets[i].Target = Vector3.Transform(this.bullets[i].Clock.Position, MainGame2.Camera.eie);
+                    this.bullets[i].Clock.Heading = Vector3.Normalize(MainGame2.aqu.position - this.bullets[i].Clock.Position);
                 }
                 // IsPending is true only when the view-space Z is at or below zero. Only pending
                 // bullets are tested against the player and the dpy entries.
@@ -115,20 +115,20 @@ public sealed class BulletManager
                         // A hit needs drf > 0. The hit radius is ark.bir for this Frame, scaled by
                         // ScreenScale. A hit clears the slot directly rather than through
                         // DestroyBullet, so apl, eak and the jisseki tally do not move.
-                        if (MainGame2.asa(MainGame2.aqu.drc, this.bullets[i].Clock.btq, MainGame2.ark.bir[this.bullets[i].Frame] * MainGame2.ScreenScale) && (MainGame2.aqu.drf > 0))
+                        if (MainGame2.asa(MainGame2.aqu.screenPoint, this.bullets[i].Clock.Anchor, MainGame2.ark.Sizes[this.bullets[i].Frame] * MainGame2.ScreenScale) && (MainGame2.aqu.health > 0))
                         {
-                            MainGame2.aqu.drl(this.bullets[i].Frame);
-                            this.bullets[i].Clock.btl = 0;
+                            MainGame2.aqu.TakeHit(this.bullets[i].Frame);
+                            this.bullets[i].Clock.Phase = 0;
                             MainGame2.adz--;
-                            MainGame2.aqz.dlk(this.bullets[i].Clock.btp, this.bullets[i].Clock.bts * this.bullets[i].Clock.bue, this.bullets[i].IsFinished);
+                            MainGame2.Effects.SpawnSprite(this.bullets[i].Clock.Position, this.bullets[i].Clock.Velocity * this.bullets[i].Clock.Speed, this.bullets[i].IsFinished);
                             if ((this.bullets[i].Frame == 1) || (this.bullets[i].Frame == 2))
                             {
-                                MainGame2.aqz.dlk(5, this.bullets[i].Clock.btp, this.bullets[i].Clock.bts, this.bullets[i].IsFinished, this.bullets[i].Frame);
+                                MainGame2.Effects.SpawnChain(5, this.bullets[i].Clock.Position, this.bullets[i].Clock.Velocity, this.bullets[i].IsFinished, this.bullets[i].Frame);
                             }
                         }
                         // Only Frame 0 bullets are cancelled this way: within 200 * ScreenScale of
                         // drc, while eau is 0x17.
-                        if (((MainGame2.arf.eau > 0) && (MainGame2.arf.eau == 0x17)) && ((this.bullets[i].Frame == 0) && (Vector3.Distance(this.bullets[i].Clock.btq, MainGame2.aqu.drc) < (200f * MainGame2.ScreenScale))))
+                        if (((MainGame2.arf.eau > 0) && (MainGame2.arf.eau == 0x17)) && ((this.bullets[i].Frame == 0) && (Vector3.Distance(this.bullets[i].Clock.Anchor, MainGame2.aqu.screenPoint) < (200f * MainGame2.ScreenScale))))
                         {
                             this.DestroyBullet(i);
                             MainGame2.apl++;
@@ -139,9 +139,9 @@ public sealed class BulletManager
                         // already destroyed from being counted again by a later entry.
                         for (int j = 0; j < 120; j++)
                         {
-                            if ((((MainGame2.aqw.dpy[j].dpr > 0) && (this.bullets[i].Clock.btl > 0)) && (MainGame2.aqw.dpy[j].dpt != 0)) && ((MainGame2.aqw.dpy[j].dpt != 1) || (this.bullets[i].Frame == 0)))
+                            if ((((MainGame2.aqw.segments[j].active > 0) && (this.bullets[i].Clock.Phase > 0)) && (MainGame2.aqw.segments[j].kind != 0)) && ((MainGame2.aqw.segments[j].kind != 1) || (this.bullets[i].Frame == 0)))
                             {
-                                if ((((MainGame2.aqw.dpy[j].dpi.X > (this.bullets[i].Clock.btq.X - (168f * MainGame2.ScreenScale))) && (MainGame2.aqw.dpy[j].dpi.X < (this.bullets[i].Clock.btq.X + (128f * MainGame2.ScreenScale)))) && (MainGame2.aqw.dpy[j].dpi.Y > (this.bullets[i].Clock.btq.Y - (45f * MainGame2.ScreenScale)))) && (MainGame2.aqw.dpy[j].dpi.Y < (this.bullets[i].Clock.btq.Y + (45f * MainGame2.ScreenScale))))
+                                if ((((MainGame2.aqw.segments[j].projectedPosition.X > (this.bullets[i].Clock.Anchor.X - (168f * MainGame2.ScreenScale))) && (MainGame2.aqw.segments[j].projectedPosition.X < (this.bullets[i].Clock.Anchor.X + (128f * MainGame2.ScreenScale)))) && (MainGame2.aqw.segments[j].projectedPosition.Y > (this.bullets[i].Clock.Anchor.Y - (45f * MainGame2.ScreenScale)))) && (MainGame2.aqw.segments[j].projectedPosition.Y < (this.bullets[i].Clock.Anchor.Y + (45f * MainGame2.ScreenScale))))
                                 {
                                     this.DestroyBullet(i);
                                     MainGame2.apl++;
@@ -151,25 +151,25 @@ public sealed class BulletManager
                         }
                     }
                 }
-                if (this.bullets[i].Clock.btl > 0)
+                if (this.bullets[i].Clock.Phase > 0)
                 {
                     // The off-screen cull waits until btm passes 20, so bullets that start outside
                     // the view can enter it. For example, at width 1280 the right edge is at 1408.
-                    if (this.bullets[i].Clock.btm > 20)
+                    if (this.bullets[i].Clock.FrameCount > 20)
                     {
-                        if ((((this.bullets[i].Clock.btq.X < (-30f * MainGame2.ScreenScale)) || (this.bullets[i].Clock.btq.X > (MainGame2.ScreenWidth * 1.1f))) || (this.bullets[i].Clock.btq.Y > (MainGame2.ScreenHeight * 1.5f))) || (this.bullets[i].Clock.btq.Y < (-MainGame2.ScreenHeight * 0.5f)))
+                        if ((((this.bullets[i].Clock.Anchor.X < (-30f * MainGame2.ScreenScale)) || (this.bullets[i].Clock.Anchor.X > (MainGame2.ScreenWidth * 1.1f))) || (this.bullets[i].Clock.Anchor.Y > (MainGame2.ScreenHeight * 1.5f))) || (this.bullets[i].Clock.Anchor.Y < (-MainGame2.ScreenHeight * 0.5f)))
                         {
-                            this.bullets[i].Clock.btl = 0;
-                            this.bullets[i].Clock.btk = 0;
+                            this.bullets[i].Clock.Phase = 0;
+                            this.bullets[i].Clock.State = 0;
                             MainGame2.adz--;
                             // continue skips the lifetime check, so adz is decremented only once.
                             continue;
                         }
                     }
-                    if (this.bullets[i].Clock.btm > this.bullets[i].Clock.bto)
+                    if (this.bullets[i].Clock.FrameCount > this.bullets[i].Clock.Cooldown)
                     {
-                        this.bullets[i].Clock.btl = 0;
-                        this.bullets[i].Clock.btk = 0;
+                        this.bullets[i].Clock.Phase = 0;
+                        this.bullets[i].Clock.State = 0;
                         MainGame2.adz--;
                     }
                 }
@@ -183,7 +183,7 @@ public sealed class BulletManager
     /// </summary>
     private void DestroyBullet(int index)
     {
-        this.bullets[index].Clock.btl = 0;
+        this.bullets[index].Clock.Phase = 0;
         MainGame2.adz--;
         int num = 1;
         if (this.bullets[index].Frame != 0)
@@ -194,19 +194,19 @@ public sealed class BulletManager
         {
             if (this.bullets[index].IsFinished)
             {
-                MainGame2.akb.ejz(this.bullets[index].Clock.btp);
+                MainGame2.akb.ejz(this.bullets[index].Clock.Position);
             }
             else
             {
-                MainGame2.aka.ejz(this.bullets[index].Clock.btp);
+                MainGame2.aka.ejz(this.bullets[index].Clock.Position);
             }
         }
-        MainGame2.aqz.dlk(this.bullets[index].Clock.btp, this.bullets[index].Clock.bts * this.bullets[index].Clock.bue, this.bullets[index].IsFinished);
+        MainGame2.Effects.SpawnSprite(this.bullets[index].Clock.Position, this.bullets[index].Clock.Velocity * this.bullets[index].Clock.Speed, this.bullets[index].IsFinished);
         MainGame2.arf.eak++;
         MainGame2.apk++;
-        if (!MainGame2.aah)
+        if (!MainGame2.IsReplay)
         {
-            MainGame2.GameConfig.elx.jisseki[13]++;
+            MainGame2.GameConfig.saveData.jisseki[13]++;
         }
     }
 
@@ -216,28 +216,28 @@ public sealed class BulletManager
         // the new slot, and the next Spawn starts scanning from there.
         if (MainGame2.adz < 0x7d0)
         {
-            while (this.bullets[MainGame2.aqt].Clock.btl != 0)
+            while (this.bullets[MainGame2.LastBullet].Clock.Phase != 0)
             {
-                MainGame2.aqt++;
-                if (MainGame2.aqt >= 0x7d0)
+                MainGame2.LastBullet++;
+                if (MainGame2.LastBullet >= 0x7d0)
                 {
-                    MainGame2.aqt = 0;
+                    MainGame2.LastBullet = 0;
                 }
             }
-            this.bullets[MainGame2.aqt].Clock.buy();
-            this.bullets[MainGame2.aqt].Clock.buy(kind, mode, MainGame2.aqt, position);
-            this.bullets[MainGame2.aqt].Reset();
-            this.bullets[MainGame2.aqt].Frame = frame;
+            this.bullets[MainGame2.LastBullet].Clock.Reset();
+            this.bullets[MainGame2.LastBullet].Clock.StartFixed(kind, mode, MainGame2.LastBullet, position);
+            this.bullets[MainGame2.LastBullet].Reset();
+            this.bullets[MainGame2.LastBullet].Frame = frame;
             if (finished)
             {
-                this.bullets[MainGame2.aqt].IsFinished = true;
+                this.bullets[MainGame2.LastBullet].IsFinished = true;
                 // Finished bullets are projected with aiw, others with aiv, so btq is valid before
                 // the first Update.
-                this.bullets[MainGame2.aqt].Clock.btq = MainGame2.arl.eif.Project(MainGame2.aqx.bullets[MainGame2.aqt].Clock.btp, MainGame2.aiw, MainGame2.aiu, MainGame2.arl.eid);
+                this.bullets[MainGame2.LastBullet].Clock.Anchor = MainGame2.Camera.Viewport.Project(MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Position, MainGame2.aiw, MainGame2.ViewMatrix, MainGame2.Camera.World);
             }
             else
             {
-                this.bullets[MainGame2.aqt].Clock.btq = MainGame2.arl.eif.Project(MainGame2.aqx.bullets[MainGame2.aqt].Clock.btp, MainGame2.aiv, MainGame2.aiu, MainGame2.arl.eid);
+                this.bullets[MainGame2.LastBullet].Clock.Anchor = MainGame2.Camera.Viewport.Project(MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World);
             }
             MainGame2.adz++;
         }
@@ -251,39 +251,39 @@ public sealed class BulletManager
     /// </summary>
     public void FireAtEnemy(int index)
     {
-        MainGame2.aqv.avl[index].bnq = true;
-        if (MainGame2.ark.eqj(MainGame2.aqv.avl[index].bml))
+        MainGame2.aqv.Particles[index].IsReady = true;
+        if (MainGame2.ark.eqj(MainGame2.aqv.Particles[index].AnimationIndex))
         {
             if (MainGame2.arf.ear > 0)
             {
-                for (int i = 0; i < MainGame2.anw; i++)
+                for (int i = 0; i < MainGame2.RunnerMax; i++)
                 {
-                    if (MainGame2.aqv.avl[index].bmh.bur[i].bhk <= 0)
+                    if (MainGame2.aqv.Particles[index].Clock.Runners[i].MaxFrames <= 0)
                     {
-                        MainGame2.aqv.avl[index].bmh.bur[i].bht(0x104 + MainGame2.aqv.avl[index].bms);
+                        MainGame2.aqv.Particles[index].Clock.Runners[i].Reset(0x104 + MainGame2.aqv.Particles[index].StateCode);
                         return;
                     }
                 }
             }
         }
-        else if (MainGame2.ark.biw(MainGame2.aqv.avl[index].bml))
+        else if (MainGame2.ark.IsTierOne(MainGame2.aqv.Particles[index].AnimationIndex))
         {
-            for (int j = 0; j < MainGame2.anw; j++)
+            for (int j = 0; j < MainGame2.RunnerMax; j++)
             {
-                if (MainGame2.aqv.avl[index].bmh.bur[j].bhk <= 0)
+                if (MainGame2.aqv.Particles[index].Clock.Runners[j].MaxFrames <= 0)
                 {
-                    MainGame2.aqv.avl[index].bmh.bur[j].bht(0x104 + MainGame2.aqv.avl[index].bms);
+                    MainGame2.aqv.Particles[index].Clock.Runners[j].Reset(0x104 + MainGame2.aqv.Particles[index].StateCode);
                     return;
                 }
             }
         }
-        else if (MainGame2.ark.eqk(MainGame2.aqv.avl[index].bml))
+        else if (MainGame2.ark.eqk(MainGame2.aqv.Particles[index].AnimationIndex))
         {
-            for (int k = 0; k < MainGame2.anw; k++)
+            for (int k = 0; k < MainGame2.RunnerMax; k++)
             {
-                if (MainGame2.aqv.avl[index].bmh.bur[k].bhk <= 0)
+                if (MainGame2.aqv.Particles[index].Clock.Runners[k].MaxFrames <= 0)
                 {
-                    MainGame2.aqv.avl[index].bmh.bur[k].bht(0x104 + MainGame2.aqv.avl[index].bms);
+                    MainGame2.aqv.Particles[index].Clock.Runners[k].Reset(0x104 + MainGame2.aqv.Particles[index].StateCode);
                     return;
                 }
             }

@@ -234,8 +234,8 @@ public sealed class DebugMenuComponent
 			// This runs before the MainGame2.aec check, so the right thumbstick changes these
 			// values even while the menu is hidden. Full deflection moves them 2 units per Draw
 			// call.
-			MainGame2.arl.ehi += MainGame2.ara.ect.ThumbSticks.Right.X * 2f;
-			MainGame2.arl.ehh += MainGame2.ara.ect.ThumbSticks.Right.Y * 2f;
+			MainGame2.Camera.ehi += MainGame2.ara.ect.ThumbSticks.Right.X * 2f;
+			MainGame2.Camera.ehh += MainGame2.ara.ect.ThumbSticks.Right.Y * 2f;
 		}
 		if (showBackdrop)
 		{
@@ -2032,12 +2032,12 @@ public sealed class DebugMenuComponent
 
 	public void ToggleSceneFlag()
 	{
-		MainGame2.aov = !MainGame2.aov;
+		MainGame2.ShowCollision = !MainGame2.ShowCollision;
 	}
 
 	public void ToggleHoldState()
 	{
-		MainGame2.ard.ho = !MainGame2.ard.ho;
+		MainGame2.ScreenComponent.ho = !MainGame2.ScreenComponent.ho;
 	}
 
 	public void ToggleBackdrop()

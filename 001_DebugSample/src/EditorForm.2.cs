@@ -32,7 +32,7 @@ public sealed partial class EditorForm : Form
 					}
 					else if (cmd2.type == 4)
 					{
-						commandListBox.Items.Add(Conversions.ToString(cmd2.param[0]) + "-" + (ScriptCommand)cmd2.type + "≫" + MainGame2.all[cmd2.param[1]].name);
+						commandListBox.Items.Add(Conversions.ToString(cmd2.param[0]) + "-" + (ScriptCommand)cmd2.type + "≫" + MainGame2.AttackDataList[cmd2.param[1]].name);
 					}
 					else
 					{
@@ -323,7 +323,7 @@ public sealed partial class EditorForm : Form
 	/// </summary>
 	private void UpdateOtherCommandLabel()
 	{
-		switch (MainGame2.all[otherSequenceIndex].cmd[otherCommandIndex].type)
+		switch (MainGame2.AttackDataList[otherSequenceIndex].cmd[otherCommandIndex].type)
 		{
 		case 5:
 			commandDescriptionLabel.Text = "カメラ-プレイヤー引き";
@@ -398,7 +398,7 @@ public sealed partial class EditorForm : Form
 			}
 			// When MainGame2.ard.hm is set, the selected move index and moveIndexList's selection
 			// are passed to MainGame2.epb.
-			if (MainGame2.ard.hm)
+			if (MainGame2.ScreenComponent.hm)
 			{
 				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 			}
@@ -422,7 +422,7 @@ public sealed partial class EditorForm : Form
 				}
 				commandListBox.SelectedIndex = num;
 				selectedCommandIndex = num;
-				if (MainGame2.ard.hm)
+				if (MainGame2.ScreenComponent.hm)
 				{
 					MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 				}
@@ -441,7 +441,7 @@ public sealed partial class EditorForm : Form
 				selectedCommandIndex--;
 				MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command.Count);
 				commandListBox.SelectedIndex = selectedCommandIndex;
-				if (MainGame2.ard.hm)
+				if (MainGame2.ScreenComponent.hm)
 				{
 					MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 				}
@@ -458,7 +458,7 @@ public sealed partial class EditorForm : Form
 			selectedCommandIndex = checked(selectedCommandIndex + 1);
 			MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command.Count);
 			commandListBox.SelectedIndex = selectedCommandIndex;
-			if (MainGame2.ard.hm)
+			if (MainGame2.ScreenComponent.hm)
 			{
 				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 			}
@@ -557,7 +557,7 @@ public sealed partial class EditorForm : Form
 			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Insert(0, transRot);
 		}
 		RefreshTransRotList();
-		if (MainGame2.ard.hm)
+		if (MainGame2.ScreenComponent.hm)
 		{
 			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 		}
@@ -567,7 +567,7 @@ public sealed partial class EditorForm : Form
 	{
 		MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.RemoveRange(selectedTransRotIndex, 1);
 		RefreshTransRotList();
-		if (MainGame2.ard.hm)
+		if (MainGame2.ScreenComponent.hm)
 		{
 			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 		}
@@ -757,9 +757,9 @@ public sealed partial class EditorForm : Form
 	{
 		// Resets MainGame2.abj to EditMode's default value and stores the selected move in
 		// MainGame2.acx. The push only runs when a move is selected.
-		MainGame2.abj = default(EditMode);
+		MainGame2.CurrentEditMode = default(EditMode);
 		MainGame2.acx = selectedIndex;
-		if (selectedIndex >= 0 && MainGame2.ard.hm)
+		if (selectedIndex >= 0 && MainGame2.ScreenComponent.hm)
 		{
 			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 		}
@@ -977,7 +977,7 @@ public sealed partial class EditorForm : Form
 			selectedTransRotIndex = checked(selectedTransRotIndex - 1);
 			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
-			if (MainGame2.ard.hm)
+			if (MainGame2.ScreenComponent.hm)
 			{
 				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 			}
@@ -993,7 +993,7 @@ public sealed partial class EditorForm : Form
 			selectedTransRotIndex = checked(selectedTransRotIndex + 1);
 			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
-			if (MainGame2.ard.hm)
+			if (MainGame2.ScreenComponent.hm)
 			{
 				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 			}
@@ -1039,7 +1039,7 @@ public sealed partial class EditorForm : Form
 			RefreshCommandList();
 			commandListBox.SelectedIndex = restoreIndex;
 		}
-		if (MainGame2.ard.hm)
+		if (MainGame2.ScreenComponent.hm)
 		{
 			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 		}
@@ -1059,7 +1059,7 @@ public sealed partial class EditorForm : Form
 	{
 		MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[transRotListBox.SelectedIndex] = copiedTransRot;
 		RefreshTransRotList();
-		if (MainGame2.ard.hm)
+		if (MainGame2.ScreenComponent.hm)
 		{
 			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 		}

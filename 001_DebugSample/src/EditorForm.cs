@@ -188,7 +188,7 @@ public sealed partial class EditorForm : Form
 	{
 		attackNameItems.Items.Clear();
 		int index = 0;
-		foreach (Pipeline.Attackdata attack in MainGame2.all)
+		foreach (Pipeline.Attackdata attack in MainGame2.AttackDataList)
 		{
 			attackNameItems.Items.Add((index + "/" + attack.name));
 			index++;
@@ -202,7 +202,7 @@ public sealed partial class EditorForm : Form
 	private void FillAttackNames()
 	{
 		attackNameList.Items.Clear();
-		foreach (Pipeline.Attackdata attack in MainGame2.all)
+		foreach (Pipeline.Attackdata attack in MainGame2.AttackDataList)
 		{
 			attackNameList.Items.Add((attack.name));
 		}
@@ -215,7 +215,7 @@ public sealed partial class EditorForm : Form
 	private void FillAttackNameListB()
 	{
 		attackNameListB.Items.Clear();
-		foreach (Pipeline.Attackdata attack in MainGame2.all)
+		foreach (Pipeline.Attackdata attack in MainGame2.AttackDataList)
 		{
 			attackNameListB.Items.Add((attack.name));
 		}
@@ -259,7 +259,7 @@ public sealed partial class EditorForm : Form
 	/// </summary>
 	public void ApplySelectedPlacement()
 	{
-		if (selectedIndex >= 0 && MainGame2.ard.hm)
+		if (selectedIndex >= 0 && MainGame2.ScreenComponent.hm)
 		{
 			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
 		}

@@ -1184,7 +1184,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                 if (MainGame2.Audio.MusicEnabled)
                 {
-                    MainGame2.Audio.PlayTitleMusic();
+                    MainGame2.Audio.PlayTitleBgm();
                 }
 
                 // The press that ended the logo may still be held. Ignoring input until release
@@ -1216,9 +1216,9 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
             this.ScreenTicks++;
 
             // Restarts the title music whenever the cue has stopped while the title is shown.
-            if (MainGame2.Audio.MusicCue.IsStopped && MainGame2.Audio.MusicEnabled)
+            if (MainGame2.Audio.CurrentBgm.IsStopped && MainGame2.Audio.MusicEnabled)
             {
-                MainGame2.Audio.PlayTitleMusic();
+                MainGame2.Audio.PlayTitleBgm();
             }
 
             if (!MainGame2.MusicMuted && MainGame2.PhaseTicks > 10 && this.OverlayTimer == 0)
@@ -1282,11 +1282,11 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                 if (MainGame2.ArenaSelection != StageGroup.CHALLENGE)
                 {
-                    MainGame2.Audio.PlayStageMusic();
+                    MainGame2.Audio.PlayStageBgm();
                 }
                 else
                 {
-                    MainGame2.Audio.MusicCue.Stop(AudioStopOptions.AsAuthored);
+                    MainGame2.Audio.CurrentBgm.Stop(AudioStopOptions.AsAuthored);
                 }
             }
 
@@ -1606,7 +1606,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                 MainGame2.FinishGame();
 
-                if (!MainGame2.IsReplay && MainGame2.Session.TotalScore > 0ul && MainGame2.ArenaSelection == StageGroup.NORMAL)
+                if (!MainGame2.IsReplay && MainGame2.Session.TotalScore > 0ul && MainGame2.ArenaSelection == StageGroup.REACTOR)
                 {
                     // Normal, non-replay runs that scored scroll the title by the last stage
                     // reached. LastStageNumber 10 gives (10 - 13) * -70 = 210.
@@ -2083,7 +2083,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
             if (MainGame2.StageIntroTicks < 100 && MainGame2.ArenaSelection != StageGroup.CHALLENGE)
             {
-                if (MainGame2.CurrentStage == LevelId.SECTOR1_1 || MainGame2.CurrentStage == LevelId.SECTOR2_1 || MainGame2.ArenaSelection != StageGroup.NORMAL)
+                if (MainGame2.CurrentStage == LevelId.SECTOR1_1 || MainGame2.CurrentStage == LevelId.SECTOR2_1 || MainGame2.ArenaSelection != StageGroup.REACTOR)
                 {
                     // A white cover fades out over 100 intro ticks: alpha 1 at tick 0, 0.5 at tick
                     // 50, and never below 0. Equal colour and alpha channels give white at that

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
 using SELSALOR;
+using REVOLVER360REACTOR_Trial;
 using CustomModelAnimation;
 using DebugSample;
 using Microsoft.Xna.Framework;
@@ -97,7 +98,7 @@ public sealed partial class MainGame2 : Game
 			base.IsMouseVisible = true;
 			MainGame2.arp = new PostProcessor(this);
 			this.arq = new SceneRenderer(this);
-			MainGame2.ard = new GameScreenComponent(this);
+			MainGame2.ScreenComponent = new GameScreenComponent(this);
 			MainGame2.arr = new DebugMenuComponent(this);
 			MainGame2.InputManager = new InputManager(base.Services);
 			base.Components.Add(MainGame2.InputManager);
@@ -106,12 +107,12 @@ public sealed partial class MainGame2 : Game
 			// their order among themselves.
 			this.arq.DrawOrder = 900;
 			MainGame2.arp.DrawOrder = 1000;
-			MainGame2.ard.DrawOrder = 1100;
+			MainGame2.ScreenComponent.DrawOrder = 1100;
 			MainGame2.arr.DrawOrder = 1200;
 			base.Components.Add(MainGame2.arp);
 			base.Components.Add(MainGame2.arr);
 			base.Components.Add(this.arq);
-			base.Components.Add(MainGame2.ard);
+			base.Components.Add(MainGame2.ScreenComponent);
 			this.aro = new DebugManager(this);
 			this.aro.DrawOrder = 1200;
 			base.Components.Add(this.aro);
@@ -159,12 +160,12 @@ public sealed partial class MainGame2 : Game
 		bool keepRunning = !MainGame2.zo;
 		if (keepRunning)
 		{
-			bool fastForward = (MainGame2.aah && !MainGame2.aqe) || MainGame2.DebugMode;
+			bool fastForward = (MainGame2.IsReplay && !MainGame2.IsPaused) || MainGame2.DebugMode;
 			if (fastForward)
 			{
 				// Extra update passes grow as 2^anf - 1, and the call to asb after the loop always
 				// adds one more. That gives 1, 2, 4, 8 updates per frame for anf = 0, 1, 2, 3.
-				int passes = (int)Math.Pow(2.0, (double)MainGame2.anf) - 1;
+				int passes = (int)Math.Pow(2.0, (double)MainGame2.ReplaySpeed) - 1;
 				bool debugMode = MainGame2.DebugMode;
 				if (debugMode)
 				{
@@ -188,11 +189,11 @@ public sealed partial class MainGame2 : Game
 				bool multiplePasses = passes > 1;
 				if (multiplePasses)
 				{
-					MainGame2.arb.SoundEnabled = false;
+					MainGame2.Audio.SoundEnabled = false;
 				}
 				else
 				{
-					MainGame2.arb.SoundEnabled = true;
+					MainGame2.Audio.SoundEnabled = true;
 				}
 				for (int i = 0; i < passes; i++)
 				{
@@ -204,15 +205,15 @@ public sealed partial class MainGame2 : Game
 					{
 						MainGame2.arr.RenderToneCurve();
 					}
-					MainGame2.ard.Update(p);
+					MainGame2.ScreenComponent.Update(p);
 				}
 			}
 			// Sound comes back on whenever aah is off, including debug-mode frames that ran the
 			// loop with sound muted above.
-			bool normalSpeed = !MainGame2.aah;
+			bool normalSpeed = !MainGame2.IsReplay;
 			if (normalSpeed)
 			{
-				MainGame2.arb.SoundEnabled = true;
+				MainGame2.Audio.SoundEnabled = true;
 			}
 			this.asb(p);
 		}
@@ -321,7 +322,7 @@ public sealed partial class MainGame2 : Game
 			// after the load, so they reflect the loaded file.
 			MainGame2.GameConfig.ResetSaveData();
 			MainGame2.aqu = new BossEntity();
-			MainGame2.aqz.Reset();
+			MainGame2.Effects.Reset();
 			MainGame2.are.Build(base.Content);
 			MainGame2.arr.InitializeCurves();
 			MainGame2.arr.ResetAllData();
@@ -330,33 +331,33 @@ public sealed partial class MainGame2 : Game
 			MainGame2.arr.ApplyDataToEnvironment(0, 0);
 			MainGame2.arr.LoadBloomSettings();
 			MainGame2.arg.yu(base.GraphicsDevice);
-			MainGame2.ari.Initialize();
+			MainGame2.Achievements.Initialize();
 			MainGame2.GameConfig.LoadSaveFile();
-			MainGame2.aqm = MainGame2.ari.SumUnlockedPoints();
-			MainGame2.ari.UnpackFlagsFromCounter();
-			MainGame2.ard.MainMenu = base.Content.Load<Menu>(StringResolver.DecodeString(1182615233));
+			MainGame2.aqm = MainGame2.Achievements.SumUnlockedPoints();
+			MainGame2.Achievements.UnpackFlagsFromCounter();
+			MainGame2.ScreenComponent.MainMenu = base.Content.Load<Menu>(StringResolver.DecodeString(1182615233));
 			// ard's first screen is the first entry of the loaded main menu, so that menu must
 			// contain at least one UImenu item.
-			MainGame2.ard.wh(MainGame2.ard.MainMenu.UImenu[0]);
-			MainGame2.ard.xn();
+			MainGame2.ScreenComponent.wh(MainGame2.ScreenComponent.MainMenu.UImenu[0]);
+			MainGame2.ScreenComponent.xn();
 			// Stamped after loading, so the next save carries the current SaveDataVersion (106)
 			// whatever version was read.
 			MainGame2.GameConfig.saveData.savedataVersion = MainGame2.SaveDataVersion;
 			MainGame2.adk.Visible = true;
 			GC.KeepAlive(MainGame2.aqu);
-			GC.KeepAlive(MainGame2.arb);
+			GC.KeepAlive(MainGame2.Audio);
 			GC.KeepAlive(MainGame2.aqv);
 			GC.KeepAlive(MainGame2.are);
-			GC.KeepAlive(MainGame2.aqx);
+			GC.KeepAlive(MainGame2.Bullets);
 			GC.KeepAlive(MainGame2.aqw);
 			GC.KeepAlive(MainGame2.aqy);
 			GC.KeepAlive(MainGame2.ara);
 			GC.KeepAlive(MainGame2.arf);
-			GC.KeepAlive(MainGame2.arl);
+			GC.KeepAlive(MainGame2.Camera);
 			GC.KeepAlive(MainGame2.arm);
 			GC.KeepAlive(MainGame2.arr);
 			GC.KeepAlive(MainGame2.arj);
-			GC.KeepAlive(MainGame2.aqz);
+			GC.KeepAlive(MainGame2.Effects);
 			// A forced collection right after loading clears load-time garbage before the first
 			// frame.
 			GC.Collect();
@@ -414,7 +415,7 @@ public sealed partial class MainGame2 : Game
 	protected override void Draw(GameTime p)
 	{
 		// The tone curve is refreshed every frame unless the phase is NONE and abf is set.
-		bool refreshCurve = MainGame2.CurrentPhase != GameScene.NONE || !MainGame2.abf;
+		bool refreshCurve = MainGame2.CurrentPhase != GameScene.LAUNCH || !MainGame2.abf;
 		if (refreshCurve)
 		{
 			MainGame2.arr.RenderToneCurve();
@@ -422,16 +423,16 @@ public sealed partial class MainGame2 : Game
 		bool overlayDebug = MainGame2.aao;
 		if (overlayDebug)
 		{
-			MainGame2.ard.xa();
-			MainGame2.ard.xb();
+			MainGame2.ScreenComponent.xa();
+			MainGame2.ScreenComponent.xb();
 		}
 		// DEVLOGO and NONE skip all scene passes. NONE hands the frame to eom, and DEVLOGO just
 		// clears aga to black.
-		bool sceneActive = MainGame2.CurrentPhase != GameScene.DEVLOGO && MainGame2.CurrentPhase != GameScene.NONE;
+		bool sceneActive = MainGame2.CurrentPhase != GameScene.DEVLOGO && MainGame2.CurrentPhase != GameScene.LAUNCH;
 		if (sceneActive)
 		{
-			MainGame2.ard.xd();
-			MainGame2.ard.ww();
+			MainGame2.ScreenComponent.xd();
+			MainGame2.ScreenComponent.ww();
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
 			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 			// Screen-effects first pass: the scene is drawn into agc with the first technique
@@ -483,7 +484,7 @@ public sealed partial class MainGame2 : Game
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.aga);
 			}
-			bool logoActive = MainGame2.ard.LogoActive;
+			bool logoActive = MainGame2.ScreenComponent.LogoActive;
 			if (logoActive)
 			{
 				bool whiteBackground = MainGame2.WhiteBackground;
@@ -512,7 +513,7 @@ public sealed partial class MainGame2 : Game
 				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[1] = MainGame2.aip;
 				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[2] = MainGame2.aip;
 			}
-			bool drawBackdrop = MainGame2.CurrentPhase != GameScene.NONE && MainGame2.WhiteBackground;
+			bool drawBackdrop = MainGame2.CurrentPhase != GameScene.LAUNCH && MainGame2.WhiteBackground;
 			if (drawBackdrop)
 			{
 				MainGame2.arj.can(StringResolver.DecodeString(1182624773));
@@ -601,7 +602,7 @@ public sealed partial class MainGame2 : Game
 				for (int i = 0; i < MainGame2.anz; i++)
 				{
 					// A cell is drawn red when camera position arl.ein lies fully inside its box.
-					bool cameraInside = MainGame2.aly[i].elp.Contains(MainGame2.arl.ein) == ContainmentType.Contains;
+					bool cameraInside = MainGame2.aly[i].elp.Contains(MainGame2.Camera.ein) == ContainmentType.Contains;
 					if (cameraInside)
 					{
 						MainGame2.are.DrawBox(MainGame2.aly[i].elp, Color.Red);
@@ -656,7 +657,7 @@ public sealed partial class MainGame2 : Game
 		}
 		else
 		{
-			bool idle = MainGame2.CurrentPhase == GameScene.NONE;
+			bool idle = MainGame2.CurrentPhase == GameScene.LAUNCH;
 			if (idle)
 			{
 				MainGame2.eom();
@@ -1798,7 +1799,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool aag = false;
 
-	public static bool aah = false;
+	public static bool IsReplay = false;
 
 	public static bool aai = false;
 
@@ -1854,7 +1855,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool abi = false;
 
-	public static EditMode abj = (EditMode)2;
+	public static EditMode CurrentEditMode = (EditMode)2;
 
 	public static bool abk = false;
 
@@ -1878,13 +1879,13 @@ public sealed partial class MainGame2 : Game
 
 	public static float abu = 0f;
 
-	public static ulong abv = 0UL;
+	public static ulong SplitScore1 = 0UL;
 
-	public static ulong abw = 0UL;
+	public static ulong SplitScore2 = 0UL;
 
-	public static ulong abx = 0UL;
+	public static ulong SplitScore3 = 0UL;
 
-	public static ulong aby = 0UL;
+	public static ulong SplitScore4 = 0UL;
 
 	public static bool abz = false;
 
@@ -2194,7 +2195,7 @@ public sealed partial class MainGame2 : Game
 
 	public static OrientedBounds aib;
 
-	public static RasterizerState aig = new RasterizerState
+	public static RasterizerState WireframeState = new RasterizerState
 	{
 		FillMode = FillMode.WireFrame
 	};
@@ -2275,7 +2276,7 @@ public sealed partial class MainGame2 : Game
 
 	public static Matrix aic;
 
-	public static Quaternion aid;
+	public static Quaternion TempQuaternion;
 
 	public static BoundingBox aie;
 
@@ -2313,7 +2314,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int ajv = 0;
 
-	public static Matrix aiu;
+	public static Matrix ViewMatrix;
 
 	public static Matrix aiv;
 
@@ -2351,11 +2352,11 @@ public sealed partial class MainGame2 : Game
 
 	public static float alh = 0f;
 
-	public static SkinnedSphere[][] alj = new SkinnedSphere[37][];
+	public static SkinnedSphere[][] SphereSets = new SkinnedSphere[37][];
 
 	public static List<Movedata> MoveDataList = new List<Movedata>();
 
-	public static List<Attackdata> all = new List<Attackdata>();
+	public static List<Attackdata> AttackDataList = new List<Attackdata>();
 
 	public static List<Placelist> PlaceDataList = new List<Placelist>();
 
@@ -2445,7 +2446,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int ane;
 
-	public static int anf = 0;
+	public static int ReplaySpeed = 0;
 
 	public static bool ang = false;
 
@@ -2486,7 +2487,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int anv = 1;
 
-	public static int anw = 5;
+	public static int RunnerMax = 5;
 
 	public static int anx = 30;
 
@@ -2536,11 +2537,11 @@ public sealed partial class MainGame2 : Game
 
 	public static float aou = 1f;
 
-	public static SphereMesh aow;
+	public static SphereMesh DebugSphere;
 
 	public static GraphicsSetup aox;
 
-	public static bool aov = false;
+	public static bool ShowCollision = false;
 
 	public static BasicEffect BasicEffect;
 
@@ -2606,7 +2607,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool aqd = true;
 
-	public static bool aqe = false;
+	public static bool IsPaused = false;
 
 	public static float aqf;
 
@@ -2640,7 +2641,7 @@ public sealed partial class MainGame2 : Game
 
 	public static float aqs = 0f;
 
-	public static int aqt = 0;
+	public static int LastBullet = 0;
 
 	public static BossEntity aqu;
 
@@ -2648,17 +2649,17 @@ public sealed partial class MainGame2 : Game
 
 	public static SegmentPool aqw = new SegmentPool();
 
-	public static BulletManager aqx = new BulletManager();
+	public static BulletManager Bullets = new BulletManager();
 
 	public static PickupManager aqy = new PickupManager();
 
-	public static EffectSystem aqz = new EffectSystem();
+	public static EffectSystem Effects = new EffectSystem();
 
 	public static MainGame2.InputState ara = new MainGame2.InputState();
 
-	public static SoundManager arb = new SoundManager();
+	public static SoundManager Audio = new SoundManager();
 
-	public static GameScreenComponent ard;
+	public static GameScreenComponent ScreenComponent;
 
 	public static DebugDrawer are = new DebugDrawer();
 
@@ -2666,7 +2667,7 @@ public sealed partial class MainGame2 : Game
 
 	public static MainGame GameConfig = new MainGame();
 
-	public static AchievementTable ari = default(AchievementTable);
+	public static AchievementTable Achievements = default(AchievementTable);
 
 	public static cy arj = new cy();
 
@@ -2680,7 +2681,7 @@ public sealed partial class MainGame2 : Game
 
 	public static DebugMenuComponent arr;
 
-	public static MainGame2.CameraState arl = new MainGame2.CameraState();
+	public static MainGame2.CameraState Camera = new MainGame2.CameraState();
 
 	public static MainGame2.LightingSettings arm = new MainGame2.LightingSettings();
 
@@ -3251,7 +3252,7 @@ public sealed partial class MainGame2 : Game
 
 		public bool eiy;
 
-		public Matrix eid = Matrix.Identity;
+		public Matrix World = Matrix.Identity;
 
 		public Matrix eie = Matrix.Identity;
 
@@ -3364,7 +3365,7 @@ public sealed partial class MainGame2 : Game
 		{
 			// count = baseCount + bit[stage, 3] × apb. Example: baseCount 4, bit 3, FXLEVEL 1 (apb
 			// 2) gives 4 + 3 × 2 = 10. Spawns beyond Capacity are dropped.
-			int count = baseCount + MainGame2.ark.bit[stage, 3] * MainGame2.apb;
+			int count = baseCount + MainGame2.ark.dataXml[stage, 3] * MainGame2.apb;
 			for (int i = 0; i < count; i++)
 			{
 				if (this.ActiveCount < this.Capacity)
@@ -3377,10 +3378,10 @@ public sealed partial class MainGame2 : Game
 		public void ejz(Vector3 position, int stage, int baseCount, int kind)
 		{
 			float spread = MainGame2.ark.GetAttribute(stage);
-			float speed = MainGame2.ark.bit[stage, 4];
+			float speed = MainGame2.ark.dataXml[stage, 4];
 			// Each unit of bit[stage, 5] adds 10% size: 5 gives a scale of 1.5.
-			float scale = 1f + MainGame2.ark.bit[stage, 5] * 0.1f;
-			int count = baseCount + MainGame2.ark.bit[stage, 3] * MainGame2.apb;
+			float scale = 1f + MainGame2.ark.dataXml[stage, 5] * 0.1f;
+			int count = baseCount + MainGame2.ark.dataXml[stage, 3] * MainGame2.apb;
 			for (int i = 0; i < count; i++)
 			{
 				if (this.ActiveCount < this.Capacity)
@@ -3398,8 +3399,8 @@ public sealed partial class MainGame2 : Game
 			// Unlike the ejz overload, speed here is always 5 and does not come from the stage
 			// table.
 			float speed = 5f;
-			float scale = 1f + MainGame2.ark.bit[stage, 5] * 0.1f;
-			int count = baseCount + MainGame2.ark.bit[stage, 3] * MainGame2.apb;
+			float scale = 1f + MainGame2.ark.dataXml[stage, 5] * 0.1f;
+			int count = baseCount + MainGame2.ark.dataXml[stage, 3] * MainGame2.apb;
 			for (int i = 0; i < count; i++)
 			{
 				if (this.ActiveCount < this.Capacity)
@@ -3470,7 +3471,7 @@ public sealed partial class MainGame2 : Game
 						}
 						else
 						{
-							effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.arl.eid);
+							effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.Camera.World);
 							effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.ajb);
 							effect.Parameters[StringResolver.DecodeString(1182628856)].SetValue(new Vector3(0f, 0f, 30f));
 						}

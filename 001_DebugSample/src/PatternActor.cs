@@ -742,7 +742,7 @@ public sealed class PatternActor
             //効果音
             if (command.type == 8)
             {
-                MainGame2.Audio.PlaySe(command.param[1], OwnerIndex);
+                MainGame2.Audio.PlayCueAtSlot(command.param[1], OwnerIndex);
             }
 
             //プレイヤーの方を向く
@@ -1241,7 +1241,7 @@ public sealed class PatternActor
 
             if (runner.Frame == 0)
             {
-                runner.HitCount = MainGame2.ShotDataList[runner.Stage].cmd[runner.Cooldown].loop;
+                runner.HitCount = MainGame2.AttackDataList[runner.Stage].cmd[runner.Cooldown].loop;
             }
 
             int list = runner.Stage;
@@ -1249,20 +1249,20 @@ public sealed class PatternActor
 
             if (runner.Timer == 0)
             {
-                while (runner.MaxFrames > 0 && runner.Frame >= MainGame2.ShotDataList[list].cmd[runner.Cooldown].param[0])
+                while (runner.MaxFrames > 0 && runner.Frame >= MainGame2.AttackDataList[list].cmd[runner.Cooldown].param[0])
                 {
                     // The repeat count is reloaded only on the exact start frame. A command
                     // reached later than its frame, for example after a wait, keeps the HitCount
                     // left over from before.
-                    if (runner.Frame == MainGame2.ShotDataList[list].cmd[runner.Cooldown].param[0])
+                    if (runner.Frame == MainGame2.AttackDataList[list].cmd[runner.Cooldown].param[0])
                     {
                         runner.Phase = 0;
-                        runner.HitCount = MainGame2.ShotDataList[list].cmd[runner.Cooldown].loop;
+                        runner.HitCount = MainGame2.AttackDataList[list].cmd[runner.Cooldown].loop;
 
                         //難易度が高いときは弾数を倍にする
                         if (MainGame2.Settings.HardLevel > 0 || MainGame2.EnemyManager.Enemies[OwnerIndex].Parts[0].IsEnraged)
                         {
-                            if (MainGame2.ShotDataList[list].cmd[runner.Cooldown].loopwait == 0)
+                            if (MainGame2.AttackDataList[list].cmd[runner.Cooldown].loopwait == 0)
                             {
                                 runner.HitCount *= 2;
                             }
@@ -1272,12 +1272,12 @@ public sealed class PatternActor
                     index = runner.Cooldown;
                     // With loopwait 0 all repeats fire inside this frame in the do-while.
                     // Otherwise one repeat fires and the runner waits loopwait frames.
-                    bool continuous = MainGame2.ShotDataList[list].cmd[runner.Cooldown].loopwait == 0;
+                    bool continuous = MainGame2.AttackDataList[list].cmd[runner.Cooldown].loopwait == 0;
 
                     // The body runs at least once, even when HitCount is already 0 or less.
                     do
                     {
-                        switch (MainGame2.ShotDataList[list].cmd[index].type)
+                        switch (MainGame2.AttackDataList[list].cmd[index].type)
                         {
                             case 0:
                                 ResetRunner(cnt, list);
@@ -1319,7 +1319,7 @@ public sealed class PatternActor
                                 // Later runners and this runner's Frame++ are skipped, so the
                                 // command is retried next frame. The actor's FrameCount is held
                                 // back as well.
-                                if (MainGame2.EnemyManager.Enemies[OwnerIndex].Counter > MainGame2.ShotDataList[list].cmd[index].param[1])
+                                if (MainGame2.EnemyManager.Enemies[OwnerIndex].Counter > MainGame2.AttackDataList[list].cmd[index].param[1])
                                 {
                                     FrameCount--;
                                     return;
@@ -1338,7 +1338,7 @@ public sealed class PatternActor
                     }
                     else
                     {
-                        runner.Timer = MainGame2.ShotDataList[list].cmd[runner.Cooldown].loopwait;
+                        runner.Timer = MainGame2.AttackDataList[list].cmd[runner.Cooldown].loopwait;
 
                         // Harder settings halve the wait, using integer division so 5 becomes 2.
                         // They also add one repeat back on each odd Phase, so N repeats become
@@ -1355,7 +1355,7 @@ public sealed class PatternActor
                     }
 
                     // At the end of the list the runner goes idle.
-                    if (runner.Cooldown >= MainGame2.ShotDataList[runner.Stage].cmd.Count)
+                    if (runner.Cooldown >= MainGame2.AttackDataList[runner.Stage].cmd.Count)
                     {
                         runner.MaxFrames = 0;
                         break;
@@ -1383,19 +1383,19 @@ public sealed class PatternActor
     public void BeginLoop(int runner, int index, int list)
     {
         // The +1 offsets the HitCount decrement the caller applies right after this returns.
-        Runners[runner].HitCount = MainGame2.ShotDataList[Runners[runner].Stage].cmd[Runners[runner].Cooldown + 1].loop + 1;
+        Runners[runner].HitCount = MainGame2.AttackDataList[Runners[runner].Stage].cmd[Runners[runner].Cooldown + 1].loop + 1;
         Runners[runner].Cooldown++;
         Runners[runner].Phase = 0;
     }
 
     public void PlaySound(int runner, int index, int list)
     {
-        MainGame2.Audio.PlaySe(MainGame2.ShotDataList[list].cmd[index].param[1], OwnerIndex);
+        MainGame2.Audio.PlayCueAtSlot(MainGame2.AttackDataList[list].cmd[index].param[1], OwnerIndex);
     }
 
     public void CheckCounter(int runner, int index, int list)
     {
-        if (MainGame2.EnemyManager.Enemies[OwnerIndex].Counter < MainGame2.ShotDataList[list].cmd[index].param[1])
+        if (MainGame2.EnemyManager.Enemies[OwnerIndex].Counter < MainGame2.AttackDataList[list].cmd[index].param[1])
         {
             FrameCount--;
         }
@@ -1407,7 +1407,7 @@ public sealed class PatternActor
         // 7.
         if (IsPrimary)
         {
-            var command = MainGame2.ShotDataList[list].cmd[index];
+            var command = MainGame2.AttackDataList[list].cmd[index];
 
             if (!MainGame2.EnemyManager.Enemies[OwnerIndex].UsesCustomModel)
             {
@@ -1434,7 +1434,7 @@ public sealed class PatternActor
     {
         MainGame2.DebugStep = 24;
 
-        var command = MainGame2.ShotDataList[list].cmd[index];
+        var command = MainGame2.AttackDataList[list].cmd[index];
         var owner = MainGame2.EnemyManager.Enemies[OwnerIndex];
 
         for (int cnt = 0; cnt < command.shotcmd.Count; cnt++)
@@ -1456,7 +1456,7 @@ public sealed class PatternActor
 
     public void SetShotDirections(int runner, int index, int list)
     {
-        var command = MainGame2.ShotDataList[list].cmd[index];
+        var command = MainGame2.AttackDataList[list].cmd[index];
 
         for (int cnt = 0; cnt < command.shotcmd.Count; cnt++)
         {
@@ -1478,7 +1478,7 @@ public sealed class PatternActor
             }
         }
 
-        var command = MainGame2.ShotDataList[list].cmd[index];
+        var command = MainGame2.AttackDataList[list].cmd[index];
         var owner = MainGame2.EnemyManager.Enemies[OwnerIndex];
 
         for (int cnt = 0; cnt < command.shotcmd.Count; cnt++)
@@ -1510,7 +1510,7 @@ public sealed class PatternActor
             return;
         }
 
-        var command = MainGame2.ShotDataList[list].cmd[index];
+        var command = MainGame2.AttackDataList[list].cmd[index];
         var muzzles = MainGame2.MuzzleDataList[owner.TypeId].muzzle;
         ActorState state = Runners[runner];
 
@@ -1535,7 +1535,7 @@ public sealed class PatternActor
                 // velocity until its commands set one.
                 MainGame2.Bullets.Spawn(1, shot.deadcnt, shot.pic, spawnAt, shot.isBG);
 
-                PatternActor bullet = MainGame2.Bullets.Items[MainGame2.LastBullet].Pattern;
+                PatternActor bullet = MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock;
                 bullet.Velocity = Vector3.Zero;
                 bullet.Speed = 1.0f;
                 bullet.Acceleration = 0.0f;
@@ -1641,7 +1641,7 @@ public sealed class PatternActor
                             * 0.01f * (float)command.param[6];
                     }
 
-                    PatternActor bullet = MainGame2.Bullets.Items[MainGame2.LastBullet].Pattern;
+                    PatternActor bullet = MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock;
                     bullet.Velocity = direction;
                     // Speed is the shot speed in hundredths plus loopvalue[1] thousandths per
                     // repeat. For example, 300 with loopvalue[1] 50 at Phase 2 gives 3.1.
@@ -1701,7 +1701,7 @@ public sealed class PatternActor
                         * 0.01f * (float)command.param[6];
                 }
 
-                PatternActor bullet = MainGame2.Bullets.Items[MainGame2.LastBullet].Pattern;
+                PatternActor bullet = MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock;
                 bullet.Velocity = direction;
                 bullet.Speed = shot.speed * 0.01f + command.loopvalue[1] * 0.001f * state.Phase;
                 bullet.Acceleration = shot.accel * 0.001f + command.loopvalue[0] * 0.001f * state.Phase;

@@ -319,16 +319,16 @@ public sealed class PostProcessor : DrawableGameComponent
         // falls through to the last technique.
         if (MainGame2.View.effectonrivenhit > 0)
         { 
-            zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639288)].SetValue(MainGame2.View.effectonrivenhitcolor.vector * MainGame2.GameConfig.Device.camerafx);
+            zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639288)].SetValue(MainGame2.View.effectonrivenhitcolor.vector * MainGame2.GameConfig.saveData.camerafx);
             zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639304)].SetValue(MainGame2.View.location_firstperson);
             zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639316)].SetValue(MainGame2.View.upperVector);
             zoomBlurEffect.CurrentTechnique = zoomBlurEffect.Techniques[StringResolver.DecodeString(1182639328)];
         }
-        else if (MainGame2.GameConfig.FxSettings.SCREENFX == 2)
+        else if (MainGame2.GameConfig.config.SCREENFX == 2)
         { 
             zoomBlurEffect.CurrentTechnique = zoomBlurEffect.Techniques[StringResolver.DecodeString(1182639347)];
         }
-        else if (MainGame2.GameConfig.FxSettings.SCREENFX == 1)
+        else if (MainGame2.GameConfig.config.SCREENFX == 1)
         { 
             zoomBlurEffect.CurrentTechnique = zoomBlurEffect.Techniques[StringResolver.DecodeString(1182639379)];
         }

@@ -31,7 +31,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 	/// </summary>
 	public void DrawEntitySprite(int index, int frame, float alpha, float scale)
 	{
-		MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.aqx.bra[index].bqc.btq.X, MainGame2.aqx.bra[index].bqc.btq.Y), MainGame2.afq.SourceRectangle(frame), Color.White * alpha, 0f, new Vector2((float)MainGame2.afq.SourceRectangle(frame).Width * 0.5f, (float)MainGame2.afq.SourceRectangle(frame).Height * 0.5f), MainGame2.ScreenScale * scale, SpriteEffects.None, 0f);
+		MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.Bullets.bullets[index].Clock.Anchor.X, MainGame2.Bullets.bullets[index].Clock.Anchor.Y), MainGame2.afq.SourceRectangle(frame), Color.White * alpha, 0f, new Vector2((float)MainGame2.afq.SourceRectangle(frame).Width * 0.5f, (float)MainGame2.afq.SourceRectangle(frame).Height * 0.5f), MainGame2.ScreenScale * scale, SpriteEffects.None, 0f);
 	}
 
 	public override void Draw(GameTime gameTime)
@@ -49,26 +49,26 @@ public sealed class SceneRenderer : DrawableGameComponent
 		MainGame2.SpriteBatch.Begin();
 		for (int i = 0; i < 15; i++)
 		{
-			if (MainGame2.aqy.bsl[i].bqy <= 0)
+			if (MainGame2.aqy.Pickups[i].FrameX <= 0)
 			{
 				continue;
 			}
 			// bqy above 300 draws every frame; 181..300 shows 10 of every 15 frames; 1..180 shows
 			// 4 of every 7.
-			if (MainGame2.aqy.bsl[i].bqy > 300)
+			if (MainGame2.aqy.Pickups[i].FrameX > 300)
 			{
-				MainGame2.ard.wg(MainGame2.ard.uq, new Vector2((int)MainGame2.aqy.bsl[i].bqw.X / MainGame2.ScreenScale, (int)MainGame2.aqy.bsl[i].bqw.Y / MainGame2.ScreenScale), MainGame2.aqy.bso[MainGame2.aqy.bsl[i].bqz], Color.White, 0f, new Vector2(64f, 64f), 1f + MainGame2.eos(MainGame2.apo * 10) * 0.04f, SpriteEffects.None, 1f);
+				MainGame2.ScreenComponent.wg(MainGame2.ScreenComponent.uq, new Vector2((int)MainGame2.aqy.Pickups[i].Origin.X / MainGame2.ScreenScale, (int)MainGame2.aqy.Pickups[i].Origin.Y / MainGame2.ScreenScale), MainGame2.aqy.FrameRects[MainGame2.aqy.Pickups[i].FrameY], Color.White, 0f, new Vector2(64f, 64f), 1f + MainGame2.eos(MainGame2.apo * 10) * 0.04f, SpriteEffects.None, 1f);
 			}
-			else if (MainGame2.aqy.bsl[i].bqy > 180)
+			else if (MainGame2.aqy.Pickups[i].FrameX > 180)
 			{
 				if (MainGame2.apo % 15 > 4)
 				{
-					MainGame2.ard.wg(MainGame2.ard.uq, new Vector2((int)MainGame2.aqy.bsl[i].bqw.X / MainGame2.ScreenScale, (int)MainGame2.aqy.bsl[i].bqw.Y / MainGame2.ScreenScale), MainGame2.aqy.bso[MainGame2.aqy.bsl[i].bqz], Color.White, 0f, new Vector2(64f, 64f), 1f + MainGame2.eos(MainGame2.apo * 10) * 0.04f, SpriteEffects.None, 1f);
+					MainGame2.ScreenComponent.wg(MainGame2.ScreenComponent.uq, new Vector2((int)MainGame2.aqy.Pickups[i].Origin.X / MainGame2.ScreenScale, (int)MainGame2.aqy.Pickups[i].Origin.Y / MainGame2.ScreenScale), MainGame2.aqy.FrameRects[MainGame2.aqy.Pickups[i].FrameY], Color.White, 0f, new Vector2(64f, 64f), 1f + MainGame2.eos(MainGame2.apo * 10) * 0.04f, SpriteEffects.None, 1f);
 				}
 			}
 			else if (MainGame2.apo % 7 > 2)
 			{
-				MainGame2.ard.wg(MainGame2.ard.uq, new Vector2((int)MainGame2.aqy.bsl[i].bqw.X / MainGame2.ScreenScale, (int)MainGame2.aqy.bsl[i].bqw.Y / MainGame2.ScreenScale), MainGame2.aqy.bso[MainGame2.aqy.bsl[i].bqz], Color.White, 0f, new Vector2(64f, 64f), 1f + MainGame2.eos(MainGame2.apo * 10) * 0.04f, SpriteEffects.None, 1f);
+				MainGame2.ScreenComponent.wg(MainGame2.ScreenComponent.uq, new Vector2((int)MainGame2.aqy.Pickups[i].Origin.X / MainGame2.ScreenScale, (int)MainGame2.aqy.Pickups[i].Origin.Y / MainGame2.ScreenScale), MainGame2.aqy.FrameRects[MainGame2.aqy.Pickups[i].FrameY], Color.White, 0f, new Vector2(64f, 64f), 1f + MainGame2.eos(MainGame2.apo * 10) * 0.04f, SpriteEffects.None, 1f);
 			}
 		}
 		if (MainGame2.CurrentPhase == GameScene.INGAME)
@@ -76,66 +76,66 @@ public sealed class SceneRenderer : DrawableGameComponent
 			for (int j = 0; j < 2000; j++)
 			{
 				// Skips inactive slots and those with btl or btm at zero or below.
-				if (!MainGame2.aqx.bra[j].bqk || MainGame2.aqx.bra[j].bqc.btl <= 0 || MainGame2.aqx.bra[j].bqc.btm <= 0)
+				if (!MainGame2.Bullets.bullets[j].IsPending || MainGame2.Bullets.bullets[j].Clock.Phase <= 0 || MainGame2.Bullets.bullets[j].Clock.FrameCount <= 0)
 				{
 					continue;
 				}
 				float alpha = 1f;
 				float scale = 1f;
-				if (MainGame2.aqx.bra[j].bqd == 0)
+				if (MainGame2.Bullets.bullets[j].Frame == 0)
 				{
-					if (MainGame2.aqx.bra[j].bqc.btm < 3)
+					if (MainGame2.Bullets.bullets[j].Clock.FrameCount < 3)
 					{
 						// Alpha above 1 for the first ticks: btm 1 gives 3, btm 2 gives 2.
-						alpha = 4 - MainGame2.aqx.bra[j].bqc.btm;
+						alpha = 4 - MainGame2.Bullets.bullets[j].Clock.FrameCount;
 					}
 					// Checked after the start ramp, so on short lifetimes the end fade wins. bto =
 					// 60, btm = 55 gives 0.5.
-					if (MainGame2.aqx.bra[j].bqc.btm > MainGame2.aqx.bra[j].bqc.bto - 10)
+					if (MainGame2.Bullets.bullets[j].Clock.FrameCount > MainGame2.Bullets.bullets[j].Clock.Cooldown - 10)
 					{
-						alpha = (MainGame2.aqx.bra[j].bqc.bto - MainGame2.aqx.bra[j].bqc.btm) / 10f;
+						alpha = (MainGame2.Bullets.bullets[j].Clock.Cooldown - MainGame2.Bullets.bullets[j].Clock.FrameCount) / 10f;
 					}
 					DrawEntitySprite(j, 2, alpha, scale);
 				}
-				if (MainGame2.aqx.bra[j].bqd == 1 || MainGame2.aqx.bra[j].bqd == 11)
+				if (MainGame2.Bullets.bullets[j].Frame == 1 || MainGame2.Bullets.bullets[j].Frame == 11)
 				{
-					if (MainGame2.aqx.bra[j].bqc.btm < 3)
+					if (MainGame2.Bullets.bullets[j].Clock.FrameCount < 3)
 					{
-						alpha = 2f - (float)MainGame2.aqx.bra[j].bqc.btm * 0.5f;
+						alpha = 2f - (float)MainGame2.Bullets.bullets[j].Clock.FrameCount * 0.5f;
 					}
-					if (MainGame2.aqx.bra[j].bqc.btm > MainGame2.aqx.bra[j].bqc.bto - 10)
+					if (MainGame2.Bullets.bullets[j].Clock.FrameCount > MainGame2.Bullets.bullets[j].Clock.Cooldown - 10)
 					{
-						alpha = (MainGame2.aqx.bra[j].bqc.bto - MainGame2.aqx.bra[j].bqc.btm) / 10f;
+						alpha = (MainGame2.Bullets.bullets[j].Clock.Cooldown - MainGame2.Bullets.bullets[j].Clock.FrameCount) / 10f;
 					}
 					// Scale swings 0.90..1.00 with a period of 9 ticks.
-					scale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.aqx.bra[j].bqc.btm * 40)) * 0.05f + 0.95f;
+					scale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.Bullets.bullets[j].Clock.FrameCount * 40)) * 0.05f + 0.95f;
 					DrawEntitySprite(j, 3, alpha, scale);
 				}
-				if (MainGame2.aqx.bra[j].bqd == 2)
+				if (MainGame2.Bullets.bullets[j].Frame == 2)
 				{
-					if (MainGame2.aqx.bra[j].bqc.btm < 3)
+					if (MainGame2.Bullets.bullets[j].Clock.FrameCount < 3)
 					{
-						alpha = 2f - (float)MainGame2.aqx.bra[j].bqc.btm * 0.5f;
+						alpha = 2f - (float)MainGame2.Bullets.bullets[j].Clock.FrameCount * 0.5f;
 					}
-					if (MainGame2.aqx.bra[j].bqc.btm > MainGame2.aqx.bra[j].bqc.bto - 10)
+					if (MainGame2.Bullets.bullets[j].Clock.FrameCount > MainGame2.Bullets.bullets[j].Clock.Cooldown - 10)
 					{
-						alpha = (MainGame2.aqx.bra[j].bqc.bto - MainGame2.aqx.bra[j].bqc.btm) / 10f;
+						alpha = (MainGame2.Bullets.bullets[j].Clock.Cooldown - MainGame2.Bullets.bullets[j].Clock.FrameCount) / 10f;
 					}
-					scale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.aqx.bra[j].bqc.btm * 40)) * 0.05f + 0.95f;
+					scale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.Bullets.bullets[j].Clock.FrameCount * 40)) * 0.05f + 0.95f;
 					DrawEntitySprite(j, 4, alpha, scale);
 				}
 			}
 		}
 		// && binds tighter than ||, so aqc == 11 enters this block in any phase, while otherwise
 		// drf must be positive during INGAME.
-		if (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.aqu.drf > 0 || MainGame2.aqc == 11)
+		if (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.aqu.health > 0 || MainGame2.aqc == 11)
 		{
 			// Each segment turns 7.5 degrees, so 48 segments close the circle; eap = 2080 gives 10
 			// segments covering 75 degrees.
 			count = MainGame2.arf.eap / 208;
 			for (int k = 0; k < count; k++)
 			{
-				MainGame2.ard.wh(MainGame2.agy, MainGame2.aqu.drd, new Rectangle(0, 0, 128, 32), new Color(100, 100, 100, 50), MathHelper.ToRadians(k * 7.5f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 1f);
+				MainGame2.ScreenComponent.wh(MainGame2.agy, MainGame2.aqu.screenAnchor, new Rectangle(0, 0, 128, 32), new Color(100, 100, 100, 50), MathHelper.ToRadians(k * 7.5f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 1f);
 			}
 			// Orbs sit 60 degrees apart; once eau passes 15 they all turn another 6 degrees per
 			// unit.
@@ -156,7 +156,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 				float cos = (float)Math.Cos(MathHelper.ToRadians(l * 60 + angleOffset));
 				float sin = (float)Math.Sin(MathHelper.ToRadians(l * 60 + angleOffset));
 				Vector2 offset = new Vector2(cos * 100f, sin * 100f) * MainGame2.ScreenScale;
-				MainGame2.ard.wh(MainGame2.agu, MainGame2.aqu.drd + offset, new Rectangle(0, 0, 128, 128), new Color(100, 100, 100, 50) * (1f - fade), MathHelper.ToRadians(l * 60 + angleOffset), new Vector2(64f, 64f), 0.5f + fade * 2f, SpriteEffects.None, 1f);
+				MainGame2.ScreenComponent.wh(MainGame2.agu, MainGame2.aqu.screenAnchor + offset, new Rectangle(0, 0, 128, 128), new Color(100, 100, 100, 50) * (1f - fade), MathHelper.ToRadians(l * 60 + angleOffset), new Vector2(64f, 64f), 0.5f + fade * 2f, SpriteEffects.None, 1f);
 			}
 			if (!MainGame2.arf.ebw)
 			{
@@ -165,8 +165,8 @@ public sealed class SceneRenderer : DrawableGameComponent
 				// rotated 180 degrees.
 				for (int m = 0; m < 30; m++)
 				{
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(15), color * 0.05f * (float)m, MathHelper.ToRadians((float)m * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(15), color * 0.05f * (float)m, MathHelper.ToRadians((float)m * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(15), color * 0.05f * (float)m, MathHelper.ToRadians((float)m * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(15), color * 0.05f * (float)m, MathHelper.ToRadians((float)m * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
 				}
 			}
 		}
@@ -180,38 +180,38 @@ public sealed class SceneRenderer : DrawableGameComponent
 		{
 			for (int n = 0; n < 1200; n++)
 			{
-				if (MainGame2.aqz.dlh[n].dka > 0 && MainGame2.aqz.dlh[n].dkb == 2)
+				if (MainGame2.Effects.Sprites[n].Group > 0 && MainGame2.Effects.Sprites[n].Slot == 2)
 				{
-					MainGame2.BasicEffect.World = Matrix.CreateRotationY(MathHelper.ToRadians(85f)) * MainGame2.arl.eht * Matrix.CreateTranslation(MainGame2.aqz.dlh[n].djx) * MainGame2.arl.eid;
-					int life = MainGame2.aqz.dlh[n].dka;
+					MainGame2.BasicEffect.World = Matrix.CreateRotationY(MathHelper.ToRadians(85f)) * MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.Effects.Sprites[n].Origin) * MainGame2.Camera.World;
+					int life = MainGame2.Effects.Sprites[n].Group;
 					// Drawn twice under additive blending, doubling brightness. The byte alpha
 					// life * 6 stays in range only up to life 42.
-					MainGame2.SpriteBatch.Draw(MainGame2.agr, Vector2.Zero, new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(life * 6)), 0f, new Vector2(64f, 64f), MainGame2.aqz.dlh[n].dkc * 0.004f, SpriteEffects.None, 0f);
-					MainGame2.SpriteBatch.Draw(MainGame2.agr, Vector2.Zero, new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(life * 6)), 0f, new Vector2(64f, 64f), MainGame2.aqz.dlh[n].dkc * 0.004f, SpriteEffects.None, 0f);
+					MainGame2.SpriteBatch.Draw(MainGame2.agr, Vector2.Zero, new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(life * 6)), 0f, new Vector2(64f, 64f), MainGame2.Effects.Sprites[n].Priority * 0.004f, SpriteEffects.None, 0f);
+					MainGame2.SpriteBatch.Draw(MainGame2.agr, Vector2.Zero, new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(life * 6)), 0f, new Vector2(64f, 64f), MainGame2.Effects.Sprites[n].Priority * 0.004f, SpriteEffects.None, 0f);
 				}
 			}
 		}
 		for (int beam = 0; beam < 120; beam++)
 		{
-			if (MainGame2.aqw.dpy[beam].dpr <= 0)
+			if (MainGame2.aqw.segments[beam].active <= 0)
 			{
 				continue;
 			}
-			if (MainGame2.aqw.dpy[beam].dpt == 0)
+			if (MainGame2.aqw.segments[beam].kind == 0)
 			{
-				MainGame2.BasicEffect.World = MainGame2.aqw.dpy[beam].dpv;
+				MainGame2.BasicEffect.World = MainGame2.aqw.segments[beam].transform;
 				MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, Vector2.Zero, MainGame2.afq.SourceRectangle(0), Color.White, 0f, new Vector2(64f, 8f), 0.05f, SpriteEffects.None, 0f);
 			}
-			if (MainGame2.aqw.dpy[beam].dpt == 2)
+			if (MainGame2.aqw.segments[beam].kind == 2)
 			{
-				MainGame2.BasicEffect.World = MainGame2.aqw.dpy[beam].dpv;
+				MainGame2.BasicEffect.World = MainGame2.aqw.segments[beam].transform;
 				MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, Vector2.Zero, MainGame2.afq.SourceRectangle(19), Color.White, 0f, new Vector2(128f, 32f), 0.05f, SpriteEffects.None, 0f);
 			}
-			if (MainGame2.aqw.dpy[beam].dpt == 1)
+			if (MainGame2.aqw.segments[beam].kind == 1)
 			{
 				// eau = 20 gives full alpha and a height scale of 0.06.
 				float charge = (float)MainGame2.arf.eau * 0.05f;
-				MainGame2.BasicEffect.World = MainGame2.aqw.dpy[beam].dpv;
+				MainGame2.BasicEffect.World = MainGame2.aqw.segments[beam].transform;
 				MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, Vector2.Zero, MainGame2.afq.SourceRectangle(1), new Color(1f, 1f, 1f, charge), 0f, new Vector2(128f, 32f), new Vector2(0.05f, 0.06f * charge), SpriteEffects.None, 0f);
 			}
 		}
@@ -225,32 +225,32 @@ public sealed class SceneRenderer : DrawableGameComponent
 			// Written as negated comparisons, so a NaN coordinate or depth passes. Type 27 is
 			// skipped, type 34 needs ajt >= 2, and the mark must lie within 100 scaled pixels of
 			// the screen.
-			if (MainGame2.aqv.avl[e].bml != 27 && MainGame2.aqv.avl[e].bmh.btl > 0 && MainGame2.aqv.avl[e].bmu && !(MainGame2.aqv.avl[e].bmi.Z >= 0f) && !((float)MainGame2.aqv.avl[e].bng >= MainGame2.ark.bit[MainGame2.aqv.avl[e].bml, 1]) && !(MainGame2.aqv.avl[e].bnk[0].bik.X >= MainGame2.ScreenWidth + 100f * MainGame2.ScreenScale) && !(MainGame2.aqv.avl[e].bnk[0].bik.X <= -100f * MainGame2.ScreenScale) && !(MainGame2.aqv.avl[e].bnk[0].bik.Y >= MainGame2.ScreenHeight + 100f * MainGame2.ScreenScale) && !(MainGame2.aqv.avl[e].bnk[0].bik.Y <= -100f * MainGame2.ScreenScale) && (MainGame2.aqv.avl[e].bml != 34 || MainGame2.ajt >= 2))
+			if (MainGame2.aqv.Particles[e].AnimationIndex != 27 && MainGame2.aqv.Particles[e].Clock.Phase > 0 && MainGame2.aqv.Particles[e].IsLooping && !(MainGame2.aqv.Particles[e].RootPosition.Z >= 0f) && !((float)MainGame2.aqv.Particles[e].Interpolation >= MainGame2.ark.dataXml[MainGame2.aqv.Particles[e].AnimationIndex, 1]) && !(MainGame2.aqv.Particles[e].Bones[0].Direction.X >= MainGame2.ScreenWidth + 100f * MainGame2.ScreenScale) && !(MainGame2.aqv.Particles[e].Bones[0].Direction.X <= -100f * MainGame2.ScreenScale) && !(MainGame2.aqv.Particles[e].Bones[0].Direction.Y >= MainGame2.ScreenHeight + 100f * MainGame2.ScreenScale) && !(MainGame2.aqv.Particles[e].Bones[0].Direction.Y <= -100f * MainGame2.ScreenScale) && (MainGame2.aqv.Particles[e].AnimationIndex != 34 || MainGame2.ajt >= 2))
 			{
 				float scaleFactor = 1f;
 				// rotation is changed before the inner mark is drawn, so when bim is set both
 				// marks spin, in opposite directions.
 				rotation = (float)Math.PI / 4f;
-				if (MainGame2.aqv.avl[e].bnk[0].bim)
+				if (MainGame2.aqv.Particles[e].Bones[0].IsHidden)
 				{
 					rotation += MainGame2.arv * 0.03f;
-					MainGame2.ard.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqv.avl[e].bnk[0].bik.X, MainGame2.aqv.avl[e].bnk[0].bik.Y), MainGame2.afq.SourceRectangle(20), Color.White, 0f - rotation, new Vector2(128f, 128f), scaleFactor * 0.7f, SpriteEffects.None, 1f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqv.Particles[e].Bones[0].Direction.X, MainGame2.aqv.Particles[e].Bones[0].Direction.Y), MainGame2.afq.SourceRectangle(20), Color.White, 0f - rotation, new Vector2(128f, 128f), scaleFactor * 0.7f, SpriteEffects.None, 1f);
 				}
-				MainGame2.ard.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqv.avl[e].bnk[0].bik.X, MainGame2.aqv.avl[e].bnk[0].bik.Y), MainGame2.afq.SourceRectangle(20), Color.White, rotation, new Vector2(128f, 128f), scaleFactor * 0.6f, SpriteEffects.None, 1f);
+				MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqv.Particles[e].Bones[0].Direction.X, MainGame2.aqv.Particles[e].Bones[0].Direction.Y), MainGame2.afq.SourceRectangle(20), Color.White, rotation, new Vector2(128f, 128f), scaleFactor * 0.6f, SpriteEffects.None, 1f);
 			}
 		}
 		if (MainGame2.arf.eau > 0)
 		{
 			// Fully opaque at eau = 25.
-			MainGame2.ard.wh(MainGame2.afq.Texture, new Vector2((int)MainGame2.aqu.drc.X + 30, (int)MainGame2.aqu.drc.Y), MainGame2.afq.SourceRectangle(9), new Color(1f, 1f, 1f, (float)MainGame2.arf.eau / 25f), 0f, new Vector2(64f, 64f), 2f, SpriteEffects.None, 1f);
+			MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Vector2((int)MainGame2.aqu.screenPoint.X + 30, (int)MainGame2.aqu.screenPoint.Y), MainGame2.afq.SourceRectangle(9), new Color(1f, 1f, 1f, (float)MainGame2.arf.eau / 25f), 0f, new Vector2(64f, 64f), 2f, SpriteEffects.None, 1f);
 		}
 		int burstIndex = 0;
 		if (MainGame2.arf.eau > 0)
 		{
 			// Width follows cos(eau * 3 degrees) * 360: 360 at eau 0, 0 at eau 30.
-			MainGame2.ard.wh(MainGame2.agr, new Rectangle((int)MainGame2.aqu.drc.X, (int)MainGame2.aqu.drc.Y, (int)(Math.Cos(MathHelper.ToRadians((float)MainGame2.arf.eau * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)MainGame2.arf.eau * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(85, 145, 255, (byte)(MainGame2.arf.eau * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+			MainGame2.ScreenComponent.wh(MainGame2.agr, new Rectangle((int)MainGame2.aqu.screenPoint.X, (int)MainGame2.aqu.screenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians((float)MainGame2.arf.eau * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)MainGame2.arf.eau * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(85, 145, 255, (byte)(MainGame2.arf.eau * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 			// Integer math: eau = 10 gives (260 - 20) * 2 = 480.
-			MainGame2.ard.wh(MainGame2.afq.Texture, new Rectangle((int)MainGame2.aqu.drc.X, (int)MainGame2.aqu.drc.Y, (260 - MainGame2.arf.eau * MainGame2.arf.eau / 5) * 2, (260 - MainGame2.arf.eau * MainGame2.arf.eau / 5) * 2), MainGame2.afq.SourceRectangle(5), new Color(85, 145, 255, (byte)(MainGame2.arf.eau * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Rectangle((int)MainGame2.aqu.screenPoint.X, (int)MainGame2.aqu.screenPoint.Y, (260 - MainGame2.arf.eau * MainGame2.arf.eau / 5) * 2, (260 - MainGame2.arf.eau * MainGame2.arf.eau / 5) * 2), MainGame2.afq.SourceRectangle(5), new Color(85, 145, 255, (byte)(MainGame2.arf.eau * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		if (MainGame2.CurrentPhase == GameScene.INGAME || MainGame2.aqc == 11)
 		{
@@ -258,26 +258,26 @@ public sealed class SceneRenderer : DrawableGameComponent
 			{
 				// The break is hit only by a live particle past index 400. Alpha drops as ejw
 				// grows: ejw = 400 gives 0.
-				for (int particle = 0; particle < MainGame2.aka.ejw; particle++)
+				for (int particle = 0; particle < MainGame2.aka.ActiveCount; particle++)
 				{
-					if (MainGame2.aka.ejv[particle].LifeTime > 0f)
+					if (MainGame2.aka.Items[particle].LifeTime > 0f)
 					{
 						if (particle > 400)
 						{
 							break;
 						}
-						MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.aka.ejv[particle].spos.X - 16f, MainGame2.aka.ejv[particle].spos.Y - 16f), MainGame2.afq.SourceRectangle(7), new Color(1f, 1f, 1f, 0.8f - 0.002f * (float)MainGame2.aka.ejw));
+						MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.aka.Items[particle].spos.X - 16f, MainGame2.aka.Items[particle].spos.Y - 16f), MainGame2.afq.SourceRectangle(7), new Color(1f, 1f, 1f, 0.8f - 0.002f * (float)MainGame2.aka.ActiveCount));
 					}
 				}
 			}
-			if (MainGame2.aqu.drf > 0)
+			if (MainGame2.aqu.health > 0)
 			{
 				Color ringColor = Color.White;
 				count = MainGame2.arf.eap / 208;
 				for (int seg = 0; seg < count; seg++)
 				{
 					ringColor = MainGame2.asd(MainGame2.apo * 4);
-					MainGame2.ard.wh(MainGame2.agy, MainGame2.aqu.drd, new Rectangle(0, 0, 128, 32), ringColor * 0.9f, MathHelper.ToRadians(seg * 7.5f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 1f);
+					MainGame2.ScreenComponent.wh(MainGame2.agy, MainGame2.aqu.screenAnchor, new Rectangle(0, 0, 128, 32), ringColor * 0.9f, MathHelper.ToRadians(seg * 7.5f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 1f);
 				}
 				for (int orb = 0; orb < MainGame2.arf.eaw; orb++)
 				{
@@ -296,7 +296,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 					float orbCos = (float)Math.Cos(MathHelper.ToRadians(orb * 60 + orbOffset));
 					float orbSin = (float)Math.Sin(MathHelper.ToRadians(orb * 60 + orbOffset));
 					Vector2 orbPosition = new Vector2(orbCos * 100f, orbSin * 100f) * MainGame2.ScreenScale;
-					MainGame2.ard.wh(MainGame2.agu, MainGame2.aqu.drd + orbPosition, new Rectangle(0, 0, 128, 128), MainGame2.asd(MainGame2.apo * 4) * 0.6f * (1f - orbFade), MathHelper.ToRadians(orb * 60 + orbOffset), new Vector2(64f, 64f), 0.5f + orbFade * 2f, SpriteEffects.None, 1f);
+					MainGame2.ScreenComponent.wh(MainGame2.agu, MainGame2.aqu.screenAnchor + orbPosition, new Rectangle(0, 0, 128, 128), MainGame2.asd(MainGame2.apo * 4) * 0.6f * (1f - orbFade), MathHelper.ToRadians(orb * 60 + orbOffset), new Vector2(64f, 64f), 0.5f + orbFade * 2f, SpriteEffects.None, 1f);
 				}
 				// A full gauge (eaq >= 10000) cycles colour four times faster than the ring;
 				// otherwise it is grey.
@@ -313,13 +313,13 @@ public sealed class SceneRenderer : DrawableGameComponent
 				int trim = 0;
 				// While eld counts down on a full gauge with ear at zero, trim cuts the left of
 				// the 64-pixel source: eld = 10 leaves 34 pixels.
-				if (MainGame2.aks.eld < 120 && MainGame2.aks.eld > 0 && MainGame2.arf.eaq >= 10000 && MainGame2.arf.ear == 0)
+				if (MainGame2.aks.Count < 120 && MainGame2.aks.Count > 0 && MainGame2.arf.eaq >= 10000 && MainGame2.arf.ear == 0)
 				{
-					trim = MainGame2.aks.eld * 3;
+					trim = MainGame2.aks.Count * 3;
 				}
 				for (int bar = 0; bar < count; bar++)
 				{
-					MainGame2.ard.wh(MainGame2.agz, MainGame2.aqu.drd, new Rectangle(trim, 0, 64 - trim, 16), ringColor, MathHelper.ToRadians(bar * 3), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
+					MainGame2.ScreenComponent.wh(MainGame2.agz, MainGame2.aqu.screenAnchor, new Rectangle(trim, 0, 64 - trim, 16), ringColor, MathHelper.ToRadians(bar * 3), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
 				}
 				// Redraws the bars with their colour scaled by a 0..1 pulse on arv.
 				if (MainGame2.CurrentStage == LevelId.BOSS4 && MainGame2.ajt >= 1)
@@ -327,7 +327,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 					ringColor *= (float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 30)) * 0.5f + 0.5f;
 					for (int flash = 0; flash < count; flash++)
 					{
-						MainGame2.ard.wh(MainGame2.agz, MainGame2.aqu.drd, new Rectangle(trim, 0, 64 - trim, 16), ringColor, MathHelper.ToRadians(flash * 3), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
+						MainGame2.ScreenComponent.wh(MainGame2.agz, MainGame2.aqu.screenAnchor, new Rectangle(trim, 0, 64 - trim, 16), ringColor, MathHelper.ToRadians(flash * 3), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame2.arf.ear > 0)
@@ -347,7 +347,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 						{
 							if (progress > (float)tick / 120f)
 							{
-								MainGame2.ard.wh(MainGame2.agz, MainGame2.aqu.drd, new Rectangle(0, 0, 64, 16), ringColor, MathHelper.ToRadians(tick * 3), new Vector2(0f, 8f), gaugeScale * 1.2f, SpriteEffects.None, 1f);
+								MainGame2.ScreenComponent.wh(MainGame2.agz, MainGame2.aqu.screenAnchor, new Rectangle(0, 0, 64, 16), ringColor, MathHelper.ToRadians(tick * 3), new Vector2(0f, 8f), gaugeScale * 1.2f, SpriteEffects.None, 1f);
 							}
 						}
 					}
@@ -369,7 +369,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 						{
 							if (limitProgress > (float)t / 120f)
 							{
-								MainGame2.ard.wh(MainGame2.agz, MainGame2.aqu.drd, new Rectangle(0, 0, 64, 16), ringColor, MathHelper.ToRadians(t * 3), new Vector2(0f, 8f), gaugeScale * 1.2f, SpriteEffects.None, 1f);
+								MainGame2.ScreenComponent.wh(MainGame2.agz, MainGame2.aqu.screenAnchor, new Rectangle(0, 0, 64, 16), ringColor, MathHelper.ToRadians(t * 3), new Vector2(0f, 8f), gaugeScale * 1.2f, SpriteEffects.None, 1f);
 							}
 						}
 					}
@@ -377,7 +377,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 			}
 		}
 		// Same precedence as the grey pass: aqc == 11 alone is enough to draw these streaks.
-		if (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.aqu.drf > 0 || MainGame2.aqc == 11)
+		if (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.aqu.health > 0 || MainGame2.aqc == 11)
 		{
 			if (!MainGame2.arf.ebw)
 			{
@@ -385,8 +385,8 @@ public sealed class SceneRenderer : DrawableGameComponent
 				for (int q = 0; q < 30; q++)
 				{
 					// vo is read at 29 - q, so it needs at least 30 entries.
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(15), streakColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ard.vo[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(15), streakColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ard.vo[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(15), streakColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.vo[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(15), streakColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.vo[29 - q], SpriteEffects.None, 0f);
 				}
 			}
 			else
@@ -396,10 +396,10 @@ public sealed class SceneRenderer : DrawableGameComponent
 				{
 					// The ebw branch draws each streak twice, doubling brightness under additive
 					// blending.
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ard.vo[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ard.vo[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ard.vo[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ard.wh(MainGame2.afq.Texture, MainGame2.aqu.drd, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ard.vo[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.vo[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.vo[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.vo[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, MainGame2.aqu.screenAnchor, MainGame2.afq.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.apo * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.vo[29 - q], SpriteEffects.None, 0f);
 				}
 			}
 		}
@@ -407,44 +407,44 @@ public sealed class SceneRenderer : DrawableGameComponent
 		{
 			for (int entity = 0; entity < 2000; entity++)
 			{
-				if (!MainGame2.aqx.bra[entity].bqk || MainGame2.aqx.bra[entity].bqc.btl <= 0 || MainGame2.aqx.bra[entity].bqc.btm <= 0 || (MainGame2.aqx.bra[entity].bqd != 1 && MainGame2.aqx.bra[entity].bqd != 11 && MainGame2.aqx.bra[entity].bqd != 2))
+				if (!MainGame2.Bullets.bullets[entity].IsPending || MainGame2.Bullets.bullets[entity].Clock.Phase <= 0 || MainGame2.Bullets.bullets[entity].Clock.FrameCount <= 0 || (MainGame2.Bullets.bullets[entity].Frame != 1 && MainGame2.Bullets.bullets[entity].Frame != 11 && MainGame2.Bullets.bullets[entity].Frame != 2))
 				{
 					continue;
 				}
 				float fadeAlpha = 1f;
 				float pulseScale = 1f;
-				if (MainGame2.aqx.bra[entity].bqd == 1 || MainGame2.aqx.bra[entity].bqd == 11)
+				if (MainGame2.Bullets.bullets[entity].Frame == 1 || MainGame2.Bullets.bullets[entity].Frame == 11)
 				{
 					// During the first three ticks a blue glow is added, scaled by 4 - btm: btm 1
 					// gives three times colour and size.
-					if (MainGame2.aqx.bra[entity].bqc.btm < 4)
+					if (MainGame2.Bullets.bullets[entity].Clock.FrameCount < 4)
 					{
-						fadeAlpha = 2f - (float)MainGame2.aqx.bra[entity].bqc.btm * 0.5f;
-						MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.aqx.bra[entity].bqc.btq.X, MainGame2.aqx.bra[entity].bqc.btq.Y), MainGame2.afq.SourceRectangle(9), new Color(90, 90, 180) * (float)(4 - MainGame2.aqx.bra[entity].bqc.btm), 0f, new Vector2(64f, 64f), 0.4f * MainGame2.ScreenScale * (float)(4 - MainGame2.aqx.bra[entity].bqc.btm), SpriteEffects.None, 0f);
+						fadeAlpha = 2f - (float)MainGame2.Bullets.bullets[entity].Clock.FrameCount * 0.5f;
+						MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.Bullets.bullets[entity].Clock.Anchor.X, MainGame2.Bullets.bullets[entity].Clock.Anchor.Y), MainGame2.afq.SourceRectangle(9), new Color(90, 90, 180) * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), 0f, new Vector2(64f, 64f), 0.4f * MainGame2.ScreenScale * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), SpriteEffects.None, 0f);
 					}
-					if (MainGame2.aqx.bra[entity].bqc.btm > MainGame2.aqx.bra[entity].bqc.bto - 10)
+					if (MainGame2.Bullets.bullets[entity].Clock.FrameCount > MainGame2.Bullets.bullets[entity].Clock.Cooldown - 10)
 					{
-						fadeAlpha = (MainGame2.aqx.bra[entity].bqc.bto - MainGame2.aqx.bra[entity].bqc.btm) / 10f;
+						fadeAlpha = (MainGame2.Bullets.bullets[entity].Clock.Cooldown - MainGame2.Bullets.bullets[entity].Clock.FrameCount) / 10f;
 					}
 					// Scale swings 0.66..0.74 with a period of 7.2 ticks.
-					pulseScale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.aqx.bra[entity].bqc.btm * 50)) * 0.04f + 0.7f;
+					pulseScale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.Bullets.bullets[entity].Clock.FrameCount * 50)) * 0.04f + 0.7f;
 					DrawEntitySprite(entity, 3, fadeAlpha, pulseScale);
 				}
 				// Types 1 and 11 are finished here; only type 2 continues.
-				if (MainGame2.aqx.bra[entity].bqd != 2)
+				if (MainGame2.Bullets.bullets[entity].Frame != 2)
 				{
 					continue;
 				}
-				if (MainGame2.aqx.bra[entity].bqc.btm < 4)
+				if (MainGame2.Bullets.bullets[entity].Clock.FrameCount < 4)
 				{
-					fadeAlpha = 2f - (float)MainGame2.aqx.bra[entity].bqc.btm * 0.5f;
-					MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.aqx.bra[entity].bqc.btq.X, MainGame2.aqx.bra[entity].bqc.btq.Y), MainGame2.afq.SourceRectangle(9), new Color(90, 90, 180) * (float)(4 - MainGame2.aqx.bra[entity].bqc.btm), 0f, new Vector2(64f, 64f), 0.5f * MainGame2.ScreenScale * (float)(4 - MainGame2.aqx.bra[entity].bqc.btm), SpriteEffects.None, 0f);
+					fadeAlpha = 2f - (float)MainGame2.Bullets.bullets[entity].Clock.FrameCount * 0.5f;
+					MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, new Vector2(MainGame2.Bullets.bullets[entity].Clock.Anchor.X, MainGame2.Bullets.bullets[entity].Clock.Anchor.Y), MainGame2.afq.SourceRectangle(9), new Color(90, 90, 180) * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), 0f, new Vector2(64f, 64f), 0.5f * MainGame2.ScreenScale * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), SpriteEffects.None, 0f);
 				}
-				if (MainGame2.aqx.bra[entity].bqc.btm > MainGame2.aqx.bra[entity].bqc.bto - 10)
+				if (MainGame2.Bullets.bullets[entity].Clock.FrameCount > MainGame2.Bullets.bullets[entity].Clock.Cooldown - 10)
 				{
-					fadeAlpha = (MainGame2.aqx.bra[entity].bqc.bto - MainGame2.aqx.bra[entity].bqc.btm) / 10f;
+					fadeAlpha = (MainGame2.Bullets.bullets[entity].Clock.Cooldown - MainGame2.Bullets.bullets[entity].Clock.FrameCount) / 10f;
 				}
-				pulseScale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.aqx.bra[entity].bqc.btm * 50)) * 0.04f + 0.7f;
+				pulseScale = (float)Math.Sin(MathHelper.ToRadians(MainGame2.Bullets.bullets[entity].Clock.FrameCount * 50)) * 0.04f + 0.7f;
 				DrawEntitySprite(entity, 4, fadeAlpha, pulseScale);
 			}
 			// burstIndex counts shock waves of types 2 and 3 drawn so far this frame; each later
@@ -452,56 +452,56 @@ public sealed class SceneRenderer : DrawableGameComponent
 			burstIndex = 0;
 			for (int fx = 0; fx < 1200; fx++)
 			{
-				if (MainGame2.aqz.dlh[fx].dka <= 0)
+				if (MainGame2.Effects.Sprites[fx].Group <= 0)
 				{
 					continue;
 				}
-				if (MainGame2.aqz.dlh[fx].dkb == 0)
+				if (MainGame2.Effects.Sprites[fx].Slot == 0)
 				{
-					MainGame2.ard.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqz.dlh[fx].djy.X, MainGame2.aqz.dlh[fx].djy.Y), MainGame2.afq.SourceRectangle(12), new Color(1f, 1f, 1f, (float)MainGame2.aqz.dlh[fx].dka * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame2.asc(MainGame2.aqz.dlh[fx].dka * 3), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.afq.SourceRectangle(12), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame2.asc(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
 				}
-				else if (MainGame2.aqz.dlh[fx].dkb == 1)
+				else if (MainGame2.Effects.Sprites[fx].Slot == 1)
 				{
-					MainGame2.ard.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqz.dlh[fx].djy.X, MainGame2.aqz.dlh[fx].djy.Y), MainGame2.afq.SourceRectangle(3), new Color(1f, 1f, 1f, (float)MainGame2.aqz.dlh[fx].dka * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.asc(MainGame2.aqz.dlh[fx].dka * 3), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.afq.SourceRectangle(3), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.asc(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
 				}
-				else if (MainGame2.aqz.dlh[fx].dkb == 5)
+				else if (MainGame2.Effects.Sprites[fx].Slot == 5)
 				{
-					MainGame2.ard.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqz.dlh[fx].djy.X, MainGame2.aqz.dlh[fx].djy.Y), MainGame2.afq.SourceRectangle(4), new Color(1f, 1f, 1f, (float)MainGame2.aqz.dlh[fx].dka * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.asc(MainGame2.aqz.dlh[fx].dka * 3), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.afq.SourceRectangle(4), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.asc(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
 				}
-				else if (MainGame2.aqz.dlh[fx].dkb == 4)
+				else if (MainGame2.Effects.Sprites[fx].Slot == 4)
 				{
-					MainGame2.ard.wh(MainGame2.afq.Texture, new Vector2(MainGame2.aqz.dlh[fx].djy.X, MainGame2.aqz.dlh[fx].djy.Y), MainGame2.afq.SourceRectangle(14), new Color(1f, 1f, 1f, (float)MainGame2.aqz.dlh[fx].dka * 0.033f), 0f, new Vector2(32f, 32f), MainGame2.aqz.dlh[fx].dkc * 0.06f, SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.afq.SourceRectangle(14), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(32f, 32f), MainGame2.Effects.Sprites[fx].Priority * 0.06f, SpriteEffects.None, 0f);
 				}
-				else if (MainGame2.aqz.dlh[fx].dkb == 2)
+				else if (MainGame2.Effects.Sprites[fx].Slot == 2)
 				{
-					int shockLife = MainGame2.aqz.dlh[fx].dka;
-					MainGame2.ard.wh(MainGame2.agr, new Rectangle((int)MainGame2.aqz.dlh[fx].djy.X, (int)MainGame2.aqz.dlh[fx].djy.Y, (int)(Math.Cos(MathHelper.ToRadians((float)shockLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)shockLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(shockLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+					int shockLife = MainGame2.Effects.Sprites[fx].Group;
+					MainGame2.ScreenComponent.wh(MainGame2.agr, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (int)(Math.Cos(MathHelper.ToRadians((float)shockLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)shockLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(shockLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 					float shade = 0f;
 					shade = shockLife * 4 - burstIndex * 3;
 					shade = MathHelper.Clamp(shade, 0f, 255f) * 1f;
 					// Size shrinks with life squared: life 20 gives (360 - 80) * 2 = 560.
-					MainGame2.ard.wh(MainGame2.afq.Texture, new Rectangle((int)MainGame2.aqz.dlh[fx].djy.X, (int)MainGame2.aqz.dlh[fx].djy.Y, (360 - shockLife * shockLife / 5) * 2, (360 - shockLife * shockLife / 5) * 2), MainGame2.afq.SourceRectangle(13), new Color((byte)shade, (byte)shade, (byte)shade, (byte)shade), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (360 - shockLife * shockLife / 5) * 2, (360 - shockLife * shockLife / 5) * 2), MainGame2.afq.SourceRectangle(13), new Color((byte)shade, (byte)shade, (byte)shade, (byte)shade), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 					burstIndex++;
 				}
-				else if (MainGame2.aqz.dlh[fx].dkb == 3)
+				else if (MainGame2.Effects.Sprites[fx].Slot == 3)
 				{
-					int blastLife = MainGame2.aqz.dlh[fx].dka;
+					int blastLife = MainGame2.Effects.Sprites[fx].Group;
 					// Overwrites the screen position djy from djx every frame before drawing, so
 					// this type uses the recomputed position.
-					MainGame2.aqz.dlh[fx].djy = MainGame2.epq(MainGame2.aqz.dlh[fx].djx);
-					MainGame2.ard.wh(MainGame2.agr, new Rectangle((int)MainGame2.aqz.dlh[fx].djy.X, (int)MainGame2.aqz.dlh[fx].djy.Y, (int)(Math.Cos(MathHelper.ToRadians((float)blastLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)blastLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(blastLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+					MainGame2.Effects.Sprites[fx].Target = MainGame2.epq(MainGame2.Effects.Sprites[fx].Origin);
+					MainGame2.ScreenComponent.wh(MainGame2.agr, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (int)(Math.Cos(MathHelper.ToRadians((float)blastLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)blastLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(blastLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 					float blastShade = 0f;
 					blastShade = blastLife * 4 - burstIndex * 3;
 					blastShade = MathHelper.Clamp(blastShade, 0f, 255f) * 2f;
-					MainGame2.ard.wh(MainGame2.afq.Texture, new Rectangle((int)MainGame2.aqz.dlh[fx].djy.X, (int)MainGame2.aqz.dlh[fx].djy.Y, (360 - blastLife * blastLife / 5) * 3, (360 - blastLife * blastLife / 5) * 3), MainGame2.afq.SourceRectangle(13), new Color((byte)blastShade, (byte)blastShade, (byte)blastShade, (byte)blastShade), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.wh(MainGame2.afq.Texture, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (360 - blastLife * blastLife / 5) * 3, (360 - blastLife * blastLife / 5) * 3), MainGame2.afq.SourceRectangle(13), new Color((byte)blastShade, (byte)blastShade, (byte)blastShade, (byte)blastShade), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 					burstIndex++;
 				}
 			}
 			for (int w = 0; w < 15; w++)
 			{
-				if (MainGame2.aqy.bsl[w].bqy > 0)
+				if (MainGame2.aqy.Pickups[w].FrameX > 0)
 				{
-					MainGame2.ard.wg(MainGame2.afq.Texture, new Vector2((int)MainGame2.aqy.bsl[w].bqw.X / MainGame2.ScreenScale, (int)MainGame2.aqy.bsl[w].bqw.Y / MainGame2.ScreenScale), MainGame2.afq.SourceRectangle(9), new Color(90, 90, 180), MathHelper.ToRadians(MainGame2.aqy.bsl[w].bqy * 3), new Vector2(64f, 64f), 0.8f, SpriteEffects.None, 1f);
+					MainGame2.ScreenComponent.wg(MainGame2.afq.Texture, new Vector2((int)MainGame2.aqy.Pickups[w].Origin.X / MainGame2.ScreenScale, (int)MainGame2.aqy.Pickups[w].Origin.Y / MainGame2.ScreenScale), MainGame2.afq.SourceRectangle(9), new Color(90, 90, 180), MathHelper.ToRadians(MainGame2.aqy.Pickups[w].FrameX * 3), new Vector2(64f, 64f), 0.8f, SpriteEffects.None, 1f);
 				}
 			}
 		}
@@ -509,7 +509,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 		MainGame2.SpriteBatch.End();
 		if (MainGame2.CurrentPhase == GameScene.INGAME)
 		{
-			MainGame2.ard.wy();
+			MainGame2.ScreenComponent.wy();
 		}
 	}
 }

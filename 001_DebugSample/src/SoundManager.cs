@@ -151,9 +151,9 @@ public sealed class SoundManager
         SeCategory = Engine.GetCategory(StringResolver.DecodeString(1182651040));
         // Category volume is setting times master, for example BGM 0.8 × master 0.5 = 0.4. The
         // ambient category shares the BGM setting.
-        MusicCategory.SetVolume(MainGame2.GameConfig.elw.VOLUME_BGM * MainGame2.GameConfig.elw.VOLUME_MASTER);
-        AmbientCategory.SetVolume(MainGame2.GameConfig.elw.VOLUME_BGM * MainGame2.GameConfig.elw.VOLUME_MASTER);
-        SeCategory.SetVolume(MainGame2.GameConfig.elw.VOLUME_SE * MainGame2.GameConfig.elw.VOLUME_MASTER);
+        MusicCategory.SetVolume(MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+        AmbientCategory.SetVolume(MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+        SeCategory.SetVolume(MainGame2.GameConfig.config.VOLUME_SE * MainGame2.GameConfig.config.VOLUME_MASTER);
         Engine.Update();
         CurrentBgm = SoundBank.GetCue(StringResolver.DecodeString(1182651051));
         EngineLoopCue = SoundBank.GetCue(StringResolver.DecodeString(1182651063));
@@ -187,14 +187,14 @@ public sealed class SoundManager
         MainGame2.abn = 46;
         // BgmVolume and SeVolume stay 0 until this runs once. Methods that scale by them before
         // that will silence the categories. With BGM 0.8 and master 0.5, BgmVolume is 0.4.
-        BgmVolume = MainGame2.GameConfig.elw.VOLUME_BGM * MainGame2.GameConfig.elw.VOLUME_MASTER;
-        SeVolume = MainGame2.GameConfig.elw.VOLUME_SE * MainGame2.GameConfig.elw.VOLUME_MASTER;
+        BgmVolume = MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER;
+        SeVolume = MainGame2.GameConfig.config.VOLUME_SE * MainGame2.GameConfig.config.VOLUME_MASTER;
         Listener.Position = Vector3.Zero;
         Listener.Up = Vector3.Up;
         Listener.Forward = Vector3.UnitZ;
-        ListenerEmitter.Position = new Vector3(-MainGame2.aqu.dre.X, 0f, -MainGame2.aqu.dre.Z);
+        ListenerEmitter.Position = new Vector3(-MainGame2.aqu.anchorPosition.X, 0f, -MainGame2.aqu.anchorPosition.Z);
         // Maps X into a pan of -1 to 1. X = 11 gives 0.5, and X = -44 gives -2, clamped to -1.
-        emitterPan = MainGame2.aqu.drj.X / 22f;
+        emitterPan = MainGame2.aqu.position.X / 22f;
         emitterPan = MathHelper.Clamp(emitterPan, -1f, 1f);
         if (MainGame2.akh.ekq == 1)
         {
@@ -224,7 +224,7 @@ public sealed class SoundManager
         {
             if (!ChallengeLoopCue.IsPlaying)
             {
-                ChallengeLoopCue = MainGame2.arb.SoundBank.GetCue(StringResolver.DecodeString(1182651078));
+                ChallengeLoopCue = MainGame2.Audio.SoundBank.GetCue(StringResolver.DecodeString(1182651078));
                 SourceEmitter.Position = new Vector3(0f, 0f, 2f);
                 ChallengeLoopCue.Apply3D(Listener, SourceEmitter);
                 ChallengeLoopCue.Play();
@@ -240,7 +240,7 @@ public sealed class SoundManager
             // request on an even frame is dropped, not delayed.
             if (MainGame2.apo % 2 == 1 && SoundEnabled)
             {
-                SourceEmitter.Position = MainGame2.aqu.dre;
+                SourceEmitter.Position = MainGame2.aqu.anchorPosition;
                 SoundBank.GetCue(StringResolver.DecodeString(1182651114)).Stop(AudioStopOptions.Immediate);
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651114), Listener, ListenerEmitter);
             }
@@ -250,7 +250,7 @@ public sealed class SoundManager
         {
             if (SoundEnabled)
             {
-                SourceEmitter.Position = MainGame2.aqu.dre;
+                SourceEmitter.Position = MainGame2.aqu.anchorPosition;
                 SoundBank.GetCue(StringResolver.DecodeString(1182651133)).Stop(AudioStopOptions.Immediate);
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651133), Listener, ListenerEmitter);
             }
@@ -269,7 +269,7 @@ public sealed class SoundManager
         {
             if (SoundEnabled)
             {
-                SourceEmitter.Position = MainGame2.aqu.dre;
+                SourceEmitter.Position = MainGame2.aqu.anchorPosition;
                 SoundBank.GetCue(StringResolver.DecodeString(1182651162)).Stop(AudioStopOptions.AsAuthored);
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651162), Listener, ListenerEmitter);
             }
@@ -278,7 +278,7 @@ public sealed class SoundManager
         // Counts down only while aqe is false, so the burst freezes and later resumes. Case 26 of
         // PlayCueById sets 26, so the cue plays when the counter reaches 25, 19, 13, 7 and 1: five
         // plays, six frames apart.
-        if (ShotDelayFrames > 0 && !MainGame2.aqe)
+        if (ShotDelayFrames > 0 && !MainGame2.IsPaused)
         {
             ShotDelayFrames--;
             if (ShotDelayFrames % 6 == 1)
@@ -299,7 +299,7 @@ public sealed class SoundManager
         // Plays once for each frame in which wc or wd rose above the values saved on the previous
         // frame. The saved values are refreshed every frame even when arf.eci blocks the cue, so a
         // rise during that time is never played afterwards.
-        if (MainGame2.ard.wc > MainGame2.ard.we || MainGame2.ard.wd > MainGame2.ard.wf)
+        if (MainGame2.ScreenComponent.wc > MainGame2.ScreenComponent.we || MainGame2.ScreenComponent.wd > MainGame2.ScreenComponent.wf)
         {
             if (!MainGame2.arf.eci)
             {
@@ -307,8 +307,8 @@ public sealed class SoundManager
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651197), Listener, SourceEmitter);
             }
         }
-        MainGame2.ard.we = MainGame2.ard.wc;
-        MainGame2.ard.wf = MainGame2.ard.wd;
+        MainGame2.ScreenComponent.we = MainGame2.ScreenComponent.wc;
+        MainGame2.ScreenComponent.wf = MainGame2.ScreenComponent.wd;
         if (PendingFinalCue)
         {
             SourceEmitter.Position = Vector3.Zero;
@@ -329,9 +329,9 @@ public sealed class SoundManager
 
     public void ApplyVolumes()
     {
-        MusicCategory.SetVolume(MainGame2.GameConfig.elw.VOLUME_BGM * MainGame2.GameConfig.elw.VOLUME_MASTER);
-        AmbientCategory.SetVolume(MainGame2.GameConfig.elw.VOLUME_BGM * MainGame2.GameConfig.elw.VOLUME_MASTER);
-        SeCategory.SetVolume(MainGame2.GameConfig.elw.VOLUME_SE * MainGame2.GameConfig.elw.VOLUME_MASTER);
+        MusicCategory.SetVolume(MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+        AmbientCategory.SetVolume(MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+        SeCategory.SetVolume(MainGame2.GameConfig.config.VOLUME_SE * MainGame2.GameConfig.config.VOLUME_MASTER);
     }
 
     /// <summary>
@@ -494,7 +494,7 @@ public sealed class SoundManager
     /// </summary>
     public void SetCuesPaused()
     {
-        if (MainGame2.aqe)
+        if (MainGame2.IsPaused)
         {
             if (EngineLoopCue.IsPlaying)
             {
@@ -521,7 +521,7 @@ public sealed class SoundManager
                 PauseCueSix.Pause();
             }
         }
-        if (!MainGame2.aqe)
+        if (!MainGame2.IsPaused)
         {
             if (EngineLoopCue.IsPaused)
             {
@@ -587,7 +587,7 @@ public sealed class SoundManager
     /// </summary>
     public void PlayPositionalAtCenter(int cueId)
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
@@ -596,12 +596,12 @@ public sealed class SoundManager
 
     public void PlayCueAtSlot(int cueId, int slot)
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
         // slot must be a valid index into aqv.avl.
-        PlayCueById(cueId, MainGame2.aqv.avl[slot].bmi);
+        PlayCueById(cueId, MainGame2.aqv.Particles[slot].RootPosition);
     }
 
     /// <summary>
@@ -731,7 +731,7 @@ public sealed class SoundManager
     /// </summary>
     public void PlayCooledCue()
     {
-        if (MainGame2.aqe || RepeatCooldown > 0)
+        if (MainGame2.IsPaused || RepeatCooldown > 0)
         {
             return;
         }
@@ -742,7 +742,7 @@ public sealed class SoundManager
 
     public void PlayOriginCueA()
     {
-        if (MainGame2.aqe)
+        if (MainGame2.IsPaused)
         {
             return;
         }
@@ -752,7 +752,7 @@ public sealed class SoundManager
 
     public void PlayOriginCueB()
     {
-        if (MainGame2.aqe)
+        if (MainGame2.IsPaused)
         {
             return;
         }
@@ -762,7 +762,7 @@ public sealed class SoundManager
 
     public void PlayOriginCueC()
     {
-        if (MainGame2.aqe)
+        if (MainGame2.IsPaused)
         {
             return;
         }
@@ -772,7 +772,7 @@ public sealed class SoundManager
 
     public void PlayThrottledOriginCue()
     {
-        if (MainGame2.aqe)
+        if (MainGame2.IsPaused)
         {
             return;
         }
@@ -788,7 +788,7 @@ public sealed class SoundManager
 
     public void PlayOriginCueD()
     {
-        if (MainGame2.aqe)
+        if (MainGame2.IsPaused)
         {
             return;
         }
@@ -798,11 +798,11 @@ public sealed class SoundManager
 
     public void PlaySideCue()
     {
-        if (!SoundEnabled || (MainGame2.aah && MainGame2.anf > 1) || MainGame2.ard.kn != 0)
+        if (!SoundEnabled || (MainGame2.IsReplay && MainGame2.ReplaySpeed > 1) || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
-        SourceEmitter.Position = new Vector3(-MainGame2.aqu.dre.X, 0f, -MainGame2.aqu.dre.Z);
+        SourceEmitter.Position = new Vector3(-MainGame2.aqu.anchorPosition.X, 0f, -MainGame2.aqu.anchorPosition.Z);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641364), Listener, ListenerEmitter);
     }
 
@@ -810,17 +810,17 @@ public sealed class SoundManager
     {
         // && binds tighter than ||, so this reads (aah && anf > 1) || kn != 0: a nonzero kn blocks
         // the cue whatever aah is.
-        if (MainGame2.aah && MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.IsReplay && MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
-        SourceEmitter.Position = new Vector3(-MainGame2.aqu.dre.X, 0f, -MainGame2.aqu.dre.Z);
+        SourceEmitter.Position = new Vector3(-MainGame2.aqu.anchorPosition.X, 0f, -MainGame2.aqu.anchorPosition.Z);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641381), Listener, ListenerEmitter);
     }
 
     public void PlayFireCue()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
@@ -830,17 +830,17 @@ public sealed class SoundManager
 
     public void PlayCueFromRight()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
-        SourceEmitter.Position = MainGame2.aqu.dre;
+        SourceEmitter.Position = MainGame2.aqu.anchorPosition;
         SoundBank.PlayCue(StringResolver.DecodeString(1182651162), Listener, ListenerEmitter);
     }
 
     public void PlayCueFromLeft()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
@@ -850,27 +850,27 @@ public sealed class SoundManager
 
     public void PlayListenerCue()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
         // Uses arb's listener and emitter rather than this instance's own.
-        SoundBank.PlayCue(StringResolver.DecodeString(1182641419), MainGame2.arb.Listener, MainGame2.arb.ListenerEmitter);
+        SoundBank.PlayCue(StringResolver.DecodeString(1182641419), MainGame2.Audio.Listener, MainGame2.Audio.ListenerEmitter);
     }
 
     public void PlayEmitterCue()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
         // Uses arb's listener and source emitter rather than this instance's own.
-        SoundBank.PlayCue(StringResolver.DecodeString(1182641436), MainGame2.arb.Listener, MainGame2.arb.SourceEmitter);
+        SoundBank.PlayCue(StringResolver.DecodeString(1182641436), MainGame2.Audio.Listener, MainGame2.Audio.SourceEmitter);
     }
 
     public void PlayLoopCue()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
@@ -885,20 +885,20 @@ public sealed class SoundManager
 
     public void PlayTransformedCue()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
         // Places the source at drj transformed by arl.eid. The cue itself plays through arb's
         // ListenerEmitter.
-        SourceEmitter.Position = Vector3.Transform(MainGame2.aqu.drj, MainGame2.arl.eid);
-        SoundBank.PlayCue(StringResolver.DecodeString(1182628565), MainGame2.arb.Listener, MainGame2.arb.ListenerEmitter);
+        SourceEmitter.Position = Vector3.Transform(MainGame2.aqu.position, MainGame2.Camera.World);
+        SoundBank.PlayCue(StringResolver.DecodeString(1182628565), MainGame2.Audio.Listener, MainGame2.Audio.ListenerEmitter);
     }
 
     public void PlayPanPulseCue()
     {
         // The emitter X is scaled by 1/22 with no clamp. Each of the two cues plays twice.
-        SourceEmitter.Position = new Vector3(MainGame2.aqu.dqz.X / 22f, 0f, 0.1f);
+        SourceEmitter.Position = new Vector3(MainGame2.aqu.moveOffset.X / 22f, 0f, 0.1f);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641458), Listener, ListenerEmitter);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641478), Listener, ListenerEmitter);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641458), Listener, ListenerEmitter);
@@ -907,17 +907,17 @@ public sealed class SoundManager
 
     public void PlayFixedPointCue()
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
-        if (MainGame2.aqe)
+        if (MainGame2.IsPaused)
         {
             return;
         }
         // A fixed point is transformed by aiu, then mirrored in X and Z and flattened onto Y = 0,
         // as in PlayCueById.
-        Vector3 vector = Vector3.Transform(new Vector3(4524.3f, 9162.49f, -4059.59f), MainGame2.aiu);
+        Vector3 vector = Vector3.Transform(new Vector3(4524.3f, 9162.49f, -4059.59f), MainGame2.ViewMatrix);
         SourceEmitter.Position = new Vector3(-vector.X, 0f, -vector.Z);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641498), Listener, SourceEmitter);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641516), Listener, SourceEmitter);
@@ -929,7 +929,7 @@ public sealed class SoundManager
     /// </summary>
     public void PlayPanCueByIndex(int cueId, Vector3 position)
     {
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }
@@ -1052,7 +1052,7 @@ public sealed class SoundManager
     public void PlayConditionalCue(int cueId, Vector3 position)
     {
         SourceEmitter.Position = new Vector3(-position.X, 0f, -position.Z);
-        if (MainGame2.anf > 1 || MainGame2.ard.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
         {
             return;
         }

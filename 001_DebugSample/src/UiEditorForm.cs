@@ -154,9 +154,9 @@ using Microsoft.Xna.Framework.Audio;
             menuListBox.Items.Clear();
 
             // Items are added in array order, so a list index equals the matching UImenu index.
-            for (int i = 0; i < MainGame2.UiData.MenuLayout.UImenu.Length; i++)
+            for (int i = 0; i < MainGame2.ScreenComponent.MainMenu.UImenu.Length; i++)
             {
-                menuListBox.Items.Add(MainGame2.UiData.MenuLayout.UImenu[i].nodeName);
+                menuListBox.Items.Add(MainGame2.ScreenComponent.MainMenu.UImenu[i].nodeName);
             }
 
             optionTypeComboBox.Items.Clear();
@@ -194,25 +194,25 @@ using Microsoft.Xna.Framework.Audio;
 
             // Parent names are listed in UImenuparent order, so the combo index follows that
             // collection's order.
-            foreach (MenuNode n in MainGame2.UiData.MenuLayout.UImenuparent)
+            foreach (MenuNode n in MainGame2.ScreenComponent.MainMenu.UImenuparent)
             {
                 parentMenuComboBox.Items.Add(n.nodeName);
             }
 
             //スライダーデフォルト設定
-            verticalSpaceUpDown.Value = MainGame2.UiData.MenuLayout.vspace;
+            verticalSpaceUpDown.Value = MainGame2.ScreenComponent.MainMenu.vspace;
 
             // The cast drops the fraction, so 2.7 shows as 2; Value also throws if outside the
             // control's Minimum and Maximum.
-            perspectiveUpDown.Value = (int)MainGame2.UiData.MenuLayout.perspectiveratio;
+            perspectiveUpDown.Value = (int)MainGame2.ScreenComponent.MainMenu.perspectiveratio;
 
             //フォント
-            fontRedUpDown.Value = MainGame2.UiData.MenuLayout.fontcolor.R;
+            fontRedUpDown.Value = MainGame2.ScreenComponent.MainMenu.fontcolor.R;
             // Each channel is a byte from 0 to 255, so these controls need a Maximum of at least
             // 255 or setting Value throws ArgumentOutOfRangeException.
-            fontGreenUpDown.Value = MainGame2.UiData.MenuLayout.fontcolor.G;
-            fontBlueUpDown.Value = MainGame2.UiData.MenuLayout.fontcolor.B;
-            fontAlphaUpDown.Value = MainGame2.UiData.MenuLayout.fontcolor.A;
+            fontGreenUpDown.Value = MainGame2.ScreenComponent.MainMenu.fontcolor.G;
+            fontBlueUpDown.Value = MainGame2.ScreenComponent.MainMenu.fontcolor.B;
+            fontAlphaUpDown.Value = MainGame2.ScreenComponent.MainMenu.fontcolor.A;
 
             //表示更新
             UpdateDisplay();

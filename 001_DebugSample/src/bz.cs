@@ -68,18 +68,18 @@ using System;
                 {
                     this.MovePickup(this.Pickups[i]);
                     // Collected when drc is within 50 * ScreenScale of the pickup on both axes.
-                    if ((((MainGame2.aqu.drc.X > (this.Pickups[i].Origin.X - (50f * MainGame2.ScreenScale))) && (MainGame2.aqu.drc.X < (this.Pickups[i].Origin.X + (50f * MainGame2.ScreenScale)))) && (MainGame2.aqu.drc.Y > (this.Pickups[i].Origin.Y - (50f * MainGame2.ScreenScale)))) && (MainGame2.aqu.drc.Y < (this.Pickups[i].Origin.Y + (50f * MainGame2.ScreenScale))))
+                    if ((((MainGame2.aqu.screenPoint.X > (this.Pickups[i].Origin.X - (50f * MainGame2.ScreenScale))) && (MainGame2.aqu.screenPoint.X < (this.Pickups[i].Origin.X + (50f * MainGame2.ScreenScale)))) && (MainGame2.aqu.screenPoint.Y > (this.Pickups[i].Origin.Y - (50f * MainGame2.ScreenScale)))) && (MainGame2.aqu.screenPoint.Y < (this.Pickups[i].Origin.Y + (50f * MainGame2.ScreenScale))))
                     {
                         this.Pickups[i].FrameX = 0;
-                        MainGame2.arb.dor();
+                        MainGame2.Audio.PlayListenerCue();
                         switch (this.Pickups[i].FrameY)
                         {
                             case 0:
                                 // Health rises by 20, capped at 100, so 90 becomes 100.
-                                MainGame2.aqu.drf += 20;
-                                if (MainGame2.aqu.drf > 100)
+                                MainGame2.aqu.health += 20;
+                                if (MainGame2.aqu.health > 100)
                                 {
-                                    MainGame2.aqu.drf = 100;
+                                    MainGame2.aqu.health = 100;
                                 }
                                 MainGame2.aer++;
                                 continue;
@@ -87,7 +87,7 @@ using System;
                             case 1:
                                 MainGame2.arf.eaw = 6;
                                 MainGame2.arf.eap = 0;
-                                MainGame2.arb.doq();
+                                MainGame2.Audio.PlayCueFromLeft();
                                 MainGame2.arf.eax = 10;
                                 continue;
 
@@ -106,8 +106,8 @@ using System;
                             if (MainGame2.arf.eaq >= 0x2710)
                             {
                                 MainGame2.arf.eaq = 0x2710;
-                                MainGame2.arb.dor();
-                                MainGame2.ard.vm = 180;
+                                MainGame2.Audio.PlayListenerCue();
+                                MainGame2.ScreenComponent.vm = 180;
                             }
                         }
                     }
@@ -123,13 +123,13 @@ using System;
         public void MovePickup(SpriteFrame pickup)
         {
             MainGame2.abn = 0x1f;
-            double a = Math.Sqrt((double)(((MainGame2.aqu.drc.X - pickup.Origin.X) * (MainGame2.aqu.drc.X - pickup.Origin.X)) + ((MainGame2.aqu.drc.Y - pickup.Origin.Y) * (MainGame2.aqu.drc.Y - pickup.Origin.Y))));
+            double a = Math.Sqrt((double)(((MainGame2.aqu.screenPoint.X - pickup.Origin.X) * (MainGame2.aqu.screenPoint.X - pickup.Origin.X)) + ((MainGame2.aqu.screenPoint.Y - pickup.Origin.Y) * (MainGame2.aqu.screenPoint.Y - pickup.Origin.Y))));
             if (a == 0.0)
             {
                 a = 1.0;
             }
-            pickup.Scale.X = (((MainGame2.aqu.drc.X - pickup.Origin.X) / ((float)a)) * 4f) * MainGame2.ScreenScale;
-            pickup.Scale.Y = (((MainGame2.aqu.drc.Y - pickup.Origin.Y) / ((float)a)) * 4f) * MainGame2.ScreenScale;
+            pickup.Scale.X = (((MainGame2.aqu.screenPoint.X - pickup.Origin.X) / ((float)a)) * 4f) * MainGame2.ScreenScale;
+            pickup.Scale.Y = (((MainGame2.aqu.screenPoint.Y - pickup.Origin.Y) / ((float)a)) * 4f) * MainGame2.ScreenScale;
             pickup.FrameX--;
             pickup.Origin.X += pickup.Scale.X;
             pickup.Origin.Y += pickup.Scale.Y;

@@ -375,7 +375,7 @@ namespace SELSALOR
                     MainGame2.Stats.ItemCount++;
                     if (MainGame2.IsReplay == false)
                     {
-                        MainGame2.GameConfig.SaveData.@jisseki[16]++;
+                        MainGame2.GameConfig.saveData.@jisseki[16]++;
                     }
                     if (MainGame2.Progress.ItemCollected == false)
                     {
@@ -399,7 +399,7 @@ namespace SELSALOR
                     // which type 1 does not.
                     if (MainGame2.IsReplay == false && MainGame2.CurrentPhase == GameScene.INGAME)
                     {
-                        MainGame2.GameConfig.SaveData.@jisseki[16]++;
+                        MainGame2.GameConfig.saveData.@jisseki[16]++;
                     }
                     if (MainGame2.Progress.ItemCollected == false)
                     {
