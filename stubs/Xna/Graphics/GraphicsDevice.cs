@@ -110,7 +110,12 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public void SetVertexBuffer(VertexBuffer vertexBuffer)
         {
-            vertexBuffers = vertexBuffer == null ? new VertexBufferBinding[0] : new[] { new VertexBufferBinding(vertexBuffer) };
+            SetVertexBuffer(vertexBuffer, 0);
+        }
+
+        public void SetVertexBuffer(VertexBuffer vertexBuffer, int vertexOffset)
+        {
+            vertexBuffers = vertexBuffer == null ? new VertexBufferBinding[0] : new[] { new VertexBufferBinding(vertexBuffer, vertexOffset) };
         }
 
         public void SetVertexBuffers(params VertexBufferBinding[] vertexBuffers)
@@ -144,6 +149,10 @@ namespace Microsoft.Xna.Framework.Graphics
         }
 
         public void DrawUserPrimitives<T>(PrimitiveType primitiveType, T[] vertexData, int vertexOffset, int primitiveCount) where T : struct, IVertexType
+        {
+        }
+
+        public void DrawUserPrimitives<T>(PrimitiveType primitiveType, T[] vertexData, int vertexOffset, int primitiveCount, VertexDeclaration vertexDeclaration) where T : struct
         {
         }
 
@@ -183,6 +192,11 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         public VertexBufferBinding(VertexBuffer vertexBuffer)
             : this(vertexBuffer, 0, 0)
+        {
+        }
+
+        public VertexBufferBinding(VertexBuffer vertexBuffer, int vertexOffset)
+            : this(vertexBuffer, vertexOffset, 0)
         {
         }
 
