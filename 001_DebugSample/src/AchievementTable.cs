@@ -358,7 +358,7 @@ public struct AchievementTable
 			this.CheckUnlock(num);
 			num = 6;
 			this.CheckUnlock(num);
-			if (MainGame2.ArenaSelection == StageGroup.ARCADE && MainGame2.PlayState.ClearedCount == 190)
+			if (MainGame2.ArenaSelection == StageGroup.REACTOR && MainGame2.PlayState.ClearedCount == 190)
 			{
 				num = 20;
 				if (!MainGame2.GameConfig.saveData.jissekiFlag[num] && MainGame2.CurrentMenu == MainStage.STAGE2)

@@ -45,6 +45,9 @@ public sealed class BossEntity
 
     public HermiteCurveEffect[] projectiles;
 
+    // Distance worldPosition moved in the last played frame.
+    public float playerspeedinstant;
+
     /// <summary>
     /// Health 100 matches the cap in UpdateBoss. A cooldown of 0 lets the first hit land. The
     /// (-2,0,0) offset is the same one ResetState and HandleInput restore.
@@ -603,7 +606,7 @@ public sealed class BossEntity
         MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
         MainGame2.aqw.segments[i].UpdateCorners();
         MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
 
         i = 0;
         for (; MainGame2.aqw.segments[i].active != 0; i++) ;
@@ -615,7 +618,7 @@ public sealed class BossEntity
         MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
         MainGame2.aqw.segments[i].UpdateCorners();
         MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
 
         i = 0;
         for (; MainGame2.aqw.segments[i].active != 0; i++) ;
@@ -627,7 +630,7 @@ public sealed class BossEntity
         MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
         MainGame2.aqw.segments[i].UpdateCorners();
         MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
     }
 
     public void SpawnSingleShot()
@@ -644,7 +647,7 @@ public sealed class BossEntity
         MainGame2.aqw.segments[i].position.Z = MainGame2.aqu.position.Z;
         MainGame2.aqw.segments[i].UpdateCorners();
         MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
     }
 
     public void SpawnChargeShot()
@@ -660,7 +663,7 @@ public sealed class BossEntity
         MainGame2.aqw.segments[i].position.Z = MainGame2.aqu.position.Z;
         MainGame2.aqw.segments[i].UpdateCorners();
         MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.epo(MainGame2.aqw.segments[i].position);
+        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
     }
 
     /// <summary>

@@ -88,7 +88,7 @@ public sealed class BulletManager
                 }
                 else
                 {
-                    this.bullets[i].Clock.Anchor = MainGame2.epo(this.bullets[i].Clock.Position);
+                    this.bullets[i].Clock.Anchor = MainGame2.Project(this.bullets[i].Clock.Position);
                     this.bullets[i].Target = Vector3.Transform(this.bullets[i].Clock.Position, MainGame2.Camera.eie);
                     this.bullets[i].Clock.Heading = Vector3.Normalize(MainGame2.aqu.position - this.bullets[i].Clock.Position);
                 }

@@ -50,6 +50,21 @@ public sealed class CharacterState
     public int ActiveCount;
     public bool IsDirty;
     public bool IsReady;
+    // Script state of the enemy in this slot (see PatternActor and EnemyManager).
+    public EnemyPart[] Parts = new EnemyPart[50];
+    public EnemyModel Model = new EnemyModel();
+    public EnemyModel CustomModel = new EnemyModel();
+    public bool UsesCustomModel;
+    public bool ForceRunners;
+    public bool HoldFireNear;
+    public bool FlagToggle;
+    public int Counter;
+    public int[] DelayTimers = new int[5];
+    public int[] DelayValues = new int[5];
+    public int TurnTarget;
+    public int TurnMode;
+    public int TurnFrames;
+    public float PlayerDistance;
 
     public CharacterState()
     {
@@ -111,10 +126,10 @@ public sealed class CharacterState
     /// </summary>
     public void SyncBones()
     {
-        for (int i = 0; i < MainGame2.GetSpawnCount(this.AnimationIndex); i++)
+        for (int i = 0; i < MainGame2.ark.GetRowCount(this.AnimationIndex); i++)
         {
-            this.Bones[i].Kind = MainGame2.SpawnTable.GetEntry(this.AnimationIndex, i, 0);
-            this.Bones[i].Group = MainGame2.SpawnTable.GetEntry(this.AnimationIndex, i, 3);
+            this.Bones[i].Kind = MainGame2.ark.GetCell(this.AnimationIndex, i, 0);
+            this.Bones[i].Group = MainGame2.ark.GetCell(this.AnimationIndex, i, 3);
         }
         // Must follow the loop above, since each particle takes the Group of its sphere's bone.
         // Skeleton.Spheres needs at least as many entries as this sphere set.
@@ -135,5 +150,39 @@ public sealed class CharacterState
         this.Clock.State = 0;
         this.IsFinished = false;
         MainGame2.ActiveActors--;
+    }
+
+    /// <summary>
+    /// Clears what an enemy leaves in its slot: buffers, parts, muzzles, timers, flags and age. The
+    /// Clock and the counts are left to the caller.
+    /// </summary>
+    public void Clear()
+    {
+        this.ResetBuffers();
+        for (int i = 0; i < this.Parts.Length; i++)
+        {
+            this.Parts[i].Life = 0;
+            this.Parts[i].IsEnraged = false;
+        }
+        for (int i = 0; i < this.Sensors.Length; i++)
+        {
+            this.Sensors[i].Reset();
+        }
+        for (int i = 0; i < this.DelayTimers.Length; i++)
+        {
+            this.DelayTimers[i] = 0;
+            this.DelayValues[i] = 0;
+        }
+        this.UsesCustomModel = false;
+        this.ForceRunners = false;
+        this.HoldFireNear = false;
+        this.FlagToggle = false;
+        this.Counter = 0;
+        this.TurnTarget = 0;
+        this.TurnMode = 0;
+        this.TurnFrames = 0;
+        this.PlayerDistance = 0f;
+        this.Interpolation = 0f;
+        this.RootPosition = Vector3.Zero;
     }
 }

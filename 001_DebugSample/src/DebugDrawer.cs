@@ -164,7 +164,7 @@ public sealed class DebugDrawer
         ColorEffect.World = Matrix.Identity;
         ColorEffect.Projection = MainGame2.OverlayProjectionMatrix;
         ColorEffect.View = MainGame2.ViewMatrix;
-        if (MainGame2.LineStats.CountB > 0)
+        if (MainGame2.Effects.DebrisCount > 0)
         {
             MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffer(primaryGridVertexBuffer);
             ColorEffect.TextureEnabled = false;
@@ -181,7 +181,7 @@ public sealed class DebugDrawer
         // View is not set here, so it keeps whatever value the previous draw on ColorEffect left.
         ColorEffect.World = MainGame2.SceneCamera.GridMatrix;
         ColorEffect.Projection = MainGame2.ProjectionMatrix;
-        if (MainGame2.LineStats.CountA > 0)
+        if (MainGame2.Effects.ParticleCount > 0)
         {
             MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffer(muzzleGridVertexBuffer);
             ColorEffect.TextureEnabled = false;

@@ -49,12 +49,12 @@ public struct HermiteCurveEffect
 	{
 		this.Life--;
 		this.Age++;
-		if (MainGame2.Enemies.Groups[this.StageIndex].Units[this.EnemyIndex].Health <= 0)
+		if (MainGame2.aqv.Particles[this.StageIndex].Parts[this.EnemyIndex].Life <= 0)
 		{
 			this.IsActive = false;
 		}
-		Vector3 start = MainGame2.Player.Position;
-		Vector3 target = MainGame2.Enemies.Groups[this.StageIndex].Parts[this.TargetIndex].Position;
+		Vector3 start = MainGame2.aqu.screenPoint;
+		Vector3 target = MainGame2.aqv.Particles[this.StageIndex].Particles[this.TargetIndex].Point;
 		start.X -= 50f * MainGame2.ScreenScale;
 		this.ControlPoints[1] = start;
 		if (this.IsActive && this.HasStarted)

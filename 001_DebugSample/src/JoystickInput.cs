@@ -50,12 +50,12 @@ public sealed partial class JoystickInput
         // connected.
         return new PadState(
             result == 0,
-            devices[id].GetAxis0().Get( ji.PosX ),
-            devices[id].GetAxis1().Get( ji.PosY ),
-            devices[id].GetAxis2().Get( ji.PosZ ),
-            devices[id].GetAxis3().Get( ji.PosR ),
-            devices[id].GetAxis4().Get( ji.PosU ),
-            devices[id].GetAxis5().Get( ji.PosV ),
+            devices[id].GetAxis0().ReadAxis( ji.PosX ),
+            devices[id].GetAxis1().ReadAxis( ji.PosY ),
+            devices[id].GetAxis2().ReadAxis( ji.PosZ ),
+            devices[id].GetAxis3().ReadAxis( ji.PosR ),
+            devices[id].GetAxis4().ReadAxis( ji.PosU ),
+            devices[id].GetAxis5().ReadAxis( ji.PosV ),
             (int)ji.Buttons,
             ji.GetIndividualButtons()
         );
@@ -84,10 +84,10 @@ public sealed partial class JoystickInput
 
 		return new GamePadState(
 			new GamePadThumbSticks(
-				new Vector2( mask.GetPrimary().Evaluate( ref state ), mask.GetPrimaryInverted().Evaluate( ref state ) ),
-				new Vector2( mask.GetSecondary().Evaluate( ref state ), mask.GetSecondaryInverted().Evaluate( ref state ) )
+				new Vector2( mask.GetPrimary().ComputeValue( ref state ), mask.GetPrimaryInverted().ComputeValue( ref state ) ),
+				new Vector2( mask.GetSecondary().ComputeValue( ref state ), mask.GetSecondaryInverted().ComputeValue( ref state ) )
 			),
-			new GamePadTriggers( mask.GetTertiary().Evaluate( ref state ), mask.GetTertiaryInverted().Evaluate( ref state ) ),
+			new GamePadTriggers( mask.GetTertiary().ComputeValue( ref state ), mask.GetTertiaryInverted().ComputeValue( ref state ) ),
 			new GamePadButtons( newButtons ),
 			state.GetDPad()
 		);

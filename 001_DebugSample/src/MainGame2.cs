@@ -2955,6 +2955,41 @@ public sealed partial class MainGame2 : Game
 				this.KeyStates[i] = 0;
 			}
 		}
+
+		/// <summary>
+		/// While set, ConfirmPressed, CancelPressed and AnyPressed report nothing. The per-frame
+		/// input update clears it once no button or key is held.
+		/// </summary>
+		public bool IgnoreUntilRelease;
+
+		public bool ConfirmPressed()
+		{
+			return !this.IgnoreUntilRelease && MainGame2.akn.IsPressed;
+		}
+
+		public bool CancelPressed()
+		{
+			return !this.IgnoreUntilRelease && MainGame2.ako.IsPressed;
+		}
+
+		/// <summary>
+		/// True on the frame any game button is first pressed or any key goes down.
+		/// </summary>
+		public bool AnyPressed()
+		{
+			if (this.IgnoreUntilRelease)
+			{
+				return false;
+			}
+			foreach (Keys key in this.ecv.GetPressedKeys())
+			{
+				if (this.ecw.IsKeyUp(key))
+				{
+					return true;
+				}
+			}
+			return MainGame2.akj.IsPressed || MainGame2.akk.IsPressed || MainGame2.akl.IsPressed || MainGame2.akm.IsPressed || MainGame2.akn.IsPressed || MainGame2.ako.IsPressed || MainGame2.akp.IsPressed || MainGame2.akq.IsPressed || MainGame2.akr.IsPressed || MainGame2.aks.IsPressed || MainGame2.akt.IsPressed || MainGame2.aku.IsPressed;
+		}
 	}
 
 	public sealed class LightingSettings
@@ -3070,6 +3105,105 @@ public sealed partial class MainGame2 : Game
 		public Vector3 efv = new Vector3(0.5f, 0.1f, 0f) * 6f;
 
 		public Vector3 efw = new Vector3(0f, 0.2f, 1f) * 6f;
+
+		/// <summary>
+		/// Rebuilds the values derived from the settings: each light's position from its rot and
+		/// arc, the sphere and height fog colours from their HSV forms, and the near/far pairs of
+		/// the four fogs.
+		/// </summary>
+		public void efx()
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				this.edt[i].pos = this.LightPosition(this.edt[i]);
+				this.edu[i].pos = this.LightPosition(this.edu[i]);
+			}
+			this.efb = this.efy(this.eff);
+			this.efc = this.efy(this.efg);
+			this.efl = new Vector2(this.eer, this.ees);
+			this.efm = new Vector2(this.eet, this.eeu);
+			this.efn = new Vector2(this.eev, this.eew);
+			this.efo = new Vector2(this.eex, this.eey);
+		}
+
+		/// <summary>
+		/// RGB to HSV, each part 0..1 with hue as a fraction of the circle. W is passed through.
+		/// </summary>
+		public Vector4 efx(Vector4 color)
+		{
+			float max = Math.Max(color.X, Math.Max(color.Y, color.Z));
+			float min = Math.Min(color.X, Math.Min(color.Y, color.Z));
+			float delta = max - min;
+			float hue = 0f;
+			if (delta > 0f)
+			{
+				if (max == color.X)
+				{
+					hue = (color.Y - color.Z) / delta;
+				}
+				else if (max == color.Y)
+				{
+					hue = 2f + (color.Z - color.X) / delta;
+				}
+				else
+				{
+					hue = 4f + (color.X - color.Y) / delta;
+				}
+				hue /= 6f;
+				if (hue < 0f)
+				{
+					hue += 1f;
+				}
+			}
+			float saturation = (max > 0f) ? (delta / max) : 0f;
+			return new Vector4(hue, saturation, max, color.W);
+		}
+
+		/// <summary>
+		/// HSV to RGB, the inverse of efx(Vector4). W is passed through.
+		/// </summary>
+		public Vector4 efy(Vector4 hsv)
+		{
+			float hue = hsv.X % 1f;
+			if (hue < 0f)
+			{
+				hue += 1f;
+			}
+			hue *= 6f;
+			int sector = (int)Math.Floor(hue);
+			float fraction = hue - sector;
+			float value = hsv.Z;
+			float p = value * (1f - hsv.Y);
+			float q = value * (1f - hsv.Y * fraction);
+			float t = value * (1f - hsv.Y * (1f - fraction));
+			switch (sector)
+			{
+			case 0:
+				return new Vector4(value, t, p, hsv.W);
+			case 1:
+				return new Vector4(q, value, p, hsv.W);
+			case 2:
+				return new Vector4(p, value, t, hsv.W);
+			case 3:
+				return new Vector4(p, q, value, hsv.W);
+			case 4:
+				return new Vector4(t, p, value, hsv.W);
+			default:
+				return new Vector4(value, p, q, hsv.W);
+			}
+		}
+
+		/// <summary>
+		/// rot turns around the vertical axis and arc raises the light, both in degrees; the unit
+		/// direction is scaled by lightScale.
+		/// </summary>
+		private Vector3 LightPosition(Lightdata light)
+		{
+			double rot = MathHelper.ToRadians(light.rot);
+			double arc = MathHelper.ToRadians(light.arc);
+			Vector3 direction = new Vector3((float)(Math.Cos(arc) * Math.Cos(rot)), (float)Math.Sin(arc), (float)(Math.Cos(arc) * Math.Sin(rot)));
+			return direction * this.lightScale;
+		}
 	}
 
 	public struct ModelAnimationSlot
@@ -3291,6 +3425,85 @@ public sealed partial class MainGame2 : Game
 		public Vector3 ejh = new Vector3(300f, 3f, 0f);
 
 		public Vector3 eji = Vector3.Zero;
+
+		/// <summary>
+		/// Set while the camera path loops; PatternActor then wraps path progress at 1800.
+		/// </summary>
+		public bool IsLooping;
+
+		/// <summary>
+		/// How far the camera has moved along its path, in the units of PatternActor.PathProgress.
+		/// </summary>
+		public float Progress;
+
+		/// <summary>
+		/// Offset of the current shake, rebuilt by UpdateShake each played frame. Whatever builds
+		/// the view adds it to the eye position.
+		/// </summary>
+		public Vector3 ShakeOffset = Vector3.Zero;
+
+		private FloatLerp shakePower;
+
+		private float shakeFrequency;
+
+		private int shakeTicks;
+
+		/// <summary>
+		/// The camera's rotation (eht), used to turn camera-relative offsets into the scene.
+		/// </summary>
+		public Matrix ViewRotation
+		{
+			get
+			{
+				return this.eht;
+			}
+		}
+
+		public Matrix Rotation
+		{
+			get
+			{
+				return this.eht;
+			}
+		}
+
+		/// <summary>
+		/// The camera's own world transform (eig), which places points around the camera.
+		/// </summary>
+		public Matrix Transform
+		{
+			get
+			{
+				return this.eig;
+			}
+		}
+
+		public Vector3 camerapos
+		{
+			get
+			{
+				return this.ein;
+			}
+		}
+
+		/// <summary>
+		/// Starts a shake of the given strength that dies away linearly over frames. frequency is
+		/// in swings per frame, so 0.5 flips every frame and 0.1 takes ten frames per swing.
+		/// </summary>
+		public void Shake(float power, float frequency, int frames)
+		{
+			this.shakePower.StartLerp(power, 0f, frames, false);
+			this.shakeFrequency = frequency;
+			this.shakeTicks = 0;
+		}
+
+		public void UpdateShake()
+		{
+			this.shakePower.Advance();
+			this.shakeTicks++;
+			float angle = MathHelper.TwoPi * this.shakeFrequency * (float)this.shakeTicks;
+			this.ShakeOffset = new Vector3((float)Math.Sin((double)angle), (float)Math.Cos((double)(angle * 1.3f)), 0f) * this.shakePower.Current;
+		}
 	}
 
 	/// <summary>
@@ -3648,6 +3861,22 @@ public sealed partial class MainGame2 : Game
 		public bool IsPressed;
 
 		public bool IsReleased;
+
+		public int HeldFrames
+		{
+			get
+			{
+				return this.Count;
+			}
+		}
+
+		public bool JustPressed
+		{
+			get
+			{
+				return this.IsPressed;
+			}
+		}
 	}
 
 	public struct CullCell

@@ -71,4 +71,93 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
                 Effects[i] = new RenderParams();
             }
         }
+
+        /// <summary>
+        /// Draws the models of the active actors of one layer with the given technique, grouped by
+        /// model kind. The background layer holds the large kinds (StageData.IsSpecialGroup).
+        /// </summary>
+        public void awe(string technique, bool background)
+        {
+            BuildDrawLists(background);
+            for (int kind = 0; kind < 37; kind++)
+            {
+                for (int n = 0; n < frameCounts[kind]; n++)
+                {
+                    CharacterState actor = Particles[frameTable[kind][n]];
+                    actor.Skeleton.Draw(1f, actor.Clock.Orientation, actor.Clock.Position, technique);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Additive pass: a glow on every collision part of the layer's actors that is marked as
+        /// hit. HitInfo.Point is in screen coordinates.
+        /// </summary>
+        public void awe(bool background)
+        {
+            BuildDrawLists(background);
+            GraphicsDevice device = MainGame2.GraphicsManager.GraphicsDevice;
+            BlendState blendState = device.BlendState;
+            DepthStencilState depthStencilState = device.DepthStencilState;
+            RasterizerState rasterizerState = device.RasterizerState;
+            MainGame2.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive);
+            for (int kind = 0; kind < 37; kind++)
+            {
+                for (int n = 0; n < frameCounts[kind]; n++)
+                {
+                    CharacterState actor = Particles[frameTable[kind][n]];
+                    for (int j = 0; j < actor.Skeleton.Spheres.Length; j++)
+                    {
+                        if (actor.Particles[j].IsHit)
+                        {
+                            MainGame2.SpriteBatch.Draw(MainGame2.agr, new Vector2(actor.Particles[j].Point.X, actor.Particles[j].Point.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.5f, 0f, new Vector2(64f, 64f), 0.3f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                        }
+                    }
+                }
+            }
+            MainGame2.SpriteBatch.End();
+            device.BlendState = blendState;
+            device.DepthStencilState = depthStencilState;
+            device.RasterizerState = rasterizerState;
+        }
+
+        /// <summary>
+        /// Draws the collision spheres of the layer's actors while MainGame2.ShowCollision is set.
+        /// In phase 0 AnimatedModel.Draw already draws them.
+        /// </summary>
+        public void awf(bool background)
+        {
+            if (!MainGame2.ShowCollision || MainGame2.CurrentPhase == 0)
+            {
+                return;
+            }
+            BuildDrawLists(background);
+            for (int kind = 0; kind < 37; kind++)
+            {
+                for (int n = 0; n < frameCounts[kind]; n++)
+                {
+                    Particles[frameTable[kind][n]].Skeleton.DrawSpheres(MainGame2.ViewMatrix, MainGame2.aiv);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lists, per model kind, the slots of the active actors with a loaded model in the chosen
+        /// layer.
+        /// </summary>
+        private void BuildDrawLists(bool background)
+        {
+            for (int kind = 0; kind < 37; kind++)
+            {
+                frameCounts[kind] = 0;
+            }
+            for (int i = 0; i < 150; i++)
+            {
+                CharacterState actor = Particles[i];
+                if (actor.Clock.Phase > 0 && actor.Skeleton != null && actor.Skeleton.Asset != null && MainGame2.ark.IsSpecialGroup(actor.AnimationIndex) == background)
+                {
+                    frameTable[actor.AnimationIndex][frameCounts[actor.AnimationIndex]++] = i;
+                }
+            }
+        }
     }

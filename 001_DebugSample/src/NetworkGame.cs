@@ -33,4 +33,11 @@ public sealed class NetworkGame : Game {
     public NetworkGame()
         : base() {
     }
+
+    /// <summary>
+    /// Creates the sprite batch on the game's device; called once from MainGame2.LoadContent.
+    /// </summary>
+    public void yu(GraphicsDevice device) {
+        spriteBatch = new SpriteBatch(device);
+    }
 }

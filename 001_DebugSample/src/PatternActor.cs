@@ -237,7 +237,7 @@ public sealed class PatternActor
         // For this type, position and orientation are copied from AttachMatrix every frame,
         // overriding what the commands set. Orientation gets an extra 90° Y turn, and stage 0 uses
         // fixed values instead.
-        if (MainGame2.EnemyManager.Enemies[OwnerIndex].TypeId == 33)
+        if (MainGame2.EnemyManager.Enemies[OwnerIndex].AnimationIndex == 33)
         {
             Position = MainGame2.AttachMatrix.Translation;
             Vector3 scale, translation;
@@ -260,7 +260,7 @@ public sealed class PatternActor
         }
 
         //モーションデータに沿った移動
-        int typeId = MainGame2.EnemyManager.Enemies[OwnerIndex].TypeId;
+        int typeId = MainGame2.EnemyManager.Enemies[OwnerIndex].AnimationIndex;
         if (typeId == 30 || typeId == 31 || typeId == 32)
         {
             // While the camera loops, progress is kept below 1800, except in area 2. For example,
@@ -648,7 +648,7 @@ public sealed class PatternActor
             {
                 // A non-boss is shut down fully and taken off the primary or sub count. A boss
                 // only stops its script.
-                if (!MainGame2.Rules.IsBossType(MainGame2.EnemyManager.Enemies[OwnerIndex].TypeId))
+                if (!MainGame2.ark.IsLateStage(MainGame2.EnemyManager.Enemies[OwnerIndex].AnimationIndex))
                 {
                     Phase = 0;
                     State = 0;
@@ -730,7 +730,7 @@ public sealed class PatternActor
                 }
                 else
                 {
-                    MainGame2.EnemyManager.Enemies[OwnerIndex].CustomModel.Play(MainGame2.EnemyManager.Enemies[OwnerIndex].TypeId, command.param[1]);
+                    MainGame2.EnemyManager.Enemies[OwnerIndex].CustomModel.Play(MainGame2.EnemyManager.Enemies[OwnerIndex].AnimationIndex, command.param[1]);
                 }
             }
 
@@ -753,14 +753,14 @@ public sealed class PatternActor
                 // The +1 makes param[3] of 0 still last one frame. The turn targets a billboard
                 // from this actor toward the player, turned -90° about Y first.
                 MainGame2.EnemyManager.Enemies[OwnerIndex].TurnFrames = command.param[3] + 1;
-                MainGame2.EnemyManager.Enemies[OwnerIndex].Pattern.Rotator.Begin(
+                MainGame2.EnemyManager.Enemies[OwnerIndex].Clock.Rotator.Begin(
                     Quaternion.CreateFromRotationMatrix(
                         Matrix.CreateRotationY(MathHelper.ToRadians(-90.0f))
                         * Matrix.CreateBillboard(
-                            MainGame2.EnemyManager.Enemies[OwnerIndex].Pattern.Position,
-                            MainGame2.Player.Position,
+                            MainGame2.EnemyManager.Enemies[OwnerIndex].Clock.Position,
+                            MainGame2.aqu.position,
                             Vector3.UnitY,
-                            MainGame2.EnemyManager.Enemies[OwnerIndex].Pattern.Heading)),
+                            MainGame2.EnemyManager.Enemies[OwnerIndex].Clock.Heading)),
                     MainGame2.EnemyManager.Enemies[OwnerIndex].TurnFrames);
             }
 
@@ -1289,9 +1289,9 @@ public sealed class PatternActor
                                 SetShotDirections(cnt, index, list);
                                 break;
                             case 3:
-                                // Patterns fire only while the owner's ScreenPosition.Z is
+                                // Patterns fire only while the owner's RootPosition.Z is
                                 // negative.
-                                if (MainGame2.EnemyManager.Enemies[OwnerIndex].ScreenPosition.Z < 0.0f)
+                                if (MainGame2.EnemyManager.Enemies[OwnerIndex].RootPosition.Z < 0.0f)
                                 {
                                     FireBulletPattern(cnt, index, list);
                                 }
@@ -1417,7 +1417,7 @@ public sealed class PatternActor
                 return;
             }
 
-            MainGame2.EnemyManager.Enemies[OwnerIndex].CustomModel.Play(MainGame2.EnemyManager.Enemies[OwnerIndex].TypeId, command.param[1]);
+            MainGame2.EnemyManager.Enemies[OwnerIndex].CustomModel.Play(MainGame2.EnemyManager.Enemies[OwnerIndex].AnimationIndex, command.param[1]);
         }
     }
 
@@ -1442,13 +1442,13 @@ public sealed class PatternActor
             var shot = command.shotcmd[cnt];
 
             // A shot fires only while the muzzle's parent part is alive.
-            if (owner.Parts[MainGame2.MuzzleDataList[owner.TypeId].muzzle[shot.canonindex].parentPartsIndex].Life > 0)
+            if (owner.Parts[MainGame2.MuzzleDataList[owner.AnimationIndex].muzzle[shot.canonindex].parentPartsIndex].Life > 0)
             {
                 MainGame2.EnemyManager.FireAimed(command.param[1], command.param[2], command.param[3],
-                    owner.Muzzles[shot.canonindex].Position,
-                    owner.Muzzles[shot.canonindex].Direction,
+                    owner.Sensors[shot.canonindex].Position,
+                    owner.Sensors[shot.canonindex].Velocity,
                     shot.speed,
-                    owner.Muzzles[shot.canonindex].Aim.Rotation,
+                    owner.Sensors[shot.canonindex].Body.Current,
                     command.param[4]);
             }
         }
@@ -1460,7 +1460,7 @@ public sealed class PatternActor
 
         for (int cnt = 0; cnt < command.shotcmd.Count; cnt++)
         {
-            MainGame2.EnemyManager.Enemies[OwnerIndex].Muzzles[command.shotcmd[cnt].canonindex].Aim.SetTarget(
+            MainGame2.EnemyManager.Enemies[OwnerIndex].Sensors[command.shotcmd[cnt].canonindex].Body.Begin(
                 command.shotcmd[cnt].rot, command.shotcmd[cnt].deadcnt);
         }
     }
@@ -1484,7 +1484,7 @@ public sealed class PatternActor
         for (int cnt = 0; cnt < command.shotcmd.Count; cnt++)
         {
             var shot = command.shotcmd[cnt];
-            var muzzle = MainGame2.MuzzleDataList[owner.TypeId].muzzle[shot.canonindex];
+            var muzzle = MainGame2.MuzzleDataList[owner.AnimationIndex].muzzle[shot.canonindex];
 
             if (owner.Parts[muzzle.parentPartsIndex].Life > 0)
             {
@@ -1504,14 +1504,14 @@ public sealed class PatternActor
         var owner = MainGame2.EnemyManager.Enemies[OwnerIndex];
 
         //近すぎるときは撃たない
-        if (IsPrimary && owner.HoldFireNear && !MainGame2.Rules.IsBossType(owner.TypeId)
-            && owner.TypeId != 28 && owner.PlayerDistance < 150.0f * MainGame2.ScreenScale)
+        if (IsPrimary && owner.HoldFireNear && !MainGame2.ark.IsLateStage(owner.AnimationIndex)
+            && owner.AnimationIndex != 28 && owner.PlayerDistance < 150.0f * MainGame2.ScreenScale)
         {
             return;
         }
 
         var command = MainGame2.AttackDataList[list].cmd[index];
-        var muzzles = MainGame2.MuzzleDataList[owner.TypeId].muzzle;
+        var muzzles = MainGame2.MuzzleDataList[owner.AnimationIndex].muzzle;
         ActorState state = Runners[runner];
 
         for (int cnt = 0; cnt < command.shotcmd.Count; cnt++)
@@ -1530,7 +1530,7 @@ public sealed class PatternActor
             if (shot.movecmdcheck)
             {
                 //移動コマンドで動く弾
-                Vector3 spawnAt = IsPrimary ? owner.Muzzles[shot.canonindex].Position : Position;
+                Vector3 spawnAt = IsPrimary ? owner.Sensors[shot.canonindex].Position : Position;
                 // The bullet runs its own move script (movetype), starting at speed 1 with no
                 // velocity until its commands set one.
                 MainGame2.Bullets.Spawn(1, shot.deadcnt, shot.pic, spawnAt, shot.isBG);
@@ -1570,12 +1570,12 @@ public sealed class PatternActor
 
                 for (int way = 0; way < wideCount; way++)
                 {
-                    if (command.param[5] > 0 && !MainGame2.Rules.MatchesMask(command.param[5], way))
+                    if (command.param[5] > 0 && !MainGame2.ark.IsSpawnAllowed(command.param[5], way))
                     {
                         continue;
                     }
 
-                    Vector3 spawnAt = IsPrimary ? owner.Muzzles[shot.canonindex].Position : Position;
+                    Vector3 spawnAt = IsPrimary ? owner.Sensors[shot.canonindex].Position : Position;
                     MainGame2.Bullets.Spawn(1, shot.deadcnt, shot.pic, spawnAt, shot.isBG);
 
                     Vector3 direction = Vector3.Zero;
@@ -1586,11 +1586,11 @@ public sealed class PatternActor
                     {
                         if (IsPrimary)
                         {
-                            state.Velocity = owner.Muzzles[shot.canonindex].AimDirection;
+                            state.Velocity = owner.Sensors[shot.canonindex].Offset;
                         }
                         else
                         {
-                            state.Velocity = MainGame2.Player.Position - Position;
+                            state.Velocity = MainGame2.aqu.position - Position;
                         }
                         state.Transform = MainGame2.Camera.ViewRotation;
                     }
@@ -1611,7 +1611,7 @@ public sealed class PatternActor
                     }
                     else if (shot.directiontype == 2)
                     {
-                        direction = owner.Muzzles[shot.canonindex].Direction;
+                        direction = owner.Sensors[shot.canonindex].Velocity;
                     }
 
                     Vector3 axis;
@@ -1657,7 +1657,7 @@ public sealed class PatternActor
             //単発の弾
             if (!shot.wide)
             {
-                Vector3 spawnAt = IsPrimary ? owner.Muzzles[shot.canonindex].Position : Position;
+                Vector3 spawnAt = IsPrimary ? owner.Sensors[shot.canonindex].Position : Position;
                 MainGame2.Bullets.Spawn(1, shot.deadcnt, shot.pic, spawnAt, shot.isBG);
 
                 Vector3 direction = Vector3.Zero;
@@ -1666,11 +1666,11 @@ public sealed class PatternActor
                 {
                     if (IsPrimary)
                     {
-                        state.Velocity = owner.Muzzles[shot.canonindex].AimDirection;
+                        state.Velocity = owner.Sensors[shot.canonindex].Offset;
                     }
                     else
                     {
-                        state.Velocity = MainGame2.Player.Position - Position;
+                        state.Velocity = MainGame2.aqu.position - Position;
                     }
                     state.Transform = MainGame2.Camera.ViewRotation;
                 }
@@ -1690,7 +1690,7 @@ public sealed class PatternActor
                 }
                 else if (shot.directiontype == 2)
                 {
-                    direction = owner.Muzzles[shot.canonindex].Direction;
+                    direction = owner.Sensors[shot.canonindex].Velocity;
                 }
 
                 direction = Vector3.Normalize(direction);

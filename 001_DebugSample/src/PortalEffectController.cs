@@ -314,7 +314,7 @@ public sealed class PostProcessor : DrawableGameComponent
         zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639254)].SetValue(1.0f / MainGame2.ScreenWidth * 0.05f);
         zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639269)].SetValue(1.0f / MainGame2.ScreenHeight * 0.05f);
         // This grows more negative with player speed; a speed of 10 gives -0.02.
-        zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639280)].SetValue(-0.01f - MainGame2.Player.playerspeedinstant * 0.001f);
+        zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639280)].SetValue(-0.01f - MainGame2.aqu.playerspeedinstant * 0.001f);
         // The hit effect takes priority over the setting, and any SCREENFX value other than 1 or 2
         // falls through to the last technique.
         if (MainGame2.View.effectonrivenhit > 0)

@@ -124,6 +124,34 @@ public sealed class SoundManager
     public bool PendingFinalCue;
 
     /// <summary>
+    /// Cleared when play returns to the title.
+    /// </summary>
+    public bool StageMusicPlaying;
+
+    public bool BossMusicPlaying;
+
+    /// <summary>
+    /// While false the title music is not started.
+    /// </summary>
+    public bool MusicEnabled = true;
+
+    /// <summary>
+    /// While false the screens' countdown tick is silent.
+    /// </summary>
+    public bool TickEnabled = true;
+
+    /// <summary>
+    /// The emitter the one-shot cues play from; the same object as SourceEmitter.
+    /// </summary>
+    public AudioEmitter Emitter
+    {
+        get
+        {
+            return SourceEmitter;
+        }
+    }
+
+    /// <summary>
     /// Listener and emitters exist from construction. The cue fields stay null until LoadAudio.
     /// </summary>
     public SoundManager()
@@ -1175,5 +1203,69 @@ public sealed class SoundManager
         SourceEmitter.Position = Vector3.Zero;
         SoundBank.PlayCue(StringResolver.DecodeString(1182641636), Listener, SourceEmitter);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641841), Listener, SourceEmitter);
+    }
+
+    /// <summary>
+    /// Re-applies the config volumes to the three categories, as LoadAudio does.
+    /// </summary>
+    public void UpdateVolume()
+    {
+        ApplyVolumes();
+    }
+
+    /// <summary>
+    /// Music fade: level 100 is the full BGM volume and 50 half. Effects keep their volume.
+    /// </summary>
+    public void UpdateVolume(int level)
+    {
+        MusicCategory.SetVolume((float)level * 0.01f * MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+        AmbientCategory.SetVolume((float)level * 0.01f * MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+    }
+
+    /// <summary>
+    /// Menu confirm and cancel.
+    /// </summary>
+    public void PlaySelect()
+    {
+        PlayCenterEffect();
+    }
+
+    /// <summary>
+    /// Cursor moves and countdown ticks; a tick cuts the previous one.
+    /// </summary>
+    public void PlayTick()
+    {
+        PlayFreshCue();
+    }
+
+    /// <summary>
+    /// Achievement unlocked.
+    /// </summary>
+    public void PlayUnlock()
+    {
+        PlayDoubleCue();
+    }
+
+    /// <summary>
+    /// The title music from its start, at full volume again after a fade.
+    /// </summary>
+    public void RestartMusic()
+    {
+        PlayTitleBgm();
+    }
+
+    /// <summary>
+    /// Stops the music and every looping cue at once.
+    /// </summary>
+    public void StopAllSounds()
+    {
+        ChallengeLoopActive = false;
+        CurrentBgm.Stop(AudioStopOptions.Immediate);
+        EngineLoopCue.Stop(AudioStopOptions.Immediate);
+        PauseCueOne.Stop(AudioStopOptions.Immediate);
+        PauseCueTwo.Stop(AudioStopOptions.Immediate);
+        PauseCueThree.Stop(AudioStopOptions.Immediate);
+        ChallengeLoopCue.Stop(AudioStopOptions.Immediate);
+        PauseCueSix.Stop(AudioStopOptions.Immediate);
     }
 }

@@ -351,6 +351,26 @@ public sealed class StageData
         return false;
     }
 
+    /// <summary>
+    /// Kinds that shoot back only while FrameState.ear is above 0 (BulletManager.FireAtEnemy).
+    /// </summary>
+    public bool eqj(int i)
+    {
+        if (4 <= i && i <= 8)
+            return true;
+        return false;
+    }
+
+    /// <summary>
+    /// Kinds after tier one that always shoot back (BulletManager.FireAtEnemy).
+    /// </summary>
+    public bool eqk(int i)
+    {
+        if (11 <= i && i <= 23)
+            return true;
+        return false;
+    }
+
     public bool IsTierTwo(int i)
     {
         if (4 <= i && i <= 8)

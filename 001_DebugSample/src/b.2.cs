@@ -191,21 +191,21 @@ using SkinnedModel;
 
         public float GetAxisValue(InputButton kcL)
         {
-            // Maps each InputButton to an axis in constructor-argument order, so RIGHT returns the
-            // left stick's Y value. Any other value throws.
+            // Maps each InputButton to the axis in the same place in the constructor's argument
+            // order. Any other value throws.
             switch (kcL)
             {
-                case InputButton.LEFT:
+                case InputButton.LeftStickX:
                     return leftX;
-                case InputButton.RIGHT:
+                case InputButton.LeftStickY:
                     return leftY;
-                case InputButton.AIR:
+                case InputButton.RightStickX:
                     return rightX;
-                case InputButton.BUTTON:
+                case InputButton.RightStickY:
                     return rightY;
-                case InputButton.TRIGGER:
+                case InputButton.Triggers:
                     return leftTrigger;
-                case InputButton.CLICK:
+                case InputButton.RightTrigger:
                     return rightTrigger;
                 default:
                     throw new InvalidOperationException(StringResolver.DecodeString(1182607501));

@@ -112,9 +112,9 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
             {
                 SpawnDebris();
 
-                // Relies on LevelId ordering: every level from SECTOR0 up to but not including
-                // STAGE1_CLEAR gets these bursts.
-                if (MainGame2.CurrentStage >= LevelId.SECTOR0 && MainGame2.CurrentStage < LevelId.STAGE1_CLEAR)
+                // Relies on LevelId ordering: every level from SECTOR1_1 up to but not including
+                // SECTOR2_1 gets these bursts.
+                if (MainGame2.CurrentStage >= LevelId.SECTOR1_1 && MainGame2.CurrentStage < LevelId.SECTOR2_1)
                 {
                     // Cycles through six fixed points, so each point gets one burst every six
                     // frames.

@@ -399,11 +399,11 @@ namespace REVOLVER360REACTOR_Trial
                     {
                         if (this.Sprites[l].IsEnabled)
                         {
-                            this.Sprites[l].Target = MainGame2.Camera.Viewport.Project(this.Sprites[l].Origin, MainGame2.OverlayProjection, MainGame2.View, Matrix.Identity);
+                            this.Sprites[l].Target = MainGame2.Camera.Viewport.Project(this.Sprites[l].Origin, MainGame2.OverlayProjection, MainGame2.ViewMatrix, Matrix.Identity);
                         }
                         else
                         {
-                            this.Sprites[l].Target = MainGame2.Camera.Viewport.Project(this.Sprites[l].Origin, MainGame2.Projection, MainGame2.View, MainGame2.Camera.World);
+                            this.Sprites[l].Target = MainGame2.Camera.Viewport.Project(this.Sprites[l].Origin, MainGame2.Projection, MainGame2.ViewMatrix, MainGame2.Camera.World);
                         }
                     }
                     else
@@ -420,7 +420,7 @@ namespace REVOLVER360REACTOR_Trial
                     // other phase treats Position as screen coordinates directly.
                     if (this.Flares[m].Phase == 0)
                     {
-                        this.Flares[m].Direction = MainGame2.Camera.Viewport.Project(this.Flares[m].Position, MainGame2.Projection, MainGame2.View, MainGame2.Camera.World);
+                        this.Flares[m].Direction = MainGame2.Camera.Viewport.Project(this.Flares[m].Position, MainGame2.Projection, MainGame2.ViewMatrix, MainGame2.Camera.World);
                     }
                     else
                     {
@@ -949,6 +949,39 @@ namespace REVOLVER360REACTOR_Trial
             {
                 MainGame2.Effects.Flares[num].Phase = 0;
                 MainGame2.Effects.Flares[num].Position = Vector3.UnitX * -10f;
+            }
+        }
+
+        /// <summary>
+        /// Exhaust from a moving part: amount directed debris streaks along direction.
+        /// </summary>
+        public void Emit(Vector3 position, int amount, Vector3 direction)
+        {
+            this.SpawnDirectedDebris(position, amount, direction);
+        }
+
+        /// <summary>
+        /// Draws the live flares at their screen points into the SpriteBatch the caller has begun.
+        /// The text pass writes each flare's value, the other pass its glow; both fade out over
+        /// the 60-frame life.
+        /// </summary>
+        public void Render(bool textPass)
+        {
+            for (int i = 0; i < 70; i++)
+            {
+                if (this.Flares[i].FrameCounter > 0)
+                {
+                    Vector2 position = new Vector2(this.Flares[i].Direction.X, this.Flares[i].Direction.Y);
+                    float alpha = (float)this.Flares[i].FrameCounter / 60f;
+                    if (textPass)
+                    {
+                        MainGame2.SpriteBatch.DrawString(MainGame2.FontSmall, this.Flares[i].StepCounter.ToString(), position, Color.White * alpha, 0f, Vector2.Zero, MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                    }
+                    else
+                    {
+                        MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, position, MainGame2.afq.SourceRectangle(12), Color.White * alpha, 0f, new Vector2(32f, 32f), MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                    }
+                }
             }
         }
 

@@ -42,6 +42,11 @@ namespace Microsoft.Xna.Framework.Input
             this.buttons = buttons;
         }
 
+        internal Buttons Value
+        {
+            get { return buttons; }
+        }
+
         public override string ToString()
         {
             return "{Buttons:" + buttons + "}";
@@ -132,6 +137,16 @@ namespace Microsoft.Xna.Framework.Input
         public GamePadButtons Buttons { get; private set; }
 
         public GamePadDPad DPad { get; private set; }
+
+        public bool IsButtonDown(Buttons button)
+        {
+            Input.Buttons down = Buttons.Value;
+            if (DPad.Up == ButtonState.Pressed) down |= Input.Buttons.DPadUp;
+            if (DPad.Down == ButtonState.Pressed) down |= Input.Buttons.DPadDown;
+            if (DPad.Left == ButtonState.Pressed) down |= Input.Buttons.DPadLeft;
+            if (DPad.Right == ButtonState.Pressed) down |= Input.Buttons.DPadRight;
+            return (down & button) == button;
+        }
     }
 
     public static class GamePad
@@ -139,6 +154,11 @@ namespace Microsoft.Xna.Framework.Input
         public static GamePadState GetState(PlayerIndex playerIndex)
         {
             return default(GamePadState);
+        }
+
+        public static bool SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor)
+        {
+            return false;
         }
     }
 }

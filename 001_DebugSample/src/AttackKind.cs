@@ -1,0 +1,7 @@
+/// <summary>
+/// Attack state of a SkinnedCharacter.
+/// </summary>
+public enum AttackKind
+{
+    None
+}

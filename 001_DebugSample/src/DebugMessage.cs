@@ -1,0 +1,6 @@
+public enum DebugMessage
+{
+	LEVEL_0,
+	LEVEL_1,
+	LEVEL_2
+}

@@ -1,0 +1,6 @@
+public enum EditMode
+{
+    Play = 0,
+    Playback = 1,
+    Edit = 2,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Movement state of a SkinnedCharacter.
+/// </summary>
+public enum MoveKind
+{
+    None
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Counts of the current run. StartStage clears them.
+/// </summary>
+public sealed class Stats
+{
+    public int ItemCount;
+
+    public void Reset()
+    {
+        this.ItemCount = 0;
+    }
+}
