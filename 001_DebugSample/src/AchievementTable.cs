@@ -217,7 +217,11 @@ public struct AchievementTable
 				this.FlagBits += StringResolver.DecodeString(1182625044);
 			}
 		}
-		MainGame2.GameConfig.saveData.jisseki[56] = (ulong)Convert.ToInt32(this.FlagBits, 2);
+		// Without StringResolver's string table the bits are not binary digits, and the counter keeps its value.
+		if (this.FlagBits.Length == 25)
+		{
+			MainGame2.GameConfig.saveData.jisseki[56] = (ulong)Convert.ToInt32(this.FlagBits, 2);
+		}
 	}
 
 	public void UnpackFlagsFromCounter()
@@ -226,6 +230,11 @@ public struct AchievementTable
 		if (this.FlagBits.Length < 25)
 		{
 			this.FlagBits = StringResolver.DecodeString(1182644741);
+			// Without StringResolver's string table the default is not a flag string, and the flags stay clear.
+			if (this.FlagBits.Length < 25)
+			{
+				return;
+			}
 		}
 		for (int i = 0; i < 25; i++)
 		{

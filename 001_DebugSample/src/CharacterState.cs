@@ -77,8 +77,8 @@ public sealed class CharacterState
         this.TransitionFrame = 0;
         this.IsPaused = false;
         this.StartFrame = 0;
-        // TimeSpan.Parse throws FormatException if the text is not a valid time span.
-        this.ElapsedTime = TimeSpan.Parse(StringResolver.DecodeString(1182625044));
+        // The text is not a time span where StringResolver has no string table; the time then starts at zero.
+        TimeSpan.TryParse(StringResolver.DecodeString(1182625044), out this.ElapsedTime);
         this.NextFrame = 0;
         this.KeyCount = 0;
         this.KeyFrames = new int[5];

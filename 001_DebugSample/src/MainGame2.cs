@@ -1699,7 +1699,14 @@ public sealed partial class MainGame2 : Game
 		// SetWindowLong with index -4 replaces the window procedure of the game window. The value
 		// it returns is the previous procedure, kept in ajy. This runs even when zo is set,
 		// because it sits outside the keepRunning block.
-		MainGame2.ajy = (IntPtr)MainGame2.asa(base.Window.Handle, -4, (int)Marshal.GetFunctionPointerForDelegate(MainGame2.ajz));
+		// user32 is only on Windows; elsewhere the window keeps its own procedure.
+		try
+		{
+			MainGame2.ajy = (IntPtr)MainGame2.asa(base.Window.Handle, -4, (int)Marshal.GetFunctionPointerForDelegate(MainGame2.ajz));
+		}
+		catch
+		{
+		}
 		base.Initialize();
 		try
 		{

@@ -1,6 +1,8 @@
 // Stand-in for the SpriteSheetRuntime library's SpriteSheet: one packed texture and the source rectangle of each sprite in it; see README.md.
+// Loaded through ContentManager from <name>.xml (its Sprites list); the packed art is not in the repository, so the texture is blank.
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -8,7 +10,12 @@ namespace SpriteSheetRuntime
 {
     public class SpriteSheet
     {
-        private readonly List<Rectangle> spriteRectangles;
+        private Texture2D texture;
+
+        public SpriteSheet()
+        {
+            this.Sprites = new List<Rectangle>();
+        }
 
         public SpriteSheet(Texture2D texture, List<Rectangle> spriteRectangles)
         {
@@ -20,15 +27,35 @@ namespace SpriteSheetRuntime
             {
                 throw new ArgumentNullException(nameof(spriteRectangles));
             }
-            this.Texture = texture;
-            this.spriteRectangles = spriteRectangles;
+            this.texture = texture;
+            this.Sprites = spriteRectangles;
         }
 
-        public Texture2D Texture { get; private set; }
+        public List<Rectangle> Sprites { get; set; }
+
+        [XmlIgnore]
+        public Texture2D Texture
+        {
+            get
+            {
+                if (this.texture == null)
+                {
+                    int width = 1;
+                    int height = 1;
+                    foreach (Rectangle sprite in this.Sprites)
+                    {
+                        width = Math.Max(width, sprite.Right);
+                        height = Math.Max(height, sprite.Bottom);
+                    }
+                    this.texture = new Texture2D(null, width, height);
+                }
+                return this.texture;
+            }
+        }
 
         public Rectangle SourceRectangle(int spriteIndex)
         {
-            return this.spriteRectangles[spriteIndex];
+            return this.Sprites[spriteIndex];
         }
     }
 }

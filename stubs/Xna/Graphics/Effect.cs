@@ -40,18 +40,10 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public string Name { get; private set; }
 
+        // The elements the shader declares for an array parameter; a placeholder effect has no shader, so none.
         public EffectParameterCollection Elements
         {
-            get
-            {
-                EffectParameterCollection elements = new EffectParameterCollection();
-                Array array = value as Array;
-                for (int i = 0; array != null && i < array.Length; i++)
-                {
-                    elements.Add(new EffectParameter(string.Empty) { value = array.GetValue(i) });
-                }
-                return elements;
-            }
+            get { return new EffectParameterCollection(); }
         }
 
         public void SetValue(bool value)
