@@ -84,7 +84,7 @@ namespace Microsoft.Xna.Framework
 
         private void CreateForm()
         {
-            form = new Form();
+            form = new GameForm();
             IsClosed = false;
             form.Text = title;
             form.FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -99,6 +99,20 @@ namespace Microsoft.Xna.Framework
             form.MouseDown += (sender, e) => Mouse.SetButton(e.Button, true);
             form.MouseUp += (sender, e) => Mouse.SetButton(e.Button, false);
             form.MouseWheel += (sender, e) => Mouse.AddWheel(e.Delta);
+        }
+
+        // Tab, the arrows and the like are game keys here, not focus moves between controls.
+        private sealed class GameForm : Form
+        {
+            protected override bool IsInputKey(System.Windows.Forms.Keys keyData)
+            {
+                return true;
+            }
+
+            protected override bool ProcessDialogKey(System.Windows.Forms.Keys keyData)
+            {
+                return false;
+            }
         }
 
         private static Input.Keys ToXnaKey(System.Windows.Forms.Keys keyCode)
