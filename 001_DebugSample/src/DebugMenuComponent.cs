@@ -221,6 +221,11 @@ public sealed class DebugMenuComponent
 		{
 			UpdateEntryToneLookups();
 		}
+		// In debug mode the Back button (Backspace) shows and hides the menu.
+		if (MainGame2.DebugMode && MainGame2.akh.ekv == 1)
+		{
+			MainGame2.aec = !MainGame2.aec;
+		}
 		base.Update(gameTime);
 	}
 

@@ -48,6 +48,8 @@ public sealed partial class MainGame2 : Game
 			ptr.VOLUME_BGM *= MainGame2.acb;
 			ref MainGame.ConfigData ptr2 = ref GameConfig.config;
 			ptr2.VOLUME_SE *= MainGame2.acb;
+			// aao makes Draw switch on the debug text and the frame rate (ScreenComponent.xa, xb).
+			MainGame2.aao = true;
 		}
 		// apb is FXLEVEL + 1 and multiplies the per-stage spawn counts in GameObjectPool. FXLEVEL
 		// 0 gives a factor of 1, FXLEVEL 2 a factor of 3.
@@ -216,6 +218,7 @@ public sealed partial class MainGame2 : Game
 				MainGame2.Audio.SoundEnabled = true;
 			}
 			this.asb(p);
+			MainGame2.ModelViewer.Update();
 		}
 		else
 		{
@@ -340,6 +343,7 @@ public sealed partial class MainGame2 : Game
 			// contain at least one UImenu item.
 			MainGame2.ScreenComponent.wh(MainGame2.ScreenComponent.MainMenu.UImenu[0]);
 			MainGame2.ScreenComponent.xn();
+			MainGame2.OpenUiEditor();
 			// Stamped after loading, so the next save carries the current SaveDataVersion (106)
 			// whatever version was read.
 			MainGame2.GameConfig.saveData.savedataVersion = MainGame2.SaveDataVersion;
@@ -566,6 +570,7 @@ public sealed partial class MainGame2 : Game
 					MainGame2.are.DrawPrimaryGrid();
 					MainGame2.aqv.awe(StringResolver.DecodeString(1182624773), true);
 					MainGame2.aqu.Draw(StringResolver.DecodeString(1182624773));
+					MainGame2.ModelViewer.Draw(StringResolver.DecodeString(1182624773));
 				}
 			}
 			bool restoreSampling = MainGame2.GameConfig.config.SCREENFX == 2;
@@ -661,6 +666,7 @@ public sealed partial class MainGame2 : Game
 			if (idle)
 			{
 				MainGame2.eom();
+				MainGame2.ModelViewer.Draw(StringResolver.DecodeString(1182624773));
 			}
 			else
 			{
@@ -3114,17 +3120,23 @@ public sealed partial class MainGame2 : Game
 		public Vector3 efw = new Vector3(0f, 0.2f, 1f) * 6f;
 
 		/// <summary>
-		/// Rebuilds the values derived from the settings: each light's position from its rot and
-		/// arc, the sphere and height fog colours from their HSV forms, and the near/far pairs of
-		/// the four fogs.
+		/// Rebuilds the values derived from the settings: each light's colour from its HSV form and
+		/// its position from its rot and arc, the hemisphere colours and the sphere and height fog
+		/// colours from their HSV forms, and the near/far pairs of the four fogs.
 		/// </summary>
 		public void efx()
 		{
 			for (int i = 0; i < 3; i++)
 			{
+				this.edt[i].color = this.efy(this.edt[i].hsv);
+				this.edu[i].color = this.efy(this.edu[i].hsv);
 				this.edt[i].pos = this.LightPosition(this.edt[i]);
 				this.edu[i].pos = this.LightPosition(this.edu[i]);
 			}
+			this.edw.color = this.efy(this.edw.hsv);
+			this.edx.color = this.efy(this.edx.hsv);
+			this.edy.color = this.efy(this.edy.hsv);
+			this.edz.color = this.efy(this.edz.hsv);
 			this.efb = this.efy(this.eff);
 			this.efc = this.efy(this.efg);
 			this.efl = new Vector2(this.eer, this.ees);
