@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using Xunit;
 
+// WinForms and the game's static state are not made for several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     // The game reads and writes GCconfig.xml and profile.bin in the working directory.

@@ -135,6 +135,31 @@ public sealed partial class GameScreenComponent
     private float windowSizeBeforeQuit;
 
     /// <summary>
+    /// Name registration: the name being entered, one of NameLetters in each place, and the place
+    /// the cursor is on.
+    /// </summary>
+    private char[] nameEntry = new char[8];
+
+    private int nameCursor;
+
+    private const string NameLetters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789 ";
+
+    /// <summary>
+    /// Key config rows, in the order of ButtonSetting.
+    /// </summary>
+    private static readonly string[] buttonSettingNames = new string[]
+    {
+        nameof(MainGame.ConfigData.OKBUTTON),
+        nameof(MainGame.ConfigData.CANCELBUTTON),
+        nameof(MainGame.ConfigData.PAUSEBUTTON),
+        nameof(MainGame.ConfigData.SHOTBUTTON),
+        nameof(MainGame.ConfigData.LASERBUTTON),
+        nameof(MainGame.ConfigData.OVERDRIVEBUTTON),
+        nameof(MainGame.ConfigData.REVOLVELBUTTON),
+        nameof(MainGame.ConfigData.REVOLVERBUTTON)
+    };
+
+    /// <summary>
     /// Streak scale offsets SceneRenderer reads (index 29 - q for streak q); the same array as
     /// AlphaValues, which xd feeds.
     /// </summary>
@@ -446,6 +471,22 @@ public sealed partial class GameScreenComponent
 
                 break;
 
+            case ScreenId.KEYCONFIG:
+
+                this.RowIndex = 0;
+
+                this.OpenScreen(15);
+
+                break;
+
+            case ScreenId.NAMEREGISTRATION:
+
+                this.StartNameEntry();
+
+                this.OpenScreen(16);
+
+                break;
+
             case ScreenId.VALUE3:
 
                 this.LogoFrame = 0;
@@ -741,9 +782,19 @@ public sealed partial class GameScreenComponent
     /// <summary>
     /// Top menu: up and down move the cursor, left and right on a start item switch the mode
     /// (REACTOR and CHALLENGE) through the bounce, confirm selects and cancel goes up one menu.
+    /// The key config (menu 15) and name registration (menu 16) screens are run from here.
     /// </summary>
     public void UpdateTitleMenu()
     {
+        if (MainGame2.PhaseTicks > 10 && MainGame2.MenuMode == 15)
+        {
+            this.UpdateKeyConfig();
+        }
+        else if (MainGame2.PhaseTicks > 10 && MainGame2.MenuMode == 16)
+        {
+            this.UpdateNameEntry();
+        }
+
         if (MainGame2.MenuMode != -1 || MainGame2.PhaseTicks <= 10 || this.OverlayTimer > 0 || this.TitleDelay > 0 || this.Cooldown > 0)
         {
             return;
@@ -789,8 +840,8 @@ public sealed partial class GameScreenComponent
     }
 
     /// <summary>
-    /// Options (menu 7): left and right change the focused value, cancel or confirm saves the
-    /// config and returns to the enclosing menu.
+    /// Options (menu 7): left and right change the focused value, confirm on a screen item opens
+    /// it; cancel, or confirm on a value, saves the config and returns to the enclosing menu.
     /// </summary>
     public void UpdateOptions()
     {
@@ -822,11 +873,182 @@ public sealed partial class GameScreenComponent
             MainGame2.Audio.PlayTick();
         }
 
-        if (MainGame2.Input.CancelPressed() || MainGame2.Input.ConfirmPressed())
+        if (node.launch && MainGame2.Input.ConfirmPressed())
+        {
+            this.SelectNode(node);
+        }
+        else if (MainGame2.Input.CancelPressed() || MainGame2.Input.ConfirmPressed())
         {
             MainGame2.GameConfig.SaveAndFlush();
 
             this.LeaveMenu();
+        }
+    }
+
+    /// <summary>
+    /// The config field that holds the pad button number of key config row row.
+    /// </summary>
+    private static ref int ButtonSetting(int row)
+    {
+        switch (row)
+        {
+            case 0:
+
+                return ref MainGame2.GameConfig.config.OKBUTTON;
+
+            case 1:
+
+                return ref MainGame2.GameConfig.config.CANCELBUTTON;
+
+            case 2:
+
+                return ref MainGame2.GameConfig.config.PAUSEBUTTON;
+
+            case 3:
+
+                return ref MainGame2.GameConfig.config.SHOTBUTTON;
+
+            case 4:
+
+                return ref MainGame2.GameConfig.config.LASERBUTTON;
+
+            case 5:
+
+                return ref MainGame2.GameConfig.config.OVERDRIVEBUTTON;
+
+            case 6:
+
+                return ref MainGame2.GameConfig.config.REVOLVELBUTTON;
+
+            default:
+
+                return ref MainGame2.GameConfig.config.REVOLVERBUTTON;
+        }
+    }
+
+    /// <summary>
+    /// Key config (menu 15): up and down pick the game button, left and right step its pad button
+    /// through the 12 numbers of InputBindings' map (the new number acts at once); cancel or
+    /// confirm saves the config and returns to the top menu.
+    /// </summary>
+    public void UpdateKeyConfig()
+    {
+        if (this.Cooldown > 0)
+        {
+            return;
+        }
+
+        int rows = GameScreenComponent.buttonSettingNames.Length;
+
+        if (this.UpPressedFrames > 0)
+        {
+            this.RowIndex = (this.RowIndex + rows - 1) % rows;
+
+            MainGame2.Audio.PlayTick();
+        }
+
+        if (this.DownPressedFrames > 0)
+        {
+            this.RowIndex = (this.RowIndex + 1) % rows;
+
+            MainGame2.Audio.PlayTick();
+        }
+
+        int step = this.RightPressedFrames - this.LeftPressedFrames;
+
+        if (step != 0)
+        {
+            ref int button = ref GameScreenComponent.ButtonSetting(this.RowIndex);
+
+            button = (button + step + 12) % 12;
+
+            MainGame2.Audio.PlayTick();
+        }
+
+        if (MainGame2.Input.CancelPressed() || MainGame2.Input.ConfirmPressed())
+        {
+            MainGame2.GameConfig.SaveAndFlush();
+
+            MainGame2.OpenMenu(-1);
+
+            this.ResetMenu();
+
+            MainGame2.Audio.PlaySelect();
+        }
+    }
+
+    /// <summary>
+    /// Fills the name places from saveData.name; a letter not in NameLetters becomes a space.
+    /// </summary>
+    private void StartNameEntry()
+    {
+        string name = MainGame2.GameConfig.saveData.name;
+
+        for (int i = 0; i < this.nameEntry.Length; i++)
+        {
+            char letter = (i < name.Length) ? char.ToUpperInvariant(name[i]) : ' ';
+
+            this.nameEntry[i] = (GameScreenComponent.NameLetters.IndexOf(letter) >= 0) ? letter : ' ';
+        }
+
+        this.nameCursor = 0;
+    }
+
+    /// <summary>
+    /// Name registration (menu 16): up and down step the letter under the cursor through
+    /// NameLetters, left and right move the cursor. Confirm stores the name (spaces trimmed) in the
+    /// save data and saves; cancel leaves the name as it was. Both return to the top menu.
+    /// </summary>
+    public void UpdateNameEntry()
+    {
+        if (this.Cooldown > 0)
+        {
+            return;
+        }
+
+        int step = this.UpPressedFrames - this.DownPressedFrames;
+
+        if (step != 0)
+        {
+            int count = GameScreenComponent.NameLetters.Length;
+
+            int letter = GameScreenComponent.NameLetters.IndexOf(this.nameEntry[this.nameCursor]);
+
+            this.nameEntry[this.nameCursor] = GameScreenComponent.NameLetters[(letter + step + count) % count];
+
+            MainGame2.Audio.PlayTick();
+        }
+
+        if (this.RightPressedFrames > 0)
+        {
+            this.nameCursor = (this.nameCursor + 1) % this.nameEntry.Length;
+
+            MainGame2.Audio.PlayTick();
+        }
+
+        if (this.LeftPressedFrames > 0)
+        {
+            this.nameCursor = (this.nameCursor + this.nameEntry.Length - 1) % this.nameEntry.Length;
+
+            MainGame2.Audio.PlayTick();
+        }
+
+        bool confirm = MainGame2.Input.ConfirmPressed();
+
+        if (confirm)
+        {
+            MainGame2.GameConfig.saveData.name = new string(this.nameEntry).Trim();
+
+            MainGame2.GameConfig.SaveAndFlush();
+        }
+
+        if (confirm || MainGame2.Input.CancelPressed())
+        {
+            MainGame2.OpenMenu(-1);
+
+            this.ResetMenu();
+
+            MainGame2.Audio.PlaySelect();
         }
     }
 
@@ -1184,6 +1406,18 @@ public sealed partial class GameScreenComponent
                 this.DrawChallengeList();
 
                 break;
+
+            case 15:
+
+                this.DrawKeyConfig();
+
+                break;
+
+            case 16:
+
+                this.DrawNameEntry();
+
+                break;
         }
 
         MainGame2.Achievements.DrawPopups(true);
@@ -1352,6 +1586,44 @@ public sealed partial class GameScreenComponent
         }
 
         this.RenderText(0, this.pauseCursorText, new Vector2(520f, (float)(260 + this.RowIndex * 50)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+    }
+
+    /// <summary>
+    /// The game buttons with their pad button numbers, and the cursor.
+    /// </summary>
+    private void DrawKeyConfig()
+    {
+        this.DrawPanel();
+
+        for (int i = 0; i < GameScreenComponent.buttonSettingNames.Length; i++)
+        {
+            Color color = (i == this.RowIndex) ? this.TextColor : this.DimColor;
+
+            float y = (float)(180 + i * 50);
+
+            this.Render(0, GameScreenComponent.buttonSettingNames[i], new Vector2(400f, y), this.textSize, this.defaultTextScale, color, 1, false);
+
+            this.Render(0, GameScreenComponent.ButtonSetting(i).ToString(), new Vector2(1000f, y), this.textSize, this.defaultTextScale, color, -1, true);
+        }
+
+        this.RenderText(0, this.pauseCursorText, new Vector2(360f, (float)(180 + this.RowIndex * 50)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+    }
+
+    /// <summary>
+    /// The name places, each over a line; the cursor's place is in the accent colour.
+    /// </summary>
+    private void DrawNameEntry()
+    {
+        this.DrawPanel();
+
+        for (int i = 0; i < this.nameEntry.Length; i++)
+        {
+            Color color = (i == this.nameCursor) ? this.AccentColor : this.DimColor;
+
+            this.Render(0, this.nameEntry[i].ToString(), new Vector2((float)(400 + i * 60), 320f), this.textSize + 8, this.largeTextScale, color, 1, true);
+
+            this.Render(MainGame2.PixelTexture, new Rectangle(400 + i * 60, 400, 40, 4), color);
+        }
     }
 
     private void DrawChallengeList()

@@ -24,7 +24,8 @@ public sealed partial class MainGame2
 
 	/// <summary>
 	/// Title sub-screen: -1 the menu tree, 6 result and replay, 7 options, 8 achievements, 9 play
-	/// status, 10 ranking, 11 credits, 12 gallery, 13 screen adjust, 14 challenge select.
+	/// status, 10 ranking, 11 credits, 12 gallery, 13 screen adjust, 14 challenge select, 15 key
+	/// config, 16 name registration.
 	/// </summary>
 	public static int MenuMode = -1;
 
@@ -149,6 +150,7 @@ public sealed partial class MainGame2
 		MainGame2.DigitSheet = new SpriteSheet(new Texture2D(device, 640, 64), digits);
 		MainGame2.Sprites = MainGame2.SpriteBatch;
 		MainGame2.ScreenComponent.uq = new Texture2D(device, 256, 512);
+		MainGame2.ScreenComponent.HowToTexture = new Texture2D(device, 1024, 512);
 	}
 
 	/// <summary>
