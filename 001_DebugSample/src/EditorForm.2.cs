@@ -122,6 +122,7 @@ public sealed partial class EditorForm : Form
 		{
 			MainGame2.MoveDataList.RemoveRange(selectedIndex, 1);
 			RefreshMoveList();
+			selectedIndex = moveListBox.SelectedIndex;
 		}
 	}
 
@@ -196,7 +197,7 @@ public sealed partial class EditorForm : Form
 		}
 		else if (num == 6)
 		{
-			csv.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1];
+			comboBox6.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1];
 			modeIndexList.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[2];
 		}
 		LoadParameterSpins();

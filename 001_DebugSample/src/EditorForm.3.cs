@@ -23,19 +23,19 @@ public sealed partial class EditorForm : Form
 			enemyTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].enemytype.ToString();
 			moveTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].movetype.ToString();
 			attackTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].attacktype.ToString();
-			var1Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var1.ToString();
-			var2Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var2.ToString();
-			var3Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var3.ToString();
+			placeVar1Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var1.ToString();
+			placeVar2Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var2.ToString();
+			placeVar3Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var3.ToString();
 			lifeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].life.ToString();
 			waitBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].wait.ToString();
-			cameraPlaneCheck.Checked = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].cameraplane;
-			keepCameraAngleCheck.Checked = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].keepCameraAngle;
-			posXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.X.ToString();
-			posYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.Y.ToString();
-			posZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.Z.ToString();
-			rotXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.X.ToString();
-			rotYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.Y.ToString();
-			rotZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.Z.ToString();
+			placeCameraPlaneCheck.Checked = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].cameraplane;
+			keepCameraAngleCheckBox.Checked = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].keepCameraAngle;
+			placePosXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.X.ToString();
+			placePosYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.Y.ToString();
+			placePosZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.Z.ToString();
+			placeRotXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.X.ToString();
+			placeRotYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.Y.ToString();
+			placeRotZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.Z.ToString();
 			posAddXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].posadd.X.ToString();
 			posAddYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].posadd.Y.ToString();
 			posAddZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].posadd.Z.ToString();
@@ -113,49 +113,49 @@ public sealed partial class EditorForm : Form
 
 	private void OnPosXChanged(object sender, EventArgs e)
 	{
-		if (posXBox.Focused)
+		if (placePosXBox.Focused)
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.X = float.Parse(posXBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.X = float.Parse(placePosXBox.Text);
 		}
 	}
 
 	private void OnPosYChanged(object sender, EventArgs e)
 	{
-		if (posYBox.Focused)
+		if (placePosYBox.Focused)
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Y = float.Parse(posYBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Y = float.Parse(placePosYBox.Text);
 		}
 	}
 
 	private void OnPosZChanged(object sender, EventArgs e)
 	{
-		if (posZBox.Focused)
+		if (placePosZBox.Focused)
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Z = float.Parse(posZBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Z = float.Parse(placePosZBox.Text);
 		}
 	}
 
 	private void OnRotXChanged(object sender, EventArgs e)
 	{
-		if (rotXBox.Focused)
+		if (placeRotXBox.Focused)
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.X = float.Parse(rotXBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.X = float.Parse(placeRotXBox.Text);
 		}
 	}
 
 	private void OnRotYChanged(object sender, EventArgs e)
 	{
-		if (rotYBox.Focused)
+		if (placeRotYBox.Focused)
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Y = float.Parse(rotYBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Y = float.Parse(placeRotYBox.Text);
 		}
 	}
 
 	private void OnRotZChanged(object sender, EventArgs e)
 	{
-		if (rotZBox.Focused)
+		if (placeRotZBox.Focused)
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Z = float.Parse(rotZBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Z = float.Parse(placeRotZBox.Text);
 		}
 	}
 
@@ -209,9 +209,9 @@ public sealed partial class EditorForm : Form
 
 	private void OnCameraPlaneChanged2(object sender, EventArgs e)
 	{
-		if (cameraPlaneCheck.Focused)
+		if (placeCameraPlaneCheck.Focused)
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].cameraplane = cameraPlaneCheck.Checked;
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].cameraplane = placeCameraPlaneCheck.Checked;
 		}
 	}
 

@@ -397,10 +397,6 @@ public sealed partial class EditorForm
         {
             muzzleListBox.Items.Add(i);
         }
-
-        // Every rebuild selects the first muzzle, whatever was selected before.
-        muzzleListBox.SelectedIndex = 0;
-        selectedMuzzleIndex = 0;
     }
 
     private void LoadMuzzleFields()
@@ -617,9 +613,9 @@ public sealed partial class EditorForm
 
     private void HandleEnemyParam1Changed(object sender, EventArgs e)
     {
-        if (enemyParam1List.Focused == true)
+        if (comboBox6.Focused == true)
         {
-            MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1] = enemyParam1List.SelectedIndex;
+            MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1] = comboBox6.SelectedIndex;
             LoadParameterSpins();
         }
     }
@@ -1194,8 +1190,12 @@ public sealed partial class EditorForm
     {
         // Both the snapshot and the restore use the stage selected at the time of each call.
         // Restoring with another stage selected writes the snapshot into that stage.
-        slotIndices = MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex];
-        placeList = MainGame2.PlaceDataList[itemIndexListB.SelectedIndex];
+        slotIndices = (int[])MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex].Clone();
+        placeList = new Pipeline.Placelist();
+        foreach (Pipeline.Placedata placedata in MainGame2.PlaceDataList[itemIndexListB.SelectedIndex].placedata)
+        {
+            placeList.placedata.Add(new Pipeline.Placedata(placedata));
+        }
     }
 
     private void RestoreStageSnapshot(object sender, EventArgs e)
@@ -1211,7 +1211,7 @@ public sealed partial class EditorForm
         MainGame2.PlaceDataList[itemIndexListB.SelectedIndex].placedata.Clear();
         for (int i = 0; i < placeList.placedata.Count; i++)
         {
-            MainGame2.PlaceDataList[itemIndexListB.SelectedIndex].placedata.Add(placeList.placedata[i]);
+            MainGame2.PlaceDataList[itemIndexListB.SelectedIndex].placedata.Add(new Pipeline.Placedata(placeList.placedata[i]));
         }
     }
 

@@ -219,6 +219,7 @@ public sealed partial class MainGame2 : Game
 			}
 			this.asb(p);
 			MainGame2.ModelViewer.Update();
+			MainGame2.UpdateEditor(base.Window);
 		}
 		else
 		{

@@ -1,0 +1,494 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+
+/// <summary>
+/// What the stage editor (EditorForm) reads and drives in the game. Several of its names are
+/// second names of the game's own fields: the stage it picks is adc, its start frame is ade (as
+/// PlayStartFrame), its move-kind slot is ada (default aca).
+/// </summary>
+public sealed partial class MainGame2
+{
+	/// <summary>
+	/// Set while the editor is shown; its OnFormClosed clears it.
+	/// </summary>
+	public static bool IsEditorOpen = false;
+
+	private static EditorForm editor;
+
+	/// <summary>
+	/// The editor's play starts at PlayStartFrame on every stage while this is set (stage 0
+	/// always does).
+	/// </summary>
+	public static bool StartFromFrame = true;
+
+	public static bool IsEnemyActive = false;
+
+	public static bool DisplayFlag = false;
+
+	public static Vector3 CameraPosition = Vector3.Zero;
+
+	public static float ScrollOffset = 0f;
+
+	/// <summary>
+	/// Ten values per challenge stage; value 3 is its ClearCondition.
+	/// </summary>
+	public static int[][] ChallengeDataList = MainGame2.NewChallengeData();
+
+	/// <summary>
+	/// Pointer X on the screen, and where it was when the left button went down: the editor's
+	/// number fields are dragged by the difference.
+	/// </summary>
+	public static int MouseX = 0;
+
+	public static int DragStartX = 0;
+
+	public static MainGame2.StageLoader StageManager = new MainGame2.StageLoader();
+
+	public static MainGame2.ScoreView ScoreBoard = new MainGame2.ScoreView();
+
+	public static MainGame2.StageScroll StageView = new MainGame2.StageScroll();
+
+	public static MainGame2.StageMusic MusicPlayer = new MainGame2.StageMusic();
+
+	public static MainGame2.PathPreview Preview = new MainGame2.PathPreview();
+
+	public static MainGame2.SoundPreview AttackPreview = new MainGame2.SoundPreview();
+
+	public static MainGame2.SceneSettings Scene = new MainGame2.SceneSettings();
+
+	public static BulletManager ShotManager
+	{
+		get
+		{
+			return MainGame2.Bullets;
+		}
+	}
+
+	public static MainGame2.MuzzleController MuzzleViewer
+	{
+		get
+		{
+			return MainGame2.Controller;
+		}
+	}
+
+	public static ButtonState LeftButton
+	{
+		get
+		{
+			return MainGame2.ale;
+		}
+		set
+		{
+			MainGame2.ale = value;
+		}
+	}
+
+	public static ButtonState PreviousLeftButton
+	{
+		get
+		{
+			return MainGame2.alf;
+		}
+		set
+		{
+			MainGame2.alf = value;
+		}
+	}
+
+	public static int StartFrame
+	{
+		get
+		{
+			return MainGame2.ade;
+		}
+		set
+		{
+			MainGame2.ade = value;
+		}
+	}
+
+	public static int SelectedStage
+	{
+		get
+		{
+			return MainGame2.adc;
+		}
+		set
+		{
+			MainGame2.adc = value;
+		}
+	}
+
+	public static int CurrentPlaceGroup
+	{
+		get
+		{
+			return MainGame2.adc;
+		}
+		set
+		{
+			MainGame2.adc = value;
+		}
+	}
+
+	public static int DefaultSlot
+	{
+		get
+		{
+			return MainGame2.aca;
+		}
+		set
+		{
+			MainGame2.aca = value;
+		}
+	}
+
+	public static int CurrentSlot
+	{
+		get
+		{
+			return MainGame2.ada;
+		}
+		set
+		{
+			MainGame2.ada = value;
+		}
+	}
+
+	public static bool OptionEnabled
+	{
+		get
+		{
+			return MainGame2.abo;
+		}
+		set
+		{
+			MainGame2.abo = value;
+		}
+	}
+
+	/// <summary>
+	/// The stage frame the Spawner places by.
+	/// </summary>
+	public static int CurrentFrame
+	{
+		get
+		{
+			return MainGame2.StageTicks;
+		}
+		set
+		{
+			MainGame2.StageTicks = value;
+		}
+	}
+
+	public static int StageTimer
+	{
+		get
+		{
+			return MainGame2.app;
+		}
+		set
+		{
+			MainGame2.app = value;
+		}
+	}
+
+	public static int IntroTimer
+	{
+		get
+		{
+			return MainGame2.SceneTimer;
+		}
+		set
+		{
+			MainGame2.SceneTimer = value;
+		}
+	}
+
+	/// <summary>
+	/// The stage runs (is not paused).
+	/// </summary>
+	public static bool IsPlaying
+	{
+		get
+		{
+			return !MainGame2.IsPaused;
+		}
+		set
+		{
+			MainGame2.IsPaused = !value;
+		}
+	}
+
+	/// <summary>
+	/// The game is in the stage phase; setting it starts that phase.
+	/// </summary>
+	public static bool IsStageActive
+	{
+		get
+		{
+			return MainGame2.CurrentPhase == GameScene.INGAME;
+		}
+		set
+		{
+			if (value && MainGame2.CurrentPhase != GameScene.INGAME)
+			{
+				MainGame2.ChangePhase(GameScene.INGAME);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Once per update pass: with DebugMode on, the first pass shows the editor to the right of
+	/// the game window; then the pointer state the editor's dragged number fields read. An
+	/// exception in an editor handler (a field that does not parse, say) shows the standard
+	/// dialog, where Ignore leaves the data as it was, as WinForms does on .NET.
+	/// </summary>
+	public static void UpdateEditor(GameWindow window)
+	{
+		if (MainGame2.DebugMode && MainGame2.editor == null)
+		{
+			System.Windows.Forms.Application.ThreadException += MainGame2.OnEditorException;
+			MainGame2.editor = new EditorForm();
+			MainGame2.editor.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			MainGame2.editor.Location = new System.Drawing.Point(window.ClientBounds.Right, window.ClientBounds.Top);
+			MainGame2.editor.Show();
+			MainGame2.IsEditorOpen = true;
+		}
+		MainGame2.PreviousLeftButton = MainGame2.LeftButton;
+		MainGame2.LeftButton = (System.Windows.Forms.Control.MouseButtons & System.Windows.Forms.MouseButtons.Left) != 0 ? ButtonState.Pressed : ButtonState.Released;
+		MainGame2.MouseX = System.Windows.Forms.Control.MousePosition.X;
+		if (MainGame2.LeftButton == ButtonState.Pressed && MainGame2.PreviousLeftButton == ButtonState.Released)
+		{
+			MainGame2.DragStartX = MainGame2.MouseX;
+		}
+	}
+
+	private static void OnEditorException(object sender, System.Threading.ThreadExceptionEventArgs e)
+	{
+		if (new System.Windows.Forms.ThreadExceptionDialog(e.Exception).ShowDialog() == System.Windows.Forms.DialogResult.Abort)
+		{
+			System.Windows.Forms.Application.Exit();
+		}
+	}
+
+	/// <summary>
+	/// Live preview of an edited move: the enemies go and one of kind runs move script move.
+	/// </summary>
+	public static void epb(int move, int kind)
+	{
+		MainGame2.EnemyManager.ClearAll();
+		MainGame2.SpawnEnemy(move, kind, 0, Vector3.Zero, Vector3.Zero);
+	}
+
+	/// <summary>
+	/// Puts an enemy of kind at position into the first free slot, as EnemyManager.SpawnFrom
+	/// does for a placement, running move script move and, when above 0, attack script attack.
+	/// Returns the slot, or -1 when all are taken.
+	/// </summary>
+	public static int SpawnEnemy(int move, int kind, int attack, Vector3 position, Vector3 rotation)
+	{
+		CharacterState[] enemies = MainGame2.EnemyManager.Enemies;
+		int slot = 0;
+		while (enemies[slot].IsPlaying)
+		{
+			slot++;
+			if (slot == enemies.Length)
+			{
+				return -1;
+			}
+		}
+		CharacterState enemy = enemies[slot];
+		enemy.Clear();
+		enemy.AnimationIndex = kind;
+		enemy.Clock.Reset();
+		enemy.Clock.StartScripted(slot, move, true, position);
+		enemy.Clock.Orientation = MainGame2.RotationMatrix(rotation);
+		enemy.Clock.IsTracking = true;
+		if (attack > 0)
+		{
+			enemy.Clock.Runners[0].Reset(attack);
+		}
+		for (int i = 0; i < MainGame2.ark.GetRowCount(kind); i++)
+		{
+			enemy.Parts[i].Life = MainGame2.ark.GetCell(kind, i, 0);
+		}
+		if (MainGame2.aqv.ModelFrames[kind] != null)
+		{
+			if (enemy.Skeleton == null)
+			{
+				enemy.Skeleton = new AnimatedModel();
+			}
+			enemy.Skeleton.Reset();
+			enemy.Skeleton.Asset = MainGame2.aqv.ModelFrames[kind];
+			enemy.Skeleton.LoadModel(kind);
+			enemy.SyncBones();
+		}
+		else
+		{
+			enemy.Skeleton = null;
+		}
+		enemy.Model.Attach(enemy.Skeleton);
+		enemy.IsPlaying = true;
+		MainGame2.ActiveActors++;
+		MainGame2.PrimaryCount++;
+		return slot;
+	}
+
+	/// <summary>
+	/// The editor's play: the stage goes into play and is not paused.
+	/// </summary>
+	public static void StartPlayback()
+	{
+		MainGame2.IsStageActive = true;
+		MainGame2.IsPlaying = true;
+	}
+
+	public static void StopPlayback()
+	{
+		MainGame2.Audio.StopAllSounds();
+	}
+
+	/// <summary>
+	/// What a run leaves behind goes, and the player is back at its start.
+	/// </summary>
+	public static void ResetObjects()
+	{
+		MainGame2.ResetGame();
+		MainGame2.ResetPlayer();
+	}
+
+	public static void ResetCamera()
+	{
+		MainGame2.Camera.Progress = 0f;
+	}
+
+	public static void FocusMuzzle(int index)
+	{
+		MainGame2.Controller.SelectedMuzzle = index;
+	}
+
+	private static int[][] NewChallengeData()
+	{
+		int[][] data = new int[(int)LevelId.MAX][];
+		for (int i = 0; i < data.Length; i++)
+		{
+			data[i] = new int[10];
+		}
+		return data;
+	}
+
+	/// <summary>
+	/// The stage set of the editor's play: the set of a stage applied, or applied again after the
+	/// debug menu changed it.
+	/// </summary>
+	public sealed class StageLoader
+	{
+		public int FadeCounter;
+
+		public void Load(int page, int stage)
+		{
+			MainGame2.StageRenderer.LayerCount = 22;
+			MainGame2.StageRenderer.Setup(page, stage);
+		}
+
+		public void Reload()
+		{
+			MainGame2.StageRenderer.Resume();
+		}
+	}
+
+	public sealed class ScoreView
+	{
+		public ulong Score
+		{
+			get
+			{
+				return MainGame2.Session.TotalScore;
+			}
+			set
+			{
+				MainGame2.Session.TotalScore = value;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The camera's place on its path, in the units of Camera.Progress.
+	/// </summary>
+	public sealed class StageScroll
+	{
+		public MainGame2.StageScroll Scroller
+		{
+			get
+			{
+				return this;
+			}
+		}
+
+		public void SetPosition(float position)
+		{
+			MainGame2.Camera.Progress = position;
+		}
+	}
+
+	public sealed class StageMusic
+	{
+		public void Start()
+		{
+			MainGame2.Audio.PlayStageBgm();
+		}
+	}
+
+	/// <summary>
+	/// Runs the camera along its path from the start.
+	/// </summary>
+	public sealed class PathPreview
+	{
+		public void Run()
+		{
+			MainGame2.Camera.Progress = 0f;
+		}
+	}
+
+	/// <summary>
+	/// Plays a sound effect (SoundEffect value) as an attack or move command would.
+	/// </summary>
+	public sealed class SoundPreview
+	{
+		public void Show(int soundEffect)
+		{
+			MainGame2.Audio.PlayPositionalAtCenter(soundEffect);
+		}
+	}
+
+	public sealed class SceneSettings
+	{
+		public MainGame2.FieldSettings Field = new MainGame2.FieldSettings();
+
+		public MainGame2.ZoomSettings Camera = new MainGame2.ZoomSettings();
+	}
+
+	public sealed class FieldSettings
+	{
+		public float Scale = 1f;
+	}
+
+	public sealed class ZoomSettings
+	{
+		public float Zoom = 1f;
+
+		public int Frames;
+
+		public bool Smooth;
+
+		public void ZoomTo(float zoom, int frames, bool smooth)
+		{
+			this.Zoom = zoom;
+			this.Frames = frames;
+			this.Smooth = smooth;
+		}
+	}
+}
