@@ -188,6 +188,97 @@ public sealed class EnemyManager
     }
 
     /// <summary>
+    /// Damage a player shot deals, by Segment2.kind: spread shot, laser, charge shot.
+    /// </summary>
+    public static readonly int[] ShotDamage = new int[] { 1, 1, 10 };
+
+    /// <summary>
+    /// The player's live shots against the parts of the enemies in front of the camera, on the
+    /// screen, with the box the shots cancel bullets with (BulletManager): 168 left to 128 right
+    /// of the part and 45 up or down, times ScreenScale. A part takes the shot's damage on every
+    /// frame it is covered; a spread shot goes on its first hit, the laser and the charge shot
+    /// pass through.
+    /// </summary>
+    public void HitByShots()
+    {
+        float scale = MainGame2.ScreenScale;
+        for (int i = 0; i < this.Enemies.Length; i++)
+        {
+            CharacterState enemy = this.Enemies[i];
+            if (!enemy.IsPlaying || enemy.RootPosition.Z >= 0f)
+            {
+                continue;
+            }
+            int rows = MainGame2.ark.GetRowCount(enemy.AnimationIndex);
+            for (int j = 0; j < MainGame2.aqw.segments.Length && enemy.IsPlaying; j++)
+            {
+                if (MainGame2.aqw.segments[j].active <= 0)
+                {
+                    continue;
+                }
+                Vector3 shot = MainGame2.aqw.segments[j].projectedPosition;
+                for (int r = 0; r < rows && enemy.IsPlaying; r++)
+                {
+                    Vector3 part = enemy.Bones[r].Direction;
+                    if (enemy.Parts[r].Life > 0 && shot.X > part.X - 168f * scale && shot.X < part.X + 128f * scale && shot.Y > part.Y - 45f * scale && shot.Y < part.Y + 45f * scale)
+                    {
+                        int kind = MainGame2.aqw.segments[j].kind;
+                        this.Damage(i, r, EnemyManager.ShotDamage[kind]);
+                        if (kind == 0)
+                        {
+                            MainGame2.aqw.segments[j].active = 0;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Part row of enemy index loses amount of its life. A part brought to 0 scores column 1 of
+    /// its row in StageData.Layouts; when it is row 0, the enemy's body, the enemy is destroyed.
+    /// </summary>
+    public void Damage(int index, int row, int amount)
+    {
+        CharacterState enemy = this.Enemies[index];
+        if (enemy.Parts[row].Life <= 0)
+        {
+            return;
+        }
+        enemy.Parts[row].Life -= amount;
+        if (enemy.Parts[row].Life > 0)
+        {
+            return;
+        }
+        enemy.Parts[row].Life = 0;
+        MainGame2.Session.TotalScore += (ulong)MainGame2.ark.GetCell(enemy.AnimationIndex, row, 1);
+        if (row == 0)
+        {
+            this.Destroy(index);
+        }
+    }
+
+    /// <summary>
+    /// An enemy shot down: its explosion (the kind's sparks from StageData.dataXml, and
+    /// particles), a pickup from the bonus targets (kinds 9, 10 and 28 leave health, orbs and
+    /// gauge in that order) where it was on the screen, then it leaves play.
+    /// </summary>
+    public void Destroy(int index)
+    {
+        CharacterState enemy = this.Enemies[index];
+        int type = enemy.AnimationIndex;
+        MainGame2.akc.ejz(enemy.Clock.Position, type, 4);
+        MainGame2.Effects.SpawnParticles(enemy.Clock.Position, 100);
+        if (MainGame2.ark.IsBonusTarget(type))
+        {
+            int pickup = (type == 9) ? 0 : ((type == 10) ? 1 : 2);
+            MainGame2.aqy.SpawnPickup(enemy.Bones[0].Direction, pickup);
+        }
+        this.Remove(index);
+    }
+
+    /// <summary>
     /// Takes an enemy out of play at once (move command 15 and the time limit).
     /// </summary>
     public void Remove(int index)

@@ -384,6 +384,8 @@ public sealed class MainGame : Game
             }
             byte[] writeData = Encoding.Unicode.GetBytes(builder.ToString());
 
+            // カテゴリのフォルダがなければ作る
+            Directory.CreateDirectory(_scoreFileLocation[(int)MainGame2.ArenaSelection]);
             if (File.Exists(filePath))
             {
                 File.Delete(filePath);

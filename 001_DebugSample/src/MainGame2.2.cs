@@ -444,8 +444,9 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// One update pass: counters, input, the launch into the logo, pausing, the stage while it is
-	/// played, the lighting, the audio, then the components.
+	/// One update pass: counters, input (F12 asks for a screenshot, which the screen component
+	/// takes at the end of its Draw), the launch into the logo, pausing, the stage while it is
+	/// played, the lighting, the achievements, the audio, then the components.
 	/// </summary>
 	private void asb(GameTime gameTime)
 	{
@@ -453,11 +454,39 @@ public sealed partial class MainGame2
 		MainGame2.FrameTime = gameTime.ElapsedGameTime;
 		MainGame2.arv++;
 		MainGame2.ReadFrameInput();
+		if (MainGame2.ara.ecv.IsKeyDown(Keys.F12) && !MainGame2.ara.ecw.IsKeyDown(Keys.F12))
+		{
+			MainGame2.ScreenshotRequested = true;
+		}
 		if (MainGame2.arv == 1 && MainGame2.CurrentPhase == GameScene.LAUNCH)
 		{
 			MainGame2.ScreenComponent.LogoActive = true;
 			MainGame2.ChangePhase(GameScene.DEVLOGO);
 		}
+		MainGame2.UpdatePlay();
+		if (MainGame2.arm.efq > 0)
+		{
+			MainGame2.arm.efq--;
+			MainGame2.arm.efx();
+		}
+		MainGame2.Achievements.CheckProgress();
+		if (MainGame2.renderExceptionFrames > 0)
+		{
+			MainGame2.renderExceptionFrames--;
+		}
+		if (MainGame2.Audio.IsInitialized)
+		{
+			MainGame2.Audio.UpdateAudio();
+		}
+		base.Update(gameTime);
+	}
+
+	/// <summary>
+	/// Play's part of an update pass: in play the pause button pauses, and the pause menu's resume
+	/// request resumes; while not paused the stage runs one frame.
+	/// </summary>
+	public static void UpdatePlay()
+	{
 		if (MainGame2.CurrentPhase == GameScene.INGAME)
 		{
 			if (MainGame2.IsPaused)
@@ -481,20 +510,6 @@ public sealed partial class MainGame2
 			MainGame2.Camera.UpdateShake();
 			MainGame2.UpdateStage();
 		}
-		if (MainGame2.arm.efq > 0)
-		{
-			MainGame2.arm.efq--;
-			MainGame2.arm.efx();
-		}
-		if (MainGame2.renderExceptionFrames > 0)
-		{
-			MainGame2.renderExceptionFrames--;
-		}
-		if (MainGame2.Audio.IsInitialized)
-		{
-			MainGame2.Audio.UpdateAudio();
-		}
-		base.Update(gameTime);
 	}
 
 	/// <summary>

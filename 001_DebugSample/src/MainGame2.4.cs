@@ -94,6 +94,37 @@ public sealed partial class MainGame2
 
 	private static int randomCursorC = 0;
 
+	private static int randomCursorPlay = 0;
+
+	/// <summary>
+	/// Distance of the eye from the centre of the camera space. With the 45-degree view it shows
+	/// about 18 units either side of the centre at depth 0, the X range HandleInput keeps the player
+	/// in.
+	/// </summary>
+	public const float CameraDistance = 25f;
+
+	/// <summary>
+	/// Frames a time attack lasts; its countdown (GameScreenComponent) ends here, and its score
+	/// is split into four equal parts of it (SplitScore1 to SplitScore4).
+	/// </summary>
+	public const int TimeAttackFrames = 3750;
+
+	/// <summary>
+	/// Frames of the clear and fail messages of a challenge (ChallengeClearTimer and
+	/// ChallengeFailTimer).
+	/// </summary>
+	public const int ChallengeMessageFrames = 130;
+
+	/// <summary>
+	/// The game buttons as play sees them (akj to aku), stepped once a played frame from the
+	/// packed input, recorded or replayed, so a replay holds each button for the same frames.
+	/// </summary>
+	private static MainGame2.ButtonHoldState[] playButtons = new MainGame2.ButtonHoldState[12];
+
+	private static MainGame2.ButtonHoldState[] liveButtons = new MainGame2.ButtonHoldState[12];
+
+	private static MainGame2.HudLayout liveInput;
+
 	/// <summary>
 	/// Loads the stage data that does not depend on the group (collision spheres, muzzles, camera
 	/// paths, motion paths), then the lists of the selected group.
@@ -173,12 +204,35 @@ public sealed partial class MainGame2
 		MainGame2.Spawner.Reset();
 		MainGame2.InitializeStage();
 		MainGame2.Session.Reset();
+		MainGame2.Session.IsTimeAttack = MainGame2.ArenaSelection == StageGroup.CCREACTOR;
 		MainGame2.Stats.Reset();
 		MainGame2.Progress.Reset();
 		if (!MainGame2.IsReplay)
 		{
 			MainGame2.Recorder.Reset();
 		}
+		else
+		{
+			MainGame2.GameConfig.ReadScoreList(MainGame2.GameConfig.saveData.name, string.Empty, MainGame2.GameConfig.saveData.ID, (int)MainGame2.ArenaSelection, true);
+			if (MainGame2.Recorder.Load(MainGame2.GameConfig.scoreValues))
+			{
+				MainGame2.ScreenComponent.ks = (int)MainGame2.GameConfig.scoreValues[0];
+			}
+			MainGame2.Recorder.Rewind();
+			MainGame2.CurrentStage = MainGame2.Recorder.FirstStage;
+		}
+		for (int i = 0; i < MainGame2.playButtons.Length; i++)
+		{
+			MainGame2.playButtons[i].Reset();
+		}
+		MainGame2.randomCursor = 0;
+		MainGame2.randomCursorA = 0;
+		MainGame2.randomCursorB = 0;
+		MainGame2.randomCursorC = 0;
+		MainGame2.randomCursorPlay = 0;
+		MainGame2.CameraAngle = 0f;
+		MainGame2.Camera.ehm.SetImmediate(65f);
+		MainGame2.Camera.Shake(0f, 0f, 0);
 		MainGame2.app = 0;
 		MainGame2.apo = 0;
 	}
@@ -191,10 +245,18 @@ public sealed partial class MainGame2
 	{
 		if (MainGame2.aqu.bossModel == null)
 		{
+			// The player model's art is not here: its blank stand-in carries no animation data,
+			// which LoadModel reads from Tag, so it is given an empty set (no clips to play).
+			Model model = MainGame2.ContentManager.Load<Model>(StringResolver.DecodeString(1182620180));
+			if (model.Tag == null)
+			{
+				model.Tag = new ModelData(new Dictionary<string, ModelAnimationClip>());
+			}
 			MainGame2.aqu.LoadContent(MainGame2.ContentManager);
 		}
 		MainGame2.aqu.ResetState();
 		MainGame2.aqu.tiltAngle = 0f;
+		MainGame2.UpdateCamera();
 		for (int i = 0; i < 40; i++)
 		{
 			MainGame2.aqu.projectiles[i].Reset();
@@ -207,26 +269,41 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// One played frame of the stage (not called while paused): recording, placements due, the
-	/// player, the enemies and their bullets, the player's shots, pickups, debris and items, then
-	/// the timers.
+	/// One played frame of the stage (not called while paused): the input (recorded, or taken
+	/// from the recording in a replay), the camera, placements due, the player and its shots, the
+	/// enemies and their bullets, hits on the enemies, pickups, debris and items, the timers, and
+	/// the end of the stage or of the run.
 	/// </summary>
 	public static void UpdateStage()
 	{
 		MainGame2.DebugStep = 1;
-		if (!MainGame2.IsReplay)
+		uint input;
+		if (MainGame2.IsReplay)
 		{
-			MainGame2.Recorder.Record(MainGame2.PackInput());
+			if (MainGame2.Recorder.IsFinished && MainGame2.ScreenComponent.FadeOutFrames == 0)
+			{
+				MainGame2.ScreenComponent.FadeOutFrames = 100;
+			}
+			input = MainGame2.Recorder.Next();
 		}
+		else
+		{
+			input = MainGame2.PackInput();
+			MainGame2.Recorder.Record(input);
+		}
+		MainGame2.BeginPlayInput(input);
+		MainGame2.UpdateCamera();
 		MainGame2.Spawner.Update();
 		MainGame2.aqu.HandleInput();
 		MainGame2.aqu.position = Vector3.Transform(MainGame2.aqu.moveOffset, MainGame2.Camera.eht);
 		Vector3 previousPosition = MainGame2.aqu.worldPosition;
 		MainGame2.aqu.UpdateBoss();
 		MainGame2.aqu.playerspeedinstant = Vector3.Distance(previousPosition, MainGame2.aqu.worldPosition);
+		MainGame2.UpdatePlayerShots();
 		MainGame2.EnemyManager.Update();
 		MainGame2.Bullets.Update();
 		MainGame2.aqw.Update();
+		MainGame2.EnemyManager.HitByShots();
 		MainGame2.aqy.UpdatePickups();
 		float elapsed = (float)MainGame2.FrameTime.TotalSeconds;
 		MainGame2.aka.ejz(elapsed);
@@ -239,11 +316,305 @@ public sealed partial class MainGame2
 			MainGame2.SceneTimer--;
 		}
 		MainGame2.StageTicks++;
+		if (!MainGame2.IsReplay)
+		{
+			if (MainGame2.ArenaSelection == StageGroup.CHALLENGE)
+			{
+				MainGame2.GameConfig.saveData.playtime_challenge++;
+			}
+			else
+			{
+				MainGame2.GameConfig.saveData.playtime_reactor++;
+			}
+		}
+		MainGame2.UpdateRun();
+		MainGame2.EndPlayInput();
+	}
+
+	/// <summary>
+	/// The play camera: it looks at the centre of the camera space from CameraDistance along Z,
+	/// turned about the X axis by CameraAngle (eht, the turn the player's offsets and shots take),
+	/// with up along the turned Y axis. The camera world (World) places the camera space in the
+	/// scene; eie takes camera-space points into view space. The view and projections follow.
+	/// </summary>
+	public static void UpdateCamera()
+	{
+		MainGame2.CameraState camera = MainGame2.Camera;
+		camera.eht = Matrix.CreateRotationX(MathHelper.ToRadians(MainGame2.CameraAngle));
+		camera.ehu = Matrix.Identity;
+		camera.eig = Matrix.Identity;
+		camera.eim = Vector3.Transform(new Vector3(0f, 0f, MainGame2.CameraDistance), camera.eht) + camera.ShakeOffset;
+		camera.eio = Vector3.Transform(Vector3.UnitY, camera.eht);
+		camera.ein = camera.World.Translation;
+		MainGame2.UpdateRenderState();
+		camera.eie = camera.World * MainGame2.ViewMatrix;
+	}
+
+	/// <summary>
+	/// The player's weapons, from the play buttons: the shot button fires a spread of three
+	/// every 6 frames held; the laser button charges eau up to 25 (the laser grows with it) and
+	/// fires every 3 frames held, and letting go drops the charge; holding the overdrive button
+	/// 21 frames with a full gauge (eaq, the frames the gauge takes to empty on screen) starts an
+	/// overdrive: ear counts up, a charge shot leaves every 10 frames, and it ends 10 frames
+	/// after its ring is full. Nothing fires while the craft is down or held.
+	/// </summary>
+	public static void UpdatePlayerShots()
+	{
+		if (MainGame2.aqu.health <= 0 || MainGame2.arf.eba > 0 || MainGame2.arf.eci)
+		{
+			MainGame2.arf.eau = 0;
+			return;
+		}
+		if (MainGame2.akq.Count % 6 == 1)
+		{
+			MainGame2.aqu.SpawnSpreadShots();
+		}
+		if (MainGame2.akr.Count > 0)
+		{
+			if (MainGame2.arf.eau < 25)
+			{
+				MainGame2.arf.eau++;
+			}
+			if (MainGame2.akr.Count % 3 == 1)
+			{
+				MainGame2.aqu.SpawnSingleShot();
+			}
+		}
+		else
+		{
+			MainGame2.arf.eau = 0;
+		}
+		if (MainGame2.aks.Count == 21 && MainGame2.arf.eaq >= 10000 && MainGame2.arf.ear == 0)
+		{
+			MainGame2.arf.eaq = 0;
+			MainGame2.arf.ear = 1;
+		}
+		if (MainGame2.arf.ear > 0)
+		{
+			if (MainGame2.arf.ear % 10 == 1)
+			{
+				MainGame2.aqu.SpawnChargeShot();
+			}
+			MainGame2.arf.ear++;
+			if (MainGame2.arf.ear > MainGame2.OverdriveFrames() + 10)
+			{
+				MainGame2.arf.ear = 0;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The ear at which the overdrive ring is full, as SceneRenderer draws it: 240 in REACTOR and
+	/// CHALLENGE, otherwise 60 short of 240 + ecn * 30 (at most 480).
+	/// </summary>
+	public static int OverdriveFrames()
+	{
+		if (MainGame2.ArenaSelection == StageGroup.REACTOR || MainGame2.ArenaSelection == StageGroup.CHALLENGE)
+		{
+			return 240;
+		}
+		return Math.Min(240 + MainGame2.arf.ecn * 30, 480) - 60;
+	}
+
+	/// <summary>
+	/// After a played frame: the player lost ends the run; a time attack keeps its split totals
+	/// and ends when its time is up; a stage whose placements have all appeared and whose enemies
+	/// are all gone is cleared, and the run goes on to the next stage while that has placements,
+	/// or else ends cleared. A challenge ends on its clear or fail message instead.
+	/// </summary>
+	private static void UpdateRun()
+	{
+		if (MainGame2.CurrentPhase != GameScene.INGAME || MainGame2.ChallengeClearTimer > 0 || MainGame2.ChallengeFailTimer > 0)
+		{
+			return;
+		}
+		if (MainGame2.aqu.health <= 0)
+		{
+			MainGame2.aqu.StartDefeat();
+			MainGame2.EndRun(false);
+			return;
+		}
+		if (MainGame2.Session.IsTimeAttack)
+		{
+			if (!MainGame2.IsReplay && MainGame2.StageTicks % (MainGame2.TimeAttackFrames / 4) == 0)
+			{
+				switch (MainGame2.StageTicks / (MainGame2.TimeAttackFrames / 4))
+				{
+				case 1:
+					MainGame2.SplitScore1 = MainGame2.Session.TotalScore;
+					break;
+				case 2:
+					MainGame2.SplitScore2 = MainGame2.Session.TotalScore;
+					break;
+				case 3:
+					MainGame2.SplitScore3 = MainGame2.Session.TotalScore;
+					break;
+				}
+			}
+			if (MainGame2.StageTicks >= MainGame2.TimeAttackFrames)
+			{
+				if (!MainGame2.IsReplay)
+				{
+					MainGame2.SplitScore4 = MainGame2.Session.TotalScore;
+				}
+				MainGame2.EndRun(true);
+				return;
+			}
+		}
+		if (!MainGame2.IsStageCleared())
+		{
+			return;
+		}
+		int next = (int)MainGame2.CurrentStage + 1;
+		if (MainGame2.ArenaSelection != StageGroup.CHALLENGE && !MainGame2.Session.IsTimeAttack && next < (int)LevelId.MAX && MainGame2.PlaceDataList[next].placedata.Count > 0)
+		{
+			MainGame2.CurrentStage = (LevelId)next;
+			MainGame2.Spawner.Reset();
+			MainGame2.InitializeStage();
+			MainGame2.StageRenderer.Setup(0, next);
+			return;
+		}
+		if (!MainGame2.Session.IsTimeAttack)
+		{
+			MainGame2.EndRun(true);
+		}
+	}
+
+	/// <summary>
+	/// Every placement of the current stage has appeared and no enemy is left.
+	/// </summary>
+	public static bool IsStageCleared()
+	{
+		int stage = (int)MainGame2.CurrentStage;
+		if (stage < MainGame2.PlaceDataList.Count && MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[stage].placedata.Count)
+		{
+			return false;
+		}
+		for (int i = 0; i < MainGame2.EnemyManager.Enemies.Length; i++)
+		{
+			if (MainGame2.EnemyManager.Enemies[i].IsPlaying)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// The run ends: a challenge shows its clear or fail message (the screen component then goes
+	/// to the game over) and keeps its result in the save data, the clear's points counted up
+	/// against the best so far; any other run goes to the game over, which holds a while when the
+	/// player was lost.
+	/// </summary>
+	public static void EndRun(bool cleared)
+	{
+		if (MainGame2.ArenaSelection == StageGroup.CHALLENGE)
+		{
+			int level = MainGame2.ScreenComponent.Level;
+			int points = (int)Math.Min(MainGame2.Session.TotalScore, (ulong)int.MaxValue);
+			MainGame2.Session.ScoreChangeStart = points;
+			MainGame2.Session.ScoreThreshold = MainGame2.GameConfig.saveData.challengePoint[level];
+			if (!MainGame2.IsReplay)
+			{
+				MainGame2.GameConfig.saveData.challengeCount[level]++;
+				if (cleared)
+				{
+					MainGame2.GameConfig.saveData.challengeFlag[level] = true;
+					if (points > MainGame2.GameConfig.saveData.challengePoint[level])
+					{
+						MainGame2.GameConfig.saveData.challengePoint[level] = points;
+					}
+				}
+			}
+			if (cleared)
+			{
+				MainGame2.ChallengeClearTimer = MainGame2.ChallengeMessageFrames;
+			}
+			else
+			{
+				MainGame2.ChallengeFailTimer = MainGame2.ChallengeMessageFrames;
+			}
+			return;
+		}
+		MainGame2.GameOverWait = !cleared;
+		MainGame2.ChangePhase(GameScene.GAMEOVER);
+	}
+
+	/// <summary>
+	/// Puts the play buttons of input in akj to aku and the stick and directions in akh for the
+	/// frame's play, keeping the buttons read from the devices for EndPlayInput to put back (the
+	/// screens read those).
+	/// </summary>
+	private static void BeginPlayInput(uint input)
+	{
+		MainGame2.liveInput = MainGame2.akh;
+		MainGame2.SwapButtons(MainGame2.liveButtons, false);
+		for (int i = 0; i < MainGame2.playButtons.Length; i++)
+		{
+			MainGame2.StepHoldState(ref MainGame2.playButtons[i], (input & (1U << i)) != 0U);
+		}
+		MainGame2.SwapButtons(MainGame2.playButtons, true);
+		MainGame2.akh.elb = MainGame2.UnpackStick(input);
+		MainGame2.akh.ekn = MainGame2.akj.Count;
+		MainGame2.akh.eko = MainGame2.akk.Count;
+		MainGame2.akh.ekq = MainGame2.akl.Count;
+		MainGame2.akh.ekp = MainGame2.akm.Count;
+	}
+
+	private static void EndPlayInput()
+	{
+		MainGame2.SwapButtons(MainGame2.liveButtons, true);
+		MainGame2.akh = MainGame2.liveInput;
+	}
+
+	/// <summary>
+	/// Copies buttons into akj to aku (toGame) or akj to aku into buttons.
+	/// </summary>
+	private static void SwapButtons(MainGame2.ButtonHoldState[] buttons, bool toGame)
+	{
+		if (toGame)
+		{
+			MainGame2.akj = buttons[0];
+			MainGame2.akk = buttons[1];
+			MainGame2.akl = buttons[2];
+			MainGame2.akm = buttons[3];
+			MainGame2.akn = buttons[4];
+			MainGame2.ako = buttons[5];
+			MainGame2.akp = buttons[6];
+			MainGame2.akq = buttons[7];
+			MainGame2.akr = buttons[8];
+			MainGame2.aks = buttons[9];
+			MainGame2.akt = buttons[10];
+			MainGame2.aku = buttons[11];
+			return;
+		}
+		buttons[0] = MainGame2.akj;
+		buttons[1] = MainGame2.akk;
+		buttons[2] = MainGame2.akl;
+		buttons[3] = MainGame2.akm;
+		buttons[4] = MainGame2.akn;
+		buttons[5] = MainGame2.ako;
+		buttons[6] = MainGame2.akp;
+		buttons[7] = MainGame2.akq;
+		buttons[8] = MainGame2.akr;
+		buttons[9] = MainGame2.aks;
+		buttons[10] = MainGame2.akt;
+		buttons[11] = MainGame2.aku;
+	}
+
+	/// <summary>
+	/// The left stick of a packed input: 128 is the centre, 1 and 255 full over.
+	/// </summary>
+	private static Vector2 UnpackStick(uint input)
+	{
+		float x = (float)((int)((input >> 16) & 255U) - 128) / 127f;
+		float y = (float)((int)((input >> 24) & 255U) - 128) / 127f;
+		return new Vector2(x, y);
 	}
 
 	/// <summary>
 	/// The frame's game buttons for the Recorder: bits 0-11 are akj to aku held, bits 16-23 and
-	/// 24-31 the left stick X and Y from 0 (full negative) to 255.
+	/// 24-31 the left stick X and Y from 1 (full negative) through 128 (centre) to 255.
 	/// </summary>
 	private static uint PackInput()
 	{
@@ -270,8 +641,8 @@ public sealed partial class MainGame2
 				input |= 1U << i;
 			}
 		}
-		input |= (uint)MathHelper.Clamp((MainGame2.akh.elb.X + 1f) * 127.5f, 0f, 255f) << 16;
-		input |= (uint)MathHelper.Clamp((MainGame2.akh.elb.Y + 1f) * 127.5f, 0f, 255f) << 24;
+		input |= (uint)(Math.Round((double)MathHelper.Clamp(MainGame2.akh.elb.X, -1f, 1f) * 127.0) + 128.0) << 16;
+		input |= (uint)(Math.Round((double)MathHelper.Clamp(MainGame2.akh.elb.Y, -1f, 1f) * 127.0) + 128.0) << 24;
 		return input;
 	}
 
@@ -364,6 +735,9 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// Next value of the fixed RandomFloats table, in [0, 1). Each stream walks the table with its
 	/// own cursor, so a run draws the same values every time its calls come in the same order.
+	/// StartStage puts every cursor back at the start. RandomFloat, RandomOffset and RandomVector
+	/// are the effects' stream; RandomUnit and RandomSigned the stream of play (enemy placement
+	/// and scripts), which the effects' pools, updated outside play, cannot move.
 	/// </summary>
 	public static float RandomFloat()
 	{
@@ -390,7 +764,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static float RandomUnit()
 	{
-		return MainGame2.RandomFloat();
+		return MainGame2.NextRandom(ref MainGame2.randomCursorPlay);
 	}
 
 	/// <summary>
@@ -398,7 +772,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static float RandomSigned()
 	{
-		return MainGame2.RandomFloat() * 2f - 1f;
+		return MainGame2.NextRandom(ref MainGame2.randomCursorPlay) * 2f - 1f;
 	}
 
 	/// <summary>
@@ -414,7 +788,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static Vector3 RandomVector()
 	{
-		return new Vector3(MainGame2.RandomSigned(), MainGame2.RandomSigned(), MainGame2.RandomSigned());
+		return new Vector3(MainGame2.RandomFloat() * 2f - 1f, MainGame2.RandomFloat() * 2f - 1f, MainGame2.RandomFloat() * 2f - 1f);
 	}
 
 	private static float NextRandom(ref int cursor)

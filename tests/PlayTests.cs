@@ -1,0 +1,395 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Pipeline;
+using Xunit;
+
+namespace Tests
+{
+    // Play runs on MainGame2's statics, set up here as Initialize and LoadContent would (the random
+    // table is a stand-in), with the stage data of 001_DebugSample/Content and, where a test needs
+    // its own, placements of its own.
+    [Collection("WorkingDirectory")]
+    public class PlayTests : IDisposable
+    {
+        private static GraphicsDeviceManager graphics;
+        private static ContentManager content;
+        private static GameScreenComponent screen;
+        private static MainGame2.GameObjectPool[] pools;
+        private static RenderTarget2D target;
+        private static float[] randomTable;
+        private readonly string previousDirectory = Environment.CurrentDirectory;
+        private readonly string directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        public PlayTests()
+        {
+            Directory.CreateDirectory(directory);
+            Environment.CurrentDirectory = directory;
+            if (graphics == null)
+            {
+                Game game = new Game();
+                graphics = new GraphicsDeviceManager(game);
+                ((IGraphicsDeviceManager)graphics).CreateDevice();
+                MainGame2.GraphicsManager = graphics;
+                string root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(root, "001_DebugSample", "Content")))
+                {
+                    root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+                }
+                content = new ContentManager(game.Services, Path.Combine(root, "001_DebugSample", "Content"));
+                screen = new GameScreenComponent(game);
+                pools = new[]
+                {
+                    new MainGame2.GameObjectPool(2200, 1, false),
+                    new MainGame2.GameObjectPool(1500, 5, true),
+                    new MainGame2.GameObjectPool(1000, 2, false),
+                    new MainGame2.GameObjectPool(1000, 2, true)
+                };
+                target = new RenderTarget2D(graphics.GraphicsDevice, 1280, 720);
+                Random random = new Random(1);
+                randomTable = new float[1000];
+                for (int i = 0; i < randomTable.Length; i++)
+                {
+                    randomTable[i] = (float)random.NextDouble();
+                }
+                MainGame2.ContentManager = content;
+                MainGame2.Audio.LoadAudio(content);
+            }
+            MainGame2.GraphicsManager = graphics;
+            MainGame2.ContentManager = content;
+            MainGame2.ScreenComponent = screen;
+            MainGame2.aka = pools[0];
+            MainGame2.akb = pools[1];
+            MainGame2.akc = pools[2];
+            MainGame2.akd = pools[3];
+            MainGame2.RenderTarget = target;
+            MainGame2.RandomFloats = randomTable;
+            MainGame2.Camera.Viewport = new Viewport(0, 0, 1280, 720);
+            MainGame2.aqu = new BossEntity();
+            MainGame2.Achievements.Initialize();
+            MainGame2.LoadStageContent();
+            MainGame2.GameConfig.ApplyDefaultConfig();
+            MainGame2.GameConfig.ResetSaveData();
+            MainGame2.DebugMode = false;
+            MainGame2.aec = false;
+            MainGame2.aed = false;
+            MainGame2.akh = default(MainGame2.HudLayout);
+            MainGame2.IsReplay = false;
+            MainGame2.AchievementsDisabled = false;
+            MainGame2.ScoreLoadFailed = false;
+            MainGame2.IsPaused = false;
+            MainGame2.ChallengeClearTimer = 0;
+            MainGame2.ChallengeFailTimer = 0;
+            MainGame2.akp.Reset();
+            MainGame2.akq.Reset();
+            MainGame2.akr.Reset();
+            MainGame2.aks.Reset();
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = previousDirectory;
+            Directory.Delete(directory, true);
+        }
+
+        // A run as the title starts it, on its own placements when placements is given (in a copy
+        // of the group's list, which the content keeps).
+        private static void Start(StageGroup group, LevelId stage, params Placedata[] placements)
+        {
+            MainGame2.LoadStageGroup(group);
+            MainGame2.ArenaSelection = group;
+            MainGame2.CurrentStage = stage;
+            MainGame2.ChangePhase(GameScene.INGAME);
+            MainGame2.StartStage();
+            MainGame2.ResetPlayer();
+            if (placements != null)
+            {
+                MainGame2.PlaceDataList = new List<Placelist>(MainGame2.PlaceDataList);
+                MainGame2.PlaceDataList[(int)MainGame2.CurrentStage] = new Placelist();
+                MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.AddRange(placements);
+            }
+        }
+
+        private static Placedata Enemy(int birthcnt, float x, int life)
+        {
+            Placedata place = new Placedata();
+            place.birthcnt = birthcnt;
+            place.enemytype = 1;
+            place.pos = new Vector3(x, 0f, 0f);
+            place.life = life;
+            return place;
+        }
+
+        private static int Frames(int limit)
+        {
+            int frames = 0;
+            while (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.ChallengeClearTimer == 0 && MainGame2.ChallengeFailTimer == 0 && frames < limit)
+            {
+                MainGame2.UpdatePlay();
+                frames++;
+            }
+            return frames;
+        }
+
+        [Fact]
+        public void StageSpawnsThePlacementOnItsBirthcntAndRunsItsScript()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, null);
+            Placedata first = MainGame2.PlaceDataList[(int)LevelId.SECTOR2_1].placedata[0];
+
+            Frames(first.birthcnt);
+            Assert.Equal(0, MainGame2.ActiveActors);
+            Frames(1);
+            Assert.Equal(1, MainGame2.ActiveActors);
+            CharacterState enemy = Array.Find(MainGame2.EnemyManager.Enemies, e => e.IsPlaying);
+            Assert.Equal(first.enemytype, enemy.AnimationIndex);
+            Vector3 born = enemy.Clock.Position;
+            Frames(30);
+            Assert.NotEqual(born, enemy.Clock.Position);
+        }
+
+        [Fact]
+        public void BulletOverTheCraftTakesHealthOnceInItsCooldown()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(1);
+
+            for (int i = 0; i < 2; i++)
+            {
+                MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.aqu.position, false);
+                MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Speed = 0f;
+            }
+            Frames(1);
+
+            Assert.Equal(97, MainGame2.aqu.health);
+            Assert.Equal(1, MainGame2.GameConfig.saveData.hidan);
+            Assert.Equal(1, MainGame2.arf.eal);
+        }
+
+        [Theory]
+        [InlineData(StageGroup.REACTOR, 10, 120, 11)]
+        [InlineData(StageGroup.REACTOR, 20, 120, 20)]
+        [InlineData(StageGroup.SECTOR1, 50, 200, 51)]
+        [InlineData(StageGroup.CHALLENGE, 10, 240, 10)]
+        public void HealthRegeneratesByArena(StageGroup group, int health, int frames, int expected)
+        {
+            MainGame2.ArenaSelection = group;
+            MainGame2.CurrentStage = LevelId.SECTOR2_1;
+            MainGame2.ResetPlayer();
+            MainGame2.aqu.health = health;
+
+            for (int i = 0; i < frames; i++)
+            {
+                MainGame2.aqu.UpdateBoss();
+            }
+
+            Assert.Equal(expected, MainGame2.aqu.health);
+        }
+
+        [Fact]
+        public void HeldShotButtonDestroysTheEnemyAheadForItsScore()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(0, 12f, 3), Enemy(10000, 60f, 10));
+            MainGame2.akq.Press();
+
+            Frames(120);
+
+            Assert.Equal(0, MainGame2.ActiveActors);
+            Assert.Equal((ulong)MainGame2.ark.GetCell(1, 0, 1), MainGame2.Session.TotalScore);
+        }
+
+        [Fact]
+        public void PartDamageScoresEachPartAndTheBodyDestroysTheEnemy()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Placedata boss = Enemy(0, 30f, 0);
+            boss.enemytype = 9;
+            MainGame2.PlaceDataList[(int)LevelId.SECTOR2_1].placedata.Insert(0, boss);
+            int slot = MainGame2.EnemyManager.SpawnFrom((int)LevelId.SECTOR2_1, 0);
+
+            MainGame2.EnemyManager.Damage(slot, 1, 9);
+            Assert.Equal(0UL, MainGame2.Session.TotalScore);
+            MainGame2.EnemyManager.Damage(slot, 1, 1);
+            Assert.Equal(10UL, MainGame2.Session.TotalScore);
+            MainGame2.EnemyManager.Damage(slot, 0, 2500);
+
+            Assert.Equal(310UL, MainGame2.Session.TotalScore);
+            Assert.False(MainGame2.EnemyManager.Enemies[slot].IsPlaying);
+            Assert.Equal(600, MainGame2.aqy.Pickups[0].FrameX);
+            Assert.Equal(0, MainGame2.aqy.Pickups[0].FrameY);
+        }
+
+        [Fact]
+        public void LaserChargesWhileHeldAndOverdriveNeedsAFullGaugeHeld21Frames()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            MainGame2.akr.Press();
+            MainGame2.aks.Press();
+            Frames(20);
+            Assert.Equal(20, MainGame2.arf.eau);
+            Assert.Equal(0, MainGame2.arf.ear);
+            Frames(1);
+            Assert.Equal(0, MainGame2.arf.eaq);
+            Assert.True(MainGame2.arf.ear > 0);
+            Frames(10);
+            Assert.Equal(25, MainGame2.arf.eau);
+            MainGame2.akr.Release();
+            MainGame2.aks.Release();
+            Frames(1);
+            Assert.Equal(0, MainGame2.arf.eau);
+            Frames(260);
+            Assert.Equal(0, MainGame2.arf.ear);
+        }
+
+        [Fact]
+        public void PickupUnderTheCraftApplies()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(1);
+            MainGame2.aqu.health = 50;
+            MainGame2.arf.eaq = 6000;
+            MainGame2.aqy.SpawnPickup(MainGame2.aqu.screenPoint, 0);
+            MainGame2.aqy.SpawnPickup(MainGame2.aqu.screenPoint, 2);
+
+            Frames(1);
+
+            Assert.Equal(70, MainGame2.aqu.health);
+            Assert.Equal(10000, MainGame2.arf.eaq);
+        }
+
+        [Fact]
+        public void TimeAttackKeepsQuarterSplitsAndEndsWhenTimeIsUp()
+        {
+            Start(StageGroup.CCREACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Assert.True(MainGame2.Session.IsTimeAttack);
+            MainGame2.StageTicks = MainGame2.TimeAttackFrames / 4 - 1;
+            MainGame2.Session.TotalScore = 500UL;
+            Frames(1);
+            MainGame2.StageTicks = MainGame2.TimeAttackFrames - 1;
+            MainGame2.Session.TotalScore = 900UL;
+            Frames(1);
+
+            Assert.Equal(500UL, MainGame2.SplitScore1);
+            Assert.Equal(900UL, MainGame2.SplitScore4);
+            Assert.Equal(GameScene.GAMEOVER, MainGame2.CurrentPhase);
+            Assert.False(MainGame2.GameOverWait);
+        }
+
+        [Fact]
+        public void PauseButtonHoldsThePlayUntilThePauseMenuResumes()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, null);
+            Frames(5);
+            MainGame2.akp.Press();
+            MainGame2.UpdatePlay();
+            MainGame2.akp.Release();
+            int ticks = MainGame2.StageTicks;
+
+            Assert.True(MainGame2.IsPaused);
+            MainGame2.UpdatePlay();
+            Assert.Equal(ticks, MainGame2.StageTicks);
+            MainGame2.Session.ResumeRequested = true;
+            MainGame2.UpdatePlay();
+
+            Assert.False(MainGame2.IsPaused);
+            Assert.Equal(ticks + 1, MainGame2.StageTicks);
+        }
+
+        [Fact]
+        public void LostRunEndsInGameOverAndItsSaveLoadsBackWithTheNewCounts()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(40);
+            MainGame2.aqu.health = 0;
+            Frames(1);
+            Assert.Equal(GameScene.GAMEOVER, MainGame2.CurrentPhase);
+            Assert.True(MainGame2.GameOverWait);
+
+            MainGame2.FinishGame();
+            MainGame2.GameConfig.SaveIfEnabled();
+            MainGame2.GameConfig.ResetSaveData();
+            MainGame2.GameConfig.LoadSaveFile();
+
+            Assert.Equal(1, MainGame2.GameConfig.saveData.playcount_reactor);
+            Assert.Equal(41, MainGame2.GameConfig.saveData.playtime_reactor);
+            Assert.True(File.Exists(Path.Combine("CategoryREACTOR", ".txt")));
+        }
+
+        [Fact]
+        public void RecordedRunReplaysFromItsScoreListToTheSameEnd()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(0, 12f, 3), Enemy(60, 30f, 3));
+            MainGame2.akq.Press();
+            int frames = Frames(1000);
+            ulong score = MainGame2.Session.TotalScore;
+            Assert.Equal(GameScene.GAMEOVER, MainGame2.CurrentPhase);
+            Assert.True(score > 0UL);
+            MainGame2.GameConfig.SaveIfEnabled();
+            MainGame2.Recorder.Inputs = new List<uint>();
+            MainGame2.Recorder.Frames = 0;
+            MainGame2.akq.Reset();
+
+            MainGame2.IsReplay = true;
+            Start(StageGroup.REACTOR, LevelId.TITLE, Enemy(0, 12f, 3), Enemy(60, 30f, 3));
+
+            Assert.Equal(LevelId.SECTOR2_1, MainGame2.CurrentStage);
+            Assert.Equal(frames, Frames(1000));
+            Assert.Equal(score, MainGame2.Session.TotalScore);
+            Assert.True(MainGame2.Recorder.IsFinished);
+        }
+
+        [Fact]
+        public void BulletsCancelledByTheChargeShotCountTowardTheirAchievement()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(1);
+            MainGame2.GameConfig.saveData.jisseki[13] = 99999UL;
+            MainGame2.aqu.SpawnChargeShot();
+            MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.aqw.segments[0].position, false);
+            MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Speed = 0f;
+            MainGame2.Achievements.CheckProgress();
+            Assert.False(MainGame2.GameConfig.saveData.jissekiFlag[13]);
+
+            Frames(1);
+            MainGame2.Achievements.CheckProgress();
+
+            Assert.Equal(100000UL, MainGame2.GameConfig.saveData.jisseki[13]);
+            Assert.True(MainGame2.GameConfig.saveData.jissekiFlag[13]);
+            Assert.Contains(MainGame2.Achievements.Popups, p => p.successes == 13 && p.attempts == 300);
+        }
+
+        [Fact]
+        public void ChallengeClearKeepsFlagPointsAndCountAndFailKeepsOnlyTheCount()
+        {
+            MainGame2.ScreenComponent.Level = 3;
+            Start(StageGroup.CHALLENGE, LevelId.TITLE);
+            MainGame2.Session.TotalScore = 1234UL;
+            Frames(1);
+            Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeClearTimer);
+
+            MainGame2.ChallengeClearTimer = 0;
+            Start(StageGroup.CHALLENGE, LevelId.TITLE, Enemy(10000, 60f, 10));
+            MainGame2.aqu.health = 0;
+            Frames(1);
+
+            Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeFailTimer);
+            Assert.True(MainGame2.GameConfig.saveData.challengeFlag[3]);
+            Assert.Equal(1234, MainGame2.GameConfig.saveData.challengePoint[3]);
+            Assert.Equal(2, MainGame2.GameConfig.saveData.challengeCount[3]);
+        }
+
+        [Fact]
+        public void ScreenshotsTakeTheNextFreeNumber()
+        {
+            MainGame2.GameConfig.SaveScreenshotPng();
+            MainGame2.GameConfig.SaveScreenshotPng();
+
+            byte[] png = File.ReadAllBytes("screenshot002.png");
+            Assert.True(File.Exists("screenshot001.png"));
+            Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, new[] { png[0], png[1], png[2], png[3] });
+        }
+    }
+}
