@@ -44,42 +44,62 @@ public sealed class EnemyManager
     public int SpawnFrom(int stage, int index)
     {
         Placedata place = MainGame2.PlaceDataList[stage].placedata[index];
-        int slot = 0;
-        while (this.Enemies[slot].IsPlaying)
+        int slot = this.FreeSlot();
+        if (slot < 0)
         {
-            slot++;
-            if (slot == this.Enemies.Length)
-            {
-                return -1;
-            }
+            return -1;
         }
-        CharacterState enemy = this.Enemies[slot];
-        int type = place.enemytype;
         Vector3 position = place.pos + place.posadd * new Vector3(MainGame2.RandomSigned(), MainGame2.RandomSigned(), MainGame2.RandomSigned());
         Vector3 rotation = place.rot + place.rotadd * new Vector3(MainGame2.RandomSigned(), MainGame2.RandomSigned(), MainGame2.RandomSigned());
         if (place.cameraplane)
         {
             position = Vector3.Transform(position, MainGame2.Camera.ViewRotation);
         }
+        this.Start(slot, place.enemytype, place.movetype, place.attacktype, position, rotation, place.wait);
+        if (place.life > 0)
+        {
+            this.Enemies[slot].Parts[0].Life = place.life;
+        }
+        return slot;
+    }
+
+    /// <summary>
+    /// The first slot with no enemy in play, or -1 when all are taken.
+    /// </summary>
+    public int FreeSlot()
+    {
+        for (int slot = 0; slot < this.Enemies.Length; slot++)
+        {
+            if (!this.Enemies[slot].IsPlaying)
+            {
+                return slot;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// Starts an enemy of kind type in slot at position: move script move, attack script attack
+    /// when above 0, its parts' life from StageData, and its model when that kind's is loaded.
+    /// The script's frame numbers count from the end of wait.
+    /// </summary>
+    public void Start(int slot, int type, int move, int attack, Vector3 position, Vector3 rotation, int wait)
+    {
+        CharacterState enemy = this.Enemies[slot];
         enemy.Clear();
         enemy.AnimationIndex = type;
         enemy.Clock.Reset();
-        enemy.Clock.StartScripted(slot, place.movetype, true, position);
+        enemy.Clock.StartScripted(slot, move, true, position);
         enemy.Clock.Orientation = MainGame2.RotationMatrix(rotation);
         enemy.Clock.IsTracking = true;
-        // The script's frame numbers count from the end of the wait.
-        enemy.Clock.FrameCount = -place.wait;
-        if (place.attacktype > 0)
+        enemy.Clock.FrameCount = -wait;
+        if (attack > 0)
         {
-            enemy.Clock.Runners[0].Reset(place.attacktype);
+            enemy.Clock.Runners[0].Reset(attack);
         }
         for (int i = 0; i < MainGame2.ark.GetRowCount(type); i++)
         {
             enemy.Parts[i].Life = MainGame2.ark.GetCell(type, i, 0);
-        }
-        if (place.life > 0)
-        {
-            enemy.Parts[0].Life = place.life;
         }
         // A model is set up only for kinds whose model is loaded; SyncBones needs it.
         if (MainGame2.aqv.ModelFrames[type] != null)
@@ -103,7 +123,6 @@ public sealed class EnemyManager
         MainGame2.PrimaryCount++;
         this.UpdateMuzzles(enemy);
         this.UpdateScreen(enemy);
-        return slot;
     }
 
     /// <summary>

@@ -969,11 +969,7 @@ public sealed partial class GameScreenComponent
         {
             MainGame2.GameConfig.SaveAndFlush();
 
-            MainGame2.OpenMenu(-1);
-
-            this.ResetMenu();
-
-            MainGame2.Audio.PlaySelect();
+            this.ReturnToTopMenu();
         }
     }
 
@@ -1044,11 +1040,7 @@ public sealed partial class GameScreenComponent
 
         if (confirm || MainGame2.Input.CancelPressed())
         {
-            MainGame2.OpenMenu(-1);
-
-            this.ResetMenu();
-
-            MainGame2.Audio.PlaySelect();
+            this.ReturnToTopMenu();
         }
     }
 
@@ -1113,11 +1105,7 @@ public sealed partial class GameScreenComponent
         {
             MainGame2.GameConfig.SaveAndFlush();
 
-            MainGame2.OpenMenu(-1);
-
-            this.ResetMenu();
-
-            MainGame2.Audio.PlaySelect();
+            this.ReturnToTopMenu();
         }
     }
 
@@ -1167,11 +1155,7 @@ public sealed partial class GameScreenComponent
 
         if (MainGame2.Input.CancelPressed() || MainGame2.Input.ConfirmPressed())
         {
-            MainGame2.OpenMenu(-1);
-
-            this.ResetMenu();
-
-            MainGame2.Audio.PlaySelect();
+            this.ReturnToTopMenu();
         }
     }
 
@@ -1239,11 +1223,7 @@ public sealed partial class GameScreenComponent
         }
         else if (MainGame2.Input.CancelPressed())
         {
-            MainGame2.OpenMenu(-1);
-
-            this.ResetMenu();
-
-            MainGame2.Audio.PlaySelect();
+            this.ReturnToTopMenu();
         }
     }
 
@@ -1916,4 +1896,16 @@ public sealed partial class GameScreenComponent
     }
 
     #endregion
+
+    /// <summary>
+    /// Leaves a sub-screen for the top of the title menu.
+    /// </summary>
+    private void ReturnToTopMenu()
+    {
+        MainGame2.OpenMenu(-1);
+
+        this.ResetMenu();
+
+        MainGame2.Audio.PlaySelect();
+    }
 }

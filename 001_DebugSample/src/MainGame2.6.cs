@@ -290,50 +290,11 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static int SpawnEnemy(int move, int kind, int attack, Vector3 position, Vector3 rotation)
 	{
-		CharacterState[] enemies = MainGame2.EnemyManager.Enemies;
-		int slot = 0;
-		while (enemies[slot].IsPlaying)
+		int slot = MainGame2.EnemyManager.FreeSlot();
+		if (slot >= 0)
 		{
-			slot++;
-			if (slot == enemies.Length)
-			{
-				return -1;
-			}
+			MainGame2.EnemyManager.Start(slot, kind, move, attack, position, rotation, 0);
 		}
-		CharacterState enemy = enemies[slot];
-		enemy.Clear();
-		enemy.AnimationIndex = kind;
-		enemy.Clock.Reset();
-		enemy.Clock.StartScripted(slot, move, true, position);
-		enemy.Clock.Orientation = MainGame2.RotationMatrix(rotation);
-		enemy.Clock.IsTracking = true;
-		if (attack > 0)
-		{
-			enemy.Clock.Runners[0].Reset(attack);
-		}
-		for (int i = 0; i < MainGame2.ark.GetRowCount(kind); i++)
-		{
-			enemy.Parts[i].Life = MainGame2.ark.GetCell(kind, i, 0);
-		}
-		if (MainGame2.aqv.ModelFrames[kind] != null)
-		{
-			if (enemy.Skeleton == null)
-			{
-				enemy.Skeleton = new AnimatedModel();
-			}
-			enemy.Skeleton.Reset();
-			enemy.Skeleton.Asset = MainGame2.aqv.ModelFrames[kind];
-			enemy.Skeleton.LoadModel(kind);
-			enemy.SyncBones();
-		}
-		else
-		{
-			enemy.Skeleton = null;
-		}
-		enemy.Model.Attach(enemy.Skeleton);
-		enemy.IsPlaying = true;
-		MainGame2.ActiveActors++;
-		MainGame2.PrimaryCount++;
 		return slot;
 	}
 
