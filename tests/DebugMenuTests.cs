@@ -1,6 +1,9 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Nuclex.Input;
 using Pipeline;
 using Xunit;
 
@@ -12,18 +15,25 @@ namespace Tests
     {
     }
 
-    // The debug menu is set up as MainGame2's constructor and LoadContent set it up; its Draw reads the pad
-    // buttons in akh, which the per-frame input fills and which the tests set instead.
+    // The debug menu is set up as MainGame2's constructor and LoadContent set it up; its Update and Draw read
+    // the pad buttons in akh. The Back button tests set akh; the edit tests press keys in the game window,
+    // which the stand-in pad and the per-frame input (ReadFrameInput) turn into akh, frame by frame.
     [Collection("DebugStatics")]
     public class DebugMenuTests : IDisposable
     {
         private static readonly GameTime Frame = new GameTime();
+        private static readonly MethodInfo ReadFrameInput = typeof(MainGame2).GetMethod("ReadFrameInput", BindingFlags.NonPublic | BindingFlags.Static);
         private readonly Game game = new Game();
         private readonly DebugMenuComponent menu;
+        private readonly InputManager previousInput = MainGame2.InputManager;
+        private readonly Control window;
 
         public DebugMenuTests()
         {
             ((IGraphicsDeviceManager)new GraphicsDeviceManager(game)).CreateDevice();
+            window = Control.FromHandle(game.Window.Handle);
+            MainGame2.InputManager = new InputManager(game.Services);
+            MainGame2.GameConfig.ApplyDefaultConfig();
             game.Content.RootDirectory = StringResolver.DecodeString(1182621488);
             MainGame2.arm = new MainGame2.LightingSettings();
             MainGame2.akh = default(MainGame2.HudLayout);
@@ -44,6 +54,7 @@ namespace Tests
             MainGame2.DebugMode = false;
             MainGame2.aec = false;
             MainGame2.akh = default(MainGame2.HudLayout);
+            MainGame2.InputManager = previousInput;
         }
 
         [Fact]
@@ -75,14 +86,13 @@ namespace Tests
         [Fact]
         public void HueEditOfTheSkyColourGivesTheRgbColourTheModelsAreLitWith()
         {
-            MainGame2.aec = true;
-            Press(ref MainGame2.akh.eko, 11);
-            MainGame2.akh.ela = 1f;
-            for (int i = 0; i < 25; i++)
+            MainGame2.DebugMode = true;
+            Press(Keys.Back, 1);
+            for (int i = 0; i < 11; i++)
             {
-                menu.Draw(Frame);
+                Press(Keys.Down, 2);
             }
-            MainGame2.akh.ela = 0f;
+            Press(Keys.PageUp, 25);
             // The per-frame update rebuilds the colours while arm.efq, which the menu sets, counts down.
             Assert.True(MainGame2.arm.efq > 0);
             MainGame2.arm.efx();
@@ -96,31 +106,67 @@ namespace Tests
         [Fact]
         public void BloomSectionRaisesTheLiveBloomThreshold()
         {
-            MainGame2.aec = true;
-            Press(ref MainGame2.akh.ekp, 4);
-            Press(ref MainGame2.akh.eko, 2);
-            MainGame2.akh.ela = 1f;
-            for (int i = 0; i < 5; i++)
+            MainGame2.DebugMode = true;
+            Press(Keys.Back, 1);
+            for (int i = 0; i < 4; i++)
             {
-                menu.Draw(Frame);
+                Press(Keys.Right, 2);
             }
+            Press(Keys.Down, 2);
+            Press(Keys.Down, 2);
+            Press(Keys.PageUp, 5);
 
             Assert.Equal(0.35f, menu.bloomThreshold, 4);
             Assert.Equal(0.35f, menu.menuData.dbd[0][0].gBloomThreshold, 4);
         }
 
-        // One step of a direction: held for a frame, then released until the menu takes input again.
-        private void Press(ref int button, int steps)
+        [Fact]
+        public void EntryCopiedWithF1IsPastedOverTheNextEntryWithF2AndApplied()
         {
-            for (int i = 0; i < steps; i++)
+            MainGame2.DebugMode = true;
+            Press(Keys.Back, 1);
+            Press(Keys.Right, 2);
+            Press(Keys.Right, 2);
+            Press(Keys.Down, 2);
+            Press(Keys.Down, 2);
+            Press(Keys.PageUp, 4);
+            Press(Keys.F1, 1);
+            Press(Keys.Up, 2);
+            Press(Keys.Up, 2);
+            Press(Keys.PageUp, 2);
+            Assert.Equal(1, menu.entryIndex);
+            Assert.Equal(200f, MainGame2.arm.eer);
+
+            Press(Keys.F2, 1);
+
+            Assert.Equal(400f, menu.menuData.dbd[0][0].dfog_near);
+            Assert.Equal(400f, menu.menuData.dbd[0][1].dfog_near);
+            Assert.Equal(400f, MainGame2.arm.eer);
+        }
+
+        // Holds a key in the game window for some frames, then lets it go for the ten frames the menu waits
+        // between two steps.
+        private void Press(Keys key, int frames)
+        {
+            Send("OnKeyDown", key);
+            Frames(frames);
+            Send("OnKeyUp", key);
+            Frames(10);
+        }
+
+        private void Send(string handler, Keys key)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { new KeyEventArgs(key) });
+        }
+
+        private void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
             {
-                button = 2;
+                MainGame2.InputManager.Update(Frame);
+                ReadFrameInput.Invoke(null, null);
+                menu.Update(Frame);
                 menu.Draw(Frame);
-                button = 0;
-                for (int j = 0; j < 10; j++)
-                {
-                    menu.Draw(Frame);
-                }
             }
         }
     }

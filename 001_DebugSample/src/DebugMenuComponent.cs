@@ -226,7 +226,48 @@ public sealed class DebugMenuComponent
 		{
 			MainGame2.aec = !MainGame2.aec;
 		}
+		// F1 and F2 copy the shown page and entry and paste over it; F3 to F8 toggle the debug views.
+		if (MainGame2.DebugMode)
+		{
+			if (MainGame2.aec && KeyPressed(Keys.F1))
+			{
+				CopyToClipboard(pageIndex, entryIndex);
+			}
+			if (MainGame2.aec && KeyPressed(Keys.F2))
+			{
+				PasteFromClipboard(pageIndex, entryIndex);
+			}
+			if (KeyPressed(Keys.F3))
+			{
+				ToggleShowTonePanel();
+			}
+			if (KeyPressed(Keys.F4))
+			{
+				ToggleHideOverlay();
+			}
+			if (KeyPressed(Keys.F5))
+			{
+				ToggleSceneFlag();
+			}
+			if (KeyPressed(Keys.F6))
+			{
+				ToggleHoldState();
+			}
+			if (KeyPressed(Keys.F7))
+			{
+				ToggleBackdrop();
+			}
+			if (KeyPressed(Keys.F8))
+			{
+				ToggleSwatches();
+			}
+		}
 		base.Update(gameTime);
+	}
+
+	private static bool KeyPressed(Keys key)
+	{
+		return MainGame2.ara.ecv.IsKeyDown(key) && MainGame2.ara.ecw.IsKeyUp(key);
 	}
 
 	/// <summary>

@@ -1,4 +1,6 @@
-// Stand-in for XNA 4.0's GamePad and the pad state types: there is no pad here, so GetState reports a disconnected one; see README.md.
+// Stand-in for XNA 4.0's GamePad and the pad state types: there is no pad here, so player one's pad is played from keys of the game
+// window that the game does not read (Home/End/Delete/PageDown the left stick, with Shift the right stick; Insert and PageUp the
+// triggers) and the other players' pads read as disconnected; see README.md.
 using System;
 
 namespace Microsoft.Xna.Framework.Input
@@ -153,7 +155,30 @@ namespace Microsoft.Xna.Framework.Input
     {
         public static GamePadState GetState(PlayerIndex playerIndex)
         {
-            return default(GamePadState);
+            if (playerIndex != PlayerIndex.One)
+            {
+                return default(GamePadState);
+            }
+            KeyboardState keys = Keyboard.GetState();
+            Vector2 stick = new Vector2(Axis(keys, Keys.PageDown, Keys.Delete), Axis(keys, Keys.Home, Keys.End));
+            bool right = keys.IsKeyDown(Keys.LeftShift) || keys.IsKeyDown(Keys.RightShift);
+            GamePadTriggers triggers = new GamePadTriggers(keys.IsKeyDown(Keys.Insert) ? 1f : 0f, keys.IsKeyDown(Keys.PageUp) ? 1f : 0f);
+            Buttons buttons = 0;
+            if (triggers.Left > 0f)
+            {
+                buttons |= Buttons.LeftTrigger;
+            }
+            if (triggers.Right > 0f)
+            {
+                buttons |= Buttons.RightTrigger;
+            }
+            return new GamePadState(new GamePadThumbSticks(right ? Vector2.Zero : stick, right ? stick : Vector2.Zero), triggers, new GamePadButtons(buttons), default(GamePadDPad));
+        }
+
+        // 1 while the key for the positive end is held, -1 for the negative end.
+        private static float Axis(KeyboardState keys, Keys positive, Keys negative)
+        {
+            return (keys.IsKeyDown(positive) ? 1f : 0f) - (keys.IsKeyDown(negative) ? 1f : 0f);
         }
 
         public static bool SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor)
