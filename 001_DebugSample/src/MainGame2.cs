@@ -2507,7 +2507,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int any = 24;
 
-	public static int anz = 10;
+	public const int anz = 10;
 
 	public static int aoa = 30;
 
