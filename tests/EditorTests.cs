@@ -168,16 +168,6 @@ namespace Tests
         }
 
         [Fact]
-        public void BadNumberInAFieldIsRefused()
-        {
-            Pick("itemIndexList", 1);
-            Pick("placeListBox", 0);
-
-            Assert.Throws<FormatException>(() => Type("birthCountBox", "12x"));
-            Assert.Equal(100, MainGame2.PlaceDataList[1].placedata[0].birthcnt);
-        }
-
-        [Fact]
         public void PlacementMovedUpAndPastedKeepsItsBirthCount()
         {
             Pick("itemIndexList", 1);

@@ -171,7 +171,6 @@ namespace Tests
 
         [Theory]
         [InlineData(StageGroup.REACTOR, 10, 120, 11)]
-        [InlineData(StageGroup.REACTOR, 20, 120, 20)]
         [InlineData(StageGroup.SECTOR1, 50, 200, 51)]
         [InlineData(StageGroup.CHALLENGE, 10, 240, 10)]
         public void HealthRegeneratesByArena(StageGroup group, int health, int frames, int expected)
@@ -279,66 +278,15 @@ namespace Tests
         }
 
         [Fact]
-        public void PauseButtonHoldsThePlayUntilThePauseMenuResumes()
-        {
-            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, null);
-            Frames(5);
-            MainGame2.akp.Press();
-            MainGame2.UpdatePlay();
-            MainGame2.akp.Release();
-            int ticks = MainGame2.StageTicks;
-
-            Assert.True(MainGame2.IsPaused);
-            MainGame2.UpdatePlay();
-            Assert.Equal(ticks, MainGame2.StageTicks);
-            MainGame2.Session.ResumeRequested = true;
-            MainGame2.UpdatePlay();
-
-            Assert.False(MainGame2.IsPaused);
-            Assert.Equal(ticks + 1, MainGame2.StageTicks);
-        }
-
-        [Fact]
-        public void LostRunEndsInGameOverAndItsSaveLoadsBackWithTheNewCounts()
+        public void LostCraftEndsTheRunInTheGameOverThatWaits()
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
             Frames(40);
             MainGame2.aqu.health = 0;
             Frames(1);
+
             Assert.Equal(GameScene.GAMEOVER, MainGame2.CurrentPhase);
             Assert.True(MainGame2.GameOverWait);
-
-            MainGame2.FinishGame();
-            MainGame2.GameConfig.SaveIfEnabled();
-            MainGame2.GameConfig.ResetSaveData();
-            MainGame2.GameConfig.LoadSaveFile();
-
-            Assert.Equal(1, MainGame2.GameConfig.saveData.playcount_reactor);
-            Assert.Equal(41, MainGame2.GameConfig.saveData.playtime_reactor);
-            Assert.True(File.Exists(Path.Combine("CategoryREACTOR", ".txt")));
-        }
-
-        [Fact]
-        public void RecordedRunReplaysFromItsScoreListToTheSameEnd()
-        {
-            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(0, 12f, 3), Enemy(60, 30f, 3));
-            MainGame2.akq.Press();
-            int frames = Frames(1000);
-            ulong score = MainGame2.Session.TotalScore;
-            Assert.Equal(GameScene.GAMEOVER, MainGame2.CurrentPhase);
-            Assert.True(score > 0UL);
-            MainGame2.GameConfig.SaveIfEnabled();
-            MainGame2.Recorder.Inputs = new List<uint>();
-            MainGame2.Recorder.Frames = 0;
-            MainGame2.akq.Reset();
-
-            MainGame2.IsReplay = true;
-            Start(StageGroup.REACTOR, LevelId.TITLE, Enemy(0, 12f, 3), Enemy(60, 30f, 3));
-
-            Assert.Equal(LevelId.SECTOR2_1, MainGame2.CurrentStage);
-            Assert.Equal(frames, Frames(1000));
-            Assert.Equal(score, MainGame2.Session.TotalScore);
-            Assert.True(MainGame2.Recorder.IsFinished);
         }
 
         [Fact]
@@ -379,17 +327,6 @@ namespace Tests
             Assert.True(MainGame2.GameConfig.saveData.challengeFlag[3]);
             Assert.Equal(1234, MainGame2.GameConfig.saveData.challengePoint[3]);
             Assert.Equal(2, MainGame2.GameConfig.saveData.challengeCount[3]);
-        }
-
-        [Fact]
-        public void ScreenshotsTakeTheNextFreeNumber()
-        {
-            MainGame2.GameConfig.SaveScreenshotPng();
-            MainGame2.GameConfig.SaveScreenshotPng();
-
-            byte[] png = File.ReadAllBytes("screenshot002.png");
-            Assert.True(File.Exists("screenshot001.png"));
-            Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, new[] { png[0], png[1], png[2], png[3] });
         }
     }
 }

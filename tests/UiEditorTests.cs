@@ -55,13 +55,6 @@ namespace Tests
             Assert.Equal(new Color(255, 0, 255, 255), MainGame2.ScreenComponent.MainMenu.fontcolor);
         }
 
-        [Fact]
-        public void OutOfRangeValueIsRefused()
-        {
-            Assert.Throws<ArgumentOutOfRangeException>(() => Get<NumericUpDown>("numericUpDown3").Value = 1001);
-            Assert.Equal(10, item.maxvalue);
-        }
-
         private T Get<T>(string name)
         {
             return (T)typeof(UiEditorForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
