@@ -157,6 +157,7 @@ namespace Tests
                 yield return Tap(Keys.Z);
                 yield return () => MainGame2.CurrentPhase == GameScene.INGAME;
                 Assert.True(MainGame2.IsReplay);
+                Assert.Equal(LevelId.SECTOR2_1, MainGame2.CurrentStage);
                 yield return () => MainGame2.CurrentPhase != GameScene.INGAME;
                 Assert.Equal(score, MainGame2.Session.TotalScore);
                 Assert.Equal(frames, MainGame2.apo);
@@ -232,7 +233,8 @@ namespace Tests
             return () => ++frame > count;
         }
 
-        // WM_KEYDOWN or WM_KEYUP into the window's message queue, which the loop pumps between frames.
+        // WM_KEYDOWN or WM_KEYUP posted to the window through Mono's message layer (XplatUI), where
+        // the X server's key events arrive too; the game loop pumps it between frames.
         private static void Key(Keys key, bool down)
         {
             Type platform = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
