@@ -22,7 +22,7 @@ namespace Tests
             item.launchtype = 6;
             item.pos[0] = new Vector3(150f, 280f, 0f);
             MainGame2.ScreenComponent = new GameScreenComponent(new Game());
-            MainGame2.ScreenComponent.MainMenu = new Pipeline.Menu { vspace = 40, perspectiveratio = 1f, fontcolor = Color.White, UImenu = new[] { root }, UImenuparent = new List<MenuNode> { root } };
+            MainGame2.ScreenComponent.MainMenu = new Pipeline.Menu { vspace = 40, perspectiveratio = 1f, fontcolor = Color.White, UImenu = new[] { root }, UImenuparent = new List<MenuNode> { root, item } };
             form = new UiEditorForm();
             Get<ListBox>("listBox2").SelectedIndex = 1;
         }
@@ -53,6 +53,34 @@ namespace Tests
             Assert.Equal(20, item.maxvalue);
             Assert.Equal(new Vector3(12f, 280f, 0f), item.pos[0]);
             Assert.Equal(new Color(255, 0, 255, 255), MainGame2.ScreenComponent.MainMenu.fontcolor);
+        }
+
+        [Fact]
+        public void ParentAndLabelNamePicksReachTheNode()
+        {
+            form.Show();
+            Get<ComboBox>("parentMenuComboBox").SelectedIndex = 1;
+            Get<ComboBox>("labelNameComboBox").SelectedIndex = 3;
+            Get<Button>("button22").PerformClick();
+            Get<ListBox>("listBox2").SelectedIndex = 0;
+            Get<ListBox>("listBox2").SelectedIndex = 1;
+
+            Assert.Equal(1, item.parent);
+            Assert.Equal(StringTables.LabelNames[3], item.nodeName);
+            Assert.Equal(1, Get<ComboBox>("parentMenuComboBox").SelectedIndex);
+        }
+
+        [Fact]
+        public void SetWithABadFieldChangesNothing()
+        {
+            form.Show();
+            Get<TextBox>("textBox1").Text = "RENAMED";
+            Get<TextBox>("textBox3").Text = "12";
+            Get<TextBox>("textBox13").Text = "x";
+
+            Assert.Throws<FormatException>(() => Get<Button>("button22").PerformClick());
+            Assert.Equal("ITEM", item.nodeName);
+            Assert.Equal(new Vector3(150f, 280f, 0f), item.pos[0]);
         }
 
         [Fact]

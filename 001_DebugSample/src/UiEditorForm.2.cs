@@ -55,6 +55,7 @@ using Microsoft.Xna.Framework;
             numericUpDown3.Value = node.maxvalue;
             optionTypeComboBox.SelectedIndex = node.optiontype;
             screenComboBox.SelectedIndex = node.launchtype;
+            parentMenuComboBox.SelectedIndex = node.parent;
             textBox3.Text = node.pos[workIndex].X.ToString();
             textBox4.Text = node.pos[workIndex].Y.ToString();
             textBox5.Text = node.pos[workIndex].Z.ToString();
@@ -138,6 +139,18 @@ using Microsoft.Xna.Framework;
             Node().launchtype = screenComboBox.SelectedIndex;
         }
 
+        // UImenuparent index of the selected node's parent.
+        private void parentMenuComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Node().parent = parentMenuComboBox.SelectedIndex;
+        }
+
+        // The picked label goes into the name box; Set stores it.
+        private void labelNameComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            textBox1.Text = (string)labelNameComboBox.SelectedItem;
+        }
+
         // Stores what the text boxes hold.
         private void button22_Click(object sender, EventArgs e)
         {
@@ -146,14 +159,17 @@ using Microsoft.Xna.Framework;
             workVector2 = new Vector3(float.Parse(textBox6.Text), float.Parse(textBox7.Text), float.Parse(textBox8.Text));
             workVector3 = new Vector3(float.Parse(textBox9.Text), float.Parse(textBox10.Text), float.Parse(textBox11.Text));
             workValue = float.Parse(textBox12.Text);
+            int pic = int.Parse(textBox13.Text);
+            int description = int.Parse(textBox14.Text);
+            int buttondescription = int.Parse(textBox15.Text);
             node.nodeName = textBox1.Text;
             node.pos[workIndex] = workVector1;
             node.rot[workIndex] = workVector2;
             node.scale[workIndex] = workVector3;
             node.alpha[workIndex] = workValue;
-            node.pic = int.Parse(textBox13.Text);
-            node.description = int.Parse(textBox14.Text);
-            node.buttondescription = int.Parse(textBox15.Text);
+            node.pic = pic;
+            node.description = description;
+            node.buttondescription = buttondescription;
             UpdateDisplay();
         }
 
