@@ -1333,6 +1333,8 @@ public sealed partial class GameScreenComponent
             Pipeline.MenuNode focused = this.currentMenu.menunode[this.MenuIndex];
 
             this.Render(0, StringTables.MessageTexts[focused.description], new Vector2(100f, 640f), 14, this.tinyTextScale, this.TextColor, 1, false);
+
+            this.Render(0, StringTables.FooterLabels[focused.buttondescription], new Vector2(1180f, 640f), 14, this.tinyTextScale, this.TextColor, -1, false);
         }
 
         switch (MainGame2.MenuMode)
@@ -1405,10 +1407,14 @@ public sealed partial class GameScreenComponent
 
     /// <summary>
     /// Items of one menu below one another (vspace apart), indented by hspace per depth; each at
-    /// its pos, scale and alpha blended between moveState and nextState.
+    /// its pos, rot, scale and alpha blended between moveState and nextState. rot is in degrees:
+    /// Z turns the item, X and Y foreshorten it; perspectiveratio is its width to height. Picture
+    /// pic (1 to 5, 0 none) is drawn picsize large at picpos from the item.
     /// </summary>
     private void DrawMenuItems(Pipeline.MenuNode menu, int depth)
     {
+        Texture2D[] pictures = new Texture2D[] { this.menuTexture1, this.menuTexture2, this.menuTexture3, this.menuTexture4, this.menuTexture5 };
+
         for (int i = 0; i < menu.menunode.Count; i++)
         {
             Pipeline.MenuNode node = menu.menunode[i];
@@ -1421,6 +1427,8 @@ public sealed partial class GameScreenComponent
             }
 
             Vector3 position = Vector3.Lerp(node.pos[node.moveState], node.pos[node.nextState], blend);
+
+            Vector3 rotation = Vector3.Lerp(node.rot[node.moveState], node.rot[node.nextState], blend);
 
             Vector3 scale = Vector3.Lerp(node.scale[node.moveState], node.scale[node.nextState], blend);
 
@@ -1435,13 +1443,26 @@ public sealed partial class GameScreenComponent
 
             Color color = this.MainMenu.fontcolor * alpha;
 
-            this.Render(0, node.nodeName, at, this.textSize, new Vector2(scale.X, scale.Y), color, 1, false);
+            float angle = MathHelper.ToRadians(rotation.Z);
+
+            Vector2 turn = new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle));
+
+            Vector2 size = new Vector2(scale.X * this.MainMenu.perspectiveratio * (float)Math.Cos(MathHelper.ToRadians(rotation.Y)), scale.Y * (float)Math.Cos(MathHelper.ToRadians(rotation.X)));
+
+            this.Render(0, node.nodeName, at, this.textSize, size, color, 1, false, angle);
 
             if (node.isValue)
             {
                 string value = node.selection ? node.selectionlist[node.value] : node.value.ToString();
 
-                this.Render(0, value, new Vector2(at.X + node.valuePos, at.Y), this.textSize, new Vector2(scale.X, scale.Y), color, 1, false);
+                this.Render(0, value, at + turn * node.valuePos, this.textSize, size, color, 1, false, angle);
+            }
+
+            if (node.pic > 0)
+            {
+                Vector2 picture = (at + turn * node.picpos.X + new Vector2(-turn.Y, turn.X) * node.picpos.Y) * MainGame2.ScreenScale;
+
+                this.wh(pictures[node.pic - 1], new Rectangle((int)picture.X, (int)picture.Y, (int)(node.picsize.X * size.X), (int)(node.picsize.Y * size.Y)), pictures[node.pic - 1].Bounds, Color.White * alpha, angle, Vector2.Zero, SpriteEffects.None, 0f);
             }
         }
     }
@@ -1724,20 +1745,23 @@ public sealed partial class GameScreenComponent
         this.Render(MainGame2.MessageSprites.Texture, new Vector2(640f + offset, 240f + index * 120f), source, Color.White, 0f, new Vector2(source.Width * 0.5f, source.Height * 0.5f), 1f, SpriteEffects.None, 1f);
     }
 
-    public void Render(int font, string text, Vector2 position, int size, Vector2 scale, Color color, int align, bool shadow)
+    public void Render(int font, string text, Vector2 position, int size, Vector2 scale, Color color, int align, bool shadow, float rotation = 0f)
     {
-        this.RenderText(font, text.ToCharArray(), position, size, scale, color, align, shadow);
+        this.RenderText(font, text.ToCharArray(), position, size, scale, color, align, shadow, rotation);
     }
 
     /// <summary>
     /// Draws text one character every size units: align 1 starts it at position, -1 ends it
     /// there, 0 centres it. scale sizes the glyphs; shadow adds a black copy 2 units down-right.
+    /// rotation (radians) turns the line about position.
     /// </summary>
-    public void RenderText(int font, char[] text, Vector2 position, int size, Vector2 scale, Color color, int align, bool shadow)
+    public void RenderText(int font, char[] text, Vector2 position, int size, Vector2 scale, Color color, int align, bool shadow, float rotation = 0f)
     {
         SpriteFont spriteFont = (font == 0) ? MainGame2.FontSmall : MainGame2.FontMedium;
 
-        float x = position.X;
+        Vector2 direction = new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation));
+
+        float x = 0f;
 
         if (align < 0)
         {
@@ -1754,14 +1778,14 @@ public sealed partial class GameScreenComponent
         {
             string glyph = new string(text[i], 1);
 
-            Vector2 at = new Vector2(x + i * size, position.Y);
+            Vector2 at = position + direction * (x + i * size);
 
             if (shadow)
             {
-                MainGame2.SpriteBatch.DrawString(spriteFont, glyph, (at + new Vector2(2f, 2f)) * MainGame2.ScreenScale, shadowColor, 0f, Vector2.Zero, scale * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                MainGame2.SpriteBatch.DrawString(spriteFont, glyph, (at + new Vector2(2f, 2f)) * MainGame2.ScreenScale, shadowColor, rotation, Vector2.Zero, scale * MainGame2.ScreenScale, SpriteEffects.None, 0f);
             }
 
-            MainGame2.SpriteBatch.DrawString(spriteFont, glyph, at * MainGame2.ScreenScale, color, 0f, Vector2.Zero, scale * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+            MainGame2.SpriteBatch.DrawString(spriteFont, glyph, at * MainGame2.ScreenScale, color, rotation, Vector2.Zero, scale * MainGame2.ScreenScale, SpriteEffects.None, 0f);
         }
     }
 
