@@ -352,9 +352,9 @@ public sealed partial class EditorForm
 
     private void ApplyScaleFromText(object sender, EventArgs e)
     {
-        MainGame2.Scene.Field.Scale = float.Parse(scaleBox.Text);
+        MainGame2.arj.cal = float.Parse(scaleBox.Text);
         // A scale of zero or less is replaced with 1, so entering "0" or "-2" gives 1.
-        if (MainGame2.Scene.Field.Scale <= 0) MainGame2.Scene.Field.Scale = 1;
+        if (MainGame2.arj.cal <= 0) MainGame2.arj.cal = 1;
     }
 
     private void ReloadPreviewPanels(object sender, EventArgs e)
@@ -777,7 +777,7 @@ public sealed partial class EditorForm
 
     private void ZoomCameraToValue(object sender, EventArgs e)
     {
-        MainGame2.Scene.Camera.ZoomTo(float.Parse(zoomBox.Text), 120, true);
+        MainGame2.Camera.ehm.StartLerp(float.Parse(zoomBox.Text), 120, true);
     }
 
     private void AddToCommandParamRange(object sender, EventArgs e)
@@ -917,22 +917,22 @@ public sealed partial class EditorForm
 
     private void SetCameraPositionX(object sender, EventArgs e)
     {
-        MainGame2.CameraPosition.X = float.Parse(cameraPosXBox.Text);
+        MainGame2.Camera.World.M41 = float.Parse(cameraPosXBox.Text);
     }
 
     private void SetCameraPositionY(object sender, EventArgs e)
     {
-        MainGame2.CameraPosition.Y = float.Parse(cameraPosYBox.Text);
+        MainGame2.Camera.World.M42 = float.Parse(cameraPosYBox.Text);
     }
 
     private void SetCameraPositionZ(object sender, EventArgs e)
     {
-        MainGame2.CameraPosition.Z = float.Parse(cameraPosZBox.Text);
+        MainGame2.Camera.World.M43 = float.Parse(cameraPosZBox.Text);
     }
 
     private void ToggleDisplayFlag(object sender, EventArgs e)
     {
-        MainGame2.DisplayFlag = !MainGame2.DisplayFlag;
+        MainGame2.ShowDebugInfo = !MainGame2.ShowDebugInfo;
     }
 
     private void HandleGameModeChanged(object sender, EventArgs e)

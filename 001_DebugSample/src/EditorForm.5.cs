@@ -104,6 +104,7 @@ public sealed partial class EditorForm : Form
 	private void OnPathSelected(object sender, EventArgs e)
 	{
 		selectedPathIndex = groupIndexList.SelectedIndex;
+		MainGame2.Preview.Path = selectedPathIndex;
 		flagIndexList.SelectedIndex = MainGame2.PathDataList[selectedPathIndex].pathtype;
 		RefreshPathkeyList();
 		RefreshCameraCommandList();

@@ -190,6 +190,7 @@ public sealed partial class MainGame2
 		MainGame2.SceneTimer = 0;
 		MainGame2.AreaIndex = 0;
 		MainGame2.AttachMatrix = Matrix.Identity;
+		MainGame2.Camera.StartPath(-1);
 	}
 
 	/// <summary>
@@ -292,6 +293,7 @@ public sealed partial class MainGame2
 			MainGame2.Recorder.Record(input);
 		}
 		MainGame2.BeginPlayInput(input);
+		MainGame2.Camera.FollowPath(true);
 		MainGame2.UpdateCamera();
 		MainGame2.Spawner.Update();
 		MainGame2.aqu.HandleInput();
@@ -333,18 +335,19 @@ public sealed partial class MainGame2
 
 	/// <summary>
 	/// The play camera: it looks at the centre of the camera space from CameraDistance along Z,
-	/// turned about the X axis by CameraAngle (eht, the turn the player's offsets and shots take),
-	/// with up along the turned Y axis. The camera world (World) places the camera space in the
-	/// scene; eie takes camera-space points into view space. The view and projections follow.
+	/// turned about the X axis by CameraAngle (eht, the turn the player's offsets and shots take)
+	/// and then sideways by the pan egx, with up along the turned Y axis. The camera world (World,
+	/// where its path has put it; eig) places the camera space in the scene; eie takes
+	/// camera-space points into view space. The view and projections follow.
 	/// </summary>
 	public static void UpdateCamera()
 	{
 		MainGame2.CameraState camera = MainGame2.Camera;
 		camera.eht = Matrix.CreateRotationX(MathHelper.ToRadians(MainGame2.CameraAngle));
-		camera.ehu = Matrix.Identity;
-		camera.eig = Matrix.Identity;
-		camera.eim = Vector3.Transform(new Vector3(0f, 0f, MainGame2.CameraDistance), camera.eht) + camera.ShakeOffset;
-		camera.eio = Vector3.Transform(Vector3.UnitY, camera.eht);
+		camera.eig = camera.World;
+		Matrix view = Matrix.CreateRotationY(MathHelper.ToRadians(camera.egx.Current)) * camera.eht;
+		camera.eim = Vector3.Transform(Vector3.Transform(new Vector3(0f, 0f, MainGame2.CameraDistance), view) + camera.ShakeOffset, camera.World);
+		camera.eio = Vector3.Transform(Vector3.Transform(Vector3.UnitY, view), camera.World) - camera.World.Translation;
 		camera.ein = camera.World.Translation;
 		MainGame2.UpdateRenderState();
 		camera.eie = camera.World * MainGame2.ViewMatrix;

@@ -47,8 +47,10 @@ public sealed partial class MainGame2
 		// Camera.eim is the eye, eig's translation the point looked at and eio the up vector, as
 		// BillboardParticle reads them.
 		MainGame2.ViewMatrix = Matrix.CreateLookAt(MainGame2.Camera.eim, MainGame2.Camera.eig.Translation, MainGame2.Camera.eio);
-		MainGame2.aiv = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, aspectRatio, 1f, 50000f);
-		MainGame2.aiw = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, aspectRatio, 1f, 1000f);
+		// The perspective ehm widens or narrows the 45-degree view from its neutral 65.
+		float fieldOfView = MathHelper.PiOver4 * MainGame2.Camera.ehm.Current / 65f;
+		MainGame2.aiv = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 50000f);
+		MainGame2.aiw = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 1000f);
 		MainGame2.ajb = MainGame2.ViewMatrix * MainGame2.aiv;
 		MainGame2.ajc = MainGame2.ViewMatrix * MainGame2.aiw;
 		MainGame2.View.posPortalP1 = MainGame2.Camera.eip;

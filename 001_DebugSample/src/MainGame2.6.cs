@@ -23,10 +23,6 @@ public sealed partial class MainGame2
 
 	public static bool IsEnemyActive = false;
 
-	public static bool DisplayFlag = false;
-
-	public static Vector3 CameraPosition = Vector3.Zero;
-
 	public static float ScrollOffset = 0f;
 
 	/// <summary>
@@ -53,8 +49,6 @@ public sealed partial class MainGame2
 	public static MainGame2.PathPreview Preview = new MainGame2.PathPreview();
 
 	public static MainGame2.SoundPreview AttackPreview = new MainGame2.SoundPreview();
-
-	public static MainGame2.SceneSettings Scene = new MainGame2.SceneSettings();
 
 	public static BulletManager ShotManager
 	{
@@ -323,7 +317,7 @@ public sealed partial class MainGame2
 
 	public static void ResetCamera()
 	{
-		MainGame2.Camera.Progress = 0f;
+		MainGame2.Camera.StartPath(-1);
 	}
 
 	public static void FocusMuzzle(int index)
@@ -404,13 +398,21 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// Runs the camera along its path from the start.
+	/// Runs the camera along the path the editor has selected (Path; -1, the stage's own) from its
+	/// start, playing the game window (from the player's start when no stage is in play).
 	/// </summary>
 	public sealed class PathPreview
 	{
+		public int Path = -1;
+
 		public void Run()
 		{
-			MainGame2.Camera.Progress = 0f;
+			MainGame2.Camera.StartPath(this.Path);
+			if (!MainGame2.IsStageActive)
+			{
+				MainGame2.ResetObjects();
+			}
+			MainGame2.StartPlayback();
 		}
 	}
 
@@ -422,34 +424,6 @@ public sealed partial class MainGame2
 		public void Show(int soundEffect)
 		{
 			MainGame2.Audio.PlayPositionalAtCenter(soundEffect);
-		}
-	}
-
-	public sealed class SceneSettings
-	{
-		public MainGame2.FieldSettings Field = new MainGame2.FieldSettings();
-
-		public MainGame2.ZoomSettings Camera = new MainGame2.ZoomSettings();
-	}
-
-	public sealed class FieldSettings
-	{
-		public float Scale = 1f;
-	}
-
-	public sealed class ZoomSettings
-	{
-		public float Zoom = 1f;
-
-		public int Frames;
-
-		public bool Smooth;
-
-		public void ZoomTo(float zoom, int frames, bool smooth)
-		{
-			this.Zoom = zoom;
-			this.Frames = frames;
-			this.Smooth = smooth;
 		}
 	}
 }

@@ -3469,6 +3469,26 @@ public sealed partial class MainGame2 : Game
 		private int shakeTicks;
 
 		/// <summary>
+		/// The path the camera runs: an index into PathDataList, or -1 for the current stage's.
+		/// </summary>
+		public int PathIndex = -1;
+
+		/// <summary>
+		/// Frames since the path started; a camera command acts on the frame it names.
+		/// </summary>
+		public int PathFrame;
+
+		/// <summary>
+		/// Progress added each frame, set by the SPEED commands.
+		/// </summary>
+		public FloatLerp Speed;
+
+		/// <summary>
+		/// The turn of the camera plane in degrees (CameraAngle), set by the ROTATE commands.
+		/// </summary>
+		public FloatLerp Turn;
+
+		/// <summary>
 		/// The camera's rotation (eht), used to turn camera-relative offsets into the scene.
 		/// </summary>
 		public Matrix ViewRotation
@@ -3523,6 +3543,129 @@ public sealed partial class MainGame2 : Game
 			this.shakeTicks++;
 			float angle = MathHelper.TwoPi * this.shakeFrequency * (float)this.shakeTicks;
 			this.ShakeOffset = new Vector3((float)Math.Sin((double)angle), (float)Math.Cos((double)(angle * 1.3f)), 0f) * this.shakePower.Current;
+		}
+
+		/// <summary>
+		/// Puts the camera at the start of path (-1: the stage's own path): progress 0, standing
+		/// still, no pan or turn, the perspective at 65 and the camera world where the path begins.
+		/// </summary>
+		public void StartPath(int path)
+		{
+			this.PathIndex = path;
+			this.PathFrame = 0;
+			this.Progress = 0f;
+			this.Speed.SetImmediate(0f);
+			this.Turn.SetImmediate(0f);
+			this.egx.SetImmediate(0f);
+			this.ehm.SetImmediate(65f);
+			MainGame2.CameraAngle = 0f;
+			this.ehu = Matrix.Identity;
+			this.World = Matrix.Identity;
+			this.FollowPath(false);
+		}
+
+		/// <summary>
+		/// One frame along the path: the commands of this frame (SPEED sets the speed, PAN the
+		/// sideways turn of the view egx, ROTATE the turn of the camera plane, with ehu its turn
+		/// in this frame, PERSPECTIVE the
+		/// perspective ehm; each eases to value1 over value2 frames, or at once when value2 is 0),
+		/// then Progress by the speed. World is then the place on the path at Progress, the
+		/// distance along the keys: pathtype 0 runs straight from key to key, 1 through them as a
+		/// Catmull-Rom curve. The camera faces along the keys' handles, eased between keys the same
+		/// way, or along the path where the handles are zero. A path without keys leaves World
+		/// where it is.
+		/// </summary>
+		public void FollowPath(bool advance)
+		{
+			int index = this.PathIndex >= 0 ? this.PathIndex : (int)MainGame2.CurrentStage;
+			if (index >= MainGame2.PathDataList.Count)
+			{
+				return;
+			}
+			PathList path = MainGame2.PathDataList[index];
+			if (advance)
+			{
+				foreach (Cameracmd command in path.camcmd)
+				{
+					if (command.frame != this.PathFrame)
+					{
+						continue;
+					}
+					switch ((CameraMotion)command.cmdtype)
+					{
+					case CameraMotion.SPEED:
+						CameraState.Ease(ref this.Speed, command);
+						break;
+					case CameraMotion.PAN:
+						CameraState.Ease(ref this.egx, command);
+						break;
+					case CameraMotion.ROTATE:
+						CameraState.Ease(ref this.Turn, command);
+						break;
+					case CameraMotion.PERSPECTIVE:
+						CameraState.Ease(ref this.ehm, command);
+						break;
+					}
+				}
+				this.PathFrame++;
+				this.Speed.Advance();
+				this.Turn.Advance();
+				this.egx.Advance();
+				this.ehm.Advance();
+				this.Progress += this.Speed.Current;
+				this.ehu = Matrix.CreateRotationX(MathHelper.ToRadians(this.Turn.Current - MainGame2.CameraAngle));
+				MainGame2.CameraAngle = this.Turn.Current;
+			}
+			List<Pathkey> keys = path.pathkey;
+			if (keys.Count == 0)
+			{
+				return;
+			}
+			int from = 0;
+			float along = this.Progress;
+			while (from < keys.Count - 1 && along > Vector3.Distance(keys[from].point, keys[from + 1].point))
+			{
+				along -= Vector3.Distance(keys[from].point, keys[from + 1].point);
+				from++;
+			}
+			int to = Math.Min(from + 1, keys.Count - 1);
+			float length = Vector3.Distance(keys[from].point, keys[to].point);
+			float amount = length > 0f ? Math.Min(along / length, 1f) : 0f;
+			Vector3 position;
+			Vector3 direction;
+			if (path.pathtype == 1)
+			{
+				Pathkey before = keys[Math.Max(from - 1, 0)];
+				Pathkey after = keys[Math.Min(to + 1, keys.Count - 1)];
+				position = Vector3.CatmullRom(before.point, keys[from].point, keys[to].point, after.point, amount);
+				direction = Vector3.CatmullRom(before.handle, keys[from].handle, keys[to].handle, after.handle, amount);
+			}
+			else
+			{
+				position = Vector3.Lerp(keys[from].point, keys[to].point, amount);
+				direction = Vector3.Lerp(keys[from].handle, keys[to].handle, amount);
+			}
+			if (direction == Vector3.Zero)
+			{
+				direction = keys[to].point - keys[from].point;
+			}
+			if (direction == Vector3.Zero)
+			{
+				direction = Vector3.Forward;
+			}
+			this.World = Matrix.Invert(Matrix.CreateLookAt(position, position + direction, Vector3.Up));
+		}
+
+		private static void Ease(ref FloatLerp value, Cameracmd command)
+		{
+			if (command.value2 > 0f)
+			{
+				value.StartLerp(command.value1, (int)command.value2, true);
+			}
+			else
+			{
+				value.SetImmediate(command.value1);
+			}
 		}
 	}
 
