@@ -3565,15 +3565,14 @@ public sealed partial class MainGame2 : Game
 		}
 
 		/// <summary>
-		/// One frame along the path: the commands of this frame (SPEED sets the speed, PAN the
-		/// sideways turn of the view egx, ROTATE the turn of the camera plane, with ehu its turn
-		/// in this frame, PERSPECTIVE the
-		/// perspective ehm; each eases to value1 over value2 frames, or at once when value2 is 0),
-		/// then Progress by the speed. World is then the place on the path at Progress, the
-		/// distance along the keys: pathtype 0 runs straight from key to key, 1 through them as a
-		/// Catmull-Rom curve. The camera faces along the keys' handles, eased between keys the same
-		/// way, or along the path where the handles are zero. A path without keys leaves World
-		/// where it is.
+		/// One frame along the path (advance), or only World from the path: the commands of this
+		/// frame (SPEED sets the speed, PAN the sideways turn of the view egx, ROTATE the turn of
+		/// the camera plane, with ehu its turn in this frame, PERSPECTIVE the perspective ehm; each
+		/// eases to value1 over value2 frames, or at once when value2 is 0), then Progress by the
+		/// speed. World is then the place on the path at Progress, the distance along the keys:
+		/// pathtype 0 runs straight from key to key, 1 through them as a Catmull-Rom curve. The
+		/// camera faces along the keys' handles, eased between keys the same way, or along the
+		/// path where the handles are zero. A path without keys leaves World where it is.
 		/// </summary>
 		public void FollowPath(bool advance)
 		{
