@@ -13,7 +13,7 @@ namespace Tests
     // table is a stand-in), with the stage data of 001_DebugSample/Content and, where a test needs
     // its own, placements of its own.
     [Collection("WorkingDirectory")]
-    public class PlayTests : IDisposable
+    public partial class PlayTests : IDisposable
     {
         private static GraphicsDeviceManager graphics;
         private static ContentManager content;
@@ -321,7 +321,7 @@ namespace Tests
         [Fact]
         public void RecordedRunReplaysFromItsScoreListToTheSameEnd()
         {
-            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(0, 12f, 3), Enemy(60, 30f, 3));
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_2, Enemy(0, 12f, 3), Enemy(60, 30f, 3));
             MainGame2.akq.Press();
             int frames = Frames(1000);
             ulong score = MainGame2.Session.TotalScore;
@@ -335,7 +335,7 @@ namespace Tests
             MainGame2.IsReplay = true;
             Start(StageGroup.REACTOR, LevelId.TITLE, Enemy(0, 12f, 3), Enemy(60, 30f, 3));
 
-            Assert.Equal(LevelId.SECTOR2_1, MainGame2.CurrentStage);
+            Assert.Equal(LevelId.SECTOR2_2, MainGame2.CurrentStage);
             Assert.Equal(frames, Frames(1000));
             Assert.Equal(score, MainGame2.Session.TotalScore);
             Assert.True(MainGame2.Recorder.IsFinished);

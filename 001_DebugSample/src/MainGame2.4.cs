@@ -79,12 +79,18 @@ public sealed partial class MainGame2
 	public static int TraceId = 0;
 
 	/// <summary>
-	/// Content names of the stage data, under the content root: the lists every group shares and,
-	/// per group, the move scripts, attack scripts and placements ("stage/REACTOR_move" ...).
+	/// Content names of the stage data, under the content root: the lists every group shares and
+	/// the move scripts, attack scripts and placements ("stage/move" ...), which a group of its own
+	/// files replaces ("stage/REACTOR_move" ...).
 	/// </summary>
 	private const string StageFolder = "stage/";
 
 	private static StageGroup loadedGroup = StageGroup.MAX;
+
+	/// <summary>
+	/// A content manager per group, so each group keeps lists of its own when groups share a file.
+	/// </summary>
+	private static ContentManager[] groupContent = new ContentManager[(int)StageGroup.MAX];
 
 	private static int randomCursor = 0;
 
@@ -145,13 +151,32 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static void LoadStageGroup(StageGroup group)
 	{
-		ContentManager content = MainGame2.ContentManager;
-		string prefix = MainGame2.StageFolder + group.ToString();
-		MainGame2.MoveDataList = content.Load<List<Movedata>>(prefix + "_move");
-		MainGame2.AttackDataList = content.Load<List<Attackdata>>(prefix + "_attack");
-		MainGame2.PlaceDataList = content.Load<List<Placelist>>(prefix + "_place");
+		ContentManager content = MainGame2.groupContent[(int)group];
+		if (content == null)
+		{
+			content = new ContentManager(MainGame2.ContentManager.ServiceProvider, MainGame2.ContentManager.RootDirectory);
+			MainGame2.groupContent[(int)group] = content;
+		}
+		MainGame2.MoveDataList = MainGame2.LoadGroupData<List<Movedata>>(content, group, "move");
+		MainGame2.AttackDataList = MainGame2.LoadGroupData<List<Attackdata>>(content, group, "attack");
+		MainGame2.PlaceDataList = MainGame2.LoadGroupData<List<Placelist>>(content, group, "place");
 		MainGame2.loadedGroup = group;
 		MainGame2.RebuildLevelData();
+	}
+
+	/// <summary>
+	/// The group's own file of name ("stage/REACTOR_place"), or the shared one ("stage/place").
+	/// </summary>
+	private static T LoadGroupData<T>(ContentManager content, StageGroup group, string name)
+	{
+		try
+		{
+			return content.Load<T>(MainGame2.StageFolder + group.ToString() + "_" + name);
+		}
+		catch (ContentLoadException)
+		{
+			return content.Load<T>(MainGame2.StageFolder + name);
+		}
 	}
 
 	/// <summary>
