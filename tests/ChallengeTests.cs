@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
@@ -27,6 +28,52 @@ namespace Tests
             Assert.Equal(LevelId.SECTOR2_2, MainGame2.CurrentStage);
             Assert.Equal(GameScene.INGAME, MainGame2.CurrentPhase);
             Assert.Equal(new[] { 0, 1, 2 }, pickups.OrderBy(k => k));
+        }
+
+        // Challenge 1 of the shipped data asks for every enemy destroyed; it is the highest open one.
+        [Fact]
+        public void ChallengeOneClearsWhenEveryEnemyIsShotDownAndOpensChallengeTwo()
+        {
+            MainGame2.ScreenComponent.Level = 0;
+            Start(StageGroup.CHALLENGE, LevelId.TITLE, null);
+            MainGame2.akq.Press();
+
+            Frames(3000);
+
+            Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeClearTimer);
+            Assert.Equal(1, MainGame2.GameConfig.saveData.challengeUnlock);
+        }
+
+        [Fact]
+        public void ChallengeOneFailsWhenAnEnemyGetsAwayThoughThePlayerLives()
+        {
+            MainGame2.ScreenComponent.Level = 0;
+            Start(StageGroup.CHALLENGE, LevelId.TITLE, null);
+
+            Frames(3000);
+
+            Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeFailTimer);
+            Assert.True(MainGame2.aqu.health > 0);
+            Assert.Equal(0, MainGame2.GameConfig.saveData.challengeUnlock);
+        }
+
+        [Fact]
+        public void ChallengeTwoStartedFromTheTitlePlaysItsOwnPlacements()
+        {
+            screen.MainMenu = content.Load<Menu>(StringResolver.DecodeString(1182615233));
+            screen.wh(screen.MainMenu.UImenu[0]);
+            screen.Sparks = new ScreenPoint[50];
+            MainGame2.ArenaSelection = StageGroup.CHALLENGE;
+            MainGame2.ChangePhase(GameScene.TITLE);
+            screen.Level = 1;
+            screen.OverlayTimer = 2;
+            screen.Update(new GameTime());
+            Placedata first = MainGame2.PlaceDataList[1].placedata[0];
+
+            Frames(first.birthcnt + 1);
+
+            Assert.Equal((LevelId)1, MainGame2.CurrentStage);
+            Assert.Equal(first.enemytype, Array.Find(MainGame2.EnemyManager.Enemies, e => e.IsPlaying).AnimationIndex);
         }
     }
 }

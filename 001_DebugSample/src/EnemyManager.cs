@@ -279,9 +279,9 @@ public sealed class EnemyManager
     }
 
     /// <summary>
-    /// An enemy shot down: its explosion (the kind's sparks from StageData.dataXml, and
-    /// particles), a pickup from the bonus targets (kinds 9, 10 and 28 leave health, orbs and
-    /// gauge in that order) where it was on the screen, then it leaves play.
+    /// An enemy shot down, counted in Stats: its explosion (the kind's sparks from
+    /// StageData.dataXml, and particles), a pickup from the bonus targets (kinds 9, 10 and 28
+    /// leave health, orbs and gauge in that order) where it was on the screen, then it leaves play.
     /// </summary>
     public void Destroy(int index)
     {
@@ -289,6 +289,7 @@ public sealed class EnemyManager
         int type = enemy.AnimationIndex;
         MainGame2.akc.ejz(enemy.Clock.Position, type, 4);
         MainGame2.Effects.SpawnParticles(enemy.Clock.Position, 100);
+        MainGame2.Stats.EnemiesDestroyed++;
         if (MainGame2.ark.IsBonusTarget(type))
         {
             int pickup = (type == 9) ? 0 : ((type == 10) ? 1 : 2);

@@ -147,7 +147,9 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// Makes the move scripts, attack scripts and placements of group the current ones.
+	/// Makes the move scripts, attack scripts and placements of group the current ones; the
+	/// CHALLENGE group's first load also puts its challenge values in ChallengeDataList, a row per
+	/// challenge from the first.
 	/// </summary>
 	public static void LoadStageGroup(StageGroup group)
 	{
@@ -156,6 +158,11 @@ public sealed partial class MainGame2
 		{
 			content = new ContentManager(MainGame2.ContentManager.ServiceProvider, MainGame2.ContentManager.RootDirectory);
 			MainGame2.groupContent[(int)group] = content;
+			if (group == StageGroup.CHALLENGE)
+			{
+				int[][] rows = MainGame2.LoadGroupData<int[][]>(content, group, "challenge");
+				Array.Copy(rows, MainGame2.ChallengeDataList, rows.Length);
+			}
 		}
 		MainGame2.MoveDataList = MainGame2.LoadGroupData<List<Movedata>>(content, group, "move");
 		MainGame2.AttackDataList = MainGame2.LoadGroupData<List<Attackdata>>(content, group, "attack");
@@ -445,7 +452,8 @@ public sealed partial class MainGame2
 	/// After a played frame: the player lost ends the run; a time attack keeps its split totals
 	/// and ends when its time is up; a stage whose placements have all appeared and whose enemies
 	/// are all gone is cleared, and the run goes on to the next stage while that has placements,
-	/// or else ends cleared. A challenge ends on its clear or fail message instead.
+	/// or else ends cleared. A challenge ends there on its clear or fail message instead, as its
+	/// clear condition judges it (IsChallengeCleared).
 	/// </summary>
 	private static void UpdateRun()
 	{
@@ -501,8 +509,38 @@ public sealed partial class MainGame2
 		}
 		if (!MainGame2.Session.IsTimeAttack)
 		{
-			MainGame2.EndRun(true);
+			MainGame2.EndRun(MainGame2.ArenaSelection != StageGroup.CHALLENGE || MainGame2.IsChallengeCleared());
 		}
+	}
+
+	/// <summary>
+	/// The end of a challenge, with the player alive, judged by the ClearCondition of its row of
+	/// ChallengeDataList (value 3), value 4 being the number the condition asks for: enemy bullets
+	/// cancelled, or the score. All enemies destroyed is every placement of the stage shot down.
+	/// The total and laser multipliers are kept nowhere in the game, so conditions 2 and 4 are
+	/// judged as survival and 7 to 9 without their multiplier.
+	/// </summary>
+	public static bool IsChallengeCleared()
+	{
+		int[] data = MainGame2.ChallengeDataList[MainGame2.ScreenComponent.Level];
+		bool allDestroyed = MainGame2.Stats.EnemiesDestroyed >= MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.Count;
+		bool scoreReached = MainGame2.Session.TotalScore >= (ulong)data[4];
+		switch ((ClearCondition)data[3])
+		{
+		case ClearCondition.敵全滅:
+		case ClearCondition.敵全滅_累計倍率1000:
+		case ClearCondition.敵全滅_レーザー倍率x30:
+			return allDestroyed;
+		case ClearCondition.一定数敵弾消す:
+			return MainGame2.arf.eak >= data[4];
+		case ClearCondition.スコア達成:
+		case ClearCondition.生存_スコア3000万:
+			return scoreReached;
+		case ClearCondition.敵全滅_スコア達成3000万点:
+		case ClearCondition.敵全滅_倍率1000_スコア3000万:
+			return allDestroyed && scoreReached;
+		}
+		return true;
 	}
 
 	/// <summary>
@@ -528,8 +566,8 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// The run ends: a challenge shows its clear or fail message (the screen component then goes
 	/// to the game over) and keeps its result in the save data, the clear's points counted up
-	/// against the best so far; any other run goes to the game over, which holds a while when the
-	/// player was lost.
+	/// against the best so far, and a clear of the highest open challenge opens the next; any other
+	/// run goes to the game over, which holds a while when the player was lost.
 	/// </summary>
 	public static void EndRun(bool cleared)
 	{
@@ -548,6 +586,10 @@ public sealed partial class MainGame2
 					if (points > MainGame2.GameConfig.saveData.challengePoint[level])
 					{
 						MainGame2.GameConfig.saveData.challengePoint[level] = points;
+					}
+					if (level == MainGame2.GameConfig.saveData.challengeUnlock && level < LevelId.CHAL5 - LevelId.CHAL1)
+					{
+						MainGame2.GameConfig.saveData.challengeUnlock++;
 					}
 				}
 			}

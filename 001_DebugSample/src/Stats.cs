@@ -5,8 +5,11 @@ public sealed class Stats
 {
     public int ItemCount;
 
+    public int EnemiesDestroyed;
+
     public void Reset()
     {
         this.ItemCount = 0;
+        this.EnemiesDestroyed = 0;
     }
 }
