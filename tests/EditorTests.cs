@@ -198,13 +198,14 @@ namespace Tests
         {
             Pick("itemIndexListB", 1);
             Click("CaptureStageSnapshot");
+            int threshold = MainGame2.ChallengeDataList[1][4];
             MainGame2.PlaceDataList[1].placedata[0].birthcnt = 999;
             MainGame2.PlaceDataList[1].placedata.RemoveAt(1);
-            MainGame2.ChallengeDataList[1][4] = 3;
+            MainGame2.ChallengeDataList[1][4] = threshold + 3;
             Click("RestoreStageSnapshot");
 
             Assert.Equal(new[] { 100, 200 }, MainGame2.PlaceDataList[1].placedata.Select(p => p.birthcnt));
-            Assert.Equal(0, MainGame2.ChallengeDataList[1][4]);
+            Assert.Equal(threshold, MainGame2.ChallengeDataList[1][4]);
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Tests
     // table is a stand-in), with the stage data of 001_DebugSample/Content and, where a test needs
     // its own, placements of its own.
     [Collection("WorkingDirectory")]
-    public class PlayTests : IDisposable
+    public partial class PlayTests : IDisposable
     {
         private static GraphicsDeviceManager graphics;
         private static ContentManager content;
