@@ -129,6 +129,57 @@ namespace Tests
         }
 
         [Fact]
+        public void MovedUpKeyStaysSelectedAndTakesTheNextEdit()
+        {
+            Pick("moveListBox", 0);
+            Click("AddTransRot");
+            Click("AddTransRot");
+            Type("posXBox", "5");
+            Pick("transRotListBox", 1);
+            Click("MoveTransRotUp");
+            Type("posYBox", "7");
+
+            List<TransRot> keys = MainGame2.MoveDataList[0].command[0].transrot;
+            Assert.Equal(new[] { new Vector3(0, 7, 0), new Vector3(5, 0, 0) }, keys.Select(k => k.pos));
+            Assert.Equal(0, Get<ListBox>("transRotListBox").SelectedIndex);
+        }
+
+        [Fact]
+        public void PlayFromAFrameStartsTheStageThere()
+        {
+            using (new PlayTests())
+            {
+                MainGame2.arr = new DebugMenuComponent(new Game());
+                MainGame2.arr.menuData = MainGame2.ContentManager.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
+                Type("startFrameBox", "120");
+                Click("OnPlayClicked");
+                MainGame2.UpdatePlay();
+
+                Assert.Equal(121, MainGame2.StageTicks);
+                Assert.Equal(121, MainGame2.app);
+            }
+        }
+
+        [Fact]
+        public void SelectingASphereLeavesItsValues()
+        {
+            using (new ModelViewerTests())
+            {
+                Pick("cameraIndexList", (int)ObjectKind.ZAK2);
+                Commit("cameraIndexList");
+                Pick("modelBoneList", 0);
+                Click("OnAddBoneClicked");
+                SkinnedModel.SkinnedSphere[] spheres = MainGame2.SphereSets[(int)ObjectKind.ZAK2];
+                spheres[0].Radius = 2.5f;
+                spheres[0].CapsuleTargetPos = new Vector3(2.5f, 0f, 0f);
+                Pick("sphereList", 0);
+
+                Assert.Equal(2.5f, spheres[0].Radius);
+                Assert.Equal(new Vector3(2.5f, 0f, 0f), spheres[0].CapsuleTargetPos);
+            }
+        }
+
+        [Fact]
         public void AddedPlacementTakesTheSelectedBirthCountAndItsFieldsAreEdited()
         {
             Pick("itemIndexList", 1);
@@ -384,6 +435,12 @@ namespace Tests
             {
                 ((ComboBox)control).SelectedIndex = index;
             }
+        }
+
+        // What a user's pick in a drop-down raises besides the index change.
+        private void Commit(string name)
+        {
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Get<ComboBox>(name), new object[] { EventArgs.Empty });
         }
 
         private void Type(string name, string text)

@@ -154,6 +154,11 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
+	private void OnLivePreviewChanged(object p, EventArgs r)
+	{
+		MainGame2.ScreenComponent.hm = livePreviewCheck.Checked;
+	}
+
 	private void RefreshMoveList()
 	{
 		moveListBox.Items.Clear();
@@ -470,7 +475,11 @@ public sealed partial class EditorForm : Form
 	{
 		// List.Sort with the default comparer needs Commandmove to implement IComparable;
 		// otherwise it throws InvalidOperationException.
+		Commandmove commandmove = MainGame2.MoveDataList[moveListBox.SelectedIndex].command[selectedCommandIndex];
 		MainGame2.MoveDataList[moveListBox.SelectedIndex].command.Sort();
+		RefreshCommandList();
+		selectedCommandIndex = MainGame2.MoveDataList[moveListBox.SelectedIndex].command.IndexOf(commandmove);
+		commandListBox.SelectedIndex = selectedCommandIndex;
 	}
 
 	private void LoadParameterSpins()
@@ -575,18 +584,18 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// Rebuilds the key list and shows the first key in the six boxes. The On...TextChanged
-	/// handlers write box text into transrot[selectedTransRotIndex], so the index is set to 0
-	/// before the boxes are filled. That way any write-back lands on the key the values came from.
-	/// An empty key list leaves the boxes holding their old text.
+	/// Rebuilds the key list and shows key index (the first by default) in the six boxes. The
+	/// On...TextChanged handlers write box text into transrot[selectedTransRotIndex], so the index
+	/// is set before the boxes are filled. That way any write-back lands on the key the values
+	/// came from. An empty key list leaves the boxes holding their old text.
 	/// </summary>
-	private void RefreshTransRotList()
+	private void RefreshTransRotList(int index = 0)
 	{
 		transRotListBox.Items.Clear();
 		checked
 		{
 			int num = 0;
-			selectedTransRotIndex = 0;
+			selectedTransRotIndex = index;
 			if (MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count > 0)
 			{
 				posXBox.Text = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex].pos.X.ToString();
@@ -974,8 +983,7 @@ public sealed partial class EditorForm : Form
 		{
 			// Reversing two entries swaps the key with the one above it.
 			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Reverse(checked(selectedTransRotIndex - 1), 2);
-			RefreshTransRotList();
-			selectedTransRotIndex = checked(selectedTransRotIndex - 1);
+			RefreshTransRotList(checked(selectedTransRotIndex - 1));
 			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
 			if (MainGame2.ScreenComponent.hm)
@@ -990,8 +998,7 @@ public sealed partial class EditorForm : Form
 		if (selectedTransRotIndex < MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count - 1)
 		{
 			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Reverse(selectedTransRotIndex, 2);
-			RefreshTransRotList();
-			selectedTransRotIndex = checked(selectedTransRotIndex + 1);
+			RefreshTransRotList(checked(selectedTransRotIndex + 1));
 			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
 			if (MainGame2.ScreenComponent.hm)

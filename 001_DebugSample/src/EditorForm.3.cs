@@ -337,6 +337,7 @@ public sealed partial class EditorForm : Form
 				}
 			}
 		}
+		MainGame2.StageTimer = MainGame2.CurrentFrame;
 		MainGame2.StageManager.Load(0, (int)MainGame2.CurrentStage);
 		MainGame2.StageManager.FadeCounter = 180;
 		MainGame2.IntroTimer = 180;
@@ -497,6 +498,8 @@ public sealed partial class EditorForm : Form
 		// selectedSphereIndex set here decides which sphere every later slider and box edit writes
 		// to.
 		selectedSphereIndex = sphereList.SelectedIndex;
+		SkinnedSphere[] spheres = isAnimatedModel ? MainGame2.ModelViewer.AnimatedMesh.Spheres : MainGame2.ModelViewer.SkinnedMesh.Spheres;
+		SkinnedSphere sphere = spheres[selectedSphereIndex];
 		if (isAnimatedModel)
 		{
 			radiusBox.Text = MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Radius.ToString();
@@ -531,6 +534,7 @@ public sealed partial class EditorForm : Form
 			SetCapsuleTargetY((int)MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Y);
 			SetCapsuleTargetZ((int)MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Z);
 		}
+		spheres[selectedSphereIndex] = sphere;
 	}
 
 	private void OnFormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)

@@ -205,9 +205,11 @@ public sealed partial class EditorForm
     {
         // Each paste constructs a new Cameracmd from the copied one and writes it over the
         // selected entry.
+        int i = cameraCommandListBox.SelectedIndex;
         MainGame2.PathDataList[selectedPathIndex].camcmd[cameraCommandListBox.SelectedIndex] = new Pipeline.Cameracmd(cameraCommand);
         
         RefreshCameraCommandList();
+        cameraCommandListBox.SelectedIndex = i;
         LoadCameraCommandFields();
     }
 

@@ -34,6 +34,7 @@ public sealed partial class EditorForm
 	private TextBox startFrameBox;
 	private CheckBox placeCameraPlaneCheck;
 	private CheckBox keepCameraAngleCheckBox;
+	private CheckBox livePreviewCheck;
 	private TextBox transRotTextBox;
 	private TextBox commandRangeStartBox;
 	private TextBox commandRangeEndBox;
@@ -151,6 +152,7 @@ public sealed partial class EditorForm
 		this.Add(page, this.moveIndexLabel = new Label(), "moveIndexLabel");
 		this.Add(page, this.moveNameBox = new TextBox(), "moveNameBox").KeyPress += this.OnMoveNameKeyPress;
 		this.Add(page, this.moveIndexList = new ComboBox(), "moveIndexList").SelectedIndexChanged += this.SetCurrentSlot;
+		this.Add(page, this.livePreviewCheck = new CheckBox(), "livePreviewCheck").CheckedChanged += this.OnLivePreviewChanged;
 		this.EndRow(page);
 		this.AddButton(page, this.button1 = new Button(), this.AddMove);
 		this.AddButton(page, this.button2 = new Button(), this.DeleteMove);
