@@ -399,6 +399,9 @@ public sealed partial class EditorForm : Form
 		// For every sphere edit in this form, this flag decides whether AnimatedMesh or
 		// SkinnedMesh is written.
 		isAnimatedModel = MainGame2.IsAnimatedModel(cameraIndexList.SelectedIndex);
+		MainGame2.Controller.GunType = cameraIndexList.SelectedIndex;
+		MainGame2.Controller.Model = (isAnimatedModel ? MainGame2.ModelViewer.AnimatedMesh : MainGame2.ModelViewer.SkinnedMesh).Rig;
+		MainGame2.Controller.IsActive = true;
 		sphereList.Items.Clear();
 		modelBoneList.Items.Clear();
 		RefreshMuzzleList();

@@ -280,12 +280,12 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// Copies the check state into MainGame2.aax on each change. The constructor does not sync the
+	/// Copies the check state into MainGame2.GridEnabled on each change. The constructor does not sync the
 	/// two, so they only match after the first change.
 	/// </summary>
 	private void OnCheckChanged(object sender, System.EventArgs e)
 	{
-		MainGame2.aax = checkBox4.Checked;
+		MainGame2.GridEnabled = checkBox4.Checked;
 	}
 
 	private int stateValueA;

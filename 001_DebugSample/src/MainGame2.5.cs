@@ -234,8 +234,6 @@ public sealed partial class MainGame2
 
 	public static Matrix WorldMatrix = Matrix.Identity;
 
-	public static bool GridEnabled = false;
-
 	public static bool LevelSelected = false;
 
 	public static int ScreenDimmer = 0;

@@ -1845,7 +1845,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool aaw = false;
 
-	public static bool aax = true;
+	public static bool GridEnabled = true;
 
 	public static bool aay = false;
 
