@@ -73,5 +73,35 @@ namespace Tests
             Assert.Equal(-5f, MainGame2.Camera.eim.X, 3);
             Assert.Equal(-100f, MainGame2.Camera.eim.Z, 3);
         }
+
+        // Back on the title after a run, the editor's Run plays the selected path on the stage
+        // from its start, not on what the run left.
+        [Fact]
+        public void EditorRunAfterARunPlaysTheSelectedPathFromTheStageStart()
+        {
+            MainGame2.LoadStageGroup(StageGroup.REACTOR);
+            MainGame2.ArenaSelection = StageGroup.REACTOR;
+            MainGame2.CurrentStage = LevelId.SECTOR2_2;
+            MainGame2.ChangePhase(GameScene.INGAME);
+            MainGame2.StartStage();
+            MainGame2.ResetPlayer();
+            for (int i = 0; i < 3000 && MainGame2.CurrentPhase == GameScene.INGAME; i++)
+            {
+                MainGame2.UpdatePlay();
+            }
+            MainGame2.CurrentStage = LevelId.TITLE;
+            MainGame2.ChangePhase(GameScene.TITLE);
+            MainGame2.Preview.Path = (int)LevelId.SECTOR2_1;
+
+            MainGame2.Preview.Run();
+            for (int i = 0; i < 10; i++)
+            {
+                MainGame2.UpdatePlay();
+            }
+
+            Assert.Equal(LevelId.TITLE, MainGame2.CurrentStage);
+            Assert.Equal((int)LevelId.SECTOR2_1, MainGame2.Camera.PathIndex);
+            Assert.Equal(10, MainGame2.StageTicks);
+        }
     }
 }

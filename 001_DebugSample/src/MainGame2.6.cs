@@ -399,7 +399,8 @@ public sealed partial class MainGame2
 
 	/// <summary>
 	/// Runs the camera along the path the editor has selected (Path; -1, the stage's own) from its
-	/// start, playing the game window (from the player's start when no stage is in play).
+	/// start, playing the game window (from the stage's and the player's start when no stage is in
+	/// play).
 	/// </summary>
 	public sealed class PathPreview
 	{
@@ -407,11 +408,13 @@ public sealed partial class MainGame2
 
 		public void Run()
 		{
-			MainGame2.Camera.StartPath(this.Path);
 			if (!MainGame2.IsStageActive)
 			{
+				MainGame2.Spawner.Reset();
+				MainGame2.InitializeStage();
 				MainGame2.ResetObjects();
 			}
+			MainGame2.Camera.StartPath(this.Path);
 			MainGame2.StartPlayback();
 		}
 	}
