@@ -42,12 +42,7 @@ namespace Tests
             path.camcmd.AddRange(new[] { Speed(0, 2f), Speed(10, 5f) });
             MainGame2.PathDataList = new List<PathList>(MainGame2.PathDataList);
             MainGame2.PathDataList[(int)LevelId.SECTOR2_1] = path;
-            MainGame2.LoadStageGroup(StageGroup.REACTOR);
-            MainGame2.ArenaSelection = StageGroup.REACTOR;
-            MainGame2.CurrentStage = LevelId.SECTOR2_1;
-            MainGame2.ChangePhase(GameScene.INGAME);
-            MainGame2.StartStage();
-            MainGame2.ResetPlayer();
+            PlayTests.Start(StageGroup.REACTOR, LevelId.SECTOR2_1, null);
             Matrix view = MainGame2.ViewMatrix;
 
             for (int i = 0; i < 10; i++)
@@ -79,16 +74,8 @@ namespace Tests
         [Fact]
         public void EditorRunAfterARunPlaysTheSelectedPathFromTheStageStart()
         {
-            MainGame2.LoadStageGroup(StageGroup.REACTOR);
-            MainGame2.ArenaSelection = StageGroup.REACTOR;
-            MainGame2.CurrentStage = LevelId.SECTOR2_2;
-            MainGame2.ChangePhase(GameScene.INGAME);
-            MainGame2.StartStage();
-            MainGame2.ResetPlayer();
-            for (int i = 0; i < 3000 && MainGame2.CurrentPhase == GameScene.INGAME; i++)
-            {
-                MainGame2.UpdatePlay();
-            }
+            PlayTests.Start(StageGroup.REACTOR, LevelId.SECTOR2_2, null);
+            PlayTests.Frames(3000);
             MainGame2.CurrentStage = LevelId.TITLE;
             MainGame2.ChangePhase(GameScene.TITLE);
             MainGame2.Preview.Path = (int)LevelId.SECTOR2_1;

@@ -97,7 +97,7 @@ namespace Tests
 
         // A run as the title starts it, on its own placements when placements is given (in a copy
         // of the group's list, which the content keeps).
-        private static void Start(StageGroup group, LevelId stage, params Placedata[] placements)
+        internal static void Start(StageGroup group, LevelId stage, params Placedata[] placements)
         {
             MainGame2.LoadStageGroup(group);
             MainGame2.ArenaSelection = group;
@@ -123,7 +123,7 @@ namespace Tests
             return place;
         }
 
-        private static int Frames(int limit)
+        internal static int Frames(int limit)
         {
             int frames = 0;
             while (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.ChallengeClearTimer == 0 && MainGame2.ChallengeFailTimer == 0 && frames < limit)

@@ -263,8 +263,6 @@ public sealed partial class MainGame2
 		MainGame2.randomCursorB = 0;
 		MainGame2.randomCursorC = 0;
 		MainGame2.randomCursorPlay = 0;
-		MainGame2.CameraAngle = 0f;
-		MainGame2.Camera.ehm.SetImmediate(65f);
 		MainGame2.Camera.Shake(0f, 0f, 0);
 		MainGame2.app = 0;
 		MainGame2.apo = 0;
