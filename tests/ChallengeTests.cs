@@ -30,18 +30,23 @@ namespace Tests
             Assert.Equal(new[] { 0, 1, 2 }, pickups.OrderBy(k => k));
         }
 
-        // Challenge 1 of the shipped data asks for every enemy destroyed; it is the highest open one.
+        // The shipped challenges, each the highest open one in turn, cleared with the laser held; the
+        // last opens none.
         [Fact]
-        public void ChallengeOneClearsWhenEveryEnemyIsShotDownAndOpensChallengeTwo()
+        public void EachShippedChallengeClearsInTurnAndOpensTheNext()
         {
-            MainGame2.ScreenComponent.Level = 0;
-            Start(StageGroup.CHALLENGE, LevelId.TITLE, null);
-            MainGame2.akq.Press();
+            for (int level = 0; level < 5; level++)
+            {
+                MainGame2.ScreenComponent.Level = level;
+                MainGame2.ChallengeClearTimer = 0;
+                Start(StageGroup.CHALLENGE, LevelId.TITLE, null);
+                MainGame2.akr.Press();
 
-            Frames(3000);
+                Frames(3000);
 
-            Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeClearTimer);
-            Assert.Equal(1, MainGame2.GameConfig.saveData.challengeUnlock);
+                Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeClearTimer);
+                Assert.Equal(Math.Min(level + 1, 4), MainGame2.GameConfig.saveData.challengeUnlock);
+            }
         }
 
         [Fact]
@@ -72,7 +77,7 @@ namespace Tests
 
             Frames(first.birthcnt + 1);
 
-            Assert.Equal((LevelId)1, MainGame2.CurrentStage);
+            Assert.Equal(LevelId.TITLE, MainGame2.CurrentStage);
             Assert.Equal(first.enemytype, Array.Find(MainGame2.EnemyManager.Enemies, e => e.IsPlaying).AnimationIndex);
         }
     }

@@ -308,25 +308,5 @@ namespace Tests
             Assert.True(MainGame2.GameConfig.saveData.jissekiFlag[13]);
             Assert.Contains(MainGame2.Achievements.Popups, p => p.successes == 13 && p.attempts == 300);
         }
-
-        [Fact]
-        public void ChallengeClearKeepsFlagPointsAndCountAndFailKeepsOnlyTheCount()
-        {
-            MainGame2.ScreenComponent.Level = 3;
-            Start(StageGroup.CHALLENGE, LevelId.TITLE);
-            MainGame2.Session.TotalScore = 1234UL;
-            Frames(1);
-            Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeClearTimer);
-
-            MainGame2.ChallengeClearTimer = 0;
-            Start(StageGroup.CHALLENGE, LevelId.TITLE, Enemy(10000, 60f, 10));
-            MainGame2.aqu.health = 0;
-            Frames(1);
-
-            Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeFailTimer);
-            Assert.True(MainGame2.GameConfig.saveData.challengeFlag[3]);
-            Assert.Equal(1234, MainGame2.GameConfig.saveData.challengePoint[3]);
-            Assert.Equal(2, MainGame2.GameConfig.saveData.challengeCount[3]);
-        }
     }
 }

@@ -277,6 +277,10 @@ public sealed partial class EditorForm : Form
 		// for the seek below. The editing handlers index the list by selectedPlaceGroupIndex
 		// instead.
 		MainGame2.CurrentStage = (LevelId)MainGame2.SelectedStage;
+		if (MainGame2.ArenaSelection == StageGroup.CHALLENGE)
+		{
+			MainGame2.ScreenComponent.Level = MainGame2.SelectedStage;
+		}
 		MainGame2.InitializeStage();
 		MainGame2.ResetObjects();
 		MainGame2.ScoreBoard.Score = 0;
@@ -299,7 +303,7 @@ public sealed partial class EditorForm : Form
 		{
 			MainGame2.CurrentFrame = MainGame2.PlayStartFrame;
 			// An empty placement list skips the seek and leaves NextPlaceIndex at 0.
-			if (MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.Count)
+			if (MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count)
 			{
 				// Skips every placement whose birthcnt is below the start frame, so play resumes
 				// with the first one due at or after it. This relies on placedata being sorted by
@@ -307,12 +311,12 @@ public sealed partial class EditorForm : Form
 				// due. Example: birthcnt 0, 100, 250 with start frame 120 leaves NextPlaceIndex at
 				// 2; with start frame 100 it stays at 1, since an entry due exactly on the start
 				// frame is kept.
-				while (MainGame2.CurrentFrame > MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata[MainGame2.Spawner.NextPlaceIndex].birthcnt)
+				while (MainGame2.CurrentFrame > MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata[MainGame2.Spawner.NextPlaceIndex].birthcnt)
 				{
 					MainGame2.Spawner.NextPlaceIndex++;
 					// Once every placement is behind the start frame, NextPlaceIndex equals Count,
 					// and the break keeps the loop from indexing past the end.
-					if (MainGame2.Spawner.NextPlaceIndex >= MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.Count)
+					if (MainGame2.Spawner.NextPlaceIndex >= MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count)
 					{
 						break;
 					}
@@ -325,12 +329,12 @@ public sealed partial class EditorForm : Form
 		if ((int)MainGame2.CurrentStage == 0)
 		{
 			MainGame2.CurrentFrame = int.Parse(startFrameBox.Text);
-			if (MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.Count)
+			if (MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count)
 			{
-				while (MainGame2.CurrentFrame > MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata[MainGame2.Spawner.NextPlaceIndex].birthcnt)
+				while (MainGame2.CurrentFrame > MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata[MainGame2.Spawner.NextPlaceIndex].birthcnt)
 				{
 					MainGame2.Spawner.NextPlaceIndex++;
-					if (MainGame2.Spawner.NextPlaceIndex >= MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.Count)
+					if (MainGame2.Spawner.NextPlaceIndex >= MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count)
 					{
 						break;
 					}

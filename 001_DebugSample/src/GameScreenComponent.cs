@@ -1245,9 +1245,9 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                 }
             }
 
-            // OverlayTimer reaching 1 on the title launches the game. Challenge runs play the
-            // placements of their Level, skip the stage renderer setup, and stop the music instead
-            // of playing stage music.
+            // OverlayTimer reaching 1 on the title launches the game. Challenge runs keep
+            // LevelId.TITLE, skip the stage renderer setup, and stop the music instead of playing
+            // stage music.
             if (this.OverlayTimer == 1)
             {
                 MainGame2.ChangePhase(GameScene.INGAME);
@@ -1264,7 +1264,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                     case StageGroup.CHALLENGE:
 
-                        MainGame2.CurrentStage = (LevelId)this.Level;
+                        MainGame2.CurrentStage = LevelId.TITLE;
 
                         break;
                 }
@@ -1499,7 +1499,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                             MainGame2.MenuMode = -1;
 
-                            MainGame2.CurrentStage = (LevelId)this.Level;
+                            MainGame2.CurrentStage = LevelId.TITLE;
 
                             MainGame2.IsPaused = false;
                         }

@@ -524,7 +524,7 @@ public sealed partial class MainGame2
 	public static bool IsChallengeCleared()
 	{
 		int[] data = MainGame2.ChallengeDataList[MainGame2.ScreenComponent.Level];
-		bool allDestroyed = MainGame2.Stats.EnemiesDestroyed >= MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.Count;
+		bool allDestroyed = MainGame2.Stats.EnemiesDestroyed >= MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count;
 		bool scoreReached = MainGame2.Session.TotalScore >= (ulong)data[4];
 		switch ((ClearCondition)data[3])
 		{
@@ -545,11 +545,23 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
+	/// The placement list the run plays: the challenge number (the screen component's Level) in
+	/// the CHALLENGE group, whose runs keep LevelId.TITLE, and the current stage otherwise.
+	/// </summary>
+	public static int PlaceListIndex
+	{
+		get
+		{
+			return MainGame2.ArenaSelection == StageGroup.CHALLENGE ? MainGame2.ScreenComponent.Level : (int)MainGame2.CurrentStage;
+		}
+	}
+
+	/// <summary>
 	/// Every placement of the current stage has appeared and no enemy is left.
 	/// </summary>
 	public static bool IsStageCleared()
 	{
-		int stage = (int)MainGame2.CurrentStage;
+		int stage = MainGame2.PlaceListIndex;
 		if (stage < MainGame2.PlaceDataList.Count && MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[stage].placedata.Count)
 		{
 			return false;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Pipeline;
 
 /// <summary>
-/// Places the enemies of the current stage. PlaceDataList[(int)CurrentStage].placedata must be
+/// Places the enemies of the current stage. PlaceDataList[PlaceListIndex].placedata must be
 /// sorted by birthcnt (RebuildLevelData sorts it): NextPlaceIndex is the first placement not yet
 /// spawned, and each frame every placement whose birthcnt has been reached is spawned in turn.
 /// </summary>
@@ -21,7 +21,7 @@ public sealed class Spawner
     /// </summary>
     public void Update()
     {
-        int stage = (int)MainGame2.CurrentStage;
+        int stage = MainGame2.PlaceListIndex;
         if (stage >= MainGame2.PlaceDataList.Count)
         {
             return;
