@@ -28,6 +28,8 @@ namespace Tests
     {
         private const int FrameLimit = 30000;
         private static IntPtr window;
+        // The updates run so far in the frame (one a frame, unless the game runs extra passes).
+        private static int updates;
         private readonly string previousDirectory = Environment.CurrentDirectory;
         private readonly string directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 
@@ -38,12 +40,14 @@ namespace Tests
             // As a fresh process has it.
             MainGame2.ChangePhase(GameScene.LAUNCH);
             MainGame2.IsReplay = false;
+            MainGame2.DebugMode = false;
         }
 
         public void Dispose()
         {
             Environment.CurrentDirectory = previousDirectory;
             Directory.Delete(directory, true);
+            MainGame2.DebugMode = false;
         }
 
         [Fact]
@@ -181,6 +185,35 @@ namespace Tests
             Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, png.Take(4));
         }
 
+        // Started with -debug: F5 shows and hides the collision spheres, F4 draws the cull-cell boxes
+        // (F6 and F7 their own aids), and J held runs 21 updates a frame instead of one.
+        [Fact]
+        public void DebugKeysShowTheCollisionSpheresAndCullCellsAndJRunsExtraUpdates()
+        {
+            MainGame2.DebugMode = true;
+            Play(ToPlay(), Debug());
+
+            IEnumerable<Func<bool>> Debug()
+            {
+                yield return Tap(Keys.F5);
+                Assert.True(MainGame2.ShowCollision);
+                yield return Tap(Keys.F5);
+                Assert.False(MainGame2.ShowCollision);
+                yield return Tap(Keys.F4);
+                yield return Tap(Keys.F6);
+                yield return Tap(Keys.F7);
+                Assert.True(MainGame2.arr.hideOverlay && MainGame2.ScreenComponent.ho && MainGame2.arr.showBackdrop);
+                Assert.Equal(1, updates);
+                Key(Keys.J, true);
+                yield return () => updates == 21;
+                Key(Keys.J, false);
+            }
+            // Debug mode opened the editor beside the game; it goes with the game, as with the process.
+            FieldInfo editor = typeof(MainGame2).GetField("editor", BindingFlags.NonPublic | BindingFlags.Static);
+            ((Form)editor.GetValue(null)).Close();
+            editor.SetValue(null, null);
+        }
+
         private static IEnumerable<Func<bool>> ToTitle()
         {
             yield return () => MainGame2.CurrentPhase == GameScene.PRETITLE && MainGame2.PhaseTicks > 30;
@@ -202,7 +235,6 @@ namespace Tests
 
         private static void Play(params IEnumerable<Func<bool>>[] script)
         {
-            MainGame2.DebugMode = false;
             using (MainGame2 game = new MainGame2())
             {
                 window = game.Window.Handle;
@@ -247,6 +279,7 @@ namespace Tests
         {
             private readonly IEnumerator<Func<bool>> steps;
             private int frames;
+            private GameTime frame;
 
             public Driver(Game game, IEnumerable<Func<bool>> steps)
                 : base(game)
@@ -257,6 +290,8 @@ namespace Tests
             public override void Update(GameTime gameTime)
             {
                 Assert.True(++frames < FrameLimit, "a step was not reached in " + FrameLimit + " frames");
+                updates = gameTime == frame ? updates + 1 : 1;
+                frame = gameTime;
                 while (steps.Current == null || steps.Current())
                 {
                     if (!steps.MoveNext())
