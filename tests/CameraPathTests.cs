@@ -18,14 +18,14 @@ namespace Tests
             play.Dispose();
         }
 
-        private static Pathkey Key(float x, float y, float z)
+        internal static Pathkey Key(float x, float y, float z)
         {
             Pathkey key = new Pathkey();
             key.point = new Vector3(x, y, z);
             return key;
         }
 
-        private static Cameracmd Speed(int frame, float speed)
+        internal static Cameracmd Speed(int frame, float speed)
         {
             Cameracmd command = new Cameracmd();
             command.cmdtype = (int)CameraMotion.SPEED;
@@ -67,28 +67,6 @@ namespace Tests
             // The eye is CameraDistance behind, where the view looks from.
             Assert.Equal(-5f, MainGame2.Camera.eim.X, 3);
             Assert.Equal(-100f, MainGame2.Camera.eim.Z, 3);
-        }
-
-        // Back on the title after a run, the editor's Run plays the selected path on the stage
-        // from its start, not on what the run left.
-        [Fact]
-        public void EditorRunAfterARunPlaysTheSelectedPathFromTheStageStart()
-        {
-            PlayTests.Start(StageGroup.REACTOR, LevelId.SECTOR2_2, null);
-            PlayTests.Frames(3000);
-            MainGame2.CurrentStage = LevelId.TITLE;
-            MainGame2.ChangePhase(GameScene.TITLE);
-            MainGame2.Preview.Path = (int)LevelId.SECTOR2_1;
-
-            MainGame2.Preview.Run();
-            for (int i = 0; i < 10; i++)
-            {
-                MainGame2.UpdatePlay();
-            }
-
-            Assert.Equal(LevelId.TITLE, MainGame2.CurrentStage);
-            Assert.Equal((int)LevelId.SECTOR2_1, MainGame2.Camera.PathIndex);
-            Assert.Equal(10, MainGame2.StageTicks);
         }
     }
 }

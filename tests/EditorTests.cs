@@ -160,6 +160,35 @@ namespace Tests
             }
         }
 
+        // Back on the title after a run, the path picked in the list and Run play that path from its
+        // start, on the stage from its start, not on what the run left.
+        [Fact]
+        public void RunAfterARunPlaysThePickedPathFromTheStageStart()
+        {
+            using (new PlayTests())
+            {
+                PlayTests.Start(StageGroup.REACTOR, LevelId.SECTOR2_2, null);
+                PlayTests.Frames(3000);
+                MainGame2.CurrentStage = LevelId.TITLE;
+                MainGame2.ChangePhase(GameScene.TITLE);
+                PathList path = new PathList();
+                path.pathkey.AddRange(new[] { CameraPathTests.Key(0f, 0f, 0f), CameraPathTests.Key(0f, 0f, -100f) });
+                path.camcmd.Add(CameraPathTests.Speed(0, 2f));
+                MainGame2.PathDataList = new List<PathList>(MainGame2.PathDataList);
+                MainGame2.PathDataList[(int)LevelId.SECTOR2_1] = path;
+                Pick("groupIndexList", (int)LevelId.SECTOR2_1);
+                Click("HandleRunClick");
+                for (int i = 0; i < 10; i++)
+                {
+                    MainGame2.UpdatePlay();
+                }
+
+                Assert.Equal(20f, MainGame2.Camera.Progress, 3);
+                Assert.Equal(new Vector3(0f, 0f, -20f), MainGame2.Camera.World.Translation);
+                Assert.Equal(10, MainGame2.StageTicks);
+            }
+        }
+
         [Fact]
         public void SelectingASphereLeavesItsValues()
         {
