@@ -16,8 +16,8 @@ namespace Tests
     }
 
     // The debug menu is set up as MainGame2's constructor and LoadContent set it up; its Update and Draw read
-    // the pad buttons in akh. The Back button tests set akh; the edit tests press keys in the game window,
-    // which the stand-in pad and the per-frame input (ReadFrameInput) turn into akh, frame by frame.
+    // the pad buttons in akh. The tests press keys in the game window, which the stand-in pad and the
+    // per-frame input (ReadFrameInput) turn into akh, frame by frame.
     [Collection("DebugStatics")]
     public class DebugMenuTests : IDisposable
     {
@@ -61,24 +61,17 @@ namespace Tests
         public void BackButtonShowsAndHidesTheMenuInDebugMode()
         {
             MainGame2.DebugMode = true;
-            MainGame2.akh.ekv = 1;
-            menu.Update(Frame);
+            Press(Keys.Back, 2);
             Assert.True(MainGame2.aec);
 
-            MainGame2.akh.ekv = 2;
-            menu.Update(Frame);
-            Assert.True(MainGame2.aec);
-
-            MainGame2.akh.ekv = 1;
-            menu.Update(Frame);
+            Press(Keys.Back, 1);
             Assert.False(MainGame2.aec);
         }
 
         [Fact]
         public void BackButtonDoesNothingOutsideDebugMode()
         {
-            MainGame2.akh.ekv = 1;
-            menu.Update(Frame);
+            Press(Keys.Back, 1);
 
             Assert.False(MainGame2.aec);
         }
