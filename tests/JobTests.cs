@@ -48,6 +48,12 @@ namespace Tests
             Environment.CurrentDirectory = previousDirectory;
             Directory.Delete(directory, true);
             MainGame2.DebugMode = false;
+            // Debug mode opened the editors beside the game; they go with the game, as with the process.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                form.Close();
+            }
+            Editor.SetValue(null, null);
         }
 
         [Fact]
@@ -208,10 +214,54 @@ namespace Tests
                 yield return () => updates == 21;
                 Key(Keys.J, false);
             }
-            // Debug mode opened the editor beside the game; it goes with the game, as with the process.
-            FieldInfo editor = typeof(MainGame2).GetField("editor", BindingFlags.NonPublic | BindingFlags.Static);
-            ((Form)editor.GetValue(null)).Close();
-            editor.SetValue(null, null);
+        }
+
+        // Started with -debug: a picture index past the five title pictures and a footer label past
+        // the two, set on the focused item in the UI layout editor, are left undrawn.
+        [Fact]
+        public void TitleDrawsOnPastAPictureAndFooterLabelThatDoNotExist()
+        {
+            MainGame2.DebugMode = true;
+            Play(ToTitle(), Edit(), new[] { Frames(30) });
+
+            IEnumerable<Func<bool>> Edit()
+            {
+                UiEditorForm form = Application.OpenForms.OfType<UiEditorForm>().Single();
+                ((ListBox)Control(form, "listBox2")).SelectedIndex = 1;
+                Control(form, "textBox13").Text = "6";
+                Control(form, "textBox15").Text = "2";
+                ((Button)Control(form, "button22")).PerformClick();
+                Assert.Equal(6, MainGame2.ScreenComponent.MainMenu.UImenu[0].menunode[0].pic);
+                yield break;
+            }
+        }
+
+        // Started with -debug: the stage editor's display check box turns the debug text off for
+        // good, and on again.
+        [Fact]
+        public void EditorDisplayCheckBoxTurnsTheDebugTextOffAndOn()
+        {
+            MainGame2.DebugMode = true;
+            Play(ToTitle(), Toggle());
+
+            IEnumerable<Func<bool>> Toggle()
+            {
+                CheckBox box = (CheckBox)Control((Form)Editor.GetValue(null), "checkBox5");
+                Assert.True(MainGame2.ShowDebugInfo);
+                box.Checked = !box.Checked;
+                yield return Frames(10);
+                Assert.False(MainGame2.ShowDebugInfo);
+                box.Checked = !box.Checked;
+                yield return Frames(1);
+                Assert.True(MainGame2.ShowDebugInfo);
+            }
+        }
+
+        private static readonly FieldInfo Editor = typeof(MainGame2).GetField("editor", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private static Control Control(Form form, string name)
+        {
+            return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         private static IEnumerable<Func<bool>> ToTitle()

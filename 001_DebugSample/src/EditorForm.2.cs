@@ -475,7 +475,7 @@ public sealed partial class EditorForm : Form
 	{
 		// List.Sort with the default comparer needs Commandmove to implement IComparable;
 		// otherwise it throws InvalidOperationException.
-		Commandmove commandmove = MainGame2.MoveDataList[moveListBox.SelectedIndex].command[selectedCommandIndex];
+		Commandmove commandmove = selectedCommandIndex < 0 ? null : MainGame2.MoveDataList[moveListBox.SelectedIndex].command[selectedCommandIndex];
 		MainGame2.MoveDataList[moveListBox.SelectedIndex].command.Sort();
 		RefreshCommandList();
 		selectedCommandIndex = MainGame2.MoveDataList[moveListBox.SelectedIndex].command.IndexOf(commandmove);

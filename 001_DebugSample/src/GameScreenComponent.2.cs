@@ -1334,7 +1334,10 @@ public sealed partial class GameScreenComponent
 
             this.Render(0, StringTables.MessageTexts[focused.description], new Vector2(100f, 640f), 14, this.tinyTextScale, this.TextColor, 1, false);
 
-            this.Render(0, StringTables.FooterLabels[focused.buttondescription], new Vector2(1180f, 640f), 14, this.tinyTextScale, this.TextColor, -1, false);
+            if (focused.buttondescription >= 0 && focused.buttondescription < StringTables.FooterLabels.Length)
+            {
+                this.Render(0, StringTables.FooterLabels[focused.buttondescription], new Vector2(1180f, 640f), 14, this.tinyTextScale, this.TextColor, -1, false);
+            }
         }
 
         switch (MainGame2.MenuMode)
@@ -1458,7 +1461,7 @@ public sealed partial class GameScreenComponent
                 this.Render(0, value, at + turn * node.valuePos, this.textSize, size, color, 1, false, angle);
             }
 
-            if (node.pic > 0)
+            if (node.pic > 0 && node.pic <= pictures.Length)
             {
                 Vector2 picture = (at + turn * node.picpos.X + new Vector2(-turn.Y, turn.X) * node.picpos.Y) * MainGame2.ScreenScale;
 

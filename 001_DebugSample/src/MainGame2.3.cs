@@ -39,7 +39,17 @@ public sealed partial class MainGame2
 
 	public static bool ShowHelpImages = true;
 
-	public static bool ShowDebugInfo = false;
+	public static bool ShowDebugInfo
+	{
+		get
+		{
+			return MainGame2.aao;
+		}
+		set
+		{
+			MainGame2.aao = value;
+		}
+	}
 
 	public static bool ShowFps = false;
 
