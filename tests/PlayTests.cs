@@ -108,8 +108,8 @@ namespace Tests
             if (placements != null)
             {
                 MainGame2.PlaceDataList = new List<Placelist>(MainGame2.PlaceDataList);
-                MainGame2.PlaceDataList[(int)MainGame2.CurrentStage] = new Placelist();
-                MainGame2.PlaceDataList[(int)MainGame2.CurrentStage].placedata.AddRange(placements);
+                MainGame2.PlaceDataList[MainGame2.PlaceListIndex] = new Placelist();
+                MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.AddRange(placements);
             }
         }
 
