@@ -29,6 +29,12 @@ namespace Tests
             Assert.Equal(new[] { "1", "2" }, received);
             Assert.Equal(new[] { StringResolver.DecodeString(1182640377) + "add 1 2", "add" }, echoes.Texts(DebugMessage.LEVEL_2));
             Assert.Empty(echoes.Texts(DebugMessage.LEVEL_1));
+
+            foreach (Keys key in new[] { Keys.A, Keys.D, Keys.D, Keys.Space, Keys.NumPad9, Keys.NumPad0, Keys.Enter })
+            {
+                Press(console, key);
+            }
+            Assert.Equal(new[] { "90" }, received);
         }
 
         [Fact]

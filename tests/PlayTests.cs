@@ -152,6 +152,33 @@ namespace Tests
         }
 
         [Fact]
+        public void SplineMoveThroughThreePointsRunsToItsLastPoint()
+        {
+            Commandmove spline = new Commandmove();
+            spline.type = 2;
+            spline.loop = 30;
+            spline.param[1] = 5;
+            spline.cameraplane = false;
+            foreach (float x in new[] { 0f, 10f, 20f })
+            {
+                spline.transrot.Add(new TransRot { pos = new Vector3(x, 0f, 0f) });
+            }
+            Movedata move = new Movedata();
+            move.command.Add(spline);
+            move.command.Add(new Commandmove());
+            move.command[1].param[0] = 100;
+            Placedata place = Enemy(0, 0f, 10);
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, place, Enemy(10000, 60f, 10));
+            place.movetype = MainGame2.MoveDataList.Count;
+            MainGame2.MoveDataList = new List<Movedata>(MainGame2.MoveDataList) { move };
+
+            Frames(40);
+
+            CharacterState enemy = Array.Find(MainGame2.EnemyManager.Enemies, e => e.IsPlaying);
+            Assert.Equal(20f, enemy.Clock.Position.X, 0);
+        }
+
+        [Fact]
         public void BulletOverTheCraftTakesHealthOnceInItsCooldown()
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));

@@ -353,7 +353,7 @@ public struct AchievementTable
 				MainGame2.GameConfig.saveData.jisseki[7] = (ulong)((long)MainGame2.PlayState.MaxChain);
 			}
 			num = 7;
-			if (!MainGame2.GameConfig.saveData.jissekiFlag[num] && MainGame2.PlayState.MaxChain > (int)this.Entries[num].timestamp)
+			if (!MainGame2.GameConfig.saveData.jissekiFlag[num] && MainGame2.PlayState.MaxChain >= (int)this.Entries[num].timestamp)
 			{
 				this.Unlock(num);
 			}

@@ -517,6 +517,7 @@ public struct AnimatedModel2 {
                 effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
                 effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
                 effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
+                effect.CurrentTechnique.Passes[0].Apply();
                 // NumVertices and StartIndex come from the part, so the call covers exactly that
                 // part's triangles in its index buffer.
                 MainGame2.GraphicsManager.GraphicsDevice.DrawIndexedPrimitives(Microsoft.Xna.Framework.Graphics.PrimitiveType.TriangleList, 0, 0, meshPart.NumVertices, meshPart.StartIndex, meshPart.PrimitiveCount);

@@ -1304,7 +1304,7 @@ public sealed partial class GameScreenComponent
         {
             this.Render(this.GlowTexture, new Vector2(640f, 230f), this.GlowTexture.Bounds, Color.White * 0.3f, this.angleA, new Vector2(this.GlowTexture.Width * 0.5f, this.GlowTexture.Height * 0.5f), 6f, SpriteEffects.None, 0f);
 
-            this.Render(this.titleLogoTexture, new Vector2(128f, 100f), new Color(1f, 1f, 1f, (float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
+            this.Render(this.titleLogoTexture, new Vector2(128f, 100f), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
 
             // The mode switched by the bounce: icon 1 for CHALLENGE, icon 0 for the others.
             this.Render(this.IconTextures[(this.ModeIndex == (int)StageGroup.CHALLENGE) ? 1 : 0], new Vector2(1000f, 520f + this.BounceOffset * 2f), Color.White);

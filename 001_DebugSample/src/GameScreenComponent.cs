@@ -1793,11 +1793,11 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                     // The title logo fades in over 20 screen ticks, gaining 0.05 alpha per tick.
                     // After that it pulses between 0.6 and 1.0 with a 360-frame period, since
                     // FrameTicks is used as degrees.
-                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)num), new Color(1f, 1f, 1f, this.ScreenTicks * 0.05f));
+                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)num), Color.White * (this.ScreenTicks * 0.05f));
                 }
                 else
                 {
-                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)num), new Color(1f, 1f, 1f, (float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
+                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)num), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
                 }
             }
 

@@ -93,15 +93,15 @@ public static class KeyCharMapper
 
         // These entries have only one character. With shift held they have no shifted character,
         // so TryGetChar returns false for them.
-        AddKeyDef(Keys.NumPad1, "a"); 
-        AddKeyDef(Keys.NumPad2, "b");
-        AddKeyDef(Keys.NumPad3, "c");
-        AddKeyDef(Keys.NumPad4, "d");
-        AddKeyDef(Keys.NumPad5, "e");
-        AddKeyDef(Keys.NumPad6, "f");
-        AddKeyDef(Keys.NumPad7, "g");
-        AddKeyDef(Keys.NumPad8, "h");
-        AddKeyDef(Keys.NumPad9, "i");
+        AddKeyDef(Keys.NumPad1, "1"); 
+        AddKeyDef(Keys.NumPad2, "2");
+        AddKeyDef(Keys.NumPad3, "3");
+        AddKeyDef(Keys.NumPad4, "4");
+        AddKeyDef(Keys.NumPad5, "5");
+        AddKeyDef(Keys.NumPad6, "6");
+        AddKeyDef(Keys.NumPad7, "7");
+        AddKeyDef(Keys.NumPad8, "8");
+        AddKeyDef(Keys.NumPad9, "9");
 
         AddKeyDef(Keys.NumPad0, "0");
         AddKeyDef(Keys.Add, "+");

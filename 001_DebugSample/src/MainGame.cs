@@ -23,6 +23,7 @@ public sealed class MainGame : Game
     public bool isConfigLoaded;
     private string savepath = @"profile.bin";               //セーブファイルのアドレス
     private int scoreListCount = 7;                         //スコアリストの数
+    private static XmlSerializer saveSerializer = new XmlSerializer(typeof(SaveData), new Type[] { typeof(Scoredata) });
 
     #endregion
 
@@ -261,7 +262,7 @@ public sealed class MainGame : Game
         }
         FileStream xmlFile = File.Open(path, FileMode.Create);
         //XMLシリアライザのインスタンス化
-        XmlSerializer s = new XmlSerializer(typeof(SaveData), new Type[] { typeof(Scoredata) });
+        XmlSerializer s = saveSerializer;
         s.Serialize(xmlFile, saveData);
         xmlFile.Close();
 
@@ -529,7 +530,7 @@ public sealed class MainGame : Game
         MainGame2.TimeStamp = MainGame2.TimeStamp.Replace("-", string.Empty);
         MainGame2.TimeStamp = MainGame2.TimeStamp.Replace(".", string.Empty);
         string path = "screenshot_" + MainGame2.TimeStamp + ".jpg";
-        FileStream fs = File.Open(path, FileMode.OpenOrCreate);
+        FileStream fs = File.Open(path, FileMode.Create);
         MainGame2.ScreenTarget.SaveAsJpeg(fs, MainGame2.ScreenWidth, MainGame2.ScreenHeight);
         fs.Close();
     }

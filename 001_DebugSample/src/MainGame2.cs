@@ -3258,7 +3258,7 @@ public sealed partial class MainGame2 : Game
 		public XorShiftRandom(int seed)
 		{
 			this.x = seed;
-			this.y = (seed << 16 + seed >> 16);
+			this.y = ((seed << 16) + (seed >> 16));
 			this.z = this.x + this.y;
 			this.w = (this.y ^ this.z);
 		}

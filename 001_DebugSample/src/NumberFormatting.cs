@@ -55,10 +55,10 @@ public static class NumberFormatting
         }
         else
         {
-            // Rounds half up, then truncates toward zero. For example, 3.14159 with 2 decimals
-            // gives 314.159 + 0.5, truncated to 314, shown as 3.14. And -1.237 gives -123.7 + 0.5,
-            // truncated to -123.
-            int scaled = (int)((value * (float)Math.Pow(10.0, decimals)) + 0.5f);
+            // Rounds to nearest, halves away from zero. For example, 3.14159 with 2 decimals
+            // gives 314.159, rounded to 314, shown as 3.14. And -1.237 gives -123.7, rounded to
+            // -124.
+            long scaled = (long)Math.Round(value * (float)Math.Pow(10.0, decimals), MidpointRounding.AwayFromZero);
             AppendNumber(builder, scaled, decimals, flags);
         }
     }
@@ -67,7 +67,7 @@ public static class NumberFormatting
     /// Digits are written right to left from the end of the buffer; only the filled tail is
     /// appended.
     /// </summary>
-    private static void AppendNumber(StringBuilder builder, int value, int decimals, NumberFlags flags)
+    private static void AppendNumber(StringBuilder builder, long value, int decimals, NumberFlags flags)
     {
         NumberFormatInfo format = CultureInfo.CurrentCulture.NumberFormat;
         int position = buffer.Length;
@@ -85,7 +85,7 @@ public static class NumberFormatting
         bool useThousands = (flags & NumberFlags.Thousands) != 0;
         bool showSign = (flags & NumberFlags.Sign) != 0;
         bool negative = value < 0;
-        // Math.Abs throws OverflowException for int.MinValue.
+        // Math.Abs throws OverflowException for long.MinValue.
         value = Math.Abs(value);
         while (true)
         {

@@ -1017,7 +1017,7 @@ public sealed class PatternActor
                     point3 = command.transrot[1].pos;
                     point4 = command.transrot[2].pos;
                 }
-                else if (segment == 1)
+                else if (segment == 1 && count > 3)
                 {
                     point1 = command.transrot[0].pos;
                     point2 = command.transrot[1].pos;
@@ -1092,7 +1092,7 @@ public sealed class PatternActor
                     }
                     else
                     {
-                        Position.Y = command.transrot[1].pos.Y + FrameCount * command.param[3] * 0.01f;
+                        Position.Y = command.transrot[1].pos.Y - FrameCount * command.param[3] * 0.01f;
                     }
                     Position.Z = 0.0f;
                     MainGame2.TempMatrix = Matrix.CreateRotationX(MathHelper.ToRadians(BaseZ - FrameCount * command.param[2]));

@@ -313,7 +313,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 				int trim = 0;
 				// While eld counts down on a full gauge with ear at zero, trim cuts the left of
 				// the 64-pixel source: eld = 10 leaves 34 pixels.
-				if (MainGame2.aks.Count < 120 && MainGame2.aks.Count > 0 && MainGame2.arf.eaq >= 10000 && MainGame2.arf.ear == 0)
+				if (MainGame2.aks.Count < 22 && MainGame2.aks.Count > 0 && MainGame2.arf.eaq >= 10000 && MainGame2.arf.ear == 0)
 				{
 					trim = MainGame2.aks.Count * 3;
 				}

@@ -186,6 +186,10 @@ using Microsoft.Xna.Framework.Graphics;
                     (float)this.From,
                     (float)this.To,
                     this.InvDuration * this.Elapsed);
+                if (this.Elapsed == this.Duration)
+                {
+                    this.Current = this.To;
+                }
             }
         }
     }
