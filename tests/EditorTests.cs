@@ -363,6 +363,45 @@ namespace Tests
             Assert.Equal("2", Get<TextBox>("muzzleOffsetXBox").Text);
         }
 
+        // After the group is changed the move list has no selection, so a new move goes to the front.
+        [Fact]
+        public void MoveAddedAfterAGroupChangeGoesToTheFront()
+        {
+            using (new PlayTests())
+            {
+                Pick("moveListBox", 1);
+                Pick("gameModeList", 0);
+                MainGame2.MoveDataList = new List<Movedata>(MainGame2.MoveDataList);
+                Click("AddMove");
+
+                Assert.Equal("あたらしい移動", MainGame2.MoveDataList[0].name);
+                Assert.Equal(0, Get<ListBox>("moveListBox").SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void PlacementAddedOrDeletedWithNoneSelected()
+        {
+            Pick("itemIndexList", 1);
+            Click("DeletePlace");
+            Click("AddPlace");
+
+            Assert.Equal(new[] { "新規ポップ", "p0", "p1" }, MainGame2.PlaceDataList[1].placedata.Select(p => p.name));
+            Assert.Equal(new[] { 0, 100, 200 }, MainGame2.PlaceDataList[1].placedata.Select(p => p.birthcnt));
+        }
+
+        [Fact]
+        public void EnterOnAnEmptyKeyBoxKeepsTheValue()
+        {
+            Pick("moveListBox", 0);
+            Click("AddTransRot");
+            Type("posXBox", "5");
+            Type("posXBox", "");
+            Press("posXBox", '\r');
+
+            Assert.Equal(5f, MainGame2.MoveDataList[0].command[0].transrot.Single().pos.X);
+        }
+
         [Fact]
         public void DebugModeShowsTheEditorBesideTheGameAndClosingItIsNoted()
         {
@@ -466,6 +505,11 @@ namespace Tests
         private void Type(string name, string text)
         {
             Focus(Get<TextBox>(name)).Text = text;
+        }
+
+        private void Press(string name, char key)
+        {
+            typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Focus(Get<Control>(name)), new object[] { new KeyPressEventArgs(key) });
         }
 
         private void Spin(string name, int value)

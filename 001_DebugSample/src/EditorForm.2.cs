@@ -99,7 +99,7 @@ public sealed partial class EditorForm : Form
 		{
 			selectedIndex = 0;
 		}
-		if (selectedIndex != -1 && MainGame2.MoveDataList.Count > 0)
+		if (moveListBox.SelectedIndex != -1 && MainGame2.MoveDataList.Count > 0)
 		{
 			MainGame2.MoveDataList.Insert(selectedIndex + 1, movedata);
 		}
@@ -676,12 +676,15 @@ public sealed partial class EditorForm : Form
 			// code then reads .pos from it. The list indexer therefore returns a copy, and the
 			// edit only takes effect when that copy is stored back at the same index.
 			transRot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex];
-			// float.Parse throws FormatException on text that is not a number, such as an empty
-			// box. The TextChanged path uses TryParse and ignores such text instead. Both this
-			// parse and the ToString that fills the box use the current culture, so the decimal
-			// separator round-trips.
-			transRot.pos.X = float.Parse(posXBox.Text);
-			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			// Text that is not a number, such as an empty box, is ignored and the stored value
+			// stays, as on the TextChanged path. Both this parse and the ToString that fills the
+			// box use the current culture, so the decimal separator round-trips.
+			float value;
+			if (float.TryParse(posXBox.Text, out value))
+			{
+				transRot.pos.X = value;
+				MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			}
 		}
 	}
 
@@ -692,8 +695,12 @@ public sealed partial class EditorForm : Form
 			TransRot transRot;
 			transRot = default(TransRot);
 			transRot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex];
-			transRot.pos.Y = float.Parse(posYBox.Text);
-			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			float value;
+			if (float.TryParse(posYBox.Text, out value))
+			{
+				transRot.pos.Y = value;
+				MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			}
 		}
 	}
 
@@ -704,8 +711,12 @@ public sealed partial class EditorForm : Form
 			TransRot transRot;
 			transRot = default(TransRot);
 			transRot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex];
-			transRot.pos.Z = float.Parse(posZBox.Text);
-			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			float value;
+			if (float.TryParse(posZBox.Text, out value))
+			{
+				transRot.pos.Z = value;
+				MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			}
 		}
 	}
 
@@ -716,8 +727,12 @@ public sealed partial class EditorForm : Form
 			TransRot transRot;
 			transRot = default(TransRot);
 			transRot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex];
-			transRot.rot.X = float.Parse(rotXBox.Text);
-			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			float value;
+			if (float.TryParse(rotXBox.Text, out value))
+			{
+				transRot.rot.X = value;
+				MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			}
 		}
 	}
 
@@ -728,8 +743,12 @@ public sealed partial class EditorForm : Form
 			TransRot transRot;
 			transRot = default(TransRot);
 			transRot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex];
-			transRot.rot.Y = float.Parse(rotYBox.Text);
-			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			float value;
+			if (float.TryParse(rotYBox.Text, out value))
+			{
+				transRot.rot.Y = value;
+				MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			}
 		}
 	}
 
@@ -740,8 +759,12 @@ public sealed partial class EditorForm : Form
 			TransRot transRot;
 			transRot = default(TransRot);
 			transRot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex];
-			transRot.rot.Z = float.Parse(rotZBox.Text);
-			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			float value;
+			if (float.TryParse(rotZBox.Text, out value))
+			{
+				transRot.rot.Z = value;
+				MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex] = transRot;
+			}
 		}
 	}
 
@@ -1099,12 +1122,12 @@ public sealed partial class EditorForm : Form
 			Placedata placedata;
 			placedata = new Placedata();
 			// A new spawn entry has life 1, enemy type 1 and the birthcnt of the selected entry (0
-			// in an empty group). It goes right after that entry, so entries with equal counts
-			// stay together in the list.
+			// with none selected, as in an empty group). It goes right after that entry, so
+			// entries with equal counts stay together in the list.
 			placedata.name = "新規ポップ";
 			placedata.life = 1;
 			placedata.enemytype = 1;
-			if (MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count > 0)
+			if (selectedPlaceIndex != -1)
 			{
 				placedata.birthcnt = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[selectedPlaceIndex].birthcnt;
 			}
@@ -1133,7 +1156,7 @@ public sealed partial class EditorForm : Form
 	{
 		checked
 		{
-			if (MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count > 0)
+			if (placeListBox.SelectedIndex != -1)
 			{
 				int num = placeListBox.SelectedIndex;
 				MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.RemoveRange(placeListBox.SelectedIndex, 1);
