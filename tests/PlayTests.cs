@@ -308,5 +308,76 @@ namespace Tests
             Assert.True(MainGame2.GameConfig.saveData.jissekiFlag[13]);
             Assert.Contains(MainGame2.Achievements.Popups, p => p.successes == 13 && p.attempts == 300);
         }
+
+        [Fact]
+        public void CraftHeldAtTheTopKeepsItsProjectedPointOverItsScreenX()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(50);
+            MainGame2.akj.Press();
+            Frames(40);
+            MainGame2.akj.Release();
+
+            Vector3 point = MainGame2.epq(MainGame2.aqu.projectedPosition);
+            Assert.InRange(point.X - MainGame2.aqu.screenAnchor.X, -100f, 100f);
+        }
+
+        [Fact]
+        public void BulletThatHitsTheCraftAtLaserCharge23IsNotCancelledAgain()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(1);
+            MainGame2.akr.Press();
+            Frames(22);
+            MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.aqu.position, false);
+            MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Speed = 0f;
+            Frames(1);
+            MainGame2.akr.Release();
+
+            Assert.Equal(97, MainGame2.aqu.health);
+            Assert.Equal(0, MainGame2.adz);
+            Assert.Equal(0, MainGame2.arf.eay);
+        }
+
+        [Fact]
+        public void SixteenthPickupWhileFifteenAreLiveIsDropped()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(1);
+            for (int i = 0; i < 16; i++)
+            {
+                MainGame2.aqy.SpawnPickup(Vector3.Zero, 1);
+            }
+            Frames(1);
+
+            Assert.All(MainGame2.aqy.Pickups, p => Assert.Equal(599, p.FrameX));
+        }
+
+        [Fact]
+        public void EmbersOfTheLostCraftFadeToNothingWithoutRedOrAlphaWrapping()
+        {
+            Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
+            Frames(40);
+            MainGame2.aqu.health = 0;
+            Frames(1);
+            for (int i = 0; i < 70; i++)
+            {
+                MainGame2.Effects.Update();
+            }
+
+            int embers = 0;
+            for (int j = 0; j < 1536; j++)
+            {
+                if (MainGame2.Effects.Particles[j].Flags == 3 && MainGame2.Effects.Particles[j].Index > 0)
+                {
+                    embers++;
+                    Assert.Equal(0, MainGame2.VertexBufferA[j * 2].Color.A);
+                    Assert.Equal(0, MainGame2.VertexBufferA[j * 2 + 1].Color.R);
+                    Assert.Equal(0, MainGame2.VertexBufferA[j * 2 + 1].Color.G);
+                    Assert.Equal(0, MainGame2.VertexBufferA[j * 2 + 1].Color.A);
+                }
+            }
+            Assert.True(embers > 0);
+        }
     }
 }

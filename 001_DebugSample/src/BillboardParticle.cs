@@ -24,7 +24,7 @@ public struct BillboardParticle
         this.lifetime = p;
         this.anchor = r;
         this.age = 0;
-        this.scale = 1f;
+        this.scale = x;
     }
 
     public void Update()

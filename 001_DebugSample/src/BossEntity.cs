@@ -128,8 +128,8 @@ public sealed class BossEntity
         }
         // The cap comes after all regeneration because the BOSS4 tick can take 100 to 101.
         if (health > 100) health = 100;
-        // Health 0 is excluded, so a destroyed craft is not refilled.
-        if (MainGame2.abg && MainGame2.DebugMode && health < 20 && health != 0) health = 100;
+        // Health 0 and below is excluded, so a destroyed craft is not refilled.
+        if (MainGame2.abg && MainGame2.DebugMode && health < 20 && health > 0) health = 100;
         bossModel.Advance();
         // This drain runs after the cap, so nothing here stops health going below 0.
         if (MainGame2.zx && MainGame2.app % 100 == 1) health--;
@@ -156,7 +156,7 @@ public sealed class BossEntity
         int attempts = 0;
         while (Vector2.Distance(MainGame2.aqu.screenAnchor, new Vector2(screenPosition.X, screenPosition.Y)) > 100 * MainGame2.ScreenScale)
         {
-            if (screenPosition.X > MainGame2.aqu.screenAnchor.Y) newPlayerPosition.X = newPlayerPosition.X - 2;
+            if (screenPosition.X > MainGame2.aqu.screenAnchor.X) newPlayerPosition.X = newPlayerPosition.X - 2;
             else newPlayerPosition.X = newPlayerPosition.X + 2;
             screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.Camera.World));
             attempts++;

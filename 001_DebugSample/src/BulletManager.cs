@@ -128,7 +128,7 @@ public sealed class BulletManager
                         }
                         // Only Frame 0 bullets are cancelled this way: within 200 * ScreenScale of
                         // drc, while eau is 0x17.
-                        if (((MainGame2.arf.eau > 0) && (MainGame2.arf.eau == 0x17)) && ((this.bullets[i].Frame == 0) && (Vector3.Distance(this.bullets[i].Clock.Anchor, MainGame2.aqu.screenPoint) < (200f * MainGame2.ScreenScale))))
+                        if (((MainGame2.arf.eau > 0) && (MainGame2.arf.eau == 0x17)) && ((this.bullets[i].Clock.Phase > 0) && (this.bullets[i].Frame == 0) && (Vector3.Distance(this.bullets[i].Clock.Anchor, MainGame2.aqu.screenPoint) < (200f * MainGame2.ScreenScale))))
                         {
                             this.DestroyBullet(i);
                             MainGame2.apl++;

@@ -289,12 +289,12 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
             for (int i = 0; i < num; i++)
             {
 
-                q = new Vector3(
+                Vector3 pos = new Vector3(
                 ((float)MainGame2.Rng.NextDouble() - 0.5f) * (800f) + q.X,
                 ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + q.Y,
                 ((float)MainGame2.Rng.NextDouble() - 0.5f) * (800f) + q.Z);
 
-                rainLayer.AddParticle(q, Vector3.Zero);
+                rainLayer.AddParticle(pos, Vector3.Zero);
 
             }
         }
@@ -310,12 +310,12 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
             for (int i = 0; i < num; i++)
             {
 
-                q = new Vector3(
+                Vector3 pos = new Vector3(
                 ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + q.X,
                 ((float)MainGame2.Rng.NextDouble() - 0.5f) * (100f) + q.Y,
                 ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + q.Z);
 
-                meteorLayer.AddParticle(q, Vector3.Zero);
+                meteorLayer.AddParticle(pos, Vector3.Zero);
 
             }
         }

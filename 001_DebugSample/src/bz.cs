@@ -136,7 +136,8 @@ using System;
         }
 
         /// <summary>
-        /// Expects at least one of the 15 slots to be free. The scan from 0 has no upper bound.
+        /// Takes the first free of the 15 slots, scanning from 0. When all are busy the pickup is
+        /// dropped.
         /// </summary>
         public void SpawnPickup(Vector3 position, int kind)
         {
@@ -145,6 +146,10 @@ using System;
             while (this.Pickups[index].FrameX > 0)
             {
                 index++;
+                if (index == 15)
+                {
+                    return;
+                }
             }
             this.Pickups[index].FrameX = 600;
             this.Pickups[index].Origin.X = position.X;

@@ -94,7 +94,8 @@ namespace REVOLVER360REACTOR_Trial
                 this.Particles[i].StartPosition = Vector3.Zero;
                 this.Particles[i].Offset = Vector3.Zero;
                 this.Particles[i].EndPosition = Vector3.Zero;
-                MainGame2.VertexBufferA[i].Position = Vector3.Zero;
+                MainGame2.VertexBufferA[i * 2].Position = Vector3.Zero;
+                MainGame2.VertexBufferA[i * 2 + 1].Position = Vector3.Zero;
             }
             this.DebrisCount = 0;
             this.NextDebrisIndex = 0;
@@ -105,7 +106,8 @@ namespace REVOLVER360REACTOR_Trial
                 this.Debris[j].StartPosition = Vector3.Zero;
                 this.Debris[j].Offset = Vector3.Zero;
                 this.Debris[j].EndPosition = Vector3.Zero;
-                MainGame2.VertexBufferB[j].Position = Vector3.Zero;
+                MainGame2.VertexBufferB[j * 2].Position = Vector3.Zero;
+                MainGame2.VertexBufferB[j * 2 + 1].Position = Vector3.Zero;
             }
             for (int k = 0; k < 1200; k++)
             {
@@ -244,12 +246,12 @@ namespace REVOLVER360REACTOR_Trial
                                 MainGame2.VertexBufferA[j*2].Color.R = 0;
                                 MainGame2.VertexBufferA[j * 2].Color.G = (byte)(100-this.Particles[j].Count);
                                 MainGame2.VertexBufferA[j * 2].Color.B = (byte)(255-this.Particles[j].Count*2);
-                                MainGame2.VertexBufferA[j * 2].Color.A = (byte)(120-this.Particles[j].Count*2);
+                                MainGame2.VertexBufferA[j * 2].Color.A = (byte)Math.Max(0, 120-this.Particles[j].Count*2);
 
-                                MainGame2.VertexBufferA[j * 2 + 1].Color.R = (byte)(50-this.Particles[j].Count*2);
-                                MainGame2.VertexBufferA[j * 2 + 1].Color.G = (byte)(100-this.Particles[j].Count*2);
+                                MainGame2.VertexBufferA[j * 2 + 1].Color.R = (byte)Math.Max(0, 50-this.Particles[j].Count*2);
+                                MainGame2.VertexBufferA[j * 2 + 1].Color.G = (byte)Math.Max(0, 100-this.Particles[j].Count*2);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.B = (byte)(255-this.Particles[j].Count*2);
-                                MainGame2.VertexBufferA[j * 2 + 1].Color.A = (byte)(240-this.Particles[j].Count*4);
+                                MainGame2.VertexBufferA[j * 2 + 1].Color.A = (byte)Math.Max(0, 240-this.Particles[j].Count*4);
                                 break;
                             case 5:
                                 MainGame2.VertexBufferA[j * 2].Color.R = (byte)(60 - this.Particles[j].Count);
@@ -262,7 +264,7 @@ namespace REVOLVER360REACTOR_Trial
                                 break;
                             case 9:
                                 MainGame2.VertexBufferA[j * 2].Color.R = (byte)(255 - this.Particles[j].Count * 3);
-                                MainGame2.VertexBufferA[j * 2].Color.G = (byte)(60f - (float)this.Particles[j].Count * 1.5f);
+                                MainGame2.VertexBufferA[j * 2].Color.G = (byte)Math.Max(0f, 60f - (float)this.Particles[j].Count * 1.5f);
                                 MainGame2.VertexBufferA[j * 2].Color.B = (byte)(30f - (float)this.Particles[j].Count * 0.4f);
                                 MainGame2.VertexBufferA[j * 2].Color.A = (byte)(120 - this.Particles[j].Count * 2);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.R = (byte)(255 - this.Particles[j].Count * 2);
@@ -364,11 +366,11 @@ namespace REVOLVER360REACTOR_Trial
                                 MainGame2.VertexBufferB[k * 2].Color.R = 0;
                                 MainGame2.VertexBufferB[k * 2].Color.G = (byte)(100 - this.Debris[k].Count);
                                 MainGame2.VertexBufferB[k * 2].Color.B = (byte)(255 - this.Debris[k].Count * 2);
-                                MainGame2.VertexBufferB[k * 2].Color.A = (byte)(120 - this.Debris[k].Count * 2);
-                                MainGame2.VertexBufferB[k * 2 + 1].Color.R = (byte)(50 - this.Debris[k].Count * 2);
-                                MainGame2.VertexBufferB[k * 2 + 1].Color.G = (byte)(100 - this.Debris[k].Count * 2);
+                                MainGame2.VertexBufferB[k * 2].Color.A = (byte)Math.Max(0, 120 - this.Debris[k].Count * 2);
+                                MainGame2.VertexBufferB[k * 2 + 1].Color.R = (byte)Math.Max(0, 50 - this.Debris[k].Count * 2);
+                                MainGame2.VertexBufferB[k * 2 + 1].Color.G = (byte)Math.Max(0, 100 - this.Debris[k].Count * 2);
                                 MainGame2.VertexBufferB[k * 2 + 1].Color.B = (byte)(255 - this.Debris[k].Count * 2);
-                                MainGame2.VertexBufferB[k * 2 + 1].Color.A = (byte)(240 - this.Debris[k].Count * 4);
+                                MainGame2.VertexBufferB[k * 2 + 1].Color.A = (byte)Math.Max(0, 240 - this.Debris[k].Count * 4);
                                 break;
                         }
                     }
@@ -858,6 +860,7 @@ namespace REVOLVER360REACTOR_Trial
                 }
                 this.Sprites[this.NextSpriteIndex].Origin = position;
                 this.Sprites[this.NextSpriteIndex].Group = 30;
+                this.Sprites[this.NextSpriteIndex].Priority = 0;
                 this.Sprites[this.NextSpriteIndex].Normal.X = direction.X * 2f + MainGame2.RandomSigned() * 0.5f;
                 this.Sprites[this.NextSpriteIndex].Normal.Y = direction.Y * 2f + MainGame2.RandomSigned() * 0.5f;
                 this.Sprites[this.NextSpriteIndex].Normal.Z = direction.Z * 2f + MainGame2.RandomSigned() * 0.5f;
