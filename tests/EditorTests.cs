@@ -495,5 +495,68 @@ namespace Tests
                 }
             }
         }
+
+        [Fact]
+        public void PartlyTypedNumbersLeaveThePlacementAndTheStartFrame()
+        {
+            Pick("itemIndexList", 1);
+            Pick("placeListBox", 0);
+            Type("birthCountBox", "-");
+            Type("placePosXBox", "");
+            Type("placeVar1Box", "+");
+            Placedata place = MainGame2.PlaceDataList[1].placedata[0];
+            Assert.Equal(new[] { 100, 0 }, new[] { place.birthcnt, place.var1 });
+            Assert.Equal(0f, place.pos.X);
+            using (new PlayTests())
+            {
+                MainGame2.arr = new DebugMenuComponent(new Game());
+                MainGame2.arr.menuData = MainGame2.ContentManager.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
+                Type("startFrameBox", "120");
+                Type("startFrameBox", "");
+                Click("OnPlayClicked");
+
+                Assert.Equal(120, MainGame2.PlayStartFrame);
+            }
+        }
+
+        [Fact]
+        public void PastedPlacementHasTheValuesItWasCopiedWith()
+        {
+            Pick("itemIndexList", 1);
+            Pick("placeListBox", 0);
+            Click("CopyPlacementData");
+            Click("OnCopyPlacementClicked");
+            Type("lifeBox", "25");
+            Pick("placeListBox", 1);
+            Click("PastePlacementData");
+            Assert.Equal(0, MainGame2.PlaceDataList[1].placedata[1].life);
+            MainGame2.PlaceDataList[1].placedata[1].life = 7;
+            Click("OnPastePlacementClicked");
+
+            Assert.Equal(new[] { 25, 0 }, MainGame2.PlaceDataList[1].placedata.Select(p => p.life));
+        }
+
+        [Fact]
+        public void FirstSphereUpAndLastSphereDownStayWhereTheyAre()
+        {
+            using (new ModelViewerTests())
+            {
+                Pick("cameraIndexList", (int)ObjectKind.ZAK2);
+                Commit("cameraIndexList");
+                Pick("modelBoneList", 0);
+                Click("OnAddBoneClicked");
+                Click("OnAddBoneClicked");
+                SkinnedModel.SkinnedSphere[] spheres = MainGame2.SphereSets[(int)ObjectKind.ZAK2];
+                spheres[0].Radius = 1f;
+                spheres[1].Radius = 2f;
+                Pick("sphereList", 0);
+                Click("OnMoveBoneUpClicked");
+                Pick("sphereList", 1);
+                Click("OnMoveBoneDownClicked");
+
+                Assert.Equal(new[] { 1f, 2f }, MainGame2.SphereSets[(int)ObjectKind.ZAK2].Select(s => s.Radius));
+                Assert.Equal(1, Get<ListBox>("sphereList").SelectedIndex);
+            }
+        }
     }
 }

@@ -57,12 +57,12 @@ public sealed partial class EditorForm : Form
 	{
 		// Writes back only while the user is typing in this box. LoadSelectedPlacement sets Text
 		// from code, which also raises change events, and without the guard every load would write
-		// each value straight back. The other placement boxes use the same guard.
-		if (birthCountBox.Focused)
+		// each value straight back. The other placement boxes use the same guard. Text that does
+		// not parse, such as "" or "-", is ignored and the stored value stays.
+		int value;
+		if (birthCountBox.Focused && int.TryParse(birthCountBox.Text, out value))
 		{
-			// int.Parse throws on a partial entry such as "-", so each keystroke must leave a
-			// valid integer.
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].birthcnt = int.Parse(birthCountBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].birthcnt = value;
 			// The list is rebuilt after a count change, and the selection is restored from
 			// selectedPlaceIndex rather than from the list box.
 			int num = selectedPlaceIndex;
@@ -81,129 +81,145 @@ public sealed partial class EditorForm : Form
 
 	private void OnBirthTypeChanged(object sender, EventArgs e)
 	{
-		if (birthTypeBox.Focused)
+		int value;
+		if (birthTypeBox.Focused && int.TryParse(birthTypeBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].birthtype = int.Parse(birthTypeBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].birthtype = value;
 		}
 	}
 
 	private void OnEnemyTypeChanged(object sender, EventArgs e)
 	{
-		if (enemyTypeBox.Focused)
+		int value;
+		if (enemyTypeBox.Focused && int.TryParse(enemyTypeBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].enemytype = int.Parse(enemyTypeBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].enemytype = value;
 		}
 	}
 
 	private void OnMoveTypeChanged(object sender, EventArgs e)
 	{
-		if (moveTypeBox.Focused)
+		int value;
+		if (moveTypeBox.Focused && int.TryParse(moveTypeBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].movetype = int.Parse(moveTypeBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].movetype = value;
 		}
 	}
 
 	private void OnAttackTypeChanged(object sender, EventArgs e)
 	{
-		if (attackTypeBox.Focused)
+		int value;
+		if (attackTypeBox.Focused && int.TryParse(attackTypeBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].attacktype = int.Parse(attackTypeBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].attacktype = value;
 		}
 	}
 
 	private void OnPosXChanged(object sender, EventArgs e)
 	{
-		if (placePosXBox.Focused)
+		float value;
+		if (placePosXBox.Focused && float.TryParse(placePosXBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.X = float.Parse(placePosXBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.X = value;
 		}
 	}
 
 	private void OnPosYChanged(object sender, EventArgs e)
 	{
-		if (placePosYBox.Focused)
+		float value;
+		if (placePosYBox.Focused && float.TryParse(placePosYBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Y = float.Parse(placePosYBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Y = value;
 		}
 	}
 
 	private void OnPosZChanged(object sender, EventArgs e)
 	{
-		if (placePosZBox.Focused)
+		float value;
+		if (placePosZBox.Focused && float.TryParse(placePosZBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Z = float.Parse(placePosZBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].pos.Z = value;
 		}
 	}
 
 	private void OnRotXChanged(object sender, EventArgs e)
 	{
-		if (placeRotXBox.Focused)
+		float value;
+		if (placeRotXBox.Focused && float.TryParse(placeRotXBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.X = float.Parse(placeRotXBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.X = value;
 		}
 	}
 
 	private void OnRotYChanged(object sender, EventArgs e)
 	{
-		if (placeRotYBox.Focused)
+		float value;
+		if (placeRotYBox.Focused && float.TryParse(placeRotYBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Y = float.Parse(placeRotYBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Y = value;
 		}
 	}
 
 	private void OnRotZChanged(object sender, EventArgs e)
 	{
-		if (placeRotZBox.Focused)
+		float value;
+		if (placeRotZBox.Focused && float.TryParse(placeRotZBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Z = float.Parse(placeRotZBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rot.Z = value;
 		}
 	}
 
 	private void OnPosAddXChanged(object sender, EventArgs e)
 	{
-		if (posAddXBox.Focused)
+		float value;
+		if (posAddXBox.Focused && float.TryParse(posAddXBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].posadd.X = float.Parse(posAddXBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].posadd.X = value;
 		}
 	}
 
 	private void OnPosAddYChanged(object sender, EventArgs e)
 	{
-		if (posAddYBox.Focused)
+		float value;
+		if (posAddYBox.Focused && float.TryParse(posAddYBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].posadd.Y = float.Parse(posAddYBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].posadd.Y = value;
 		}
 	}
 
 	private void OnPosAddZChanged(object sender, EventArgs e)
 	{
-		if (posAddZBox.Focused)
+		float value;
+		if (posAddZBox.Focused && float.TryParse(posAddZBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].posadd.Z = float.Parse(posAddZBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].posadd.Z = value;
 		}
 	}
 
 	private void OnRotAddXChanged(object sender, EventArgs e)
 	{
-		if (rotAddXBox.Focused)
+		float value;
+		if (rotAddXBox.Focused && float.TryParse(rotAddXBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rotadd.X = float.Parse(rotAddXBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rotadd.X = value;
 		}
 	}
 
 	private void OnRotAddYChanged(object sender, EventArgs e)
 	{
-		if (rotAddYBox.Focused)
+		float value;
+		if (rotAddYBox.Focused && float.TryParse(rotAddYBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rotadd.Y = float.Parse(rotAddYBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rotadd.Y = value;
 		}
 	}
 
 	private void OnRotAddZChanged(object sender, EventArgs e)
 	{
-		if (rotAddZBox.Focused)
+		float value;
+		if (rotAddZBox.Focused && float.TryParse(rotAddZBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rotadd.Z = float.Parse(rotAddZBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].rotadd.Z = value;
 		}
 	}
 
@@ -239,17 +255,19 @@ public sealed partial class EditorForm : Form
 
 	private void OnLifeChanged(object sender, EventArgs e)
 	{
-		if (lifeBox.Focused)
+		int value;
+		if (lifeBox.Focused && int.TryParse(lifeBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].life = int.Parse(lifeBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].life = value;
 		}
 	}
 
 	private void OnWaitChanged(object sender, EventArgs e)
 	{
-		if (waitBox.Focused)
+		int value;
+		if (waitBox.Focused && int.TryParse(waitBox.Text, out value))
 		{
-			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].wait = int.Parse(waitBox.Text);
+			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].wait = value;
 		}
 	}
 
@@ -259,7 +277,11 @@ public sealed partial class EditorForm : Form
 
 	private void OnStartFrameChanged(object sender, EventArgs e)
 	{
-		MainGame2.StartFrame = int.Parse(startFrameBox.Text);
+		int value;
+		if (int.TryParse(startFrameBox.Text, out value))
+		{
+			MainGame2.StartFrame = value;
+		}
 	}
 
 	private void OnStopClicked(object sender, EventArgs e)
@@ -296,9 +318,12 @@ public sealed partial class EditorForm : Form
 		MainGame2.Spawner.NextPlaceIndex = 0;
 		MainGame2.ScrollOffset = 0f;
 		MainGame2.StageView.Scroller.SetPosition(0f);
-		// int.Parse throws FormatException on non-numeric text. By this point the resets above
-		// have already run.
-		MainGame2.PlayStartFrame = int.Parse(startFrameBox.Text);
+		// Text that does not parse, such as an emptied box, leaves the start frame last typed.
+		int frame;
+		if (int.TryParse(startFrameBox.Text, out frame))
+		{
+			MainGame2.PlayStartFrame = frame;
+		}
 		if (MainGame2.StartFromFrame)
 		{
 			MainGame2.CurrentFrame = MainGame2.PlayStartFrame;
@@ -328,7 +353,7 @@ public sealed partial class EditorForm : Form
 		// already false there, so it adds nothing.
 		if ((int)MainGame2.CurrentStage == 0)
 		{
-			MainGame2.CurrentFrame = int.Parse(startFrameBox.Text);
+			MainGame2.CurrentFrame = MainGame2.PlayStartFrame;
 			if (MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count)
 			{
 				while (MainGame2.CurrentFrame > MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata[MainGame2.Spawner.NextPlaceIndex].birthcnt)
@@ -350,7 +375,7 @@ public sealed partial class EditorForm : Form
 
 	private void OnCopyPlacementClicked(object sender, EventArgs e)
 	{
-		placeDataA = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex];
+		placeDataA = new Placedata(MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex]);
 	}
 
 	private void OnPastePlacementClicked(object sender, EventArgs e)
@@ -459,7 +484,7 @@ public sealed partial class EditorForm : Form
 		MainGame2.ModelViewer.IsUpdatingSpheres = false;
 		// Reset because the removed index may now lie past the end of the shorter array.
 		selectedSphereIndex = 0;
-		if (sphereList.SelectedIndex >= 0)
+		if (sphereList.Items.Count > 0)
 		{
 			sphereList.SelectedIndex = 0;
 		}
@@ -488,9 +513,9 @@ public sealed partial class EditorForm : Form
 		MainGame2.ModelViewer.SelectedBoneName = selectedBoneName;
 		// Finds the first mesh with the same name as the selected bone. If none matches,
 		// meshIndexBox keeps its previous text.
-		for (int i = 0; i < MainGame2.ModelViewer.SkinnedMesh.Model.Meshes.Count; i++)
+		for (int i = 0; i < (isAnimatedModel ? MainGame2.ModelViewer.AnimatedMesh : MainGame2.ModelViewer.SkinnedMesh).Model.Meshes.Count; i++)
 		{
-			if (MainGame2.ModelViewer.SkinnedMesh.Model.Bones[modelBoneList.SelectedIndex].Name == MainGame2.ModelViewer.SkinnedMesh.Model.Meshes[i].Name)
+			if (selectedBoneName == (isAnimatedModel ? MainGame2.ModelViewer.AnimatedMesh : MainGame2.ModelViewer.SkinnedMesh).Model.Meshes[i].Name)
 			{
 				meshIndexBox.Text = i.ToString();
 				break;
@@ -996,12 +1021,16 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// Swaps the selected sphere with the one above it and keeps it selected. The index must be at
-	/// least 1; at 0, or with no selection, the array access throws.
+	/// Swaps the selected sphere with the one above it and keeps it selected. The first sphere, or
+	/// no selection, does not move.
 	/// </summary>
 	private void OnMoveBoneUpClicked(object sender, EventArgs e)
 	{
 		selectedSphereIndex = sphereList.SelectedIndex;
+		if (selectedSphereIndex < 1)
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
 			SkinnedSphere skinnedSphere = MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex];
@@ -1029,11 +1058,15 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// Mirror of the move up: the index must be below Spheres.Length - 1.
+	/// Mirror of the move up: the last sphere, or no selection, does not move.
 	/// </summary>
 	private void OnMoveBoneDownClicked(object sender, EventArgs e)
 	{
 		selectedSphereIndex = sphereList.SelectedIndex;
+		if (selectedSphereIndex < 0 || selectedSphereIndex >= sphereList.Items.Count - 1)
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
 			SkinnedSphere skinnedSphere = MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex];

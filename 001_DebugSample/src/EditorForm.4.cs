@@ -731,25 +731,28 @@ public sealed partial class EditorForm
 
     private void HandlePlacementVar1Changed(object sender, EventArgs e)
     {
-        if (placeVar1Box.Focused == true)
+        int value;
+        if (placeVar1Box.Focused == true && int.TryParse(placeVar1Box.Text, out value))
         {
-            MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].var1 = int.Parse(placeVar1Box.Text);
+            MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].var1 = value;
         }
     }
 
     private void HandlePlacementVar2Changed(object sender, EventArgs e)
     {
-        if (placeVar2Box.Focused == true)
+        int value;
+        if (placeVar2Box.Focused == true && int.TryParse(placeVar2Box.Text, out value))
         {
-            MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].var2 = int.Parse(placeVar2Box.Text);
+            MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].var2 = value;
         }
     }
 
     private void HandlePlacementVar3Changed(object sender, EventArgs e)
     {
-        if (placeVar3Box.Focused == true)
+        int value;
+        if (placeVar3Box.Focused == true && int.TryParse(placeVar3Box.Text, out value))
         {
-            MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].var3 = int.Parse(placeVar3Box.Text);
+            MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].var3 = value;
         }
     }
 
@@ -1159,7 +1162,7 @@ public sealed partial class EditorForm
 
     private void CopyPlacementData(object sender, EventArgs e)
     {
-        placeDataB = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex];
+        placeDataB = new Pipeline.Placedata(MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex]);
     }
 
     private void PastePlacementData(object sender, EventArgs e)
