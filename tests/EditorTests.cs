@@ -365,13 +365,16 @@ namespace Tests
 
         // After the group is changed the move list has no selection, so a new move goes to the front.
         [Fact]
-        public void MoveAddedAfterAGroupChangeGoesToTheFront()
+        public void MoveDeletedOrAddedAfterAGroupChangeTakesNoUnseenSelection()
         {
             using (new PlayTests())
             {
                 Pick("moveListBox", 1);
                 Pick("gameModeList", 0);
                 MainGame2.MoveDataList = new List<Movedata>(MainGame2.MoveDataList);
+                int count = MainGame2.MoveDataList.Count;
+                Click("DeleteMove");
+                Assert.Equal(count, MainGame2.MoveDataList.Count);
                 Click("AddMove");
 
                 Assert.Equal("あたらしい移動", MainGame2.MoveDataList[0].name);

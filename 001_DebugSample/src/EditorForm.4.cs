@@ -972,6 +972,7 @@ public sealed partial class EditorForm
 
         moveIndexList.SelectedIndex = MainGame2.DefaultSlot;
         RefreshMoveList();
+        selectedIndex = moveListBox.SelectedIndex;
 
         RefreshAttackList();
 
@@ -1120,6 +1121,7 @@ public sealed partial class EditorForm
 
         moveIndexList.SelectedIndex = MainGame2.DefaultSlot;
         RefreshMoveList();
+        selectedIndex = moveListBox.SelectedIndex;
 
         RefreshAttackList();
 

@@ -288,18 +288,18 @@ namespace SELSALOR
                     if (MainGame2.aqu.health>0)
                     {
                         Velocity = Vector3.Normalize(MainGame2.aqu.position - Position) * 50f;
-                        // The factor on the 50 units/s homing velocity goes from -0.38 at cnt 1 (19
-                        // units/s away from the target) to 0 at cnt 20, 1.0 at cnt 40 and 2.0 at cnt
-                        // 60. It has no cap.
-                        if (cnt < 20)
-                        {
-                            Velocity *= -(20 - cnt) * 0.02f;
-                            
-                        }
-                        else if (cnt>=20)
-                        {
-                            Velocity *= (cnt-20) * 0.05f;
-                        }
+                    }
+                    // The factor on the 50 units/s homing velocity goes from -0.38 at cnt 1 (19
+                    // units/s away from the target) to 0 at cnt 20, 1.0 at cnt 40 and 2.0 at cnt
+                    // 60. It has no cap.
+                    if (MainGame2.aqu.health>0 && cnt < 20)
+                    {
+                        Velocity *= -(20 - cnt) * 0.02f;
+                        
+                    }
+                    else if (MainGame2.aqu.health>0 && cnt>=20)
+                    {
+                        Velocity *= (cnt-20) * 0.05f;
                     }
                     break;
                 case 2: Velocity.X *= 0.97f;
