@@ -619,13 +619,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnRadiusChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(radiusBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Radius = float.Parse(radiusBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Radius = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Radius = float.Parse(radiusBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Radius = value;
 		}
 	}
 
@@ -656,13 +661,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnOffsetXChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(offsetXBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.X = float.Parse(offsetXBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.X = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Offset.X = float.Parse(offsetXBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Offset.X = value;
 		}
 	}
 
@@ -695,13 +705,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnOffsetYChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(offsetYBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.Y = float.Parse(offsetYBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.Y = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Offset.Y = float.Parse(offsetYBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Offset.Y = value;
 		}
 	}
 
@@ -733,13 +748,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnOffsetZChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(offsetZBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.Z = float.Parse(offsetZBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.Z = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Offset.Z = float.Parse(offsetZBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Offset.Z = value;
 		}
 	}
 
@@ -771,13 +791,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnSizeXChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(sizeXBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.X = float.Parse(sizeXBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.X = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Size.X = float.Parse(sizeXBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Size.X = value;
 		}
 	}
 
@@ -809,13 +834,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnSizeYChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(sizeYBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.Y = float.Parse(sizeYBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.Y = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Size.Y = float.Parse(sizeYBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Size.Y = value;
 		}
 	}
 
@@ -847,13 +877,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnSizeZChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(sizeZBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.Z = float.Parse(sizeZBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.Z = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Size.Z = float.Parse(sizeZBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].Size.Z = value;
 		}
 	}
 
@@ -885,13 +920,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnCapsuleTargetXChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(capsuleTargetXBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.X = float.Parse(capsuleTargetXBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.X = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.X = float.Parse(capsuleTargetXBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.X = value;
 		}
 	}
 
@@ -931,13 +971,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnCapsuleTargetYChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(capsuleTargetYBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Y = float.Parse(capsuleTargetYBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Y = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Y = float.Parse(capsuleTargetYBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Y = value;
 		}
 	}
 
@@ -973,13 +1018,18 @@ public sealed partial class EditorForm : Form
 
 	private void OnCapsuleTargetZChanged(object sender, EventArgs e)
 	{
+		float value;
+		if (!float.TryParse(capsuleTargetZBox.Text, out value))
+		{
+			return;
+		}
 		if (isAnimatedModel)
 		{
-			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Z = float.Parse(capsuleTargetZBox.Text);
+			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Z = value;
 		}
 		else
 		{
-			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Z = float.Parse(capsuleTargetZBox.Text);
+			MainGame2.ModelViewer.SkinnedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Z = value;
 		}
 	}
 

@@ -32,49 +32,55 @@ public sealed partial class EditorForm
         // The Focused check means only typing by the user writes into the path data. When code
         // sets the text while another control has focus, the data is left alone. The other field
         // handlers in this form use the same guard.
-        if (pathPointXBox.Focused == true)
+        float value;
+        if (pathPointXBox.Focused == true && float.TryParse(pathPointXBox.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].point.X = float.Parse(pathPointXBox.Text);
+            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].point.X = value;
         }
     }
 
     private void HandlePathPointYChanged(object sender, EventArgs e)
     {
-        if (pathPointYBox.Focused == true)
+        float value;
+        if (pathPointYBox.Focused == true && float.TryParse(pathPointYBox.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].point.Y = float.Parse(pathPointYBox.Text);
+            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].point.Y = value;
         }
     }
 
     private void HandlePathPointZChanged(object sender, EventArgs e)
     {
-        if (pathPointZBox.Focused == true)
+        float value;
+        if (pathPointZBox.Focused == true && float.TryParse(pathPointZBox.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].point.Z = float.Parse(pathPointZBox.Text);
+            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].point.Z = value;
         }
     }
 
     private void HandlePathHandleXChanged(object sender, EventArgs e)
     {
-        if (pathHandleXBox.Focused == true)
+        float value;
+        if (pathHandleXBox.Focused == true && float.TryParse(pathHandleXBox.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].handle.X = float.Parse(pathHandleXBox.Text);
+            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].handle.X = value;
         }
     }
 
     private void HandlePathHandleYChanged(object sender, EventArgs e)
     {
-        if (pathHandleYBox.Focused == true)
+        float value;
+        if (pathHandleYBox.Focused == true && float.TryParse(pathHandleYBox.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].handle.Y = float.Parse(pathHandleYBox.Text);
+            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].handle.Y = value;
         }
     }
 
     private void HandlePathHandleZChanged(object sender, EventArgs e)
     {
-        if (pathHandleZBox.Focused == true)
+        float value;
+        if (pathHandleZBox.Focused == true && float.TryParse(pathHandleZBox.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].handle.Z = float.Parse(pathHandleZBox.Text);
+            MainGame2.PathDataList[selectedPathIndex].pathkey[selectedPathkeyIndex].handle.Z = value;
         }
     }
 
@@ -121,49 +127,55 @@ public sealed partial class EditorForm
 
     private void HandleCameraFrameChanged(object sender, EventArgs e)
     {
-        if (cameraFrameBox.Focused == true)
+        int value;
+        if (cameraFrameBox.Focused == true && int.TryParse(cameraFrameBox.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].frame = int.Parse(cameraFrameBox.Text);
+            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].frame = value;
         }
     }
 
     private void HandleCameraValue1Changed(object sender, EventArgs e)
     {
-        if (cameraValue1Box.Focused == true)
+        float value;
+        if (cameraValue1Box.Focused == true && float.TryParse(cameraValue1Box.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value1 = float.Parse(cameraValue1Box.Text);
+            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value1 = value;
         }
     }
 
     private void HandleCameraValue2Changed(object sender, EventArgs e)
     {
-        if (cameraValue2Box.Focused == true)
+        float value;
+        if (cameraValue2Box.Focused == true && float.TryParse(cameraValue2Box.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value2 = float.Parse(cameraValue2Box.Text);
+            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value2 = value;
         }
     }
 
     private void HandleCameraValue3Changed(object sender, EventArgs e)
     {
-        if (cameraValue3Box.Focused == true)
+        float value;
+        if (cameraValue3Box.Focused == true && float.TryParse(cameraValue3Box.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value3 = float.Parse(cameraValue3Box.Text);
+            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value3 = value;
         }
     }
 
     private void HandleCameraValue4Changed(object sender, EventArgs e)
     {
-        if (cameraValue4Box.Focused == true)
+        float value;
+        if (cameraValue4Box.Focused == true && float.TryParse(cameraValue4Box.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value4 = float.Parse(cameraValue4Box.Text);
+            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value4 = value;
         }
     }
 
     private void HandleCameraValue5Changed(object sender, EventArgs e)
     {
-        if (cameraValue5Box.Focused == true)
+        float value;
+        if (cameraValue5Box.Focused == true && float.TryParse(cameraValue5Box.Text, out value))
         {
-            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value5 = float.Parse(cameraValue5Box.Text);
+            MainGame2.PathDataList[selectedPathIndex].camcmd[selectedCameraCommandIndex].value5 = value;
         }
     }
 
@@ -479,9 +491,9 @@ public sealed partial class EditorForm
 
     private void HandleMuzzleBoneIndexChanged(object sender, EventArgs e)
     {
-        if (muzzleBoneBox.Focused == true)
+        int i;
+        if (muzzleBoneBox.Focused == true && int.TryParse(muzzleBoneBox.Text, out i))
         {
-            int i = int.Parse(muzzleBoneBox.Text);
 
             // Negative input is stored as 0.
             if (i < 0)
@@ -495,49 +507,55 @@ public sealed partial class EditorForm
 
     private void HandleMuzzleOffsetXChanged(object sender, EventArgs e)
     {
-        if (muzzleOffsetXBox.Focused == true)
+        float value;
+        if (muzzleOffsetXBox.Focused == true && float.TryParse(muzzleOffsetXBox.Text, out value))
         {
-            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].offset.X = float.Parse(muzzleOffsetXBox.Text);
+            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].offset.X = value;
         }
     }
 
     private void HandleMuzzleOffsetYChanged(object sender, EventArgs e)
     {
-        if (muzzleOffsetYBox.Focused == true)
+        float value;
+        if (muzzleOffsetYBox.Focused == true && float.TryParse(muzzleOffsetYBox.Text, out value))
         {
-            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].offset.Y = float.Parse(muzzleOffsetYBox.Text);
+            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].offset.Y = value;
         }
     }
 
     private void HandleMuzzleOffsetZChanged(object sender, EventArgs e)
     {
-        if (muzzleOffsetZBox.Focused == true)
+        float value;
+        if (muzzleOffsetZBox.Focused == true && float.TryParse(muzzleOffsetZBox.Text, out value))
         {
-            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].offset.Z = float.Parse(muzzleOffsetZBox.Text);
+            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].offset.Z = value;
         }
     }
 
     private void HandleMuzzleRotationXChanged(object sender, EventArgs e)
     {
-        if (muzzleRotationXBox.Focused == true)
+        float value;
+        if (muzzleRotationXBox.Focused == true && float.TryParse(muzzleRotationXBox.Text, out value))
         {
-            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].rotation.X = float.Parse(muzzleRotationXBox.Text);
+            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].rotation.X = value;
         }
     }
 
     private void HandleMuzzleRotationYChanged(object sender, EventArgs e)
     {
-        if (muzzleRotationYBox.Focused == true)
+        float value;
+        if (muzzleRotationYBox.Focused == true && float.TryParse(muzzleRotationYBox.Text, out value))
         {
-            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].rotation.Y = float.Parse(muzzleRotationYBox.Text);
+            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].rotation.Y = value;
         }
     }
 
     private void HandleMuzzleRotationZChanged(object sender, EventArgs e)
     {
-        if (muzzleRotationZBox.Focused == true)
+        float value;
+        if (muzzleRotationZBox.Focused == true && float.TryParse(muzzleRotationZBox.Text, out value))
         {
-            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].rotation.Z = float.Parse(muzzleRotationZBox.Text);
+            MainGame2.MuzzleDataList[cameraIndexList.SelectedIndex].muzzle[muzzleListBox.SelectedIndex].rotation.Z = value;
         }
     }
 
@@ -573,9 +591,9 @@ public sealed partial class EditorForm
 
     private void HandleMuzzleParentPartsIndexChanged(object sender, EventArgs e)
     {
-        if (muzzleParentPartsBox.Focused == true)
+        int i;
+        if (muzzleParentPartsBox.Focused == true && int.TryParse(muzzleParentPartsBox.Text, out i))
         {
-            int i = int.Parse(muzzleParentPartsBox.Text);
 
             if (i < 0)
             {
@@ -922,17 +940,29 @@ public sealed partial class EditorForm
 
     private void SetCameraPositionX(object sender, EventArgs e)
     {
-        MainGame2.Camera.World.M41 = float.Parse(cameraPosXBox.Text);
+        float value;
+        if (float.TryParse(cameraPosXBox.Text, out value))
+        {
+            MainGame2.Camera.World.M41 = value;
+        }
     }
 
     private void SetCameraPositionY(object sender, EventArgs e)
     {
-        MainGame2.Camera.World.M42 = float.Parse(cameraPosYBox.Text);
+        float value;
+        if (float.TryParse(cameraPosYBox.Text, out value))
+        {
+            MainGame2.Camera.World.M42 = value;
+        }
     }
 
     private void SetCameraPositionZ(object sender, EventArgs e)
     {
-        MainGame2.Camera.World.M43 = float.Parse(cameraPosZBox.Text);
+        float value;
+        if (float.TryParse(cameraPosZBox.Text, out value))
+        {
+            MainGame2.Camera.World.M43 = value;
+        }
     }
 
     private void ToggleDisplayFlag(object sender, EventArgs e)
@@ -1024,47 +1054,83 @@ public sealed partial class EditorForm
 
     private void SetChallengeValue0(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][0] = int.Parse(challengeValue0Box.Text);
+        int value;
+        if (int.TryParse(challengeValue0Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][0] = value;
+        }
     }
 
     private void SetChallengeValue1(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][1] = int.Parse(challengeValue1Box.Text);
+        int value;
+        if (int.TryParse(challengeValue1Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][1] = value;
+        }
     }
 
     private void SetChallengeValue2(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][2] = int.Parse(challengeValue2Box.Text);
+        int value;
+        if (int.TryParse(challengeValue2Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][2] = value;
+        }
     }
 
     private void SetChallengeValue3(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][3] = int.Parse(challengeValue3Box.Text);
+        int value;
+        if (int.TryParse(challengeValue3Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][3] = value;
+        }
     }
 
     private void SetChallengeValue4(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][4] = int.Parse(challengeValue4Box.Text);
+        int value;
+        if (int.TryParse(challengeValue4Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][4] = value;
+        }
     }
 
     private void SetChallengeValue5(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][5] = int.Parse(challengeValue5Box.Text);
+        int value;
+        if (int.TryParse(challengeValue5Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][5] = value;
+        }
     }
 
     private void SetChallengeValue6(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][6] = int.Parse(challengeValue6Box.Text);
+        int value;
+        if (int.TryParse(challengeValue6Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][6] = value;
+        }
     }
 
     private void SetChallengeValue9(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][9] = int.Parse(challengeValue9Box.Text);
+        int value;
+        if (int.TryParse(challengeValue9Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][9] = value;
+        }
     }
 
     private void SetChallengeValue8(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][8] = int.Parse(challengeValue8Box.Text);
+        int value;
+        if (int.TryParse(challengeValue8Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][8] = value;
+        }
     }
 
     private void HandleModeChanged1(object sender, EventArgs e)
@@ -1159,7 +1225,11 @@ public sealed partial class EditorForm
 
     private void SetChallengeValue7(object sender, EventArgs e)
     {
-        MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][7] = int.Parse(challengeValue7Box.Text);
+        int value;
+        if (int.TryParse(challengeValue7Box.Text, out value))
+        {
+            MainGame2.ChallengeDataList[itemIndexListB.SelectedIndex][7] = value;
+        }
     }
 
     private void CopyPlacementData(object sender, EventArgs e)
