@@ -439,6 +439,10 @@ public sealed class MainGame : Game
             }
             // 解凍したデータを文字列として取り出す
             string text = Encoding.Unicode.GetString(memStream.ToArray(), 0, (int)memStream.Length);
+            // 一時格納Streamなどを閉じる
+            readFile.Close();
+            memStream.Close();
+            decompStream.Close();
 
             // 一行ずつ数値として取り出す
             StringReader reader = new StringReader(text);
@@ -448,11 +452,6 @@ public sealed class MainGame : Game
                 scoreValues.Add(uint.Parse(reader.ReadLine()));
             }
             reader.Close();
-
-            // 一時格納Streamなどを閉じる
-            readFile.Close();
-            memStream.Close();
-            decompStream.Close();
         }
         catch
         {
