@@ -48,8 +48,7 @@ namespace Pipeline
             // source.
             foreach (Muzzle md in m.muzzle)
             {
-                Muzzle mz = new Muzzle(md);
-                muzzle.Add(mz);
+                muzzle.Add(new Muzzle(md));
             }
         }
     }
@@ -124,8 +123,7 @@ namespace Pipeline
             // owns its commands.
             foreach (Commandmove c in m.command)
             {
-                Commandmove cm = new Commandmove(c);
-                command.Add(cm);
+                command.Add(new Commandmove(c));
             }
         }
 
@@ -349,8 +347,7 @@ namespace Pipeline
             shotcmd = new List<ShotCommand>();
             foreach (ShotCommand sc in c.shotcmd)
             {
-                ShotCommand s = new ShotCommand(sc);
-                shotcmd.Add(s);
+                shotcmd.Add(new ShotCommand(sc));
             }
         }
 
@@ -459,8 +456,7 @@ namespace Pipeline
             // Each CommandAttack is deep-copied, which also copies its ShotCommand list.
             foreach (CommandAttack c in a.cmd)
             {
-                CommandAttack ca = new CommandAttack(c);
-                cmd.Add(ca);
+                cmd.Add(new CommandAttack(c));
             }
         }
     }
@@ -572,9 +568,9 @@ namespace Pipeline
             nextState = 2; // メニューはn = 2から始まる
 
             // 以下初期設定
-            pos = new Vector3[4] { new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f) };
-            rot = new Vector3[4] { new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f) };
-            scale = new Vector3[4] { new Vector3(1.0f, 1.0f, 1.0f), new Vector3(1.0f, 1.0f, 1.0f), new Vector3(1.0f, 1.0f, 1.0f), new Vector3(1.0f, 1.0f, 1.0f) };
+            pos = new Vector3[4] { Vector3.Zero, Vector3.Zero, Vector3.Zero, Vector3.Zero };
+            rot = new Vector3[4] { Vector3.Zero, Vector3.Zero, Vector3.Zero, Vector3.Zero };
+            scale = new Vector3[4] { Vector3.One, Vector3.One, Vector3.One, Vector3.One };
             alpha = new float[4] { 1.0f, 1.0f, 0.0f, 0.0f };
 
 
@@ -590,7 +586,7 @@ namespace Pipeline
             buttondescription = 0;
 
 
-            picpos = new Vector2(0.0f, 0.0f);
+            picpos = Vector2.Zero;
             // The default picture size is 256 by 256. picpos starts at the origin.
             picsize = new Vector2(256.0f, 256.0f);
         }
