@@ -13,7 +13,7 @@ namespace Tests
         [Fact]
         public void TypedRegisteredCommandRunsWithItsArgumentsAndEchoes()
         {
-            cp console = new cp(new Game());
+            GameConsole console = new GameConsole(new Game());
             EchoRecorder echoes = new EchoRecorder();
             console.RegisterEchoListner(echoes);
             List<string> received = null;
@@ -40,7 +40,7 @@ namespace Tests
         [Fact]
         public void TypedUnknownCommandEchoesAnError()
         {
-            cp console = new cp(new Game());
+            GameConsole console = new GameConsole(new Game());
             EchoRecorder echoes = new EchoRecorder();
             console.RegisterEchoListner(echoes);
 
@@ -54,7 +54,7 @@ namespace Tests
         public void RemoteCommandJoinsTheSessionAndSendsToTheOtherGamer()
         {
             Game game = new Game();
-            cp console = new cp(game);
+            GameConsole console = new GameConsole(game);
             DebugSessionCommands remote = game.Components.OfType<DebugSessionCommands>().Single();
             EchoRecorder echoes = new EchoRecorder();
             console.RegisterEchoListner(echoes);
@@ -95,7 +95,7 @@ namespace Tests
             return reader.ReadString();
         }
 
-        private static void TypeLine(cp console, string line)
+        private static void TypeLine(GameConsole console, string line)
         {
             foreach (char c in line)
             {
@@ -104,7 +104,7 @@ namespace Tests
             Press(console, Keys.Enter);
         }
 
-        private static void Press(cp console, Keys key)
+        private static void Press(GameConsole console, Keys key)
         {
             console.ProcessKeyboard(new KeyboardState(key));
             console.ProcessKeyboard(new KeyboardState());

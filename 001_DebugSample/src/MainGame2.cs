@@ -118,7 +118,7 @@ public sealed partial class MainGame2 : Game
 			this.aro = new DebugManager(this);
 			this.aro.DrawOrder = 1200;
 			base.Components.Add(this.aro);
-			MainGame2.adk = new cp(this);
+			MainGame2.adk = new GameConsole(this);
 			MainGame2.adk.DrawOrder = 1200;
 			base.Components.Add(MainGame2.adk);
 			MainGame2.arp.Visible = true;
@@ -1963,7 +1963,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool adj = false;
 
-	public static cp adk;
+	public static GameConsole adk;
 
 	private Stopwatch adl = new Stopwatch();
 
@@ -2683,7 +2683,7 @@ public sealed partial class MainGame2 : Game
 
 	public static AchievementTable Achievements = default(AchievementTable);
 
-	public static cy arj = new cy();
+	public static BackdropRenderer arj = new BackdropRenderer();
 
 	public static StageData ark = new StageData();
 
@@ -3681,7 +3681,7 @@ public sealed partial class MainGame2 : Game
 			this.ejr = fixedView;
 			this.ejq = objectType;
 			this.Capacity = capacity;
-			this.instanceBuffer = new cs<GameObject>(MainGame2.GraphicsManager.GraphicsDevice, this.Capacity * 2);
+			this.instanceBuffer = new InstanceVertexBuffer<GameObject>(MainGame2.GraphicsManager.GraphicsDevice, this.Capacity * 2);
 			this.Reset();
 		}
 
@@ -3883,7 +3883,7 @@ public sealed partial class MainGame2 : Game
 
 		public int ActiveCount = 0;
 
-		private cs<GameObject> instanceBuffer;
+		private InstanceVertexBuffer<GameObject> instanceBuffer;
 
 		private VertexBufferBinding[] vertexBindings = new VertexBufferBinding[2];
 	}
@@ -4043,7 +4043,7 @@ public sealed partial class MainGame2 : Game
 
 	public struct CullCell
 	{
-		public ew elk;
+		public CullCellContents elk;
 
 		public bool ell;
 

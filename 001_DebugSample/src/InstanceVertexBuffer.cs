@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 /// buffer, and an upload that would run past the end starts again at element 0, so the data of
 /// the previous upload is not overwritten while it may still be in use.
 /// </summary>
-public sealed class cs<T> where T : struct, IVertexType
+public sealed class InstanceVertexBuffer<T> where T : struct, IVertexType
 {
 	private VertexBuffer buffer;
 
@@ -14,7 +14,7 @@ public sealed class cs<T> where T : struct, IVertexType
 
 	private int nextElement;
 
-	public cs(GraphicsDevice device, int capacity)
+	public InstanceVertexBuffer(GraphicsDevice device, int capacity)
 	{
 		this.elements = new T[capacity];
 		this.buffer = new VertexBuffer(device, default(T).VertexDeclaration, capacity, BufferUsage.WriteOnly);

@@ -1,6 +1,6 @@
 /// <summary>
 /// Contents of one culling cell (MainGame2.CullCell.elk).
 /// </summary>
-public sealed class ew
+public sealed class CullCellContents
 {
 }

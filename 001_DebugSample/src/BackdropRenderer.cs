@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 /// Draws the stage backdrop. Model is the backdrop of the stage being shown and stays null, so
 /// nothing is drawn, until a stage sets one. cal is read by the model shaders as 1 / (cal + 1).
 /// </summary>
-public sealed class cy
+public sealed class BackdropRenderer
 {
 	public Model Model;
 

@@ -1,0 +1,8 @@
+using Microsoft.Xna.Framework;
+
+public sealed class GameConsole : DebugConsole
+{
+	public GameConsole(Game game) : base(game)
+	{
+	}
+}
