@@ -65,8 +65,8 @@ namespace Tests
             Vector3 forward = Vector3.Transform(Vector3.Forward, MainGame2.Camera.World) - position;
             Assert.Equal(1f, forward.X, 3);
             // The eye is CameraDistance behind, where the view looks from.
-            Assert.Equal(-5f, MainGame2.Camera.eim.X, 3);
-            Assert.Equal(-100f, MainGame2.Camera.eim.Z, 3);
+            Assert.Equal(-5f, MainGame2.Camera.EyePosition.X, 3);
+            Assert.Equal(-100f, MainGame2.Camera.EyePosition.Z, 3);
         }
     }
 }

@@ -13,16 +13,16 @@ namespace Tests
         [Fact]
         public void ShippedRunDropsEveryPickupAndGoesOnToTheSecondStage()
         {
-            MainGame2.arr = new DebugMenuComponent(new Game());
-            MainGame2.arr.menuData = content.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
+            MainGame2.DebugMenu = new DebugMenuComponent(new Game());
+            MainGame2.DebugMenu.menuData = content.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, null);
-            MainGame2.akq.Press();
+            MainGame2.ShotInput.Press();
             HashSet<int> pickups = new HashSet<int>();
 
             for (int i = 0; i < 3000 && MainGame2.CurrentStage == LevelId.SECTOR2_1; i++)
             {
                 MainGame2.UpdatePlay();
-                pickups.UnionWith(MainGame2.aqy.Pickups.Where(p => p.FrameX > 0).Select(p => p.FrameY));
+                pickups.UnionWith(MainGame2.Pickups.Pickups.Where(p => p.FrameX > 0).Select(p => p.FrameY));
             }
 
             Assert.Equal(LevelId.SECTOR2_2, MainGame2.CurrentStage);
@@ -40,7 +40,7 @@ namespace Tests
                 MainGame2.ScreenComponent.Level = level;
                 MainGame2.ChallengeClearTimer = 0;
                 Start(StageGroup.CHALLENGE, LevelId.TITLE, null);
-                MainGame2.akr.Press();
+                MainGame2.LaserInput.Press();
 
                 Frames(3000);
 
@@ -58,7 +58,7 @@ namespace Tests
             Frames(3000);
 
             Assert.Equal(MainGame2.ChallengeMessageFrames, MainGame2.ChallengeFailTimer);
-            Assert.True(MainGame2.aqu.health > 0);
+            Assert.True(MainGame2.PlayerCraft.health > 0);
             Assert.Equal(0, MainGame2.GameConfig.saveData.challengeUnlock);
         }
 
@@ -66,7 +66,7 @@ namespace Tests
         public void ChallengeTwoStartedFromTheTitlePlaysItsOwnPlacements()
         {
             screen.MainMenu = content.Load<Menu>(StringResolver.DecodeString(1182615233));
-            screen.wh(screen.MainMenu.UImenu[0]);
+            screen.SetRootMenu(screen.MainMenu.UImenu[0]);
             screen.Sparks = new ScreenPoint[50];
             MainGame2.ArenaSelection = StageGroup.CHALLENGE;
             MainGame2.ChangePhase(GameScene.TITLE);

@@ -9,15 +9,15 @@ using Xunit;
 
 namespace Tests
 {
-    // These tests set MainGame2's statics (DebugMode, the menu flag aec, the pad buttons akh, the lighting arm).
+    // These tests set MainGame2's statics (DebugMode, the menu flag DebugMenuVisible, the pad buttons PadInput, the lighting LightSettings).
     [CollectionDefinition("DebugStatics", DisableParallelization = true)]
     public class DebugStaticsCollection
     {
     }
 
     // The debug menu is set up as MainGame2's constructor and LoadContent set it up; its Update and Draw read
-    // the pad buttons in akh. The tests press keys in the game window, which the stand-in pad and the
-    // per-frame input (ReadFrameInput) turn into akh, frame by frame.
+    // the pad buttons in PadInput. The tests press keys in the game window, which the stand-in pad and the
+    // per-frame input (ReadFrameInput) turn into PadInput, frame by frame.
     [Collection("DebugStatics")]
     public class DebugMenuTests : IDisposable
     {
@@ -35,11 +35,11 @@ namespace Tests
             MainGame2.InputManager = new InputManager(game.Services);
             MainGame2.GameConfig.ApplyDefaultConfig();
             game.Content.RootDirectory = StringResolver.DecodeString(1182621488);
-            MainGame2.arm = new MainGame2.LightingSettings();
-            MainGame2.akh = default(MainGame2.HudLayout);
-            MainGame2.aec = false;
+            MainGame2.LightSettings = new MainGame2.LightingSettings();
+            MainGame2.PadInput = default(MainGame2.HudLayout);
+            MainGame2.DebugMenuVisible = false;
             MainGame2.FontSmall = game.Content.Load<SpriteFont>(StringResolver.DecodeString(1182615266));
-            MainGame2.agj = new Texture2D(game.GraphicsDevice, 1, 1);
+            MainGame2.WhitePixel = new Texture2D(game.GraphicsDevice, 1, 1);
             menu = new DebugMenuComponent(game);
             menu.Initialize();
             menu.InitializeCurves();
@@ -52,8 +52,8 @@ namespace Tests
         public void Dispose()
         {
             MainGame2.DebugMode = false;
-            MainGame2.aec = false;
-            MainGame2.akh = default(MainGame2.HudLayout);
+            MainGame2.DebugMenuVisible = false;
+            MainGame2.PadInput = default(MainGame2.HudLayout);
             MainGame2.InputManager = previousInput;
         }
 
@@ -62,10 +62,10 @@ namespace Tests
         {
             MainGame2.DebugMode = true;
             Press(Keys.Back, 2);
-            Assert.True(MainGame2.aec);
+            Assert.True(MainGame2.DebugMenuVisible);
 
             Press(Keys.Back, 1);
-            Assert.False(MainGame2.aec);
+            Assert.False(MainGame2.DebugMenuVisible);
         }
 
         [Fact]
@@ -73,7 +73,7 @@ namespace Tests
         {
             Press(Keys.Back, 1);
 
-            Assert.False(MainGame2.aec);
+            Assert.False(MainGame2.DebugMenuVisible);
         }
 
         [Fact]
@@ -86,14 +86,14 @@ namespace Tests
                 Press(Keys.Down, 2);
             }
             Press(Keys.PageUp, 25);
-            // The per-frame update rebuilds the colours while arm.efq, which the menu sets, counts down.
-            Assert.True(MainGame2.arm.efq > 0);
-            MainGame2.arm.efx();
+            // The per-frame update rebuilds the colours while LightSettings.RebuildFrames, which the menu sets, counts down.
+            Assert.True(MainGame2.LightSettings.RebuildFrames > 0);
+            MainGame2.LightSettings.RebuildDerivedValues();
 
-            Assert.Equal(0.5f, MainGame2.arm.edw.hsv.X, 4);
-            Assert.Equal(0.2f, MainGame2.arm.edw.color.X, 4);
-            Assert.Equal(0.21f, MainGame2.arm.edw.color.Y, 4);
-            Assert.Equal(0.21f, MainGame2.arm.edw.color.Z, 4);
+            Assert.Equal(0.5f, MainGame2.LightSettings.CharacterHemiSkyColor.hsv.X, 4);
+            Assert.Equal(0.2f, MainGame2.LightSettings.CharacterHemiSkyColor.color.X, 4);
+            Assert.Equal(0.21f, MainGame2.LightSettings.CharacterHemiSkyColor.color.Y, 4);
+            Assert.Equal(0.21f, MainGame2.LightSettings.CharacterHemiSkyColor.color.Z, 4);
         }
 
         [Fact]
@@ -128,13 +128,13 @@ namespace Tests
             Press(Keys.Up, 2);
             Press(Keys.PageUp, 2);
             Assert.Equal(1, menu.entryIndex);
-            Assert.Equal(200f, MainGame2.arm.eer);
+            Assert.Equal(200f, MainGame2.LightSettings.FogNear);
 
             Press(Keys.F2, 1);
 
             Assert.Equal(400f, menu.menuData.dbd[0][0].dfog_near);
             Assert.Equal(400f, menu.menuData.dbd[0][1].dfog_near);
-            Assert.Equal(400f, MainGame2.arm.eer);
+            Assert.Equal(400f, MainGame2.LightSettings.FogNear);
         }
 
         // Holds a key in the game window for some frames, then lets it go for the ten frames the menu waits

@@ -149,14 +149,14 @@ namespace Tests
         {
             using (new PlayTests())
             {
-                MainGame2.arr = new DebugMenuComponent(new Game());
-                MainGame2.arr.menuData = MainGame2.ContentManager.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
+                MainGame2.DebugMenu = new DebugMenuComponent(new Game());
+                MainGame2.DebugMenu.menuData = MainGame2.ContentManager.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
                 Type("startFrameBox", "120");
                 Click("OnPlayClicked");
                 MainGame2.UpdatePlay();
 
                 Assert.Equal(121, MainGame2.StageTicks);
-                Assert.Equal(121, MainGame2.app);
+                Assert.Equal(121, MainGame2.StageFrames);
             }
         }
 
@@ -556,8 +556,8 @@ namespace Tests
             Assert.Equal(0f, place.pos.X);
             using (new PlayTests())
             {
-                MainGame2.arr = new DebugMenuComponent(new Game());
-                MainGame2.arr.menuData = MainGame2.ContentManager.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
+                MainGame2.DebugMenu = new DebugMenuComponent(new Game());
+                MainGame2.DebugMenu.menuData = MainGame2.ContentManager.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
                 Type("startFrameBox", "120");
                 Type("startFrameBox", "");
                 Click("OnPlayClicked");

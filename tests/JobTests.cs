@@ -137,7 +137,7 @@ namespace Tests
                 MainGame saved = new MainGame();
                 saved.LoadSaveFile();
                 Assert.Equal(1, saved.saveData.playcount_reactor);
-                Assert.Equal(MainGame2.apo, saved.saveData.playtime_reactor);
+                Assert.Equal(MainGame2.InGameFrames, saved.saveData.playtime_reactor);
                 Assert.True(File.Exists(Path.Combine("CategoryREACTOR", ".txt")));
                 Assert.False(File.Exists("profile"));
                 yield break;
@@ -157,7 +157,7 @@ namespace Tests
                 yield return () => MainGame2.CurrentPhase != GameScene.INGAME;
                 Key(Keys.V, false);
                 score = MainGame2.Session.TotalScore;
-                frames = MainGame2.apo;
+                frames = MainGame2.InGameFrames;
                 Assert.True(score > 0UL);
             }
 
@@ -170,7 +170,7 @@ namespace Tests
                 Assert.Equal(LevelId.SECTOR2_1, MainGame2.CurrentStage);
                 yield return () => MainGame2.CurrentPhase != GameScene.INGAME;
                 Assert.Equal(score, MainGame2.Session.TotalScore);
-                Assert.Equal(frames, MainGame2.apo);
+                Assert.Equal(frames, MainGame2.InGameFrames);
                 Assert.True(MainGame2.Recorder.IsFinished);
             }
         }
@@ -208,7 +208,7 @@ namespace Tests
                 yield return Tap(Keys.F4);
                 yield return Tap(Keys.F6);
                 yield return Tap(Keys.F7);
-                Assert.True(MainGame2.arr.hideOverlay && MainGame2.ScreenComponent.ho && MainGame2.arr.showBackdrop);
+                Assert.True(MainGame2.DebugMenu.hideOverlay && MainGame2.ScreenComponent.HighlightMesh && MainGame2.DebugMenu.showBackdrop);
                 Assert.Equal(1, updates);
                 Key(Keys.J, true);
                 yield return () => updates == 21;

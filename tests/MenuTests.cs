@@ -36,8 +36,8 @@ namespace Tests
             MainGame2.ScreenComponent = screen;
             ContentManager content = new ContentManager(new GameServiceContainer(), StringResolver.DecodeString(1182621488));
             screen.MainMenu = content.Load<Menu>(StringResolver.DecodeString(1182615233));
-            screen.wh(screen.MainMenu.UImenu[0]);
-            screen.xn();
+            screen.SetRootMenu(screen.MainMenu.UImenu[0]);
+            screen.RefreshMenu();
             screen.LogoActive = true;
             MainGame2.IsReplay = false;
             MainGame2.ChangePhase(GameScene.TITLE);
@@ -61,14 +61,14 @@ namespace Tests
             Assert.Equal(7, MainGame2.MenuMode);
             Assert.Equal(7, OptionNode(0).value);
 
-            Press(ref MainGame2.akl);
-            Press(ref MainGame2.akl);
+            Press(ref MainGame2.LeftInput);
+            Press(ref MainGame2.LeftInput);
             Assert.Equal(0.5f, MainGame2.GameConfig.config.VOLUME_BGM);
             Assert.Equal(0.5f * 0.7f, Volume(MainGame2.Audio.MusicCategory), 5);
             Assert.Equal(0.7f * 0.7f, Volume(MainGame2.Audio.SeCategory), 5);
             Down(3);
-            Press(ref MainGame2.akl);
-            Press(ref MainGame2.ako);
+            Press(ref MainGame2.LeftInput);
+            Press(ref MainGame2.CancelInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
             MainGame next = new MainGame();
@@ -96,15 +96,15 @@ namespace Tests
         {
             Open(Option);
             Down(4);
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.OkInput);
             Assert.Equal(15, MainGame2.MenuMode);
 
             Down(3);
-            Press(ref MainGame2.akm);
-            Press(ref MainGame2.akm);
+            Press(ref MainGame2.RightInput);
+            Press(ref MainGame2.RightInput);
             Down(2);
-            Press(ref MainGame2.akl);
-            Press(ref MainGame2.ako);
+            Press(ref MainGame2.LeftInput);
+            Press(ref MainGame2.CancelInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
             MainGame next = new MainGame();
@@ -120,10 +120,10 @@ namespace Tests
             Open(ScreenAdjust);
             Assert.Equal(13, MainGame2.MenuMode);
 
-            Press(ref MainGame2.akm);
+            Press(ref MainGame2.RightInput);
             Down(2);
-            Press(ref MainGame2.akl);
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.LeftInput);
+            Press(ref MainGame2.OkInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
             MainGame2.GameConfig.ResetSaveData();
@@ -150,9 +150,9 @@ namespace Tests
             Assert.Equal((int)StageGroup.REACTOR, screen.ColumnIndex);
             ulong[] shown = MainGame2.GameConfig.saveData.scorelist_local[screen.ColumnIndex].score.Select(s => s.score).ToArray();
             Assert.Equal(new ulong[] { 1200, 1100, 1000, 900, 800, 700, 600, 500, 400, 300 }, shown);
-            Press(ref MainGame2.akl);
+            Press(ref MainGame2.LeftInput);
             Assert.Equal((int)StageGroup.ENDLESS, screen.ColumnIndex);
-            Press(ref MainGame2.ako);
+            Press(ref MainGame2.CancelInput);
             Assert.Equal(-1, MainGame2.MenuMode);
         }
 
@@ -161,10 +161,10 @@ namespace Tests
         {
             Open(Extra);
             Down(3);
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.OkInput);
             Assert.Equal(11, MainGame2.MenuMode);
 
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.OkInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
         }
@@ -174,15 +174,15 @@ namespace Tests
         {
             Open(Extra);
             Down(2);
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.OkInput);
             Assert.Equal(12, MainGame2.MenuMode);
 
-            Press(ref MainGame2.akl);
+            Press(ref MainGame2.LeftInput);
             Assert.Equal(13, screen.LogoFrame);
-            Press(ref MainGame2.akm);
-            Press(ref MainGame2.akm);
+            Press(ref MainGame2.RightInput);
+            Press(ref MainGame2.RightInput);
             Assert.Equal(1, screen.LogoFrame);
-            Press(ref MainGame2.ako);
+            Press(ref MainGame2.CancelInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
         }
@@ -193,7 +193,7 @@ namespace Tests
             Open(HowToPlay);
             Assert.Equal(GameScene.HOWTOPLAY, MainGame2.CurrentPhase);
 
-            Press(ref MainGame2.ako);
+            Press(ref MainGame2.CancelInput);
 
             Assert.Equal(GameScene.TITLE, MainGame2.CurrentPhase);
             Assert.Equal(-1, MainGame2.MenuMode);
@@ -208,10 +208,10 @@ namespace Tests
             Open(Challenge);
             Assert.Equal(14, MainGame2.MenuMode);
             Assert.Equal(StageGroup.CHALLENGE, MainGame2.ArenaSelection);
-            Press(ref MainGame2.akm);
-            Press(ref MainGame2.akm);
+            Press(ref MainGame2.RightInput);
+            Press(ref MainGame2.RightInput);
             Assert.Equal(1, screen.Level);
-            Press(ref MainGame2.ako);
+            Press(ref MainGame2.CancelInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
         }
@@ -222,10 +222,10 @@ namespace Tests
             MainGame2.GameConfig.saveData.name = "b";
             OpenNameRegistration();
 
-            Press(ref MainGame2.akj);
-            Press(ref MainGame2.akm);
-            Press(ref MainGame2.akk);
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.UpInput);
+            Press(ref MainGame2.RightInput);
+            Press(ref MainGame2.DownInput);
+            Press(ref MainGame2.OkInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
             MainGame2.GameConfig.ResetSaveData();
@@ -239,8 +239,8 @@ namespace Tests
             MainGame2.GameConfig.saveData.name = "ACE";
             OpenNameRegistration();
 
-            Press(ref MainGame2.akj);
-            Press(ref MainGame2.ako);
+            Press(ref MainGame2.UpInput);
+            Press(ref MainGame2.CancelInput);
 
             Assert.Equal(-1, MainGame2.MenuMode);
             Assert.Equal("ACE", MainGame2.GameConfig.saveData.name);
@@ -250,21 +250,21 @@ namespace Tests
         {
             Open(Option);
             Down(5);
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.OkInput);
             Assert.Equal(16, MainGame2.MenuMode);
         }
 
         private void Open(int item)
         {
             Down(item);
-            Press(ref MainGame2.akn);
+            Press(ref MainGame2.OkInput);
         }
 
         private void Down(int count)
         {
             for (int i = 0; i < count; i++)
             {
-                Press(ref MainGame2.akk);
+                Press(ref MainGame2.DownInput);
             }
         }
 

@@ -61,32 +61,32 @@ namespace Tests
             MainGame2.GraphicsManager = graphics;
             MainGame2.ContentManager = content;
             MainGame2.ScreenComponent = screen;
-            MainGame2.aka = pools[0];
-            MainGame2.akb = pools[1];
-            MainGame2.akc = pools[2];
-            MainGame2.akd = pools[3];
+            MainGame2.BulletDebris = pools[0];
+            MainGame2.FixedViewBulletDebris = pools[1];
+            MainGame2.EnemyDebris = pools[2];
+            MainGame2.FixedViewEnemyDebris = pools[3];
             MainGame2.RenderTarget = target;
             MainGame2.RandomFloats = randomTable;
             MainGame2.Camera.Viewport = new Viewport(0, 0, 1280, 720);
-            MainGame2.aqu = new BossEntity();
+            MainGame2.PlayerCraft = new BossEntity();
             MainGame2.Achievements.Initialize();
             MainGame2.LoadStageContent();
             MainGame2.GameConfig.ApplyDefaultConfig();
             MainGame2.GameConfig.ResetSaveData();
             MainGame2.DebugMode = false;
-            MainGame2.aec = false;
-            MainGame2.aed = false;
-            MainGame2.akh = default(MainGame2.HudLayout);
+            MainGame2.DebugMenuVisible = false;
+            MainGame2.FreeMoveMode = false;
+            MainGame2.PadInput = default(MainGame2.HudLayout);
             MainGame2.IsReplay = false;
             MainGame2.AchievementsDisabled = false;
             MainGame2.ScoreLoadFailed = false;
             MainGame2.IsPaused = false;
             MainGame2.ChallengeClearTimer = 0;
             MainGame2.ChallengeFailTimer = 0;
-            MainGame2.akp.Reset();
-            MainGame2.akq.Reset();
-            MainGame2.akr.Reset();
-            MainGame2.aks.Reset();
+            MainGame2.PauseInput.Reset();
+            MainGame2.ShotInput.Reset();
+            MainGame2.LaserInput.Reset();
+            MainGame2.OverdriveInput.Reset();
         }
 
         public void Dispose()
@@ -186,14 +186,14 @@ namespace Tests
 
             for (int i = 0; i < 2; i++)
             {
-                MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.aqu.position, false);
+                MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.PlayerCraft.position, false);
                 MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Speed = 0f;
             }
             Frames(1);
 
-            Assert.Equal(97, MainGame2.aqu.health);
+            Assert.Equal(97, MainGame2.PlayerCraft.health);
             Assert.Equal(1, MainGame2.GameConfig.saveData.hidan);
-            Assert.Equal(1, MainGame2.arf.eal);
+            Assert.Equal(1, MainGame2.RunState.HitsTaken);
         }
 
         [Theory]
@@ -205,26 +205,26 @@ namespace Tests
             MainGame2.ArenaSelection = group;
             MainGame2.CurrentStage = LevelId.SECTOR2_1;
             MainGame2.ResetPlayer();
-            MainGame2.aqu.health = health;
+            MainGame2.PlayerCraft.health = health;
 
             for (int i = 0; i < frames; i++)
             {
-                MainGame2.aqu.UpdateBoss();
+                MainGame2.PlayerCraft.UpdateBoss();
             }
 
-            Assert.Equal(expected, MainGame2.aqu.health);
+            Assert.Equal(expected, MainGame2.PlayerCraft.health);
         }
 
         [Fact]
         public void HeldShotButtonDestroysTheEnemyAheadForItsScore()
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(0, 12f, 3), Enemy(10000, 60f, 10));
-            MainGame2.akq.Press();
+            MainGame2.ShotInput.Press();
 
             Frames(120);
 
             Assert.Equal(0, MainGame2.ActiveActors);
-            Assert.Equal((ulong)MainGame2.ark.GetCell(1, 0, 1), MainGame2.Session.TotalScore);
+            Assert.Equal((ulong)MainGame2.StageInfo.GetCell(1, 0, 1), MainGame2.Session.TotalScore);
         }
 
         [Fact]
@@ -244,30 +244,30 @@ namespace Tests
 
             Assert.Equal(310UL, MainGame2.Session.TotalScore);
             Assert.False(MainGame2.EnemyManager.Enemies[slot].IsPlaying);
-            Assert.Equal(600, MainGame2.aqy.Pickups[0].FrameX);
-            Assert.Equal(0, MainGame2.aqy.Pickups[0].FrameY);
+            Assert.Equal(600, MainGame2.Pickups.Pickups[0].FrameX);
+            Assert.Equal(0, MainGame2.Pickups.Pickups[0].FrameY);
         }
 
         [Fact]
         public void LaserChargesWhileHeldAndOverdriveNeedsAFullGaugeHeld21Frames()
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
-            MainGame2.akr.Press();
-            MainGame2.aks.Press();
+            MainGame2.LaserInput.Press();
+            MainGame2.OverdriveInput.Press();
             Frames(20);
-            Assert.Equal(20, MainGame2.arf.eau);
-            Assert.Equal(0, MainGame2.arf.ear);
+            Assert.Equal(20, MainGame2.RunState.LaserCharge);
+            Assert.Equal(0, MainGame2.RunState.OverdriveFrame);
             Frames(1);
-            Assert.Equal(0, MainGame2.arf.eaq);
-            Assert.True(MainGame2.arf.ear > 0);
+            Assert.Equal(0, MainGame2.RunState.OverdriveGauge);
+            Assert.True(MainGame2.RunState.OverdriveFrame > 0);
             Frames(10);
-            Assert.Equal(25, MainGame2.arf.eau);
-            MainGame2.akr.Release();
-            MainGame2.aks.Release();
+            Assert.Equal(25, MainGame2.RunState.LaserCharge);
+            MainGame2.LaserInput.Release();
+            MainGame2.OverdriveInput.Release();
             Frames(1);
-            Assert.Equal(0, MainGame2.arf.eau);
+            Assert.Equal(0, MainGame2.RunState.LaserCharge);
             Frames(260);
-            Assert.Equal(0, MainGame2.arf.ear);
+            Assert.Equal(0, MainGame2.RunState.OverdriveFrame);
         }
 
         [Fact]
@@ -275,15 +275,15 @@ namespace Tests
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
             Frames(1);
-            MainGame2.aqu.health = 50;
-            MainGame2.arf.eaq = 6000;
-            MainGame2.aqy.SpawnPickup(MainGame2.aqu.screenPoint, 0);
-            MainGame2.aqy.SpawnPickup(MainGame2.aqu.screenPoint, 2);
+            MainGame2.PlayerCraft.health = 50;
+            MainGame2.RunState.OverdriveGauge = 6000;
+            MainGame2.Pickups.SpawnPickup(MainGame2.PlayerCraft.screenPoint, 0);
+            MainGame2.Pickups.SpawnPickup(MainGame2.PlayerCraft.screenPoint, 2);
 
             Frames(1);
 
-            Assert.Equal(70, MainGame2.aqu.health);
-            Assert.Equal(10000, MainGame2.arf.eaq);
+            Assert.Equal(70, MainGame2.PlayerCraft.health);
+            Assert.Equal(10000, MainGame2.RunState.OverdriveGauge);
         }
 
         [Fact]
@@ -309,7 +309,7 @@ namespace Tests
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
             Frames(40);
-            MainGame2.aqu.health = 0;
+            MainGame2.PlayerCraft.health = 0;
             Frames(1);
 
             Assert.Equal(GameScene.GAMEOVER, MainGame2.CurrentPhase);
@@ -322,8 +322,8 @@ namespace Tests
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
             Frames(1);
             MainGame2.GameConfig.saveData.jisseki[13] = 99999UL;
-            MainGame2.aqu.SpawnChargeShot();
-            MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.aqw.segments[0].position, false);
+            MainGame2.PlayerCraft.SpawnChargeShot();
+            MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.PlayerShots.segments[0].position, false);
             MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Speed = 0f;
             MainGame2.Achievements.CheckProgress();
             Assert.False(MainGame2.GameConfig.saveData.jissekiFlag[13]);
@@ -341,12 +341,12 @@ namespace Tests
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
             Frames(50);
-            MainGame2.akj.Press();
+            MainGame2.UpInput.Press();
             Frames(40);
-            MainGame2.akj.Release();
+            MainGame2.UpInput.Release();
 
-            Vector3 point = MainGame2.epq(MainGame2.aqu.projectedPosition);
-            Assert.InRange(point.X - MainGame2.aqu.screenAnchor.X, -100f, 100f);
+            Vector3 point = MainGame2.ProjectBackground(MainGame2.PlayerCraft.projectedPosition);
+            Assert.InRange(point.X - MainGame2.PlayerCraft.screenAnchor.X, -100f, 100f);
         }
 
         [Fact]
@@ -354,16 +354,16 @@ namespace Tests
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
             Frames(1);
-            MainGame2.akr.Press();
+            MainGame2.LaserInput.Press();
             Frames(22);
-            MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.aqu.position, false);
+            MainGame2.Bullets.Spawn(1, 300, 0, MainGame2.PlayerCraft.position, false);
             MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock.Speed = 0f;
             Frames(1);
-            MainGame2.akr.Release();
+            MainGame2.LaserInput.Release();
 
-            Assert.Equal(97, MainGame2.aqu.health);
-            Assert.Equal(0, MainGame2.adz);
-            Assert.Equal(0, MainGame2.arf.eay);
+            Assert.Equal(97, MainGame2.PlayerCraft.health);
+            Assert.Equal(0, MainGame2.LiveBulletCount);
+            Assert.Equal(0, MainGame2.RunState.BulletsShotDown);
         }
 
         [Fact]
@@ -373,11 +373,11 @@ namespace Tests
             Frames(1);
             for (int i = 0; i < 16; i++)
             {
-                MainGame2.aqy.SpawnPickup(Vector3.Zero, 1);
+                MainGame2.Pickups.SpawnPickup(Vector3.Zero, 1);
             }
             Frames(1);
 
-            Assert.All(MainGame2.aqy.Pickups, p => Assert.Equal(599, p.FrameX));
+            Assert.All(MainGame2.Pickups.Pickups, p => Assert.Equal(599, p.FrameX));
         }
 
         [Fact]
@@ -385,7 +385,7 @@ namespace Tests
         {
             Start(StageGroup.REACTOR, LevelId.SECTOR2_1, Enemy(10000, 60f, 10));
             Frames(40);
-            MainGame2.aqu.health = 0;
+            MainGame2.PlayerCraft.health = 0;
             Frames(1);
             for (int i = 0; i < 70; i++)
             {

@@ -124,15 +124,15 @@ public struct AchievementTable
 		{
 			return;
 		}
-		int num = 0;
+		int eagletCount = 0;
 		for (int i = 0; i < 30; i++)
 		{
 			if (MainGame2.GameConfig.saveData.eagletFlag[i])
 			{
-				num++;
+				eagletCount++;
 			}
 		}
-		MainGame2.GameConfig.saveData.jisseki[52] = (ulong)((long)num);
+		MainGame2.GameConfig.saveData.jisseki[52] = (ulong)((long)eagletCount);
 		this.CheckUnlock(52);
 	}
 
@@ -238,8 +238,8 @@ public struct AchievementTable
 		}
 		for (int i = 0; i < 25; i++)
 		{
-			int num = int.Parse(this.FlagBits.Substring(i, 1));
-			if (num == 1)
+			int bit = int.Parse(this.FlagBits.Substring(i, 1));
+			if (bit == 1)
 			{
 				this.ProgressFlags[i] = true;
 			}
@@ -275,15 +275,15 @@ public struct AchievementTable
 		}
 		if (!MainGame2.GameConfig.saveData.jissekiFlag[56])
 		{
-			int num = 0;
+			int setCount = 0;
 			for (int i = 0; i < 25; i++)
 			{
 				if (this.ProgressFlags[i])
 				{
-					num++;
+					setCount++;
 				}
 			}
-			if (num == 25)
+			if (setCount == 25)
 			{
 				this.Unlock(56);
 			}
@@ -296,15 +296,15 @@ public struct AchievementTable
 		{
 			return 1f;
 		}
-		int num = 0;
+		int setCount = 0;
 		for (int i = 0; i < 25; i++)
 		{
 			if (this.ProgressFlags[i])
 			{
-				num++;
+				setCount++;
 			}
 		}
-		return (float)num / 25f;
+		return (float)setCount / 25f;
 	}
 
 	public void Unlock(int id)
@@ -339,46 +339,46 @@ public struct AchievementTable
 		MainGame2.TraceStep = 64;
 		if (MainGame2.CurrentPhase != GameScene.LAUNCH)
 		{
-			int num = 0;
+			int achievementId = 0;
 			if (!MainGame2.GameConfig.saveData.jissekiFlag[0] && MainGame2.CurrentPhase == GameScene.TITLE && MainGame2.TitleCursor == -1)
 			{
 				this.Unlock(0);
 			}
-			num = 1;
-			this.CheckUnlock(num);
-			num = 2;
-			this.CheckUnlock(num);
+			achievementId = 1;
+			this.CheckUnlock(achievementId);
+			achievementId = 2;
+			this.CheckUnlock(achievementId);
 			if (MainGame2.GameConfig.saveData.jisseki[7] < (ulong)((long)MainGame2.PlayState.MaxChain))
 			{
 				MainGame2.GameConfig.saveData.jisseki[7] = (ulong)((long)MainGame2.PlayState.MaxChain);
 			}
-			num = 7;
-			if (!MainGame2.GameConfig.saveData.jissekiFlag[num] && MainGame2.PlayState.MaxChain >= (int)this.Entries[num].timestamp)
+			achievementId = 7;
+			if (!MainGame2.GameConfig.saveData.jissekiFlag[achievementId] && MainGame2.PlayState.MaxChain >= (int)this.Entries[achievementId].timestamp)
 			{
-				this.Unlock(num);
+				this.Unlock(achievementId);
 			}
-			num = 16;
-			this.CheckUnlock(num);
-			num = 13;
-			this.CheckUnlock(num);
-			num = 10;
-			this.CheckUnlock(num);
-			num = 5;
-			this.CheckUnlock(num);
-			num = 6;
-			this.CheckUnlock(num);
+			achievementId = 16;
+			this.CheckUnlock(achievementId);
+			achievementId = 13;
+			this.CheckUnlock(achievementId);
+			achievementId = 10;
+			this.CheckUnlock(achievementId);
+			achievementId = 5;
+			this.CheckUnlock(achievementId);
+			achievementId = 6;
+			this.CheckUnlock(achievementId);
 			if (MainGame2.ArenaSelection == StageGroup.REACTOR && MainGame2.PlayState.ClearedCount == 190)
 			{
-				num = 20;
-				if (!MainGame2.GameConfig.saveData.jissekiFlag[num] && MainGame2.CurrentMenu == MainStage.STAGE2)
+				achievementId = 20;
+				if (!MainGame2.GameConfig.saveData.jissekiFlag[achievementId] && MainGame2.CurrentMenu == MainStage.STAGE2)
 				{
-					this.Unlock(num);
+					this.Unlock(achievementId);
 				}
 			}
 			if (MainGame2.ArenaSelection == StageGroup.CHALLENGE)
 			{
-				num = 38;
-				this.CheckUnlock(num);
+				achievementId = 38;
+				this.CheckUnlock(achievementId);
 			}
 		}
 	}
@@ -396,35 +396,35 @@ public struct AchievementTable
 
 	public int SumUnlockedPoints()
 	{
-		int num = 0;
+		int totalPoints = 0;
 		for (int i = 0; i < 100; i++)
 		{
 			if (MainGame2.GameConfig.saveData.jissekiFlag[i])
 			{
-				num += this.Entries[i].index;
+				totalPoints += this.Entries[i].index;
 			}
 		}
-		return num;
+		return totalPoints;
 	}
 
 	public int UnlockAllAndSum()
 	{
-		int num = 0;
+		int totalPoints = 0;
 		for (int i = 0; i < 100; i++)
 		{
-			num += this.Entries[i].index;
+			totalPoints += this.Entries[i].index;
 			MainGame2.GameConfig.saveData.jissekiFlag[i] = true;
 		}
-		return num;
+		return totalPoints;
 	}
 
 	public void DrawPopups(bool advance)
 	{
 		MainGame2.TraceStep = 65;
-		int num = 0;
+		int offsetY = 0;
 		if (MainGame2.ArenaSelection == StageGroup.CHALLENGE)
 		{
-			num -= 70;
+			offsetY -= 70;
 		}
 		for (int i = 0; i < 20; i++)
 		{
@@ -438,12 +438,12 @@ public struct AchievementTable
 				{
 					this.Popups[i].attempts--;
 				}
-				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, (float)(630 + num + this.Popups[i].rank)), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.7f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
-				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, (float)(630 + num + this.Popups[i].rank)), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), Microsoft.Xna.Framework.MathHelper.ToRadians((float)(MainGame2.FrameCount * 2)), new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.8f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
-				MainGame2.SpriteBatch.DrawString(MainGame2.FontTitle, this.Popups[i].label, new Microsoft.Xna.Framework.Vector2(460f, (float)(580 + num + this.Popups[i].rank)) * MainGame2.ScreenScale, MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, Microsoft.Xna.Framework.Vector2.Zero, 0.66f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
-				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(400f, (float)(630 + num + this.Popups[i].rank)), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) / 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
-				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(432f, (float)(630 + num + this.Popups[i].rank)), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) % 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
-				num -= 90;
+				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.7f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
+				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), Microsoft.Xna.Framework.MathHelper.ToRadians((float)(MainGame2.FrameCount * 2)), new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.8f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
+				MainGame2.SpriteBatch.DrawString(MainGame2.FontTitle, this.Popups[i].label, new Microsoft.Xna.Framework.Vector2(460f, (float)(580 + offsetY + this.Popups[i].rank)) * MainGame2.ScreenScale, MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, Microsoft.Xna.Framework.Vector2.Zero, 0.66f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(400f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) / 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
+				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(432f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) % 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
+				offsetY -= 90;
 			}
 		}
 	}

@@ -63,19 +63,19 @@ using Microsoft.Xna.Framework.Storage;
         /// </summary>
         internal float ReadAxis(UInt32 rawValue)
         {
-            float num = MathHelper.Clamp((float)rawValue / 65535.0f, 0f, 1f);
+            float axisValue = MathHelper.Clamp((float)rawValue / 65535.0f, 0f, 1f);
 
             if (this.GetAxisMode() == AnalogMode.Centered)
             {
-                num = 2f * num - 1.0f;
+                axisValue = 2f * axisValue - 1.0f;
             }
 
-            if (Math.Abs(num) < this.GetDeadZone())
+            if (Math.Abs(axisValue) < this.GetDeadZone())
             {
-                num = 0f;
+                axisValue = 0f;
             }
 
-            return num;
+            return axisValue;
         }
 
     }

@@ -86,7 +86,7 @@ using System.Runtime.CompilerServices;
             {
                 this.HasClip = false;
             }
-            // Spheres is rebuilt from alj for this kind. WorldSpheres is sized to match but holds
+            // Spheres is rebuilt from SphereSets for this kind. WorldSpheres is sized to match but holds
             // no positions until UpdateSpheres runs.
             Array.Resize<SkinnedSphere>(ref this.Spheres, MainGame2.SphereSets[this.ModelKind].Length);
             Array.Copy(MainGame2.SphereSets[this.ModelKind], this.Spheres, MainGame2.SphereSets[this.ModelKind].Length);
@@ -95,12 +95,12 @@ using System.Runtime.CompilerServices;
 
         /// <summary>
         /// Variant 0 replays the clip stored under the model's own key. Other variants come from
-        /// alu[ModelKind][variant]. Player must already exist, because some kinds read its pose
+        /// VariantClips[ModelKind][variant]. Player must already exist, because some kinds read its pose
         /// below.
         /// </summary>
         public void Play(int variant, int mode, int repeat)
         {
-            MainGame2.abn = 0x13;
+            MainGame2.UpdateCheckpoint = 0x13;
             this.PlayMode = mode;
             this.RepeatCount = repeat;
             ModelData tag = this.Asset.Tag as ModelData;
@@ -144,7 +144,7 @@ using System.Runtime.CompilerServices;
                 }
                 else
                 {
-                    this.CurrentClip = MainGame2.alu[this.ModelKind][variant];
+                    this.CurrentClip = MainGame2.VariantClips[this.ModelKind][variant];
                 }
                 this.Player = new RigidAnimationPlayer(this.Asset.Bones.Count);
                 this.Player.Completed += new EventHandler(this.OnClipCompleted);
@@ -161,7 +161,7 @@ using System.Runtime.CompilerServices;
 
         public void Advance()
         {
-            MainGame2.abn = 0x12;
+            MainGame2.UpdateCheckpoint = 0x12;
             if (!this.Paused)
             {
                 // Runs once a clip has finished. Mode 0 restarts the same clip. Mode 2 switches to
@@ -189,16 +189,16 @@ using System.Runtime.CompilerServices;
                 }
                 if ((this.Player != null) && this.IsPlaying)
                 {
-                    this.Player.Update(MainGame2.anq);
+                    this.Player.Update(MainGame2.CurrentGameTime);
                     // RepeatCount gives playback speed by stepping the clip once, twice or three
                     // times per call. Any value above 3 still gives three steps.
                     if (this.RepeatCount >= 2)
                     {
-                        this.Player.Update(MainGame2.anq);
+                        this.Player.Update(MainGame2.CurrentGameTime);
                     }
                     if (this.RepeatCount >= 3)
                     {
-                        this.Player.Update(MainGame2.anq);
+                        this.Player.Update(MainGame2.CurrentGameTime);
                     }
                 }
             }
@@ -216,9 +216,9 @@ using System.Runtime.CompilerServices;
                 {
                     if (this.Player != null)
                     {
-                        // alv is shared by all models. With no Player, it still holds whatever the
+                        // AnimatedModelBones is shared by all models. With no Player, it still holds whatever the
                         // last drawn model left there.
-                        MainGame2.alv = this.Player.GetBoneTransforms();
+                        MainGame2.AnimatedModelBones = this.Player.GetBoneTransforms();
                     }
                     int index = 0;
                     foreach (ModelMesh mesh in this.Asset.Meshes)
@@ -240,10 +240,10 @@ using System.Runtime.CompilerServices;
                             // root bone's transform is never applied.
                             for (ModelBone parent = mesh.ParentBone; parent.Parent != null; parent = parent.Parent)
                             {
-                                identity *= MainGame2.alv[parent.Index];
+                                identity *= MainGame2.AnimatedModelBones[parent.Index];
                             }
                             this.BoneWorld[index] = identity;
-                            if ((MainGame2.ScreenComponent.hu > 0) && ((this.ModelKind != 14) && (this.ModelKind != 15) && (this.ModelKind != 0x10)))
+                            if ((MainGame2.ScreenComponent.ShadowLevel > 0) && ((this.ModelKind != 14) && (this.ModelKind != 15) && (this.ModelKind != 0x10)))
                             {
                                 effect.Parameters[StringResolver.DecodeString(1182621278)].SetValue(MainGame2.ahh);
                                 effect.Parameters[StringResolver.DecodeString(1182621292)].SetValue(MainGame2.age);
@@ -253,39 +253,39 @@ using System.Runtime.CompilerServices;
                                 }
                             }
                             effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                            effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.ajb);
+                            effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.FarViewProjection);
                             // World order is the bone chain, then scale, rotation and translation,
-                            // then arl.eid.
+                            // then Camera.World.
                             effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(((identity * Matrix.CreateScale(scale)) * rotation) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
-                            effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.arv * 0.003f);
-                            effect.Parameters[StringResolver.DecodeString(1182621022)].SetValue(MainGame2.arm.edt[1].color);
+                            effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.UpdateCount * 0.003f);
+                            effect.Parameters[StringResolver.DecodeString(1182621022)].SetValue(MainGame2.LightSettings.CharacterLights[1].color);
                             effect.Parameters[StringResolver.DecodeString(1182640269)].SetValue(2f);
-                            if (MainGame2.ScreenComponent.ho && (mesh.Name == MainGame2.ScreenComponent.hp))
+                            if (MainGame2.ScreenComponent.HighlightMesh && (mesh.Name == MainGame2.ScreenComponent.HighlightMeshName))
                             {
-                                // Pulses the highlighted mesh between 0 and 4. sin(arv * 20
-                                // degrees) repeats every 18 ticks of arv.
-                                effect.Parameters[StringResolver.DecodeString(1182640269)].SetValue(2f + (2f * ((float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame2.arv * 20))))));
-                                MainGame2.ScreenComponent.hq = index;
+                                // Pulses the highlighted mesh between 0 and 4. sin(UpdateCount * 20
+                                // degrees) repeats every 18 ticks of UpdateCount.
+                                effect.Parameters[StringResolver.DecodeString(1182640269)].SetValue(2f + (2f * ((float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame2.UpdateCount * 20))))));
+                                MainGame2.ScreenComponent.HighlightMeshIndex = index;
                             }
-                            effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.arm.edt[0].pos);
-                            effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edt[0].color);
-                            effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edt[1].pos);
-                            effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edt[1].color);
+                            effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.CharacterLights[0].pos);
+                            effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.CharacterLights[0].color);
+                            effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.CharacterLights[1].pos);
+                            effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.LightSettings.CharacterLights[1].color);
                             effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.aht);
                             effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahr.Current);
-                            effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
-                            effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
-                            effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.eez);
-                            effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
-                            effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edw.color);
-                            effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edx.color);
+                            effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.LightSettings.FogRange);
+                            effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.LightSettings.HeightFogRange);
+                            effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.LightSettings.FogColor);
+                            effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.LightSettings.HeightFogColor);
+                            effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.LightSettings.CharacterHemiSkyColor.color);
+                            effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.LightSettings.CharacterHemiGroundColor.color);
                         }
                         mesh.Draw();
                         index++;
                     }
                     if (MainGame2.ShowCollision && (MainGame2.CurrentPhase == 0))
                     {
-                        this.DrawSpheres(MainGame2.ViewMatrix, MainGame2.aiv);
+                        this.DrawSpheres(MainGame2.ViewMatrix, MainGame2.FarProjection);
                     }
                 }
                 // Restores opaque blending for whatever draws next.
@@ -300,7 +300,7 @@ using System.Runtime.CompilerServices;
 
         public void UpdateSpheres()
         {
-            MainGame2.abn = 20;
+            MainGame2.UpdateCheckpoint = 20;
             for (int i = 0; i < this.Spheres.Length; i++)
             {
                 SkinnedSphere sphere = this.Spheres[i];
@@ -319,7 +319,7 @@ using System.Runtime.CompilerServices;
         /// <summary>
         /// Collision type 0 draws a sphere. Type 1 draws a capsule from the center to
         /// CapsuleTargetPosNow. Type 2 uses the raw Offset, Size and CapsuleTargetPos rotated by
-        /// Rot. Type 3 goes to are.dvg. The rasterizer state is always left at CullCounterClockwise
+        /// Rot. Type 3 goes to DebugLines.DrawSquare. The rasterizer state is always left at CullCounterClockwise
         /// afterward, whatever it was before.
         /// </summary>
         public void DrawSpheres(Matrix view, Matrix projection)
@@ -344,7 +344,7 @@ using System.Runtime.CompilerServices;
                 }
                 if (this.Spheres[index].CollisionType == 3)
                 {
-                    MainGame2.are.DrawSquare(bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
+                    MainGame2.DebugLines.DrawSquare(bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
                 }
                 index++;
             }
@@ -353,7 +353,7 @@ using System.Runtime.CompilerServices;
 
         /// <summary>
         /// Same as DrawSpheres, but everything is shifted by offset. Only type 0 is also multiplied
-        /// by arl.eid.
+        /// by Camera.World.
         /// </summary>
         public void DrawSpheresTranslated(Matrix view, Matrix projection, Vector3 offset)
         {
@@ -377,7 +377,7 @@ using System.Runtime.CompilerServices;
                 }
                 if (this.Spheres[index].CollisionType == 3)
                 {
-                    MainGame2.are.DrawSquare(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
+                    MainGame2.DebugLines.DrawSquare(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
                 }
                 index++;
             }
@@ -406,7 +406,7 @@ using System.Runtime.CompilerServices;
                 }
                 if (this.Spheres[index].CollisionType == 3)
                 {
-                    MainGame2.are.DrawSquare(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
+                    MainGame2.DebugLines.DrawSquare(offset + bounds.Center, this.Spheres[index].Offset, this.Spheres[index].Size);
                 }
                 index++;
             }
@@ -448,14 +448,14 @@ using System.Runtime.CompilerServices;
             Array.Resize<SkinnedSphere>(ref this.Spheres, this.Spheres.Length + 1);
             Array.Resize<BoundingSphere>(ref this.WorldSpheres, this.Spheres.Length);
             this.Spheres[this.Spheres.Length - 1].BoneName = boneName;
-            int num = 0;
+            int meshIndex = 0;
             foreach (ModelMesh mesh in this.Asset.Meshes)
             {
                 if (mesh.Name == boneName)
                 {
-                    this.Spheres[this.Spheres.Length - 1].BoneNumber = num;
+                    this.Spheres[this.Spheres.Length - 1].BoneNumber = meshIndex;
                 }
-                num++;
+                meshIndex++;
             }
             this.Spheres[this.Spheres.Length - 1].Radius = 1f;
             this.Spheres[this.Spheres.Length - 1].CollisionType = 0;

@@ -63,33 +63,33 @@ public struct AnimatedModel2 {
             // One transform slot per bone, so the result of GetBoneTransforms can be indexed by
             // ModelBone.Index in the draw methods.
             AnimationPlayer = new RigidAnimationPlayer(Model.Bones.Count);
-            CustomModelAnimation.ModelAnimationPlayerBase modelAnimationPlayerBase = AnimationPlayer;
-            modelAnimationPlayerBase.Completed += new EventHandler(this.OnClipCompleted);
-            CustomModelAnimation.ModelAnimationPlayerBase modelAnimationPlayerBase2 = AnimationPlayer;
+            CustomModelAnimation.ModelAnimationPlayerBase player = AnimationPlayer;
+            player.Completed += new EventHandler(this.OnClipCompleted);
+            CustomModelAnimation.ModelAnimationPlayerBase startPlayer = AnimationPlayer;
             // Plays at speed 1 from time zero. UpdateAnimation uses the same call to loop the
             // clip.
-            modelAnimationPlayerBase2.StartClip(ActiveClip, 1f, TimeSpan.Zero);
+            startPlayer.StartClip(ActiveClip, 1f, TimeSpan.Zero);
             IsClipPlaying = true;
         }
     }
     /// <summary>
     /// Keeps the clip looping: it restarts from zero when IsClipPlaying is false or the player
-    /// reports it is not playing, then the player advances by MainGame2.anq. Bone transforms read
+    /// reports it is not playing, then the player advances by MainGame2.CurrentGameTime. Bone transforms read
     /// by a later draw reflect this step.
     /// </summary>
     public void UpdateAnimation() {
         if (IsAnimated) {
             if (!IsClipPlaying || !AnimationPlayer.isplaying) {
-                CustomModelAnimation.ModelAnimationPlayerBase modelAnimationPlayerBase = AnimationPlayer;
-                modelAnimationPlayerBase.StartClip(ActiveClip, 1f, TimeSpan.Zero);
+                CustomModelAnimation.ModelAnimationPlayerBase restartPlayer = AnimationPlayer;
+                restartPlayer.StartClip(ActiveClip, 1f, TimeSpan.Zero);
                 IsClipPlaying = true;
-                CustomModelAnimation.ModelAnimationPlayerBase modelAnimationPlayerBase2 = AnimationPlayer;
-                modelAnimationPlayerBase2.isplaying = true;
+                CustomModelAnimation.ModelAnimationPlayerBase playingPlayer = AnimationPlayer;
+                playingPlayer.isplaying = true;
             }
             if (AnimationPlayer != null) {
-                CustomModelAnimation.ModelAnimationPlayerBase modelAnimationPlayerBase3 = AnimationPlayer;
+                CustomModelAnimation.ModelAnimationPlayerBase advancePlayer = AnimationPlayer;
                 // Models that are not animated never advance.
-                modelAnimationPlayerBase3.Update(MainGame2.anq);
+                advancePlayer.Update(MainGame2.CurrentGameTime);
             }
         }
     }
@@ -98,57 +98,57 @@ public struct AnimatedModel2 {
     /// transforms are published but not applied by this method.
     /// </summary>
     public void DrawWithTechnique(string technique) {
-        // MainGame2.alw is refreshed only when a player exists; otherwise it keeps whatever the
+        // MainGame2.AnimatedModel2Bones is refreshed only when a player exists; otherwise it keeps whatever the
         // last model with a player published.
         if (AnimationPlayer != null) {
-            MainGame2.alw = AnimationPlayer.GetBoneTransforms();
+            MainGame2.AnimatedModel2Bones = AnimationPlayer.GetBoneTransforms();
         }
-        foreach (ModelMesh meshe in Model.Meshes) {
+        foreach (ModelMesh mesh in Model.Meshes) {
             // Effect parameters keep their values between draws, so any parameter this method
             // skips still holds whatever the last draw set on the same effect.
-            foreach (Effect effect in meshe.Effects)
+            foreach (Effect effect in mesh.Effects)
             {
                 effect.CurrentTechnique = effect.Techniques[technique];
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(Matrix.Identity);
                 effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
+                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.NearViewProjection);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 if (technique == StringResolver.DecodeString(1182624773)) {
                     // Written only when SCREENFX is above zero; otherwise the parameter keeps its
                     // last value.
                     if (MainGame2.GameConfig.config.SCREENFX > 0) {
-                        effect.Parameters[StringResolver.DecodeString(1182621278)].SetValue(MainGame2.aga);
+                        effect.Parameters[StringResolver.DecodeString(1182621278)].SetValue(MainGame2.SceneTarget);
                     }
                     effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
                     effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
-                    // The divisor check keeps the reciprocal finite: cal = 3 gives 0.25, cal = 0
-                    // gives 1, and at cal = -1 the parameter is left unchanged.
-                    if (MainGame2.arj.cal + 1f != 0f) {
-                        effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
+                    // The divisor check keeps the reciprocal finite: Scale = 3 gives 0.25, Scale = 0
+                    // gives 1, and at Scale = -1 the parameter is left unchanged.
+                    if (MainGame2.Backdrop.Scale + 1f != 0f) {
+                        effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.Backdrop.Scale + 1f));
                     }
                 }
-                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.arm.efp);
+                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.LightSettings.efp);
             }
-            meshe.Draw();
+            mesh.Draw();
         }
     }
 
     /// <summary>
-    /// The world matrix comes from the first bme.bru matrix of entry objectIndex in
-    /// MainGame2.aqv.avl, followed by a translation by that entry's bmh.btp. objectIndex must be a
-    /// valid index into avl.
+    /// The world matrix comes from the first Skeleton.BoneWorld matrix of entry objectIndex in
+    /// MainGame2.EnemyRig.Particles, followed by a translation by that entry's Clock.Position. objectIndex must be a
+    /// valid index into Particles.
     /// </summary>
     public void DrawPartAt(float scale, float rotation, Vector3 position, string technique, Vector3 effectVector, int objectIndex) {
         if (AnimationPlayer != null) {
-            MainGame2.alw = AnimationPlayer.GetBoneTransforms();
+            MainGame2.AnimatedModel2Bones = AnimationPlayer.GetBoneTransforms();
         }
-        foreach (ModelMesh meshe in Model.Meshes) {
-            foreach (Effect effect in meshe.Effects)
+        foreach (ModelMesh mesh in Model.Meshes) {
+            foreach (Effect effect in mesh.Effects)
             {
                 effect.CurrentTechnique = effect.Techniques[technique];
-                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.aqv.Particles[objectIndex].Skeleton.BoneWorld[0] * Matrix.CreateTranslation(MainGame2.aqv.Particles[objectIndex].Clock.Position));
+                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.EnemyRig.Particles[objectIndex].Skeleton.BoneWorld[0] * Matrix.CreateTranslation(MainGame2.EnemyRig.Particles[objectIndex].Clock.Position));
                 effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
+                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.NearViewProjection);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 if (technique == StringResolver.DecodeString(1182624773)) {
                     effect.Parameters[StringResolver.DecodeString(1182621253)].SetValue(effectVector);
@@ -160,41 +160,41 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182608053)].SetValue(MainGame2.agd);
                     // Only meshes whose names contain these fragments receive these two values.
                     // Other meshes keep what was last written to their effects.
-                    if (meshe.Name.Contains(StringResolver.DecodeString(1182608066))) {
+                    if (mesh.Name.Contains(StringResolver.DecodeString(1182608066))) {
                         effect.Parameters[StringResolver.DecodeString(1182608076)].SetValue(MainGame2.afu[0]);
                     }
-                    if (meshe.Name.Contains(StringResolver.DecodeString(1182608096))) {
+                    if (mesh.Name.Contains(StringResolver.DecodeString(1182608096))) {
                         effect.Parameters[StringResolver.DecodeString(1182608109)].SetValue(MainGame2.afv);
                     }
-                    // Grows linearly with arv: arv = 5000 gives 5.
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.arv * 0.001f);
-                    // Swings between 0.55 and 1.05 with arv taken as degrees: arv = 90 gives 1.05
-                    // and arv = 270 gives 0.55.
-                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv)) * 0.25f + 0.8f);
-                    // Same range, but 1.3 times faster (a period of about 277 arv units against
+                    // Grows linearly with UpdateCount: UpdateCount = 5000 gives 5.
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    // Swings between 0.55 and 1.05 with UpdateCount taken as degrees: UpdateCount = 90 gives 1.05
+                    // and UpdateCount = 270 gives 0.55.
+                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
+                    // Same range, but 1.3 times faster (a period of about 277 UpdateCount units against
                     // 360), so the two values drift out of step.
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.arv * 1.3f)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.arm.edu[0].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edu[0].color);
-                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
+                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.LightSettings.BackgroundLights[1].color);
                     effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
                     effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
-                    if (MainGame2.arj.cal + 1f != 0f) {
-                        effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
+                    if (MainGame2.Backdrop.Scale + 1f != 0f) {
+                        effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.Backdrop.Scale + 1f));
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
-                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.arm.efm);
-                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
-                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.eez);
-                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.arm.efa);
-                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
-                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
-                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.LightSettings.FogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.LightSettings.Fog2Range);
+                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.LightSettings.HeightFogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.LightSettings.FogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.LightSettings.Fog2Color);
+                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.LightSettings.HeightFogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.LightSettings.BackgroundHemiSkyColor.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.LightSettings.BackgroundHemiGroundColor.color);
                 }
-                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.arm.efp);
+                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.LightSettings.efp);
             }
-            meshe.Draw();
+            mesh.Draw();
         }
     }
     /// <summary>
@@ -203,15 +203,15 @@ public struct AnimatedModel2 {
     /// </summary>
     public void DrawPartAtAlt(float scale, float rotation, Vector3 position, string technique, Vector3 effectVector, int objectIndex) {
         if (AnimationPlayer != null) {
-            MainGame2.alw = AnimationPlayer.GetBoneTransforms();
+            MainGame2.AnimatedModel2Bones = AnimationPlayer.GetBoneTransforms();
         }
-        foreach (ModelMesh meshe in Model.Meshes) {
-            foreach (Effect effect in meshe.Effects)
+        foreach (ModelMesh mesh in Model.Meshes) {
+            foreach (Effect effect in mesh.Effects)
             {
                 effect.CurrentTechnique = effect.Techniques[technique];
-                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.aqv.Particles[objectIndex].Skeleton.BoneWorld[0] * Matrix.CreateTranslation(MainGame2.aqv.Particles[objectIndex].Clock.Position));
+                effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.EnemyRig.Particles[objectIndex].Skeleton.BoneWorld[0] * Matrix.CreateTranslation(MainGame2.EnemyRig.Particles[objectIndex].Clock.Position));
                 effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
+                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.NearViewProjection);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 if (technique == StringResolver.DecodeString(1182624773)) {
                     effect.Parameters[StringResolver.DecodeString(1182621253)].SetValue(effectVector);
@@ -219,59 +219,59 @@ public struct AnimatedModel2 {
                     effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(0.5f);
                     effect.Parameters[StringResolver.DecodeString(1182608036)].SetValue(MainGame2.agg);
                     effect.Parameters[StringResolver.DecodeString(1182608053)].SetValue(MainGame2.agd);
-                    if (meshe.Name.Contains(StringResolver.DecodeString(1182608066))) {
+                    if (mesh.Name.Contains(StringResolver.DecodeString(1182608066))) {
                         effect.Parameters[StringResolver.DecodeString(1182608076)].SetValue(MainGame2.afu[0]);
                     }
-                    if (meshe.Name.Contains(StringResolver.DecodeString(1182608096))) {
+                    if (mesh.Name.Contains(StringResolver.DecodeString(1182608096))) {
                         effect.Parameters[StringResolver.DecodeString(1182608109)].SetValue(MainGame2.afv);
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.arv * 0.001f);
-                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.arv * 1.3f)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.arm.edu[0].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edu[0].color);
-                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
+                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.LightSettings.BackgroundLights[1].color);
                     effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
                     effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
-                    if (MainGame2.arj.cal + 1f != 0f) {
-                        effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
+                    if (MainGame2.Backdrop.Scale + 1f != 0f) {
+                        effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.Backdrop.Scale + 1f));
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
-                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.arm.efm);
-                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
-                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.eez);
-                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.arm.efa);
-                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
-                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
-                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.LightSettings.FogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.LightSettings.Fog2Range);
+                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.LightSettings.HeightFogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.LightSettings.FogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.LightSettings.Fog2Color);
+                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.LightSettings.HeightFogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.LightSettings.BackgroundHemiSkyColor.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.LightSettings.BackgroundHemiGroundColor.color);
                 }
-                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.arm.efp);
+                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.LightSettings.efp);
             }
-            meshe.Draw();
+            mesh.Draw();
         }
     }
     /// <summary>
     /// Poses the model by its bone chain, then scales it, turns it about Y and moves it to
-    /// position. When technique equals the name checked below, num becomes 1 and the full lighting
+    /// position. When technique equals the name checked below, lightingMode becomes 1 and the full lighting
     /// block runs.
     /// </summary>
     public void DrawBonedMesh(float scale, float rotation, Vector3 position, string technique) {
         if (AnimationPlayer != null) {
-            MainGame2.alw = AnimationPlayer.GetBoneTransforms();
+            MainGame2.AnimatedModel2Bones = AnimationPlayer.GetBoneTransforms();
         }
-        int num = 0;
+        int lightingMode = 0;
         if (technique == StringResolver.DecodeString(1182624773)) {
-            num = 1;
+            lightingMode = 1;
         }
-        foreach (ModelMesh meshe in Model.Meshes) {
-            foreach (Effect effect in meshe.Effects) {
+        foreach (ModelMesh mesh in Model.Meshes) {
+            foreach (Effect effect in mesh.Effects) {
                 // For that technique, TEXQUALITY 1 and 0 each switch to their own fixed technique.
                 // Any other quality, or any other requested technique, uses the name passed in.
-                if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 1) {
+                if (lightingMode == 1 && MainGame2.GameConfig.config.TEXQUALITY == 1) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608176)];
                 }
-                else if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 0) {
+                else if (lightingMode == 1 && MainGame2.GameConfig.config.TEXQUALITY == 0) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608194)];
                 }
                 else {
@@ -279,17 +279,17 @@ public struct AnimatedModel2 {
                 }
                 // Multiplies the transforms from the mesh's parent bone up to, but not including,
                 // the root, child first, so the root's transform never enters. For models that are
-                // not animated this stays identity. For animated ones MainGame2.alw must belong to
+                // not animated this stays identity. For animated ones MainGame2.AnimatedModel2Bones must belong to
                 // this model and cover every bone index on the chain.
                 boneTransform = Matrix.Identity;
-                currentBone = meshe.ParentBone;
+                currentBone = mesh.ParentBone;
                 while (currentBone.Parent != null) {
                     if (IsAnimated) {
-                        boneTransform *= MainGame2.alw[currentBone.Index];
+                        boneTransform *= MainGame2.AnimatedModel2Bones[currentBone.Index];
                     }
                     currentBone = currentBone.Parent;
                 }
-                if (num == 1) {
+                if (lightingMode == 1) {
                     // Defaults for these two parameters. The stage branches further down overwrite
                     // them in the same pass, so these lines must stay ahead of those branches.
                     effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(15);
@@ -300,24 +300,24 @@ public struct AnimatedModel2 {
                     if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182608053)].SetValue(MainGame2.agd);
                     }
-                    if (meshe.Name.Contains(StringResolver.DecodeString(1182608066))) {
+                    if (mesh.Name.Contains(StringResolver.DecodeString(1182608066))) {
                         effect.Parameters[StringResolver.DecodeString(1182608076)].SetValue(MainGame2.afu[0]);
                     }
-                    if (meshe.Name.Contains(StringResolver.DecodeString(1182608096))) {
+                    if (mesh.Name.Contains(StringResolver.DecodeString(1182608096))) {
                         effect.Parameters[StringResolver.DecodeString(1182608109)].SetValue(MainGame2.afv);
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.arv * 0.001f);
-                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.arv * 1.3f)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.arm.edu[0].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edu[0].color);
-                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
+                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.LightSettings.BackgroundLights[1].color);
                     if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
                         effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
-                        if (MainGame2.arj.cal + 1f != 0f) {
-                            effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
+                        if (MainGame2.Backdrop.Scale + 1f != 0f) {
+                            effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.Backdrop.Scale + 1f));
                         }
                     }
                     // Per-stage, per-mesh overrides, where order matters: for BOSS1 the general
@@ -325,17 +325,17 @@ public struct AnimatedModel2 {
                     // written only in some branches stays on that effect for later stages and
                     // meshes.
                     if (MainGame2.CurrentMenu == MainStage.STAGE1) {
-                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1 && meshe.Name == StringResolver.DecodeString(1182608219)) {
+                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1 && mesh.Name == StringResolver.DecodeString(1182608219)) {
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(0.02f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(1.2f);
                         }
-                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1A && meshe.Name == StringResolver.DecodeString(1182608240)) {
+                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1A && mesh.Name == StringResolver.DecodeString(1182608240)) {
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(0.02f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(1.2f);
                         }
-                        // Applies only while MainGame2.app is below 3200. From then on the
+                        // Applies only while MainGame2.StageFrames is below 3200. From then on the
                         // defaults above stand.
-                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1 && (float)MainGame2.app < 3200f && (meshe.Name == StringResolver.DecodeString(1182608260) || meshe.Name == StringResolver.DecodeString(1182608283))) {
+                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1 && (float)MainGame2.StageFrames < 3200f && (mesh.Name == StringResolver.DecodeString(1182608260) || mesh.Name == StringResolver.DecodeString(1182608283))) {
                             effect.Parameters[StringResolver.DecodeString(1182608295)].SetValue(new Vector3(190f, 300f, -11f));
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(-0.16f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(0.05f);
@@ -344,49 +344,49 @@ public struct AnimatedModel2 {
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(0.1f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(0.5f);
                         }
-                        if (MainGame2.CurrentStage == LevelId.BOSS1 && meshe.Name == StringResolver.DecodeString(1182608314)) {
+                        if (MainGame2.CurrentStage == LevelId.BOSS1 && mesh.Name == StringResolver.DecodeString(1182608314)) {
                             effect.Parameters[StringResolver.DecodeString(1182608295)].SetValue(new Vector3(200f, 100f, 100f));
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(0.02f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(1.5f);
                         }
                     }
                     else if (MainGame2.CurrentMenu == MainStage.STAGE2) {
-                        // Applies only while MainGame2.app is below 600.
-                        if (MainGame2.CurrentStage == LevelId.SECTOR2_1 && (float)MainGame2.app < 600f && meshe.Name == StringResolver.DecodeString(1182608341)) {
+                        // Applies only while MainGame2.StageFrames is below 600.
+                        if (MainGame2.CurrentStage == LevelId.SECTOR2_1 && (float)MainGame2.StageFrames < 600f && mesh.Name == StringResolver.DecodeString(1182608341)) {
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(0.02f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(1.2f);
                         }
                         if (MainGame2.CurrentStage == LevelId.SECTOR2_1 || MainGame2.CurrentStage == LevelId.SECTOR2_1A || MainGame2.CurrentStage == LevelId.SECTOR2_2) {
-                            if (meshe.Name == StringResolver.DecodeString(1182608366)) {
+                            if (mesh.Name == StringResolver.DecodeString(1182608366)) {
                                 effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(6.3f);
                                 effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(0.5f);
                                 effect.Parameters[StringResolver.DecodeString(1182608295)].SetValue(new Vector3(2230f, 300f, 1450f));
                             }
                         }
-                        if ((MainGame2.CurrentStage == LevelId.SECTOR2_2 || MainGame2.CurrentStage == LevelId.SECTOR2_2A || MainGame2.CurrentStage == LevelId.SECTOR2_2B || MainGame2.CurrentStage == LevelId.SECTOR2_2C || MainGame2.CurrentStage == LevelId.SECTOR2_2D) && meshe.Name == StringResolver.DecodeString(1182606343)) {
+                        if ((MainGame2.CurrentStage == LevelId.SECTOR2_2 || MainGame2.CurrentStage == LevelId.SECTOR2_2A || MainGame2.CurrentStage == LevelId.SECTOR2_2B || MainGame2.CurrentStage == LevelId.SECTOR2_2C || MainGame2.CurrentStage == LevelId.SECTOR2_2D) && mesh.Name == StringResolver.DecodeString(1182606343)) {
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(0.03f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(1f);
                         }
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
-                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.arm.efm);
-                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
-                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.eez);
-                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.arm.efa);
-                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
-                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
-                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.LightSettings.FogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.LightSettings.Fog2Range);
+                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.LightSettings.HeightFogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.LightSettings.FogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.LightSettings.Fog2Color);
+                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.LightSettings.HeightFogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.LightSettings.BackgroundHemiSkyColor.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.LightSettings.BackgroundHemiGroundColor.color);
                 }
                 effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
+                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.NearViewProjection);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 // XNA multiplies row vectors, so the bone chain applies first, then scale, Y
                 // rotation and translation. Putting the scale after the translation would scale
                 // the position too.
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(boneTransform * Matrix.CreateScale(scale) * Matrix.CreateRotationY(rotation) * Matrix.CreateTranslation(position));
-                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.arm.efp);
+                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.LightSettings.efp);
             }
-            meshe.Draw();
+            mesh.Draw();
         }
     }
     /// <summary>
@@ -396,72 +396,72 @@ public struct AnimatedModel2 {
     /// </summary>
     public void DrawBonedMeshRotX(float scale, float rotation, Vector3 position, string technique) {
         if (AnimationPlayer != null) {
-            MainGame2.alw = AnimationPlayer.GetBoneTransforms();
+            MainGame2.AnimatedModel2Bones = AnimationPlayer.GetBoneTransforms();
         }
-        int num = 0;
+        int lightingMode = 0;
         if (technique == StringResolver.DecodeString(1182624773)) {
-            num = 1;
+            lightingMode = 1;
         }
-        foreach (ModelMesh meshe in Model.Meshes) {
-            foreach (Effect effect in meshe.Effects) {
-                if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 1) {
+        foreach (ModelMesh mesh in Model.Meshes) {
+            foreach (Effect effect in mesh.Effects) {
+                if (lightingMode == 1 && MainGame2.GameConfig.config.TEXQUALITY == 1) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608176)];
                 }
-                else if (num == 1 && MainGame2.GameConfig.config.TEXQUALITY == 0) {
+                else if (lightingMode == 1 && MainGame2.GameConfig.config.TEXQUALITY == 0) {
                     effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182608194)];
                 }
                 else {
                     effect.CurrentTechnique = effect.Techniques[technique];
                 }
                 boneTransform = Matrix.Identity;
-                currentBone = meshe.ParentBone;
+                currentBone = mesh.ParentBone;
                 while (currentBone.Parent != null) {
                     if (IsAnimated) {
-                        boneTransform *= MainGame2.alw[currentBone.Index];
+                        boneTransform *= MainGame2.AnimatedModel2Bones[currentBone.Index];
                     }
                     currentBone = currentBone.Parent;
                 }
-                if (num == 1) {
+                if (lightingMode == 1) {
                     effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(15);
                     effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(0.5f);
                     effect.Parameters[StringResolver.DecodeString(1182608036)].SetValue(MainGame2.agg);
                     if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182608053)].SetValue(MainGame2.agd);
                     }
-                    if (meshe.Name.Contains(StringResolver.DecodeString(1182608066))) {
+                    if (mesh.Name.Contains(StringResolver.DecodeString(1182608066))) {
                         effect.Parameters[StringResolver.DecodeString(1182608076)].SetValue(MainGame2.afu[0]);
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.arv * 0.001f);
-                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.arv * 1.3f)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.arm.edu[0].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edu[0].color);
-                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
-                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
+                    effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
+                    effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.LightSettings.BackgroundLights[1].color);
                     if (MainGame2.GameConfig.config.TEXQUALITY == 2) {
                         effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
                         effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
-                        if (MainGame2.arj.cal + 1f != 0f) {
-                            effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.arj.cal + 1f));
+                        if (MainGame2.Backdrop.Scale + 1f != 0f) {
+                            effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (MainGame2.Backdrop.Scale + 1f));
                         }
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
-                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.arm.efm);
-                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
-                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.eez);
-                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.arm.efa);
-                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
-                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
-                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.LightSettings.FogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.LightSettings.Fog2Range);
+                    effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.LightSettings.HeightFogRange);
+                    effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.LightSettings.FogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.LightSettings.Fog2Color);
+                    effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.LightSettings.HeightFogColor);
+                    effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.LightSettings.BackgroundHemiSkyColor.color);
+                    effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.LightSettings.BackgroundHemiGroundColor.color);
                 }
                 effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.ajc);
+                effect.Parameters[StringResolver.DecodeString(1182607937)].SetValue(MainGame2.NearViewProjection);
                 effect.Parameters[StringResolver.DecodeString(1182607946)].SetValue(MainGame2.aja);
                 // Applied in order: bone chain, then scale, then X rotation, then translation.
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(boneTransform * Matrix.CreateScale(scale) * Matrix.CreateRotationX(rotation) * Matrix.CreateTranslation(position));
-                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.arm.efp);
+                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.LightSettings.efp);
             }
-            meshe.Draw();
+            mesh.Draw();
         }
     }
     /// <summary>
@@ -470,11 +470,11 @@ public struct AnimatedModel2 {
     /// </summary>
     public void DrawMeshParts(float scale, float rotation, Vector3 position, string technique) {
         if (AnimationPlayer != null) {
-            MainGame2.alw = AnimationPlayer.GetBoneTransforms();
+            MainGame2.AnimatedModel2Bones = AnimationPlayer.GetBoneTransforms();
         }
         Effect effect;
-        foreach (ModelMesh meshe in Model.Meshes) {
-            foreach (ModelMeshPart meshPart in meshe.MeshParts)
+        foreach (ModelMesh mesh in Model.Meshes) {
+            foreach (ModelMeshPart meshPart in mesh.MeshParts)
             {
                 effect = meshPart.Effect;
                 // VertexOffset is supplied together with the vertex buffer, which is why the base
@@ -483,40 +483,40 @@ public struct AnimatedModel2 {
                 MainGame2.GraphicsManager.GraphicsDevice.Indices = meshPart.IndexBuffer;
                 effect.CurrentTechnique = effect.Techniques[technique];
                 boneTransform = Matrix.Identity;
-                currentBone = meshe.ParentBone;
+                currentBone = mesh.ParentBone;
                 while (currentBone.Parent != null) {
                     if (IsAnimated) {
-                        boneTransform *= MainGame2.alw[currentBone.Index];
+                        boneTransform *= MainGame2.AnimatedModel2Bones[currentBone.Index];
                     }
                     currentBone = currentBone.Parent;
                 }
                 effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                effect.Parameters[StringResolver.DecodeString(1182615152)].SetValue(MainGame2.aiw);
+                effect.Parameters[StringResolver.DecodeString(1182615152)].SetValue(MainGame2.NearProjection);
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(boneTransform * Matrix.CreateScale(scale));
                 effect.Parameters[StringResolver.DecodeString(1182608036)].SetValue(MainGame2.agg);
                 // Uses agh and agi where the other draw methods write agd. These values are set on
                 // every part, whatever the technique.
                 effect.Parameters[StringResolver.DecodeString(1182608053)].SetValue(MainGame2.agh);
                 effect.Parameters[StringResolver.DecodeString(1182606362)].SetValue(MainGame2.agi);
-                if (meshe.Name.Contains(StringResolver.DecodeString(1182608066))) {
+                if (mesh.Name.Contains(StringResolver.DecodeString(1182608066))) {
                     effect.Parameters[StringResolver.DecodeString(1182608076)].SetValue(MainGame2.afu[0]);
                 }
-                effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.arv * 0.001f);
-                effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.arm.edu[0].pos);
-                effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.arm.edu[0].color);
-                effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.arm.edu[1].pos);
-                effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.arm.edu[1].color);
+                effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
+                effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
+                effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
+                effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.LightSettings.BackgroundLights[1].color);
                 effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.ahu);
                 effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.ahs.Current);
-                effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efl);
-                effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.arm.efm);
-                effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
-                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.arm.efp);
-                effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.eez);
-                effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.arm.efa);
-                effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
-                effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.arm.edy.color);
-                effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.arm.edz.color);
+                effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.LightSettings.FogRange);
+                effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.LightSettings.Fog2Range);
+                effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.LightSettings.HeightFogRange);
+                effect.Parameters[StringResolver.DecodeString(1182607980)].SetValue(MainGame2.LightSettings.efp);
+                effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.LightSettings.FogColor);
+                effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.LightSettings.Fog2Color);
+                effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.LightSettings.HeightFogColor);
+                effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.LightSettings.BackgroundHemiSkyColor.color);
+                effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.LightSettings.BackgroundHemiGroundColor.color);
                 effect.CurrentTechnique.Passes[0].Apply();
                 // NumVertices and StartIndex come from the part, so the call covers exactly that
                 // part's triangles in its index buffer.
@@ -526,25 +526,25 @@ public struct AnimatedModel2 {
     }
     /// <summary>
     /// Sets no technique, so each effect draws with whichever technique it was last given. No bone
-    /// transforms are used, only the scale followed by MainGame2.arl.eid.
+    /// transforms are used, only the scale followed by MainGame2.Camera.World.
     /// </summary>
     public void DrawScaled(float scale) {
-        foreach (ModelMesh meshe in Model.Meshes) {
-            foreach (Effect effect in meshe.Effects)
+        foreach (ModelMesh mesh in Model.Meshes) {
+            foreach (Effect effect in mesh.Effects)
             {
                 effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-                effect.Parameters[StringResolver.DecodeString(1182615152)].SetValue(MainGame2.aiw);
+                effect.Parameters[StringResolver.DecodeString(1182615152)].SetValue(MainGame2.NearProjection);
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(Matrix.Identity * Matrix.CreateScale(scale) * MainGame2.Camera.World);
-                // Writes efn and efb to the parameters that the other draw methods fill with efl
-                // and eez.
-                effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.arm.efn);
-                effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.arm.efm);
-                effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.arm.efo);
-                effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.arm.efb);
-                effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.arm.efa);
-                effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.arm.efc);
+                // Writes SphereFogRange and SphereFogColor to the parameters that the other draw methods fill with FogRange
+                // and FogColor.
+                effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.LightSettings.SphereFogRange);
+                effect.Parameters[StringResolver.DecodeString(1182608142)].SetValue(MainGame2.LightSettings.Fog2Range);
+                effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.LightSettings.HeightFogRange);
+                effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.LightSettings.SphereFogColor);
+                effect.Parameters[StringResolver.DecodeString(1182608161)].SetValue(MainGame2.LightSettings.Fog2Color);
+                effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.LightSettings.HeightFogColor);
             }
-            meshe.Draw();
+            mesh.Draw();
         }
     }
     /// <summary>

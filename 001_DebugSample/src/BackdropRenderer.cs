@@ -3,18 +3,18 @@ using Microsoft.Xna.Framework.Graphics;
 
 /// <summary>
 /// Draws the stage backdrop. Model is the backdrop of the stage being shown and stays null, so
-/// nothing is drawn, until a stage sets one. cal is read by the model shaders as 1 / (cal + 1).
+/// nothing is drawn, until a stage sets one. Scale is read by the model shaders as 1 / (Scale + 1).
 /// </summary>
 public sealed class BackdropRenderer
 {
 	public Model Model;
 
-	public float cal;
+	public float Scale;
 
 	/// <summary>
 	/// Draws every mesh of Model with the named technique in the camera world.
 	/// </summary>
-	public void can(string technique)
+	public void Draw(string technique)
 	{
 		if (this.Model == null)
 		{
@@ -27,10 +27,10 @@ public sealed class BackdropRenderer
 				effect.CurrentTechnique = effect.Techniques[technique];
 				effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.Camera.World);
 				effect.Parameters[StringResolver.DecodeString(1182615199)].SetValue(MainGame2.ViewMatrix);
-				effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.ajb);
-				if (this.cal + 1f != 0f)
+				effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.FarViewProjection);
+				if (this.Scale + 1f != 0f)
 				{
-					effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (this.cal + 1f));
+					effect.Parameters[StringResolver.DecodeString(1182607958)].SetValue(1f / (this.Scale + 1f));
 				}
 			}
 			mesh.Draw();

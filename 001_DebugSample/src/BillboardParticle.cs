@@ -35,7 +35,7 @@ public struct BillboardParticle
         {
             this.age++;
             this.lifetime--;
-            this.billboard = Matrix.CreateBillboard(Vector3.Transform(this.anchor, MainGame2.Camera.World), MainGame2.Camera.eim, MainGame2.Camera.eio, (Vector3?)(MainGame2.Camera.eig.Translation - MainGame2.Camera.eim));
+            this.billboard = Matrix.CreateBillboard(Vector3.Transform(this.anchor, MainGame2.Camera.World), MainGame2.Camera.EyePosition, MainGame2.Camera.UpVector, (Vector3?)(MainGame2.Camera.ViewWorld.Translation - MainGame2.Camera.EyePosition));
         }
     }
 }

@@ -87,13 +87,13 @@ public sealed class BossEntity
 
     public void UpdateBoss()
     {
-        MainGame2.abn = 33;
+        MainGame2.UpdateCheckpoint = 33;
         // The counter is incremented before the modulo checks, so the first call sees 1.
         frameCounter++;
         // This condition picks the slower of two regeneration tables. NORMAL gives +1 every 180
         // frames, and only while health is 1..19. Other non-challenge arenas give +1 every 240
         // frames up to 100. CHALLENGE gets none here.
-        if (MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 105)
+        if (MainGame2.IsReplay && MainGame2.ScreenComponent.ReplayVersion < 105)
         {
             if (MainGame2.ArenaSelection != StageGroup.CHALLENGE)
             {
@@ -129,36 +129,36 @@ public sealed class BossEntity
         // The cap comes after all regeneration because the BOSS4 tick can take 100 to 101.
         if (health > 100) health = 100;
         // Health 0 and below is excluded, so a destroyed craft is not refilled.
-        if (MainGame2.abg && MainGame2.DebugMode && health < 20 && health > 0) health = 100;
+        if (MainGame2.DebugRefillHealth && MainGame2.DebugMode && health < 20 && health > 0) health = 100;
         bossModel.Advance();
         // This drain runs after the cap, so nothing here stops health going below 0.
-        if (MainGame2.zx && MainGame2.app % 100 == 1) health--;
+        if (MainGame2.DrainPlayerHealth && MainGame2.StageFrames % 100 == 1) health--;
 
-        worldPosition = Vector3.Transform(Vector3.Transform(MainGame2.aqu.moveOffset * 4.6f, MainGame2.Camera.eht), MainGame2.Camera.World);
-        // Scale stays 0 when moveOffset.X is exactly 0. Example: with egx.bhb = -10, ehm.bhb = 75
-        // and X > 0, scale = 2.7 + 0.5 + 0.5 = 3.7. With egx.bhb = 10, ehm.bhb = 65 and X < 0,
+        worldPosition = Vector3.Transform(Vector3.Transform(MainGame2.PlayerCraft.moveOffset * 4.6f, MainGame2.Camera.PlaneRotation), MainGame2.Camera.World);
+        // Scale stays 0 when moveOffset.X is exactly 0. Example: with Pan.Current = -10, Perspective.Current = 75
+        // and X > 0, scale = 2.7 + 0.5 + 0.5 = 3.7. With Pan.Current = 10, Perspective.Current = 65 and X < 0,
         // scale = 1 + 1 + 0 = 2.
         float scale = 0;
-        if (MainGame2.Camera.egx.Current <= 0)
+        if (MainGame2.Camera.Pan.Current <= 0)
         {
-            if (MainGame2.aqu.moveOffset.X < 0) scale = 2.7f;
-            if (MainGame2.aqu.moveOffset.X > 0) scale = 2.7f + MainGame2.Camera.egx.Current * -0.05f + (MainGame2.Camera.ehm.Current - 65) * 0.05f;
+            if (MainGame2.PlayerCraft.moveOffset.X < 0) scale = 2.7f;
+            if (MainGame2.PlayerCraft.moveOffset.X > 0) scale = 2.7f + MainGame2.Camera.Pan.Current * -0.05f + (MainGame2.Camera.Perspective.Current - 65) * 0.05f;
         }
         else
         {
-            if (MainGame2.aqu.moveOffset.X > 0) scale = 2.7f;
-            if (MainGame2.aqu.moveOffset.X < 0) scale = 1 + MainGame2.Camera.egx.Current * 0.1f + (MainGame2.Camera.ehm.Current - 65) * 0.05f;
+            if (MainGame2.PlayerCraft.moveOffset.X > 0) scale = 2.7f;
+            if (MainGame2.PlayerCraft.moveOffset.X < 0) scale = 1 + MainGame2.Camera.Pan.Current * 0.1f + (MainGame2.Camera.Perspective.Current - 65) * 0.05f;
         }
-        Vector3 newPlayerPosition = Vector3.Transform(MainGame2.aqu.moveOffset * scale, MainGame2.Camera.eht);
-        Vector3 screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.Camera.World));
+        Vector3 newPlayerPosition = Vector3.Transform(MainGame2.PlayerCraft.moveOffset * scale, MainGame2.Camera.PlaneRotation);
+        Vector3 screenPosition = MainGame2.ProjectBackground(Vector3.Transform(newPlayerPosition, MainGame2.Camera.World));
         // Steps of 2 units, with at most 6 adjustments per frame, since the loop breaks when
         // attempts reaches 6.
         int attempts = 0;
-        while (Vector2.Distance(MainGame2.aqu.screenAnchor, new Vector2(screenPosition.X, screenPosition.Y)) > 100 * MainGame2.ScreenScale)
+        while (Vector2.Distance(MainGame2.PlayerCraft.screenAnchor, new Vector2(screenPosition.X, screenPosition.Y)) > 100 * MainGame2.ScreenScale)
         {
-            if (screenPosition.X > MainGame2.aqu.screenAnchor.X) newPlayerPosition.X = newPlayerPosition.X - 2;
+            if (screenPosition.X > MainGame2.PlayerCraft.screenAnchor.X) newPlayerPosition.X = newPlayerPosition.X - 2;
             else newPlayerPosition.X = newPlayerPosition.X + 2;
-            screenPosition = MainGame2.epq(Vector3.Transform(newPlayerPosition, MainGame2.Camera.World));
+            screenPosition = MainGame2.ProjectBackground(Vector3.Transform(newPlayerPosition, MainGame2.Camera.World));
             attempts++;
             if (attempts > 5) break;
         }
@@ -166,7 +166,7 @@ public sealed class BossEntity
 
         worldPosition = projectedPosition;
 
-        anchorPosition = Vector3.Transform(position, MainGame2.Camera.eie);
+        anchorPosition = Vector3.Transform(position, MainGame2.Camera.CameraSpaceToView);
 
         // While health <= 0 the cooldown is pinned at 5, so TakeHit's cooldown check never passes
         // after defeat.
@@ -177,10 +177,10 @@ public sealed class BossEntity
             cooldown = 5;
         }
 
-        // Only live shots (Life > 0) are updated, and only while aaz is set.
+        // Only live shots (Life > 0) are updated, and only while PlayerShotsEnabled is set.
         for (int i = 0; i < 40; i++)
         {
-            if (MainGame2.aaz && projectiles[i].Life > 0)
+            if (MainGame2.PlayerShotsEnabled && projectiles[i].Life > 0)
             {
                 projectiles[i].Update();
             }
@@ -195,55 +195,55 @@ public sealed class BossEntity
 
     /// <summary>
     /// Type 0 is the light hit: 3 or 4 damage and a 20-frame cooldown. Any other type deals 6 or 8
-    /// with a 40-frame cooldown. Every change goes to MainGame2.aqu, not to this instance's fields.
+    /// with a 40-frame cooldown. Every change goes to MainGame2.PlayerCraft, not to this instance's fields.
     /// </summary>
     public void TakeHit(int type)
     {
-        MainGame2.abn = 34;
-        if (MainGame2.arf.eba > 0)
+        MainGame2.UpdateCheckpoint = 34;
+        if (MainGame2.RunState.eba > 0)
         {
             return;
         }
-        if (MainGame2.aqu.cooldown <= 0)
+        if (MainGame2.PlayerCraft.cooldown <= 0)
         {
             if (type != 0)
             {
-                // TakeHit and TakeHeavyHit test ks < 106, while regeneration and the medium and
-                // strong hits test ks < 105.
-                if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 106)) MainGame2.aqu.health -= 8;
-                else MainGame2.aqu.health -= 6;
-                MainGame2.aqu.cooldown = 40;
-                MainGame2.ScreenComponent.wk(3);
+                // TakeHit and TakeHeavyHit test ReplayVersion < 106, while regeneration and the medium and
+                // strong hits test ReplayVersion < 105.
+                if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ReplayVersion < 106)) MainGame2.PlayerCraft.health -= 8;
+                else MainGame2.PlayerCraft.health -= 6;
+                MainGame2.PlayerCraft.cooldown = 40;
+                MainGame2.ScreenComponent.VibrateForHit(3);
                 MainGame2.Camera.Shake(0.5f, .5f, 30);
             }
             else
             {
-                if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 106)) MainGame2.aqu.health -= 4;
-                else MainGame2.aqu.health -= 3;
-                MainGame2.aqu.cooldown = 20;
-                MainGame2.ScreenComponent.wk(4);
+                if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ReplayVersion < 106)) MainGame2.PlayerCraft.health -= 4;
+                else MainGame2.PlayerCraft.health -= 3;
+                MainGame2.PlayerCraft.cooldown = 20;
+                MainGame2.ScreenComponent.VibrateForHit(4);
                 MainGame2.Camera.Shake(0.5f, .5f, 15);
             }
-            MainGame2.arf.eam = 30;
-            MainGame2.arf.eaj -= 10;
-            if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+            MainGame2.RunState.eam = 30;
+            MainGame2.RunState.eaj -= 10;
+            if (MainGame2.RunState.eaj < 0) MainGame2.RunState.eaj = 0;
 
-            // eaq loses 100 only while it is below 10000, then is floored at 0. Example: 50
+            // OverdriveGauge loses 100 only while it is below 10000, then is floored at 0. Example: 50
             // becomes -50, then 0.
-            if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
-            if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+            if (MainGame2.RunState.OverdriveGauge < 10000) MainGame2.RunState.OverdriveGauge -= 100;
+            if (MainGame2.RunState.OverdriveGauge < 0) MainGame2.RunState.OverdriveGauge = 0;
 
-            MainGame2.arf.eal++;
+            MainGame2.RunState.HitsTaken++;
 
             MainGame2.Audio.PendingHitCue = true;
 
-            MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
+            MainGame2.Effects.SpawnSmoke(MainGame2.PlayerCraft.position, 300);
 
             if (!MainGame2.IsReplay) MainGame2.GameConfig.saveData.hidan += 1;
 
-            MainGame2.alh = 1;
+            MainGame2.PlayerHitFlag = 1;
 
-            MainGame2.ScreenComponent.vn = 60;
+            MainGame2.ScreenComponent.DamageFlashFrames = 60;
         }
     }
 
@@ -253,33 +253,33 @@ public sealed class BossEntity
     /// </summary>
     public void TakeHeavyHit()
     {
-        if (MainGame2.arf.eba > 0) return;
+        if (MainGame2.RunState.eba > 0) return;
 
-        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 106)) MainGame2.aqu.health -= 10;
-        else MainGame2.aqu.health -= 8;
-        MainGame2.ScreenComponent.wk(3);
-        MainGame2.aqu.cooldown = 90;
-        MainGame2.arf.eam = 30;
-        MainGame2.arf.eaj -= 20;
-        if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ReplayVersion < 106)) MainGame2.PlayerCraft.health -= 10;
+        else MainGame2.PlayerCraft.health -= 8;
+        MainGame2.ScreenComponent.VibrateForHit(3);
+        MainGame2.PlayerCraft.cooldown = 90;
+        MainGame2.RunState.eam = 30;
+        MainGame2.RunState.eaj -= 20;
+        if (MainGame2.RunState.eaj < 0) MainGame2.RunState.eaj = 0;
 
-        if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
-        if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+        if (MainGame2.RunState.OverdriveGauge < 10000) MainGame2.RunState.OverdriveGauge -= 100;
+        if (MainGame2.RunState.OverdriveGauge < 0) MainGame2.RunState.OverdriveGauge = 0;
 
-        MainGame2.arf.eal++;
+        MainGame2.RunState.HitsTaken++;
 
-        if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.arf.ebk = false;
+        if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.RunState.ebk = false;
 
         MainGame2.Audio.PendingHitCue = true;
 
-        MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
+        MainGame2.Effects.SpawnSmoke(MainGame2.PlayerCraft.position, 300);
 
         if (!MainGame2.IsReplay) MainGame2.GameConfig.saveData.hidan += 1;
 
-        MainGame2.alh = 1;
+        MainGame2.PlayerHitFlag = 1;
         MainGame2.Camera.Shake(1f, .5f, 30);
 
-        MainGame2.ScreenComponent.vn = 60;
+        MainGame2.ScreenComponent.DamageFlashFrames = 60;
     }
 
     /// <summary>
@@ -287,33 +287,33 @@ public sealed class BossEntity
     /// </summary>
     public void TakeMediumHit()
     {
-        if (MainGame2.arf.eba > 0) return;
+        if (MainGame2.RunState.eba > 0) return;
 
-        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 105)) MainGame2.aqu.health -= 5;
-        else MainGame2.aqu.health -= 3;
-        MainGame2.ScreenComponent.wk(3);
-        MainGame2.aqu.cooldown = 60;
-        MainGame2.arf.eam = 30;
-        MainGame2.arf.eaj -= 20;
-        if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ReplayVersion < 105)) MainGame2.PlayerCraft.health -= 5;
+        else MainGame2.PlayerCraft.health -= 3;
+        MainGame2.ScreenComponent.VibrateForHit(3);
+        MainGame2.PlayerCraft.cooldown = 60;
+        MainGame2.RunState.eam = 30;
+        MainGame2.RunState.eaj -= 20;
+        if (MainGame2.RunState.eaj < 0) MainGame2.RunState.eaj = 0;
 
-        if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
-        if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+        if (MainGame2.RunState.OverdriveGauge < 10000) MainGame2.RunState.OverdriveGauge -= 100;
+        if (MainGame2.RunState.OverdriveGauge < 0) MainGame2.RunState.OverdriveGauge = 0;
 
-        MainGame2.arf.eal++;
+        MainGame2.RunState.HitsTaken++;
 
-        if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.arf.ebk = false;
+        if (MainGame2.ArenaSelection == StageGroup.ENDLESS) MainGame2.RunState.ebk = false;
 
         MainGame2.Audio.PendingHitCue = true;
 
-        MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
+        MainGame2.Effects.SpawnSmoke(MainGame2.PlayerCraft.position, 300);
 
         if (!MainGame2.IsReplay) MainGame2.GameConfig.saveData.hidan += 1;
 
-        MainGame2.alh = 1;
+        MainGame2.PlayerHitFlag = 1;
         MainGame2.Camera.Shake(1f, .5f, 30);
 
-        MainGame2.ScreenComponent.vn = 60;
+        MainGame2.ScreenComponent.DamageFlashFrames = 60;
     }
 
     /// <summary>
@@ -322,33 +322,33 @@ public sealed class BossEntity
     /// </summary>
     public void TakeStrongHit()
     {
-        if (MainGame2.arf.eba > 0) return;
+        if (MainGame2.RunState.eba > 0) return;
 
-        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ks < 105)) MainGame2.aqu.health -= 15;
-        else MainGame2.aqu.health -= 10;
-        MainGame2.ScreenComponent.wk(6);
-        MainGame2.aqu.cooldown = 180;
-        MainGame2.arf.eam = 30;
-        MainGame2.arf.eaj -= 50;
-        if (MainGame2.arf.eaj < 0) MainGame2.arf.eaj = 0;
+        if ((MainGame2.IsReplay && MainGame2.ScreenComponent.ReplayVersion < 105)) MainGame2.PlayerCraft.health -= 15;
+        else MainGame2.PlayerCraft.health -= 10;
+        MainGame2.ScreenComponent.VibrateForHit(6);
+        MainGame2.PlayerCraft.cooldown = 180;
+        MainGame2.RunState.eam = 30;
+        MainGame2.RunState.eaj -= 50;
+        if (MainGame2.RunState.eaj < 0) MainGame2.RunState.eaj = 0;
 
-        if (MainGame2.arf.eaq < 10000) MainGame2.arf.eaq -= 100;
-        if (MainGame2.arf.eaq < 0) MainGame2.arf.eaq = 0;
+        if (MainGame2.RunState.OverdriveGauge < 10000) MainGame2.RunState.OverdriveGauge -= 100;
+        if (MainGame2.RunState.OverdriveGauge < 0) MainGame2.RunState.OverdriveGauge = 0;
 
-        MainGame2.arf.eal++;
+        MainGame2.RunState.HitsTaken++;
 
         MainGame2.Audio.PendingHitCue = true;
-        MainGame2.Effects.SpawnSmoke(MainGame2.aqu.position, 300);
+        MainGame2.Effects.SpawnSmoke(MainGame2.PlayerCraft.position, 300);
 
-        MainGame2.alh = 1;
+        MainGame2.PlayerHitFlag = 1;
         MainGame2.Camera.Shake(3, .1f, 60);
 
-        MainGame2.ScreenComponent.vn = 60;
+        MainGame2.ScreenComponent.DamageFlashFrames = 60;
     }
 
     public void StartDefeat()
     {
-        MainGame2.abn = 35;
+        MainGame2.UpdateCheckpoint = 35;
         MainGame2.Effects.SpawnParticles(position, 370);
         MainGame2.Effects.SpawnEmbers(position, 370);
 
@@ -360,7 +360,7 @@ public sealed class BossEntity
     /// </summary>
     public void UpdateScreenPosition()
     {
-        screenPoint = MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World);
+        screenPoint = MainGame2.Camera.Viewport.Project(position, MainGame2.FarProjection, MainGame2.ViewMatrix, MainGame2.Camera.World);
         screenAnchor.X = screenPoint.X;
         screenAnchor.Y = screenPoint.Y;
     }
@@ -372,7 +372,7 @@ public sealed class BossEntity
     /// </summary>
     public void Draw(string type)
     {
-        MainGame2.abn = 36;
+        MainGame2.UpdateCheckpoint = 36;
         if (health > 0)
         {
             int meshIndex = 0;
@@ -387,15 +387,15 @@ public sealed class BossEntity
 
                     if (type != StringResolver.DecodeString(1182624773) || MainGame2.GameConfig.config.SCREENFX == 0)
                     {
-                        // If Player is null, alv keeps whatever it held before.
-                        if (bossModel.Player != null) MainGame2.alv = bossModel.Player.GetBoneTransforms();
+                        // If Player is null, AnimatedModelBones keeps whatever it held before.
+                        if (bossModel.Player != null) MainGame2.AnimatedModelBones = bossModel.Player.GetBoneTransforms();
                         boneTransform = Matrix.Identity;
                         currentBone = modeL.ParentBone;
                         // Multiplies bone transforms from the mesh's parent bone upward. The loop
                         // stops before the root, so the root's transform never enters the product.
                         while (currentBone.Parent != null)
                         {
-                            boneTransform *= MainGame2.alv[currentBone.Index];
+                            boneTransform *= MainGame2.AnimatedModelBones[currentBone.Index];
                             currentBone = currentBone.Parent;
                         }
 
@@ -406,14 +406,14 @@ public sealed class BossEntity
                     {
                         // The second part of each mesh gets altTexture, and every other part gets
                         // baseTexture.
-                        if (modeNum == 1) MainGame2.amk.Parameters[StringResolver.DecodeString(1182621278)].SetValue(altTexture);
-                        else MainGame2.amk.Parameters[StringResolver.DecodeString(1182621278)].SetValue(baseTexture);
+                        if (modeNum == 1) MainGame2.PlayerEffect.Parameters[StringResolver.DecodeString(1182621278)].SetValue(altTexture);
+                        else MainGame2.PlayerEffect.Parameters[StringResolver.DecodeString(1182621278)].SetValue(baseTexture);
                     }
-                    MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
-                    // When eci is set and app > 2300, this assignment replaces the one above,
+                    MainGame2.PlayerEffect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
+                    // When eci is set and StageFrames > 2300, this assignment replaces the one above,
                     // adding a 45-degree Y rotation between the tilt and the translation.
-                    if (MainGame2.arf.eci && MainGame2.app > 2300) MainGame2.amk.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateRotationY(MathHelper.ToRadians(45)) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
-                    MainGame2.amk.CurrentTechnique.Passes[0].Apply();
+                    if (MainGame2.RunState.eci && MainGame2.StageFrames > 2300) MainGame2.PlayerEffect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(bossModel.BoneWorld[meshIndex] * Matrix.CreateRotationX(MathHelper.ToRadians(tiltAngle)) * Matrix.CreateRotationY(MathHelper.ToRadians(45)) * Matrix.CreateTranslation(position) * MainGame2.Camera.World);
+                    MainGame2.PlayerEffect.CurrentTechnique.Passes[0].Apply();
 
                     MainGame2.GraphicsManager.GraphicsDevice.DrawIndexedPrimitives(Microsoft.Xna.Framework.Graphics.PrimitiveType.TriangleList, 0, 0, mesh.NumVertices, mesh.StartIndex, mesh.PrimitiveCount);
                     modeNum++;
@@ -427,25 +427,25 @@ public sealed class BossEntity
 
     public void HandleInput()
     {
-        MainGame2.abn = 15;
-        if (MainGame2.arf.eci || MainGame2.arf.eba > 0 || MainGame2.arf.ecj) return;
-        if (MainGame2.aed && !MainGame2.aec)
+        MainGame2.UpdateCheckpoint = 15;
+        if (MainGame2.RunState.eci || MainGame2.RunState.eba > 0 || MainGame2.RunState.ecj) return;
+        if (MainGame2.FreeMoveMode && !MainGame2.DebugMenuVisible)
         {
-            // When aed is set, this adds to the stick movement below rather than replacing it.
-            MainGame2.aqu.moveOffset.X += MainGame2.akh.elb.X / 10;
-            MainGame2.aqu.moveOffset.Y += MainGame2.akh.elb.Y / 10;
+            // When FreeMoveMode is set, this adds to the stick movement below rather than replacing it.
+            MainGame2.PlayerCraft.moveOffset.X += MainGame2.PadInput.LeftStick.X / 10;
+            MainGame2.PlayerCraft.moveOffset.Y += MainGame2.PadInput.LeftStick.Y / 10;
         }
 
-        if (!MainGame2.aec)
+        if (!MainGame2.DebugMenuVisible)
         {
             // The diagonal step is 0.707 times the straight step, so diagonal and straight moves
-            // cover about the same distance. Base values are 0.35 straight and 0.247 diagonal. eau
-            // > 0 halves them. BOSS1 doubles them, and eau then halves that. BOSS3 and BOSS4 use
-            // 1.5x, or 0.75x with eau.
+            // cover about the same distance. Base values are 0.35 straight and 0.247 diagonal. LaserCharge
+            // > 0 halves them. BOSS1 doubles them, and LaserCharge then halves that. BOSS3 and BOSS4 use
+            // 1.5x, or 0.75x with LaserCharge.
             float xmod = 0.35F;
             float xMinMoveX = 0.707F * xmod;
             float xMinMoveY = 1.0F * xmod;
-            if (MainGame2.arf.eau > 0)
+            if (MainGame2.RunState.LaserCharge > 0)
             {
                 xMinMoveX = 0.3535F * xmod;
                 xMinMoveY = 0.5F * xmod;
@@ -454,7 +454,7 @@ public sealed class BossEntity
             {
                 xMinMoveX = 1.414f * xmod;
                 xMinMoveY = 2.0F * xmod;
-                if (MainGame2.arf.eau > 0)
+                if (MainGame2.RunState.LaserCharge > 0)
                 {
                     xMinMoveX = 0.707f * xmod;
                     xMinMoveY = 1.0F * xmod;
@@ -464,7 +464,7 @@ public sealed class BossEntity
             {
                 xMinMoveX = 1.0605F * xmod;
                 xMinMoveY = 1.5F * xmod;
-                if (MainGame2.arf.eau > 0)
+                if (MainGame2.RunState.LaserCharge > 0)
                 {
                     xMinMoveX = 0.707f * xmod * 0.75F;
                     xMinMoveY = 1.0F * xmod * 0.75F;
@@ -473,58 +473,58 @@ public sealed class BossEntity
 
             // The stick takes priority, and both of its axes use the straight step. Digital
             // directions apply only when the stick is centred.
-            if (MainGame2.akh.elb.X != 0 || MainGame2.akh.elb.Y != 0)
+            if (MainGame2.PadInput.LeftStick.X != 0 || MainGame2.PadInput.LeftStick.Y != 0)
             {
-                MainGame2.aqu.moveOffset.X += MainGame2.akh.elb.X * xMinMoveY;
-                MainGame2.aqu.moveOffset.Y += MainGame2.akh.elb.Y * xMinMoveY;
+                MainGame2.PlayerCraft.moveOffset.X += MainGame2.PadInput.LeftStick.X * xMinMoveY;
+                MainGame2.PlayerCraft.moveOffset.Y += MainGame2.PadInput.LeftStick.Y * xMinMoveY;
             }
             else
             {
-                if (MainGame2.akh.ekn > 0)
+                if (MainGame2.PadInput.UpFrames > 0)
                 {
-                    if (MainGame2.akh.ekp > 0)
+                    if (MainGame2.PadInput.RightFrames > 0)
                     {
-                        MainGame2.aqu.moveOffset.Y += xMinMoveX;
-                        MainGame2.aqu.moveOffset.X += xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.Y += xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.X += xMinMoveX;
                     }
-                    else if (MainGame2.akh.ekq > 0)
+                    else if (MainGame2.PadInput.LeftFrames > 0)
                     {
-                        MainGame2.aqu.moveOffset.Y += xMinMoveX;
-                        MainGame2.aqu.moveOffset.X -= xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.Y += xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.X -= xMinMoveX;
                     }
-                    else MainGame2.aqu.moveOffset.Y += xMinMoveY;
+                    else MainGame2.PlayerCraft.moveOffset.Y += xMinMoveY;
                 }
-                if (MainGame2.akh.eko > 0)
+                if (MainGame2.PadInput.DownFrames > 0)
                 {
-                    if (MainGame2.akh.ekp > 0)
+                    if (MainGame2.PadInput.RightFrames > 0)
                     {
-                        MainGame2.aqu.moveOffset.Y -= xMinMoveX;
-                        MainGame2.aqu.moveOffset.X += xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.Y -= xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.X += xMinMoveX;
                     }
-                    else if (MainGame2.akh.ekq > 0)
+                    else if (MainGame2.PadInput.LeftFrames > 0)
                     {
-                        MainGame2.aqu.moveOffset.Y -= xMinMoveX;
-                        MainGame2.aqu.moveOffset.X -= xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.Y -= xMinMoveX;
+                        MainGame2.PlayerCraft.moveOffset.X -= xMinMoveX;
                     }
-                    else MainGame2.aqu.moveOffset.Y -= xMinMoveY;
+                    else MainGame2.PlayerCraft.moveOffset.Y -= xMinMoveY;
                 }
-                if (MainGame2.akh.ekn == 0 && MainGame2.akh.eko == 0)
+                if (MainGame2.PadInput.UpFrames == 0 && MainGame2.PadInput.DownFrames == 0)
                 {
-                    if (MainGame2.akh.ekp > 0)
+                    if (MainGame2.PadInput.RightFrames > 0)
                     {
-                        MainGame2.aqu.moveOffset.X += xMinMoveY;
+                        MainGame2.PlayerCraft.moveOffset.X += xMinMoveY;
                     }
-                    else if (MainGame2.akh.ekq > 0)
+                    else if (MainGame2.PadInput.LeftFrames > 0)
                     {
-                        MainGame2.aqu.moveOffset.X -= xMinMoveY;
+                        MainGame2.PlayerCraft.moveOffset.X -= xMinMoveY;
                     }
                 }
             }
 
-            // Leftward drift per frame. Example: eau = 19 gives 0.095.
-            if (MainGame2.arf.eau > 0)
+            // Leftward drift per frame. Example: LaserCharge = 19 gives 0.095.
+            if (MainGame2.RunState.LaserCharge > 0)
             {
-                MainGame2.aqu.moveOffset.X -= (MainGame2.arf.eau * 0.005F);
+                MainGame2.PlayerCraft.moveOffset.X -= (MainGame2.RunState.LaserCharge * 0.005F);
             }
 
             // Only X is clamped per stage. The screen-edge loops below bound Y.
@@ -550,21 +550,21 @@ public sealed class BossEntity
             }
         }
 
-        if (MainGame2.ScreenComponent.hm) return;
+        if (MainGame2.ScreenComponent.LivePreview) return;
 
-        // Movement is reset and tilt frozen in three cases: on a boss stage while app is below
-        // ark.bix(), outside CHALLENGE while apo < 50, or while eag > 0.
-        if (((MainGame2.CurrentStage == LevelId.BOSS1 || MainGame2.CurrentStage == LevelId.BOSS2 || MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4) && MainGame2.app < MainGame2.ark.GetBossScore()) || ((MainGame2.ArenaSelection != StageGroup.CHALLENGE && MainGame2.apo < 50) || MainGame2.arf.eag > 0))
+        // Movement is reset and tilt frozen in three cases: on a boss stage while StageFrames is below
+        // StageInfo.GetBossScore(), outside CHALLENGE while InGameFrames < 50, or while eag > 0.
+        if (((MainGame2.CurrentStage == LevelId.BOSS1 || MainGame2.CurrentStage == LevelId.BOSS2 || MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4) && MainGame2.StageFrames < MainGame2.StageInfo.GetBossScore()) || ((MainGame2.ArenaSelection != StageGroup.CHALLENGE && MainGame2.InGameFrames < 50) || MainGame2.RunState.eag > 0))
         {
             moveOffset = new Vector3(-2, 0, 0);
         }
         else
         {
-            if (MainGame2.akh.elb.Y < 0) tiltAngle += 5;
-            if (MainGame2.akh.elb.Y > 0) tiltAngle -= 5;
+            if (MainGame2.PadInput.LeftStick.Y < 0) tiltAngle += 5;
+            if (MainGame2.PadInput.LeftStick.Y > 0) tiltAngle -= 5;
             // Tilt stays a multiple of 5. The ±5 checks zero a leftover 5 so that the 10-per-frame
             // return does not overshoot to ∓5. Example: 15 goes to 5, then to 0.
-            if (MainGame2.akh.elb.Y == 0)
+            if (MainGame2.PadInput.LeftStick.Y == 0)
             {
                 if (tiltAngle == 5) tiltAngle -= 5;
                 if (tiltAngle == -5) tiltAngle += 5;
@@ -578,92 +578,92 @@ public sealed class BossEntity
         // Pushes the craft back inside a margin of 20 * ScreenScale pixels, moving 0.01 per
         // iteration and re-projecting each time. The number of iterations grows with how far out
         // the craft was.
-        if (!MainGame2.aed && MainGame2.apo > 50 && MainGame2.arf.eba == 0)
+        if (!MainGame2.FreeMoveMode && MainGame2.InGameFrames > 50 && MainGame2.RunState.eba == 0)
         {
-            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).X < 20 * MainGame2.ScreenScale) { moveOffset.X += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
-            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).X > MainGame2.ScreenWidth - 20 * MainGame2.ScreenScale) { moveOffset.X -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
-            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).Y < 20 * MainGame2.ScreenScale) { moveOffset.Y -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
-            while (MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World).Y > MainGame2.ScreenHeight - 20 * MainGame2.ScreenScale) { moveOffset.Y += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.eht); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.FarProjection, MainGame2.ViewMatrix, MainGame2.Camera.World).X < 20 * MainGame2.ScreenScale) { moveOffset.X += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.PlaneRotation); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.FarProjection, MainGame2.ViewMatrix, MainGame2.Camera.World).X > MainGame2.ScreenWidth - 20 * MainGame2.ScreenScale) { moveOffset.X -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.PlaneRotation); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.FarProjection, MainGame2.ViewMatrix, MainGame2.Camera.World).Y < 20 * MainGame2.ScreenScale) { moveOffset.Y -= 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.PlaneRotation); }
+            while (MainGame2.Camera.Viewport.Project(position, MainGame2.FarProjection, MainGame2.ViewMatrix, MainGame2.Camera.World).Y > MainGame2.ScreenHeight - 20 * MainGame2.ScreenScale) { moveOffset.Y += 0.01f; position = Vector3.Transform(moveOffset, MainGame2.Camera.PlaneRotation); }
         }
         #endregion
     }
 
     /// <summary>
-    /// Three shots from the first slots with dpr == 0. Their offset arguments differ by 120 (0,
+    /// Three shots from the first slots with active == 0. Their offset arguments differ by 120 (0,
     /// -120, -240), and each shot starts 3 units ahead in X.
     /// </summary>
     public void SpawnSpreadShots()
     {
-        MainGame2.abn = 37;
+        MainGame2.UpdateCheckpoint = 37;
         MainGame2.Audio.PlaySideCue();
         int i = 0;
-        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
-        MainGame2.aqw.segments[i].Activate(0, 2);
-        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 12);
-        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 6) * 2;
-        MainGame2.aqw.segments[i].position.X = MainGame2.aqw.segments[i].position.X + (MainGame2.aqu.position.X + 3);
-        MainGame2.aqw.segments[i].position.Y = MainGame2.aqw.segments[i].position.Y + (MainGame2.aqu.position.Y);
-        MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
-        MainGame2.aqw.segments[i].UpdateCorners();
-        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
+        for (; MainGame2.PlayerShots.segments[i].active != 0; i++) ;
+        MainGame2.PlayerShots.segments[i].Activate(0, 2);
+        MainGame2.PlayerShots.segments[i].position = MainGame2.UnitRingPosition(MainGame2.InGameFrames * 12);
+        MainGame2.PlayerShots.segments[i].position = MainGame2.UnitRingPosition(MainGame2.InGameFrames * 6) * 2;
+        MainGame2.PlayerShots.segments[i].position.X = MainGame2.PlayerShots.segments[i].position.X + (MainGame2.PlayerCraft.position.X + 3);
+        MainGame2.PlayerShots.segments[i].position.Y = MainGame2.PlayerShots.segments[i].position.Y + (MainGame2.PlayerCraft.position.Y);
+        MainGame2.PlayerShots.segments[i].position.Z = MainGame2.PlayerShots.segments[i].position.Z + (MainGame2.PlayerCraft.position.Z);
+        MainGame2.PlayerShots.segments[i].UpdateCorners();
+        MainGame2.PlayerShots.segments[i].transform = MainGame2.Camera.PlaneRotation * Matrix.CreateTranslation(MainGame2.PlayerShots.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.PlayerShots.segments[i].projectedPosition = MainGame2.Project(MainGame2.PlayerShots.segments[i].position);
 
         i = 0;
-        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
-        MainGame2.aqw.segments[i].Activate(0, 2);
-        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 12 - 180);
-        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 6 - 120) * 2;
-        MainGame2.aqw.segments[i].position.X = MainGame2.aqw.segments[i].position.X + (MainGame2.aqu.position.X + 3);
-        MainGame2.aqw.segments[i].position.Y = MainGame2.aqw.segments[i].position.Y + (MainGame2.aqu.position.Y);
-        MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
-        MainGame2.aqw.segments[i].UpdateCorners();
-        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
+        for (; MainGame2.PlayerShots.segments[i].active != 0; i++) ;
+        MainGame2.PlayerShots.segments[i].Activate(0, 2);
+        MainGame2.PlayerShots.segments[i].position = MainGame2.UnitRingPosition(MainGame2.InGameFrames * 12 - 180);
+        MainGame2.PlayerShots.segments[i].position = MainGame2.UnitRingPosition(MainGame2.InGameFrames * 6 - 120) * 2;
+        MainGame2.PlayerShots.segments[i].position.X = MainGame2.PlayerShots.segments[i].position.X + (MainGame2.PlayerCraft.position.X + 3);
+        MainGame2.PlayerShots.segments[i].position.Y = MainGame2.PlayerShots.segments[i].position.Y + (MainGame2.PlayerCraft.position.Y);
+        MainGame2.PlayerShots.segments[i].position.Z = MainGame2.PlayerShots.segments[i].position.Z + (MainGame2.PlayerCraft.position.Z);
+        MainGame2.PlayerShots.segments[i].UpdateCorners();
+        MainGame2.PlayerShots.segments[i].transform = MainGame2.Camera.PlaneRotation * Matrix.CreateTranslation(MainGame2.PlayerShots.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.PlayerShots.segments[i].projectedPosition = MainGame2.Project(MainGame2.PlayerShots.segments[i].position);
 
         i = 0;
-        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
-        MainGame2.aqw.segments[i].Activate(0, 2);
-        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 12 - 180);
-        MainGame2.aqw.segments[i].position = MainGame2.eov(MainGame2.apo * 6 - 240) * 2;
-        MainGame2.aqw.segments[i].position.X = MainGame2.aqw.segments[i].position.X + (MainGame2.aqu.position.X + 3);
-        MainGame2.aqw.segments[i].position.Y = MainGame2.aqw.segments[i].position.Y + (MainGame2.aqu.position.Y);
-        MainGame2.aqw.segments[i].position.Z = MainGame2.aqw.segments[i].position.Z + (MainGame2.aqu.position.Z);
-        MainGame2.aqw.segments[i].UpdateCorners();
-        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
+        for (; MainGame2.PlayerShots.segments[i].active != 0; i++) ;
+        MainGame2.PlayerShots.segments[i].Activate(0, 2);
+        MainGame2.PlayerShots.segments[i].position = MainGame2.UnitRingPosition(MainGame2.InGameFrames * 12 - 180);
+        MainGame2.PlayerShots.segments[i].position = MainGame2.UnitRingPosition(MainGame2.InGameFrames * 6 - 240) * 2;
+        MainGame2.PlayerShots.segments[i].position.X = MainGame2.PlayerShots.segments[i].position.X + (MainGame2.PlayerCraft.position.X + 3);
+        MainGame2.PlayerShots.segments[i].position.Y = MainGame2.PlayerShots.segments[i].position.Y + (MainGame2.PlayerCraft.position.Y);
+        MainGame2.PlayerShots.segments[i].position.Z = MainGame2.PlayerShots.segments[i].position.Z + (MainGame2.PlayerCraft.position.Z);
+        MainGame2.PlayerShots.segments[i].UpdateCorners();
+        MainGame2.PlayerShots.segments[i].transform = MainGame2.Camera.PlaneRotation * Matrix.CreateTranslation(MainGame2.PlayerShots.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.PlayerShots.segments[i].projectedPosition = MainGame2.Project(MainGame2.PlayerShots.segments[i].position);
     }
 
     public void SpawnSingleShot()
     {
-        MainGame2.abn = 38;
-        // dop is called only when eau is exactly 19.
-        if (MainGame2.arf.eau == 19) MainGame2.Audio.PlayCueFromRight();
+        MainGame2.UpdateCheckpoint = 38;
+        // PlayCueFromRight is called only when LaserCharge is exactly 19.
+        if (MainGame2.RunState.LaserCharge == 19) MainGame2.Audio.PlayCueFromRight();
         int i = 0;
-        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
-        MainGame2.aqw.segments[i].Activate(1, 6);
-        MainGame2.aqw.segments[i].maxLevel = MainGame2.arf.eav;
-        MainGame2.aqw.segments[i].position.X = MainGame2.aqu.position.X + 3;
-        MainGame2.aqw.segments[i].position.Y = MainGame2.aqu.position.Y;
-        MainGame2.aqw.segments[i].position.Z = MainGame2.aqu.position.Z;
-        MainGame2.aqw.segments[i].UpdateCorners();
-        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
+        for (; MainGame2.PlayerShots.segments[i].active != 0; i++) ;
+        MainGame2.PlayerShots.segments[i].Activate(1, 6);
+        MainGame2.PlayerShots.segments[i].maxLevel = MainGame2.RunState.eav;
+        MainGame2.PlayerShots.segments[i].position.X = MainGame2.PlayerCraft.position.X + 3;
+        MainGame2.PlayerShots.segments[i].position.Y = MainGame2.PlayerCraft.position.Y;
+        MainGame2.PlayerShots.segments[i].position.Z = MainGame2.PlayerCraft.position.Z;
+        MainGame2.PlayerShots.segments[i].UpdateCorners();
+        MainGame2.PlayerShots.segments[i].transform = MainGame2.Camera.PlaneRotation * Matrix.CreateTranslation(MainGame2.PlayerShots.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.PlayerShots.segments[i].projectedPosition = MainGame2.Project(MainGame2.PlayerShots.segments[i].position);
     }
 
     public void SpawnChargeShot()
     {
-        MainGame2.abn = 39;
+        MainGame2.UpdateCheckpoint = 39;
         MainGame2.Audio.PlaySideCueB();
         int i = 0;
-        for (; MainGame2.aqw.segments[i].active != 0; i++) ;
-        MainGame2.aqw.segments[i].Activate(2, 3);
+        for (; MainGame2.PlayerShots.segments[i].active != 0; i++) ;
+        MainGame2.PlayerShots.segments[i].Activate(2, 3);
         // The charge shot starts 4 units ahead in X instead of 3.
-        MainGame2.aqw.segments[i].position.X = MainGame2.aqu.position.X + 4;
-        MainGame2.aqw.segments[i].position.Y = MainGame2.aqu.position.Y;
-        MainGame2.aqw.segments[i].position.Z = MainGame2.aqu.position.Z;
-        MainGame2.aqw.segments[i].UpdateCorners();
-        MainGame2.aqw.segments[i].transform = MainGame2.Camera.eht * Matrix.CreateTranslation(MainGame2.aqw.segments[i].position) * MainGame2.Camera.World;
-        MainGame2.aqw.segments[i].projectedPosition = MainGame2.Project(MainGame2.aqw.segments[i].position);
+        MainGame2.PlayerShots.segments[i].position.X = MainGame2.PlayerCraft.position.X + 4;
+        MainGame2.PlayerShots.segments[i].position.Y = MainGame2.PlayerCraft.position.Y;
+        MainGame2.PlayerShots.segments[i].position.Z = MainGame2.PlayerCraft.position.Z;
+        MainGame2.PlayerShots.segments[i].UpdateCorners();
+        MainGame2.PlayerShots.segments[i].transform = MainGame2.Camera.PlaneRotation * Matrix.CreateTranslation(MainGame2.PlayerShots.segments[i].position) * MainGame2.Camera.World;
+        MainGame2.PlayerShots.segments[i].projectedPosition = MainGame2.Project(MainGame2.PlayerShots.segments[i].position);
     }
 
     /// <summary>
@@ -671,7 +671,7 @@ public sealed class BossEntity
     /// </summary>
     public void SpawnProjectile(int index, int row, int i2)
     {
-        MainGame2.abn = 40;
+        MainGame2.UpdateCheckpoint = 40;
         int slot = 0;
         while (projectiles[slot].Life != 0)
         {
@@ -680,7 +680,7 @@ public sealed class BossEntity
         }
         if (slot != 40)
         {
-            projectiles[slot].Start(screenPoint, MainGame2.aqv.Particles[index].Particles[i2].Point, index, row, i2);
+            projectiles[slot].Start(screenPoint, MainGame2.EnemyRig.Particles[index].Particles[i2].Point, index, row, i2);
         }
     }
 }

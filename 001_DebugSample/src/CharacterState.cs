@@ -121,15 +121,15 @@ public sealed class CharacterState
     }
 
     /// <summary>
-    /// Copies spawn-table columns 0 and 3 into the first GetSpawnCount entries for the current
+    /// Copies spawn-table columns 0 and 3 into the first GetRowCount entries for the current
     /// AnimationIndex. A count above 50 runs past Bones.
     /// </summary>
     public void SyncBones()
     {
-        for (int i = 0; i < MainGame2.ark.GetRowCount(this.AnimationIndex); i++)
+        for (int i = 0; i < MainGame2.StageInfo.GetRowCount(this.AnimationIndex); i++)
         {
-            this.Bones[i].Kind = MainGame2.ark.GetCell(this.AnimationIndex, i, 0);
-            this.Bones[i].Group = MainGame2.ark.GetCell(this.AnimationIndex, i, 3);
+            this.Bones[i].Kind = MainGame2.StageInfo.GetCell(this.AnimationIndex, i, 0);
+            this.Bones[i].Group = MainGame2.StageInfo.GetCell(this.AnimationIndex, i, 3);
         }
         // Must follow the loop above, since each particle takes the Group of its sphere's bone.
         // Skeleton.Spheres needs at least as many entries as this sphere set.

@@ -1,5 +1,5 @@
 /// <summary>
-/// Contents of one culling cell (MainGame2.CullCell.elk).
+/// Contents of one culling cell (MainGame2.CullCell.Contents).
 /// </summary>
 public sealed class CullCellContents
 {

@@ -46,9 +46,9 @@ public sealed class DebrisParticle
             smokeEmitter = smoke;
             fireEmitter = fire;
             this.position = position;
-            velocity.X = (MainGame2.enh() - .5f) * 150;
-            velocity.Y = (MainGame2.enh() - .1f) * 80;
-            velocity.Z = (MainGame2.enh() - .5f) * 150;
+            velocity.X = (MainGame2.RngFloat() - .5f) * 150;
+            velocity.Y = (MainGame2.RngFloat() - .1f) * 80;
+            velocity.Z = (MainGame2.RngFloat() - .5f) * 150;
             damping = .98f;
             mode = 3;
             trail = new TrailSampler(rain, 40, this.position);
@@ -69,8 +69,8 @@ public sealed class DebrisParticle
 
         if (age > 1.5f)
         {
-            for (int i = 0; i < 1; i++) smokeEmitter.dwg(position, velocity);
-            for (int i = 0; i < 1; i++) fireEmitter.dwg(position, velocity);
+            for (int i = 0; i < 1; i++) smokeEmitter.AddBurstParticle(position, velocity);
+            for (int i = 0; i < 1; i++) fireEmitter.AddBurstParticle(position, velocity);
             return false;
         }
         else return true;

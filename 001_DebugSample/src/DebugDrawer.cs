@@ -157,7 +157,7 @@ public sealed class DebugDrawer
 
     /// <summary>
     /// Draws 1024 lines from MainGame2.VertexBufferB, so it must hold at least 2048 vertices.
-    /// Nothing is drawn while CountB is 0.
+    /// Nothing is drawn while DebrisCount is 0.
     /// </summary>
     public void DrawPrimaryGrid() 
 	{

@@ -59,7 +59,7 @@ public sealed class DebugMenuComponent
 	public static float[] bxLookup = new float[256];
 	public static DebugMenuDataUnique clipboard;
 	/// <summary>
-	/// dbd is indexed [page][entry], with page below ans and entry below ant.
+	/// dbd is indexed [page][entry], with page below DebugMenuPageCount and entry below DebugMenuEntryCount.
 	/// </summary>
 	public DebugMenuData menuData = default(DebugMenuData);
 	public RenderTarget2D toneCurveTarget;
@@ -89,7 +89,7 @@ public sealed class DebugMenuComponent
 	}
 
 	/// <summary>
-	/// Sets the static curves to the identity and allocates dbd as ans pages of ant entries. The
+	/// Sets the static curves to the identity and allocates dbd as DebugMenuPageCount pages of DebugMenuEntryCount entries. The
 	/// entries keep null arrays until ResetAllData fills them.
 	/// </summary>
 	public void InitializeCurves()
@@ -134,10 +134,10 @@ public sealed class DebugMenuComponent
 		bxCurveY[3] = 0.75f;
 		bxCurveX[4] = 1f;
 		bxCurveY[4] = 1f;
-		menuData.dbd = new DebugMenuDataUnique[MainGame2.ans][];
-		for (int i = 0; i < MainGame2.ans; i++)
+		menuData.dbd = new DebugMenuDataUnique[MainGame2.DebugMenuPageCount][];
+		for (int i = 0; i < MainGame2.DebugMenuPageCount; i++)
 		{
-			menuData.dbd[i] = new DebugMenuDataUnique[MainGame2.ant];
+			menuData.dbd[i] = new DebugMenuDataUnique[MainGame2.DebugMenuEntryCount];
 		}
 		// This leaves the clipboard without arrays until ResetClipboard runs.
 		clipboard = default(DebugMenuDataUnique);
@@ -153,10 +153,10 @@ public sealed class DebugMenuComponent
 		Vector4 color = default(Vector4);
 		spriteBatch.Draw(spriteSheet.Texture, new Vector2(236f, 186f), spriteSheet.SourceRectangle(1), new Color(1f, 1f, 1f, fadeAlpha));
 		spriteBatch.Draw(spriteSheet.Texture, new Vector2(300f, 250f), spriteSheet.SourceRectangle(2), new Color(1f, 1f, 1f, fadeAlpha));
-		// Sprite 3 is tinted by passing hsv.X, with Y and Z set to 1, through efy; W carries
+		// Sprite 3 is tinted by passing hsv.X, with Y and Z set to 1, through HsvToRgb; W carries
 		// fadeAlpha.
 		color = new Vector4(hsv.X, 1f, 1f, fadeAlpha);
-		color = MainGame2.arm.efy(color);
+		color = MainGame2.LightSettings.HsvToRgb(color);
 		spriteBatch.Draw(spriteSheet.Texture, new Vector2(300f, 250f), spriteSheet.SourceRectangle(3), new Color(color));
 		spriteBatch.Draw(spriteSheet.Texture, new Vector2(300f, 250f), spriteSheet.SourceRectangle(3), new Color(color));
 		spriteBatch.Draw(spriteSheet.Texture, new Vector2(364f, 314f), spriteSheet.SourceRectangle(0), Color.White, MathHelper.ToRadians(hsv.X * 360f - 150f), new Vector2(0f, 3f), new Vector2(1f, 1f), SpriteEffects.None, 0f);
@@ -215,25 +215,25 @@ public sealed class DebugMenuComponent
 
 	public override void Update(GameTime gameTime)
 	{
-		// Runs only while MainGame2.arv is below 3; after that this method stops rebuilding the
+		// Runs only while MainGame2.UpdateCount is below 3; after that this method stops rebuilding the
 		// lookups.
-		if (MainGame2.arv < 3)
+		if (MainGame2.UpdateCount < 3)
 		{
 			UpdateEntryToneLookups();
 		}
 		// In debug mode the Back button (Backspace) shows and hides the menu.
-		if (MainGame2.DebugMode && MainGame2.akh.ekv == 1)
+		if (MainGame2.DebugMode && MainGame2.PadInput.Button6Frames == 1)
 		{
-			MainGame2.aec = !MainGame2.aec;
+			MainGame2.DebugMenuVisible = !MainGame2.DebugMenuVisible;
 		}
 		// F1 and F2 copy the shown page and entry and paste over it; F3 to F8 toggle the debug views.
 		if (MainGame2.DebugMode)
 		{
-			if (MainGame2.aec && KeyPressed(Keys.F1))
+			if (MainGame2.DebugMenuVisible && KeyPressed(Keys.F1))
 			{
 				CopyToClipboard(pageIndex, entryIndex);
 			}
-			if (MainGame2.aec && KeyPressed(Keys.F2))
+			if (MainGame2.DebugMenuVisible && KeyPressed(Keys.F2))
 			{
 				PasteFromClipboard(pageIndex, entryIndex);
 			}
@@ -247,11 +247,11 @@ public sealed class DebugMenuComponent
 			}
 			if (KeyPressed(Keys.F5))
 			{
-				ToggleSceneFlag();
+				ToggleCollision();
 			}
 			if (KeyPressed(Keys.F6))
 			{
-				ToggleHoldState();
+				ToggleMeshHighlight();
 			}
 			if (KeyPressed(Keys.F7))
 			{
@@ -267,28 +267,28 @@ public sealed class DebugMenuComponent
 
 	private static bool KeyPressed(Keys key)
 	{
-		return MainGame2.ara.ecv.IsKeyDown(key) && MainGame2.ara.ecw.IsKeyUp(key);
+		return MainGame2.DeviceInput.CurrentKeyboard.IsKeyDown(key) && MainGame2.DeviceInput.PreviousKeyboard.IsKeyUp(key);
 	}
 
 	/// <summary>
-	/// Nothing below the MainGame2.aec check runs while that flag is false.
+	/// Nothing below the MainGame2.DebugMenuVisible check runs while that flag is false.
 	/// </summary>
 	public override void Draw(GameTime gameTime)
 	{
-		if (MainGame2.aed)
+		if (MainGame2.FreeMoveMode)
 		{
-			// This runs before the MainGame2.aec check, so the right thumbstick changes these
+			// This runs before the MainGame2.DebugMenuVisible check, so the right thumbstick changes these
 			// values even while the menu is hidden. Full deflection moves them 2 units per Draw
 			// call.
-			MainGame2.Camera.ehi += MainGame2.ara.ect.ThumbSticks.Right.X * 2f;
-			MainGame2.Camera.ehh += MainGame2.ara.ect.ThumbSticks.Right.Y * 2f;
+			MainGame2.Camera.ehi += MainGame2.DeviceInput.CurrentPad.ThumbSticks.Right.X * 2f;
+			MainGame2.Camera.ehh += MainGame2.DeviceInput.CurrentPad.ThumbSticks.Right.Y * 2f;
 		}
 		if (showBackdrop)
 		{
-			// The 1280×720 source of agc is scaled into a 320×180 inset at x 900, a quarter of
+			// The 1280×720 source of FirstPassTarget is scaled into a 320×180 inset at x 900, a quarter of
 			// each side.
 			spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque);
-			spriteBatch.Draw(MainGame2.agc, new Rectangle(900, 0, 320, 180), new Rectangle(0, 0, 1280, 720), Color.White);
+			spriteBatch.Draw(MainGame2.FirstPassTarget, new Rectangle(900, 0, 320, 180), new Rectangle(0, 0, 1280, 720), Color.White);
 			spriteBatch.End();
 			// SpriteBatch leaves its own texture and sampler state on the device after End.
 			// Unbinding slot 0 and restoring LinearWrap keeps later draws from inheriting that
@@ -296,7 +296,7 @@ public sealed class DebugMenuComponent
 			base.GraphicsDevice.Textures[0] = null;
 			base.GraphicsDevice.SamplerStates[0] = SamplerState.LinearWrap;
 		}
-		if (!MainGame2.aec)
+		if (!MainGame2.DebugMenuVisible)
 		{
 			return;
 		}
@@ -316,14 +316,14 @@ public sealed class DebugMenuComponent
 		// fadeAlpha is not clamped here, but Color clamps it, so the preview reaches full opacity
 		// 20 calls after the cursor last moved.
 		fadeAlpha += 0.05f;
-		MainGame2.aef += 0.1f;
-		// aef grows 0.1 per call, so the panel expands from zero to 400 pixels in 10 calls.
-		if (MainGame2.aef > 1f)
+		MainGame2.DebugPanelScale += 0.1f;
+		// DebugPanelScale grows 0.1 per call, so the panel expands from zero to 400 pixels in 10 calls.
+		if (MainGame2.DebugPanelScale > 1f)
 		{
-			MainGame2.aef = 1f;
+			MainGame2.DebugPanelScale = 1f;
 		}
 		spriteBatch.Begin();
-		spriteBatch.Draw(MainGame2.agj, new Rectangle(originX - 30, originY - 20, (int)(400f * MainGame2.aef), (int)(400f * MainGame2.aef)), new Color(0f, 0f, 0f, 0.4f));
+		spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX - 30, originY - 20, (int)(400f * MainGame2.DebugPanelScale), (int)(400f * MainGame2.DebugPanelScale)), new Color(0f, 0f, 0f, 0.4f));
 		if (cursorRow != 0)
 		{
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182624957), new Vector2(originX - 20, originY + lineHeight * cursorRow + 20), Color.White);
@@ -466,7 +466,7 @@ public sealed class DebugMenuComponent
 			}
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].chlight[0].hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].chlight[0].hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642285), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
@@ -477,7 +477,7 @@ public sealed class DebugMenuComponent
 			}
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].chlight[1].hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].chlight[1].hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642298), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
@@ -488,17 +488,17 @@ public sealed class DebugMenuComponent
 			}
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].chlight[2].hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].chlight[2].hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642315), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642336), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv)));
 			line++;
 			break;
 		case 1:
@@ -514,7 +514,7 @@ public sealed class DebugMenuComponent
 			}
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].bglight[0].hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].bglight[0].hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642285), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
@@ -525,7 +525,7 @@ public sealed class DebugMenuComponent
 			}
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].bglight[1].hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].bglight[1].hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642298), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
@@ -536,17 +536,17 @@ public sealed class DebugMenuComponent
 			}
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].bglight[2].hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].bglight[2].hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642315), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642336), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv)));
 			line++;
 			break;
 		case 2:
@@ -560,7 +560,7 @@ public sealed class DebugMenuComponent
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642445) + menuData.dbd[pageIndex][entryIndex].dfog_far, new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].dfoghsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].dfoghsv)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642464), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
@@ -569,7 +569,7 @@ public sealed class DebugMenuComponent
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642445) + menuData.dbd[pageIndex][entryIndex].dfog_far2, new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].dfoghsv2)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].dfoghsv2)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642486), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
@@ -578,7 +578,7 @@ public sealed class DebugMenuComponent
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642445) + menuData.dbd[pageIndex][entryIndex].dfogsphere_far, new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].dfoghsvsphere)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].dfoghsvsphere)));
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642504), new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
@@ -587,7 +587,7 @@ public sealed class DebugMenuComponent
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642445) + menuData.dbd[pageIndex][entryIndex].hfog_far, new Vector2(originX, originY + lineHeight * line), Color.White);
 			line++;
 			spriteBatch.DrawString(MainGame2.FontSmall, StringResolver.DecodeString(1182642269), new Vector2(originX, originY + lineHeight * line), Color.White);
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.arm.efy(menuData.dbd[pageIndex][entryIndex].hfoghsv)));
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 80, originY + lineHeight * line + 5, 30, 15), new Color(MainGame2.LightSettings.HsvToRgb(menuData.dbd[pageIndex][entryIndex].hfoghsv)));
 			line++;
 			break;
 		case 3:
@@ -638,12 +638,12 @@ public sealed class DebugMenuComponent
 		// held input steps at most once every 10 calls.
 		if (cursorRow == 0 && inputDelay == 0)
 		{
-			if (MainGame2.akh.ekp > 1)
+			if (MainGame2.PadInput.RightFrames > 1)
 			{
 				menuSection++;
 				inputDelay = 10;
 			}
-			if (MainGame2.akh.ekq > 1)
+			if (MainGame2.PadInput.LeftFrames > 1)
 			{
 				menuSection--;
 				inputDelay = 10;
@@ -656,43 +656,43 @@ public sealed class DebugMenuComponent
 			{
 				menuSection = 8;
 			}
-			if (MainGame2.akh.eks > 1)
+			if (MainGame2.PadInput.Button5Frames > 1)
 			{
 				pageIndex++;
 				inputDelay = 10;
 			}
-			if (MainGame2.akh.ekr > 1)
+			if (MainGame2.PadInput.Button4Frames > 1)
 			{
 				pageIndex--;
 				inputDelay = 10;
 			}
-			// ans and ant must be at least 1. With 0, these wraps set the index to -1 and the next
+			// DebugMenuPageCount and DebugMenuEntryCount must be at least 1. With 0, these wraps set the index to -1 and the next
 			// dbd access throws.
-			if (pageIndex > MainGame2.ans - 1)
+			if (pageIndex > MainGame2.DebugMenuPageCount - 1)
 			{
 				pageIndex = 0;
 			}
 			if (pageIndex < 0)
 			{
-				pageIndex = MainGame2.ans - 1;
+				pageIndex = MainGame2.DebugMenuPageCount - 1;
 			}
-			if (MainGame2.akh.eku > 1)
+			if (MainGame2.PadInput.RightTriggerFrames > 1)
 			{
 				entryIndex++;
 				inputDelay = 10;
 			}
-			if (MainGame2.akh.ekt > 1)
+			if (MainGame2.PadInput.LeftTriggerFrames > 1)
 			{
 				entryIndex--;
 				inputDelay = 10;
 			}
-			if (entryIndex > MainGame2.ant - 1)
+			if (entryIndex > MainGame2.DebugMenuEntryCount - 1)
 			{
 				entryIndex = 0;
 			}
 			if (entryIndex < 0)
 			{
-				entryIndex = MainGame2.ant - 1;
+				entryIndex = MainGame2.DebugMenuEntryCount - 1;
 			}
 		}
 		// Section 8 repeats page and entry selection on rows 1 and 2. It acts only when the value
@@ -701,40 +701,40 @@ public sealed class DebugMenuComponent
 		{
 			if (cursorRow == 1)
 			{
-				if (MainGame2.akh.ekp == 1)
+				if (MainGame2.PadInput.RightFrames == 1)
 				{
 					pageIndex++;
 				}
-				if (MainGame2.akh.ekq == 1)
+				if (MainGame2.PadInput.LeftFrames == 1)
 				{
 					pageIndex--;
 				}
-				if (pageIndex > MainGame2.ans - 1)
+				if (pageIndex > MainGame2.DebugMenuPageCount - 1)
 				{
 					pageIndex = 0;
 				}
 				if (pageIndex < 0)
 				{
-					pageIndex = MainGame2.ans - 1;
+					pageIndex = MainGame2.DebugMenuPageCount - 1;
 				}
 			}
 			if (cursorRow == 2)
 			{
-				if (MainGame2.akh.ekp == 1)
+				if (MainGame2.PadInput.RightFrames == 1)
 				{
 					entryIndex++;
 				}
-				if (MainGame2.akh.ekq == 1)
+				if (MainGame2.PadInput.LeftFrames == 1)
 				{
 					entryIndex--;
 				}
-				if (entryIndex > MainGame2.ant - 1)
+				if (entryIndex > MainGame2.DebugMenuEntryCount - 1)
 				{
 					entryIndex = 0;
 				}
 				if (entryIndex < 0)
 				{
-					entryIndex = MainGame2.ant - 1;
+					entryIndex = MainGame2.DebugMenuEntryCount - 1;
 				}
 			}
 		}
@@ -742,14 +742,14 @@ public sealed class DebugMenuComponent
 		// row move for 10 calls.
 		if (inputDelay == 0)
 		{
-			if (MainGame2.akh.eko > 1 || MainGame2.akh.eko > 15)
+			if (MainGame2.PadInput.DownFrames > 1 || MainGame2.PadInput.DownFrames > 15)
 			{
 				cursorRow++;
 				// Restarts the colour preview's fade.
 				fadeAlpha = 0f;
 				inputDelay = 10;
 			}
-			if (MainGame2.akh.ekn > 1 || MainGame2.akh.ekn > 15)
+			if (MainGame2.PadInput.UpFrames > 1 || MainGame2.PadInput.UpFrames > 15)
 			{
 				cursorRow--;
 				fadeAlpha = 0f;
@@ -764,193 +764,193 @@ public sealed class DebugMenuComponent
 				cursorRow = rowCounts[menuSection];
 			}
 		}
-		// Per call, elb.X turns a light's rot by 5 units and moves hsv.Y by 1/30. Neither value is
+		// Per call, LeftStick.X turns a light's rot by 5 units and moves hsv.Y by 1/30. Neither value is
 		// clamped or wrapped.
-		if (MainGame2.akh.elb.X != 0f)
+		if (MainGame2.PadInput.LeftStick.X != 0f)
 		{
 			if (menuSection == 0)
 			{
 				if (cursorRow == 2)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[0].rot += MainGame2.akh.elb.X * 5f;
+					menuData.dbd[pageIndex][entryIndex].chlight[0].rot += MainGame2.PadInput.LeftStick.X * 5f;
 				}
 				if (cursorRow == 5)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[1].rot += MainGame2.akh.elb.X * 5f;
+					menuData.dbd[pageIndex][entryIndex].chlight[1].rot += MainGame2.PadInput.LeftStick.X * 5f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[2].rot += MainGame2.akh.elb.X * 5f;
+					menuData.dbd[pageIndex][entryIndex].chlight[2].rot += MainGame2.PadInput.LeftStick.X * 5f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 			}
 			if (menuSection == 1)
 			{
 				if (cursorRow == 2)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[0].rot += MainGame2.akh.elb.X * 5f;
+					menuData.dbd[pageIndex][entryIndex].bglight[0].rot += MainGame2.PadInput.LeftStick.X * 5f;
 				}
 				if (cursorRow == 5)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[1].rot += MainGame2.akh.elb.X * 5f;
+					menuData.dbd[pageIndex][entryIndex].bglight[1].rot += MainGame2.PadInput.LeftStick.X * 5f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[2].rot += MainGame2.akh.elb.X * 5f;
+					menuData.dbd[pageIndex][entryIndex].bglight[2].rot += MainGame2.PadInput.LeftStick.X * 5f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 			}
 			if (menuSection == 2)
 			{
 				if (cursorRow == 4)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv2.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv2.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 12)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 				if (cursorRow == 16)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfoghsv.Y += MainGame2.akh.elb.X / 30f;
+					menuData.dbd[pageIndex][entryIndex].hfoghsv.Y += MainGame2.PadInput.LeftStick.X / 30f;
 				}
 			}
 		}
-		if (MainGame2.akh.elb.Y != 0f)
+		if (MainGame2.PadInput.LeftStick.Y != 0f)
 		{
 			if (menuSection == 0)
 			{
 				if (cursorRow == 2)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[0].arc -= MainGame2.akh.elb.Y * 5f;
+					menuData.dbd[pageIndex][entryIndex].chlight[0].arc -= MainGame2.PadInput.LeftStick.Y * 5f;
 				}
 				if (cursorRow == 5)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[1].arc += MainGame2.akh.elb.Y * 5f;
+					menuData.dbd[pageIndex][entryIndex].chlight[1].arc += MainGame2.PadInput.LeftStick.Y * 5f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[2].arc += MainGame2.akh.elb.Y * 5f;
+					menuData.dbd[pageIndex][entryIndex].chlight[2].arc += MainGame2.PadInput.LeftStick.Y * 5f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 			}
 			if (menuSection == 1)
 			{
 				if (cursorRow == 2)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[0].arc -= MainGame2.akh.elb.Y * 5f;
+					menuData.dbd[pageIndex][entryIndex].bglight[0].arc -= MainGame2.PadInput.LeftStick.Y * 5f;
 				}
 				if (cursorRow == 5)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[1].arc += MainGame2.akh.elb.Y * 5f;
+					menuData.dbd[pageIndex][entryIndex].bglight[1].arc += MainGame2.PadInput.LeftStick.Y * 5f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[2].arc += MainGame2.akh.elb.Y * 5f;
+					menuData.dbd[pageIndex][entryIndex].bglight[2].arc += MainGame2.PadInput.LeftStick.Y * 5f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 			}
 			if (menuSection == 2)
 			{
 				if (cursorRow == 4)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv2.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv2.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 12)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 				if (cursorRow == 16)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfoghsv.Z += MainGame2.akh.elb.Y / 30f;
+					menuData.dbd[pageIndex][entryIndex].hfoghsv.Z += MainGame2.PadInput.LeftStick.Y / 30f;
 				}
 			}
 		}
-		if (MainGame2.akh.ekz > 0f)
+		if (MainGame2.PadInput.LeftTrigger > 0f)
 		{
 			if (menuSection == 0)
 			{
@@ -958,46 +958,46 @@ public sealed class DebugMenuComponent
 				{
 					// hsv.X changes by value/50 per call, so a value of 1 turns a full cycle in 50
 					// calls. ApplyDataToEnvironment wraps it back into [0, 1) at the end of Draw.
-					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 			}
 			if (menuSection == 1)
 			{
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 			}
 			if (menuSection == 2)
@@ -1006,252 +1006,252 @@ public sealed class DebugMenuComponent
 				{
 					// A value of 1 moves a fog distance 50 units per call, and near and far move
 					// independently.
-					menuData.dbd[pageIndex][entryIndex].dfog_near -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_near -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfog_far -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_far -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 4)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfog_near2 -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_near2 -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 7)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfog_far2 -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_far2 -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv2.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv2.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 10)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfogsphere_near -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfogsphere_near -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfogsphere_far -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfogsphere_far -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 12)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 14)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfog_near -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].hfog_near -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 15)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfog_far -= MainGame2.akh.ekz * 50f;
+					menuData.dbd[pageIndex][entryIndex].hfog_far -= MainGame2.PadInput.LeftTrigger * 50f;
 				}
 				if (cursorRow == 16)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfoghsv.X -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].hfoghsv.X -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 			}
 			if (menuSection == 4)
 			{
-				// eou runs only while ekz is positive and ekt equals exactly 1.
-				if (cursorRow == 1 && MainGame2.akh.ekt == 1)
+				// StepBloomPreset runs only while LeftTrigger is positive and LeftTriggerFrames equals exactly 1.
+				if (cursorRow == 1 && MainGame2.PadInput.LeftTriggerFrames == 1)
 				{
-					MainGame2.eou(-1);
+					MainGame2.StepBloomPreset(-1);
 				}
 				if (cursorRow == 2)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBloomThreshold -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBloomThreshold -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBlurAmount -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBlurAmount -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 4)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBloomIntensity -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBloomIntensity -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 5)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBaseIntensity -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBaseIntensity -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBloomSaturation -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBloomSaturation -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 7)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBaseSaturation -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBaseSaturation -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].DOFnear -= MainGame2.akh.ekz * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFnear -= MainGame2.PadInput.LeftTrigger * 10f;
 				}
 				if (cursorRow == 9)
 				{
 					// Row 9 shifts near, focus and far together, keeping their spacing. Rows 8 and
 					// 10 move one end only.
-					menuData.dbd[pageIndex][entryIndex].DOFnear -= MainGame2.akh.ekz * 10f;
-					menuData.dbd[pageIndex][entryIndex].DOFfocus -= MainGame2.akh.ekz * 10f;
-					menuData.dbd[pageIndex][entryIndex].DOFfar -= MainGame2.akh.ekz * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFnear -= MainGame2.PadInput.LeftTrigger * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFfocus -= MainGame2.PadInput.LeftTrigger * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFfar -= MainGame2.PadInput.LeftTrigger * 10f;
 				}
 				if (cursorRow == 10)
 				{
-					menuData.dbd[pageIndex][entryIndex].DOFfar -= MainGame2.akh.ekz * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFfar -= MainGame2.PadInput.LeftTrigger * 10f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].DOFblurAmount -= MainGame2.akh.ekz / 50f;
+					menuData.dbd[pageIndex][entryIndex].DOFblurAmount -= MainGame2.PadInput.LeftTrigger / 50f;
 				}
 			}
 		}
-		if (MainGame2.akh.ela > 0f)
+		if (MainGame2.PadInput.RightTrigger > 0f)
 		{
 			if (menuSection == 0)
 			{
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].chlight[0].hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].chlight[1].hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].chlight[2].hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_skycolor.hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].chhemi_groundcolor.hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 			}
 			if (menuSection == 1)
 			{
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].bglight[0].hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].bglight[1].hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].bglight[2].hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_skycolor.hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 13)
 				{
-					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].bghemi_groundcolor.hsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 			}
 			if (menuSection == 2)
 			{
 				if (cursorRow == 2)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfog_near += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_near += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfog_far += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_far += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 4)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfog_near2 += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_near2 += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 7)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfog_far2 += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfog_far2 += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsv2.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsv2.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 10)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfogsphere_near += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfogsphere_near += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfogsphere_far += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].dfogsphere_far += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 12)
 				{
-					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].dfoghsvsphere.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 14)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfog_near += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].hfog_near += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 15)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfog_far += MainGame2.akh.ela * 50f;
+					menuData.dbd[pageIndex][entryIndex].hfog_far += MainGame2.PadInput.RightTrigger * 50f;
 				}
 				if (cursorRow == 16)
 				{
-					menuData.dbd[pageIndex][entryIndex].hfoghsv.X += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].hfoghsv.X += MainGame2.PadInput.RightTrigger / 50f;
 				}
 			}
 			if (menuSection == 4)
 			{
-				if (cursorRow == 1 && MainGame2.akh.eku == 1)
+				if (cursorRow == 1 && MainGame2.PadInput.RightTriggerFrames == 1)
 				{
-					MainGame2.eou(1);
+					MainGame2.StepBloomPreset(1);
 				}
 				if (cursorRow == 2)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBloomThreshold += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBloomThreshold += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 3)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBlurAmount += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBlurAmount += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 4)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBloomIntensity += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBloomIntensity += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 5)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBaseIntensity += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBaseIntensity += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 6)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBloomSaturation += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBloomSaturation += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 7)
 				{
-					menuData.dbd[pageIndex][entryIndex].gBaseSaturation += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].gBaseSaturation += MainGame2.PadInput.RightTrigger / 50f;
 				}
 				if (cursorRow == 8)
 				{
-					menuData.dbd[pageIndex][entryIndex].DOFnear += MainGame2.akh.ela * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFnear += MainGame2.PadInput.RightTrigger * 10f;
 				}
 				if (cursorRow == 9)
 				{
-					menuData.dbd[pageIndex][entryIndex].DOFnear += MainGame2.akh.ela * 10f;
-					menuData.dbd[pageIndex][entryIndex].DOFfocus += MainGame2.akh.ela * 10f;
-					menuData.dbd[pageIndex][entryIndex].DOFfar += MainGame2.akh.ela * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFnear += MainGame2.PadInput.RightTrigger * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFfocus += MainGame2.PadInput.RightTrigger * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFfar += MainGame2.PadInput.RightTrigger * 10f;
 				}
 				if (cursorRow == 10)
 				{
-					menuData.dbd[pageIndex][entryIndex].DOFfar += MainGame2.akh.ela * 10f;
+					menuData.dbd[pageIndex][entryIndex].DOFfar += MainGame2.PadInput.RightTrigger * 10f;
 				}
 				if (cursorRow == 11)
 				{
-					menuData.dbd[pageIndex][entryIndex].DOFblurAmount += MainGame2.akh.ela / 50f;
+					menuData.dbd[pageIndex][entryIndex].DOFblurAmount += MainGame2.PadInput.RightTrigger / 50f;
 				}
 			}
 		}
@@ -1260,7 +1260,7 @@ public sealed class DebugMenuComponent
 		{
 			if (cursorRow == 1)
 			{
-				if (MainGame2.akh.eks == 1)
+				if (MainGame2.PadInput.Button5Frames == 1)
 				{
 					curveChannel++;
 					if (curveChannel > 3)
@@ -1268,7 +1268,7 @@ public sealed class DebugMenuComponent
 						curveChannel = 0;
 					}
 				}
-				if (MainGame2.akh.ekr == 1)
+				if (MainGame2.PadInput.Button4Frames == 1)
 				{
 					curvePoint++;
 					if (curvePoint > 4)
@@ -1279,27 +1279,27 @@ public sealed class DebugMenuComponent
 			}
 			// The 259-pixel box spans originY + 95 to originY + 354 and originX + 20 onward. It
 			// covers the 0..1 plot area with a few pixels to spare.
-			spriteBatch.Draw(MainGame2.agj, new Rectangle(originX + 20, originY + 95, 259, 259), new Color(0f, 0f, 0f, 0.2f));
-			// The selected point moves on every row of this section, including row 0, by elb/100
+			spriteBatch.Draw(MainGame2.WhitePixel, new Rectangle(originX + 20, originY + 95, 259, 259), new Color(0f, 0f, 0f, 0.2f));
+			// The selected point moves on every row of this section, including row 0, by LeftStick/100
 			// per call on each axis. Moving two points to the same x makes EvaluateCurve divide by
 			// zero.
 			switch (curveChannel)
 			{
 			case 0:
-				menuData.dbd[pageIndex][entryIndex].tonefx[curvePoint] += MainGame2.akh.elb.X / 100f;
-				menuData.dbd[pageIndex][entryIndex].tonefy[curvePoint] += MainGame2.akh.elb.Y / 100f;
+				menuData.dbd[pageIndex][entryIndex].tonefx[curvePoint] += MainGame2.PadInput.LeftStick.X / 100f;
+				menuData.dbd[pageIndex][entryIndex].tonefy[curvePoint] += MainGame2.PadInput.LeftStick.Y / 100f;
 				break;
 			case 1:
-				menuData.dbd[pageIndex][entryIndex].tonerx[curvePoint] += MainGame2.akh.elb.X / 100f;
-				menuData.dbd[pageIndex][entryIndex].tonery[curvePoint] += MainGame2.akh.elb.Y / 100f;
+				menuData.dbd[pageIndex][entryIndex].tonerx[curvePoint] += MainGame2.PadInput.LeftStick.X / 100f;
+				menuData.dbd[pageIndex][entryIndex].tonery[curvePoint] += MainGame2.PadInput.LeftStick.Y / 100f;
 				break;
 			case 2:
-				menuData.dbd[pageIndex][entryIndex].tonegx[curvePoint] += MainGame2.akh.elb.X / 100f;
-				menuData.dbd[pageIndex][entryIndex].tonegy[curvePoint] += MainGame2.akh.elb.Y / 100f;
+				menuData.dbd[pageIndex][entryIndex].tonegx[curvePoint] += MainGame2.PadInput.LeftStick.X / 100f;
+				menuData.dbd[pageIndex][entryIndex].tonegy[curvePoint] += MainGame2.PadInput.LeftStick.Y / 100f;
 				break;
 			case 3:
-				menuData.dbd[pageIndex][entryIndex].tonebx[curvePoint] += MainGame2.akh.elb.X / 100f;
-				menuData.dbd[pageIndex][entryIndex].toneby[curvePoint] += MainGame2.akh.elb.Y / 100f;
+				menuData.dbd[pageIndex][entryIndex].tonebx[curvePoint] += MainGame2.PadInput.LeftStick.X / 100f;
+				menuData.dbd[pageIndex][entryIndex].toneby[curvePoint] += MainGame2.PadInput.LeftStick.Y / 100f;
 				break;
 			}
 			// The lookups are rebuilt after this call's edit so that the plot below shows the edit
@@ -1323,10 +1323,10 @@ public sealed class DebugMenuComponent
 				// Draws fx as fxLookup − 0.5 + column/255, which undoes the stored offset so all
 				// four curves share one scale. A value of 1 plots at originY + 95 and 0 plots at
 				// originY + 350.
-				spriteBatch.Draw(MainGame2.agj, new Vector2(column + 20 + originX, 350f - (fxLookup[column] - 0.5f + (float)column / 255f) * 255f + (float)originY), new Color(1f, 1f, 1f, 0.6f));
-				spriteBatch.Draw(MainGame2.agj, new Vector2(column + 20 + originX, 350f - rxLookup[column] * 255f + (float)originY), new Color(1f, 0f, 0f, 0.6f));
-				spriteBatch.Draw(MainGame2.agj, new Vector2(column + 20 + originX, 350f - gxLookup[column] * 255f + (float)originY), new Color(0f, 1f, 0f, 0.6f));
-				spriteBatch.Draw(MainGame2.agj, new Vector2(column + 20 + originX, 350f - bxLookup[column] * 255f + (float)originY), new Color(0f, 0f, 1f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - (fxLookup[column] - 0.5f + (float)column / 255f) * 255f + (float)originY), new Color(1f, 1f, 1f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - rxLookup[column] * 255f + (float)originY), new Color(1f, 0f, 0f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - gxLookup[column] * 255f + (float)originY), new Color(0f, 1f, 0f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - bxLookup[column] * 255f + (float)originY), new Color(0f, 0f, 1f, 0.6f));
 			}
 			// Every channel's five points are drawn dimmed here; the selected point is drawn again
 			// on top below.
@@ -1337,16 +1337,16 @@ public sealed class DebugMenuComponent
 					switch (j)
 					{
 					case 0:
-						spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[i] * 255f + (float)originY), new Color(0.5f, 0.5f, 0.5f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[i] * 255f + (float)originY), new Color(0.5f, 0.5f, 0.5f, 0.6f));
 						break;
 					case 1:
-						spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[i] * 255f + (float)originY), new Color(0.5f, 0f, 0f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[i] * 255f + (float)originY), new Color(0.5f, 0f, 0f, 0.6f));
 						break;
 					case 2:
-						spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[i] * 255f + (float)originY), new Color(0f, 0.5f, 0f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[i] * 255f + (float)originY), new Color(0f, 0.5f, 0f, 0.6f));
 						break;
 					case 3:
-						spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[i] * 255f + (float)originY), new Color(0f, 0f, 0.5f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[i] * 255f + (float)originY), new Color(0f, 0f, 0.5f, 0.6f));
 						break;
 					}
 				}
@@ -1354,19 +1354,19 @@ public sealed class DebugMenuComponent
 			switch (curveChannel)
 			{
 			case 0:
-				// The blink colour sin(arv × 20°) repeats every 18 steps of arv, and its negative
-				// half clamps to 0, so the marker is dark about half the time. For example, arv 4
-				// gives 0.98 and arv 9 gives 0.
-				spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), 0f, 0.8f));
+				// The blink colour sin(UpdateCount × 20°) repeats every 18 steps of UpdateCount, and its negative
+				// half clamps to 0, so the marker is dark about half the time. For example, UpdateCount 4
+				// gives 0.98 and UpdateCount 9 gives 0.
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			case 1:
-				spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), 0f, 0.8f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			case 2:
-				spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), 0f, 0.8f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			case 3:
-				spriteBatch.Draw(MainGame2.agj, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.arv * 20)), 0f, 0.8f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			}
 		}
@@ -1423,16 +1423,16 @@ public sealed class DebugMenuComponent
 
 	/// <summary>
 	/// Samples the static curve arrays, which ApplyDataToEnvironment and BlendDataSets fill.
-	/// MainGame2.arr.refreshTimer is decremented once per call. The lookups are rebuilt while that
-	/// timer is positive, while arv is below 10, or while aec is set.
+	/// MainGame2.DebugMenu.refreshTimer is decremented once per call. The lookups are rebuilt while that
+	/// timer is positive, while UpdateCount is below 10, or while DebugMenuVisible is set.
 	/// </summary>
 	public void RefreshToneLookups()
 	{
-		if (MainGame2.arr.refreshTimer > 0)
+		if (MainGame2.DebugMenu.refreshTimer > 0)
 		{
-			MainGame2.arr.refreshTimer--;
+			MainGame2.DebugMenu.refreshTimer--;
 		}
-		if (MainGame2.arv < 10 || MainGame2.arr.refreshTimer > 0 || MainGame2.aec)
+		if (MainGame2.UpdateCount < 10 || MainGame2.DebugMenu.refreshTimer > 0 || MainGame2.DebugMenuVisible)
 		{
 			for (int i = 0; i < 256; i++)
 			{
@@ -1451,9 +1451,9 @@ public sealed class DebugMenuComponent
 
 	public void RenderToneCurve()
 	{
-		// Redraws only while refreshTimer is positive, MainGame2.aec is set, or MainGame2.arv is
+		// Redraws only while refreshTimer is positive, MainGame2.DebugMenuVisible is set, or MainGame2.UpdateCount is
 		// below 20.
-		if (refreshTimer <= 0 && !MainGame2.aec && MainGame2.arv >= 20)
+		if (refreshTimer <= 0 && !MainGame2.DebugMenuVisible && MainGame2.UpdateCount >= 20)
 		{
 			return;
 		}
@@ -1471,7 +1471,7 @@ public sealed class DebugMenuComponent
 			spriteBatch.Draw(spriteSheet.Texture, new Vector2(i, 0f), spriteSheet.SourceRectangle(5), new Color(rxLookup[i], gxLookup[i], bxLookup[i], fxLookup[i]));
 		}
 		spriteBatch.End();
-		MainGame2.abf = true;
+		MainGame2.ToneCurveRendered = true;
 	}
 
 	/// <summary>
@@ -1481,9 +1481,9 @@ public sealed class DebugMenuComponent
 	/// </summary>
 	public void ResetAllData()
 	{
-		for (int i = 0; i < MainGame2.ans; i++)
+		for (int i = 0; i < MainGame2.DebugMenuPageCount; i++)
 		{
-			for (int j = 0; j < MainGame2.ant; j++)
+			for (int j = 0; j < MainGame2.DebugMenuEntryCount; j++)
 			{
 				menuData.dbd[i][j].tonefx = new float[5];
 				menuData.dbd[i][j].tonefy = new float[5];
@@ -1605,27 +1605,27 @@ public sealed class DebugMenuComponent
 				menuData.dbd[i][j].bghemi_groundcolor.hsv = new Vector4(0.21f, 0.2f, 0.2f, 1f);
 				// Each hsv is recomputed from its color here. So the color values set above decide
 				// the defaults, and the hsv literals are replaced.
-				menuData.dbd[i][j].chlight[0].hsv = MainGame2.arm.efx(menuData.dbd[i][j].chlight[0].color);
-				menuData.dbd[i][j].chlight[1].hsv = MainGame2.arm.efx(menuData.dbd[i][j].chlight[1].color);
-				menuData.dbd[i][j].chlight[2].hsv = MainGame2.arm.efx(menuData.dbd[i][j].chlight[2].color);
-				menuData.dbd[i][j].bglight[0].hsv = MainGame2.arm.efx(menuData.dbd[i][j].bglight[0].color);
-				menuData.dbd[i][j].bglight[1].hsv = MainGame2.arm.efx(menuData.dbd[i][j].bglight[1].color);
-				menuData.dbd[i][j].bglight[2].hsv = MainGame2.arm.efx(menuData.dbd[i][j].bglight[2].color);
-				menuData.dbd[i][j].chhemi_skycolor.hsv = MainGame2.arm.efx(menuData.dbd[i][j].chhemi_skycolor.color);
-				menuData.dbd[i][j].chhemi_groundcolor.hsv = MainGame2.arm.efx(menuData.dbd[i][j].chhemi_groundcolor.color);
-				menuData.dbd[i][j].bghemi_skycolor.hsv = MainGame2.arm.efx(menuData.dbd[i][j].bghemi_skycolor.color);
-				menuData.dbd[i][j].bghemi_groundcolor.hsv = MainGame2.arm.efx(menuData.dbd[i][j].bghemi_groundcolor.color);
-				menuData.dbd[i][j].dfoghsv = MainGame2.arm.efx(menuData.dbd[i][j].dfogcolor);
-				menuData.dbd[i][j].dfoghsv2 = MainGame2.arm.efx(menuData.dbd[i][j].dfogcolor2);
-				menuData.dbd[i][j].dfoghsvsphere = MainGame2.arm.efx(menuData.dbd[i][j].dfogcolorsphere);
-				menuData.dbd[i][j].hfoghsv = MainGame2.arm.efx(menuData.dbd[i][j].hfogcolor);
+				menuData.dbd[i][j].chlight[0].hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].chlight[0].color);
+				menuData.dbd[i][j].chlight[1].hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].chlight[1].color);
+				menuData.dbd[i][j].chlight[2].hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].chlight[2].color);
+				menuData.dbd[i][j].bglight[0].hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].bglight[0].color);
+				menuData.dbd[i][j].bglight[1].hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].bglight[1].color);
+				menuData.dbd[i][j].bglight[2].hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].bglight[2].color);
+				menuData.dbd[i][j].chhemi_skycolor.hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].chhemi_skycolor.color);
+				menuData.dbd[i][j].chhemi_groundcolor.hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].chhemi_groundcolor.color);
+				menuData.dbd[i][j].bghemi_skycolor.hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].bghemi_skycolor.color);
+				menuData.dbd[i][j].bghemi_groundcolor.hsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].bghemi_groundcolor.color);
+				menuData.dbd[i][j].dfoghsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].dfogcolor);
+				menuData.dbd[i][j].dfoghsv2 = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].dfogcolor2);
+				menuData.dbd[i][j].dfoghsvsphere = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].dfogcolorsphere);
+				menuData.dbd[i][j].hfoghsv = MainGame2.LightSettings.RgbToHsv(menuData.dbd[i][j].hfogcolor);
 			}
 		}
 	}
 
 	/// <summary>
 	/// Reads page 0 and uses CurrentStage as the entry index, so every LevelId in use must be below
-	/// ant.
+	/// DebugMenuEntryCount.
 	/// </summary>
 	public void LoadBloomSettings()
 	{
@@ -1639,11 +1639,11 @@ public sealed class DebugMenuComponent
 
 	/// <summary>
 	/// First wraps the entry's hue values in place. It then copies the entry into the static
-	/// curves, the bloom fields and MainGame2.arm.
+	/// curves, the bloom fields and MainGame2.LightSettings.
 	/// </summary>
 	public void ApplyDataToEnvironment(int page, int entry)
 	{
-		MainGame2.arm.efq = 20;
+		MainGame2.LightSettings.RebuildFrames = 20;
 		// C# % keeps the sign of the dividend, so a negative hue stays negative and needs +1
 		// afterwards. For example, -0.3 becomes 0.7 and 1.2 becomes 0.2. Only X is wrapped; Y and
 		// Z are left as edited.
@@ -1702,12 +1702,12 @@ public sealed class DebugMenuComponent
 		}
 		// Light colours are rebuilt from hsv. The hemisphere Colordata values are passed on whole,
 		// with the color they already hold.
-		menuData.dbd[page][entry].chlight[0].color = MainGame2.arm.efy(menuData.dbd[page][entry].chlight[0].hsv);
-		menuData.dbd[page][entry].chlight[1].color = MainGame2.arm.efy(menuData.dbd[page][entry].chlight[1].hsv);
-		menuData.dbd[page][entry].chlight[2].color = MainGame2.arm.efy(menuData.dbd[page][entry].chlight[2].hsv);
-		menuData.dbd[page][entry].bglight[0].color = MainGame2.arm.efy(menuData.dbd[page][entry].bglight[0].hsv);
-		menuData.dbd[page][entry].bglight[1].color = MainGame2.arm.efy(menuData.dbd[page][entry].bglight[1].hsv);
-		menuData.dbd[page][entry].bglight[2].color = MainGame2.arm.efy(menuData.dbd[page][entry].bglight[2].hsv);
+		menuData.dbd[page][entry].chlight[0].color = MainGame2.LightSettings.HsvToRgb(menuData.dbd[page][entry].chlight[0].hsv);
+		menuData.dbd[page][entry].chlight[1].color = MainGame2.LightSettings.HsvToRgb(menuData.dbd[page][entry].chlight[1].hsv);
+		menuData.dbd[page][entry].chlight[2].color = MainGame2.LightSettings.HsvToRgb(menuData.dbd[page][entry].chlight[2].hsv);
+		menuData.dbd[page][entry].bglight[0].color = MainGame2.LightSettings.HsvToRgb(menuData.dbd[page][entry].bglight[0].hsv);
+		menuData.dbd[page][entry].bglight[1].color = MainGame2.LightSettings.HsvToRgb(menuData.dbd[page][entry].bglight[1].hsv);
+		menuData.dbd[page][entry].bglight[2].color = MainGame2.LightSettings.HsvToRgb(menuData.dbd[page][entry].bglight[2].hsv);
 		// The static curve arrays receive copies of the entry's points, so later changes to them
 		// do not write back into the entry.
 		Array.Copy(menuData.dbd[page][entry].tonefx, fxCurveX, 5);
@@ -1724,27 +1724,27 @@ public sealed class DebugMenuComponent
 		baseIntensity = menuData.dbd[page][entry].gBaseIntensity;
 		bloomSaturation = menuData.dbd[page][entry].gBloomSaturation;
 		baseSaturation = menuData.dbd[page][entry].gBaseSaturation;
-		Array.Copy(menuData.dbd[page][entry].chlight, MainGame2.arm.edt, 3);
-		Array.Copy(menuData.dbd[page][entry].bglight, MainGame2.arm.edu, 3);
-		MainGame2.arm.edw = menuData.dbd[page][entry].chhemi_skycolor;
-		MainGame2.arm.edx = menuData.dbd[page][entry].chhemi_groundcolor;
-		MainGame2.arm.edy = menuData.dbd[page][entry].bghemi_skycolor;
-		MainGame2.arm.edz = menuData.dbd[page][entry].bghemi_groundcolor;
-		MainGame2.arm.eer = menuData.dbd[page][entry].dfog_near;
-		MainGame2.arm.ees = menuData.dbd[page][entry].dfog_far;
-		MainGame2.arm.eet = menuData.dbd[page][entry].dfog_near2;
-		MainGame2.arm.eeu = menuData.dbd[page][entry].dfog_far2;
-		MainGame2.arm.eev = menuData.dbd[page][entry].dfogsphere_near;
-		MainGame2.arm.eew = menuData.dbd[page][entry].dfogsphere_far;
-		MainGame2.arm.eex = menuData.dbd[page][entry].hfog_near;
-		MainGame2.arm.eey = menuData.dbd[page][entry].hfog_far;
-		MainGame2.arm.efd = menuData.dbd[page][entry].dfoghsv;
-		MainGame2.arm.efe = menuData.dbd[page][entry].dfoghsv2;
-		MainGame2.arm.eff = menuData.dbd[page][entry].dfoghsvsphere;
-		MainGame2.arm.efg = menuData.dbd[page][entry].hfoghsv;
-		// eez and efa are converted from the wrapped efd and efe, so the wrap must come first.
-		MainGame2.arm.eez = MainGame2.arm.efy(MainGame2.arm.efd);
-		MainGame2.arm.efa = MainGame2.arm.efy(MainGame2.arm.efe);
+		Array.Copy(menuData.dbd[page][entry].chlight, MainGame2.LightSettings.CharacterLights, 3);
+		Array.Copy(menuData.dbd[page][entry].bglight, MainGame2.LightSettings.BackgroundLights, 3);
+		MainGame2.LightSettings.CharacterHemiSkyColor = menuData.dbd[page][entry].chhemi_skycolor;
+		MainGame2.LightSettings.CharacterHemiGroundColor = menuData.dbd[page][entry].chhemi_groundcolor;
+		MainGame2.LightSettings.BackgroundHemiSkyColor = menuData.dbd[page][entry].bghemi_skycolor;
+		MainGame2.LightSettings.BackgroundHemiGroundColor = menuData.dbd[page][entry].bghemi_groundcolor;
+		MainGame2.LightSettings.FogNear = menuData.dbd[page][entry].dfog_near;
+		MainGame2.LightSettings.FogFar = menuData.dbd[page][entry].dfog_far;
+		MainGame2.LightSettings.Fog2Near = menuData.dbd[page][entry].dfog_near2;
+		MainGame2.LightSettings.Fog2Far = menuData.dbd[page][entry].dfog_far2;
+		MainGame2.LightSettings.SphereFogNear = menuData.dbd[page][entry].dfogsphere_near;
+		MainGame2.LightSettings.SphereFogFar = menuData.dbd[page][entry].dfogsphere_far;
+		MainGame2.LightSettings.HeightFogNear = menuData.dbd[page][entry].hfog_near;
+		MainGame2.LightSettings.HeightFogFar = menuData.dbd[page][entry].hfog_far;
+		MainGame2.LightSettings.FogHsv = menuData.dbd[page][entry].dfoghsv;
+		MainGame2.LightSettings.Fog2Hsv = menuData.dbd[page][entry].dfoghsv2;
+		MainGame2.LightSettings.SphereFogHsv = menuData.dbd[page][entry].dfoghsvsphere;
+		MainGame2.LightSettings.HeightFogHsv = menuData.dbd[page][entry].hfoghsv;
+		// FogColor and Fog2Color are converted from the wrapped FogHsv and Fog2Hsv, so the wrap must come first.
+		MainGame2.LightSettings.FogColor = MainGame2.LightSettings.HsvToRgb(MainGame2.LightSettings.FogHsv);
+		MainGame2.LightSettings.Fog2Color = MainGame2.LightSettings.HsvToRgb(MainGame2.LightSettings.Fog2Hsv);
 	}
 
 	/// <summary>
@@ -1755,7 +1755,7 @@ public sealed class DebugMenuComponent
 	/// </summary>
 	public void BlendDataSets(int fromPage, int fromEntry, int toPage, int toEntry, float amount)
 	{
-		MainGame2.arm.efq = 20;
+		MainGame2.LightSettings.RebuildFrames = 20;
 		for (int i = 0; i < 5; i++)
 		{
 			fxCurveX[i] = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].tonefx[i], menuData.dbd[toPage][toEntry].tonefx[i], amount);
@@ -1786,52 +1786,52 @@ public sealed class DebugMenuComponent
 			bloomThreshold = (0f - (1f - amount)) * 0.5f * 0.2f + MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].gBloomThreshold, menuData.dbd[toPage][toEntry].gBloomThreshold, amount);
 			bloomIntensity = (1f - amount) * 0.2f + MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].gBloomIntensity, menuData.dbd[toPage][toEntry].gBloomIntensity, amount);
 		}
-		// Only hsv, rot and arc are blended. The other Lightdata fields in edt and edu keep
+		// Only hsv, rot and arc are blended. The other Lightdata fields in CharacterLights and BackgroundLights keep
 		// whatever was last written to them.
 		for (int j = 0; j < 3; j++)
 		{
-			MainGame2.arm.edt[j].hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].chlight[j].hsv, menuData.dbd[toPage][toEntry].chlight[j].hsv, amount);
-			MainGame2.arm.edt[j].rot = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].chlight[j].rot, menuData.dbd[toPage][toEntry].chlight[j].rot, amount);
-			MainGame2.arm.edt[j].arc = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].chlight[j].arc, menuData.dbd[toPage][toEntry].chlight[j].arc, amount);
-			MainGame2.arm.edu[j].hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].bglight[j].hsv, menuData.dbd[toPage][toEntry].bglight[j].hsv, amount);
-			MainGame2.arm.edu[j].rot = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].bglight[j].rot, menuData.dbd[toPage][toEntry].bglight[j].rot, amount);
-			MainGame2.arm.edu[j].arc = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].bglight[j].arc, menuData.dbd[toPage][toEntry].bglight[j].arc, amount);
+			MainGame2.LightSettings.CharacterLights[j].hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].chlight[j].hsv, menuData.dbd[toPage][toEntry].chlight[j].hsv, amount);
+			MainGame2.LightSettings.CharacterLights[j].rot = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].chlight[j].rot, menuData.dbd[toPage][toEntry].chlight[j].rot, amount);
+			MainGame2.LightSettings.CharacterLights[j].arc = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].chlight[j].arc, menuData.dbd[toPage][toEntry].chlight[j].arc, amount);
+			MainGame2.LightSettings.BackgroundLights[j].hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].bglight[j].hsv, menuData.dbd[toPage][toEntry].bglight[j].hsv, amount);
+			MainGame2.LightSettings.BackgroundLights[j].rot = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].bglight[j].rot, menuData.dbd[toPage][toEntry].bglight[j].rot, amount);
+			MainGame2.LightSettings.BackgroundLights[j].arc = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].bglight[j].arc, menuData.dbd[toPage][toEntry].bglight[j].arc, amount);
 		}
-		MainGame2.arm.edw.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].chhemi_skycolor.hsv, menuData.dbd[toPage][toEntry].chhemi_skycolor.hsv, amount);
-		MainGame2.arm.edx.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].chhemi_groundcolor.hsv, menuData.dbd[toPage][toEntry].chhemi_groundcolor.hsv, amount);
-		MainGame2.arm.edy.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].bghemi_skycolor.hsv, menuData.dbd[toPage][toEntry].bghemi_skycolor.hsv, amount);
-		MainGame2.arm.edz.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].bghemi_groundcolor.hsv, menuData.dbd[toPage][toEntry].bghemi_groundcolor.hsv, amount);
-		MainGame2.arm.eer = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_near, menuData.dbd[toPage][toEntry].dfog_near, amount);
-		MainGame2.arm.ees = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_far, menuData.dbd[toPage][toEntry].dfog_far, amount);
-		MainGame2.arm.eet = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_near2, menuData.dbd[toPage][toEntry].dfog_near2, amount);
-		MainGame2.arm.eeu = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_far2, menuData.dbd[toPage][toEntry].dfog_far2, amount);
-		MainGame2.arm.eev = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfogsphere_near, menuData.dbd[toPage][toEntry].dfogsphere_near, amount);
-		MainGame2.arm.eew = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfogsphere_far, menuData.dbd[toPage][toEntry].dfogsphere_far, amount);
+		MainGame2.LightSettings.CharacterHemiSkyColor.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].chhemi_skycolor.hsv, menuData.dbd[toPage][toEntry].chhemi_skycolor.hsv, amount);
+		MainGame2.LightSettings.CharacterHemiGroundColor.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].chhemi_groundcolor.hsv, menuData.dbd[toPage][toEntry].chhemi_groundcolor.hsv, amount);
+		MainGame2.LightSettings.BackgroundHemiSkyColor.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].bghemi_skycolor.hsv, menuData.dbd[toPage][toEntry].bghemi_skycolor.hsv, amount);
+		MainGame2.LightSettings.BackgroundHemiGroundColor.hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].bghemi_groundcolor.hsv, menuData.dbd[toPage][toEntry].bghemi_groundcolor.hsv, amount);
+		MainGame2.LightSettings.FogNear = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_near, menuData.dbd[toPage][toEntry].dfog_near, amount);
+		MainGame2.LightSettings.FogFar = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_far, menuData.dbd[toPage][toEntry].dfog_far, amount);
+		MainGame2.LightSettings.Fog2Near = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_near2, menuData.dbd[toPage][toEntry].dfog_near2, amount);
+		MainGame2.LightSettings.Fog2Far = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfog_far2, menuData.dbd[toPage][toEntry].dfog_far2, amount);
+		MainGame2.LightSettings.SphereFogNear = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfogsphere_near, menuData.dbd[toPage][toEntry].dfogsphere_near, amount);
+		MainGame2.LightSettings.SphereFogFar = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].dfogsphere_far, menuData.dbd[toPage][toEntry].dfogsphere_far, amount);
 		// In SECTOR3_2 the height fog starts from the fixed values -2400 and -6000 instead of the
 		// from entry's values.
 		if (MainGame2.CurrentStage != LevelId.SECTOR3_2)
 		{
-			MainGame2.arm.eex = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].hfog_near, menuData.dbd[toPage][toEntry].hfog_near, amount);
-			MainGame2.arm.eey = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].hfog_far, menuData.dbd[toPage][toEntry].hfog_far, amount);
+			MainGame2.LightSettings.HeightFogNear = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].hfog_near, menuData.dbd[toPage][toEntry].hfog_near, amount);
+			MainGame2.LightSettings.HeightFogFar = MathHelper.Lerp(menuData.dbd[fromPage][fromEntry].hfog_far, menuData.dbd[toPage][toEntry].hfog_far, amount);
 		}
 		else
 		{
-			MainGame2.arm.eex = MathHelper.Lerp(-2400f, menuData.dbd[toPage][toEntry].hfog_near, amount);
-			MainGame2.arm.eey = MathHelper.Lerp(-6000f, menuData.dbd[toPage][toEntry].hfog_far, amount);
+			MainGame2.LightSettings.HeightFogNear = MathHelper.Lerp(-2400f, menuData.dbd[toPage][toEntry].hfog_near, amount);
+			MainGame2.LightSettings.HeightFogFar = MathHelper.Lerp(-6000f, menuData.dbd[toPage][toEntry].hfog_far, amount);
 		}
 		// The fog colours are blended between the two converted end colours, while the hsv forms
-		// are blended separately. So eez can differ from what converting the blended efd would
+		// are blended separately. So FogColor can differ from what converting the blended FogHsv would
 		// give.
-		MainGame2.arm.efh = MainGame2.arm.efy(menuData.dbd[fromPage][fromEntry].dfoghsv);
-		MainGame2.arm.efj = MainGame2.arm.efy(menuData.dbd[toPage][toEntry].dfoghsv);
-		MainGame2.arm.efi = MainGame2.arm.efy(menuData.dbd[fromPage][fromEntry].dfoghsv2);
-		MainGame2.arm.efk = MainGame2.arm.efy(menuData.dbd[toPage][toEntry].dfoghsv2);
-		MainGame2.arm.eez = Vector4.Lerp(MainGame2.arm.efh, MainGame2.arm.efj, amount);
-		MainGame2.arm.efa = Vector4.Lerp(MainGame2.arm.efi, MainGame2.arm.efk, amount);
-		MainGame2.arm.efd = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].dfoghsv, menuData.dbd[toPage][toEntry].dfoghsv, amount);
-		MainGame2.arm.efe = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].dfoghsv2, menuData.dbd[toPage][toEntry].dfoghsv2, amount);
-		MainGame2.arm.eff = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].dfoghsvsphere, menuData.dbd[toPage][toEntry].dfoghsvsphere, amount);
-		MainGame2.arm.efg = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].hfoghsv, menuData.dbd[toPage][toEntry].hfoghsv, amount);
+		MainGame2.LightSettings.FogColorFrom = MainGame2.LightSettings.HsvToRgb(menuData.dbd[fromPage][fromEntry].dfoghsv);
+		MainGame2.LightSettings.FogColorTo = MainGame2.LightSettings.HsvToRgb(menuData.dbd[toPage][toEntry].dfoghsv);
+		MainGame2.LightSettings.Fog2ColorFrom = MainGame2.LightSettings.HsvToRgb(menuData.dbd[fromPage][fromEntry].dfoghsv2);
+		MainGame2.LightSettings.Fog2ColorTo = MainGame2.LightSettings.HsvToRgb(menuData.dbd[toPage][toEntry].dfoghsv2);
+		MainGame2.LightSettings.FogColor = Vector4.Lerp(MainGame2.LightSettings.FogColorFrom, MainGame2.LightSettings.FogColorTo, amount);
+		MainGame2.LightSettings.Fog2Color = Vector4.Lerp(MainGame2.LightSettings.Fog2ColorFrom, MainGame2.LightSettings.Fog2ColorTo, amount);
+		MainGame2.LightSettings.FogHsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].dfoghsv, menuData.dbd[toPage][toEntry].dfoghsv, amount);
+		MainGame2.LightSettings.Fog2Hsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].dfoghsv2, menuData.dbd[toPage][toEntry].dfoghsv2, amount);
+		MainGame2.LightSettings.SphereFogHsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].dfoghsvsphere, menuData.dbd[toPage][toEntry].dfoghsvsphere, amount);
+		MainGame2.LightSettings.HeightFogHsv = Vector4.Lerp(menuData.dbd[fromPage][fromEntry].hfoghsv, menuData.dbd[toPage][toEntry].hfoghsv, amount);
 	}
 
 	/// <summary>
@@ -2050,20 +2050,20 @@ public sealed class DebugMenuComponent
 		clipboard.bghemi_skycolor.hsv = new Vector4(0.21f, 0.2f, 0.2f, 1f);
 		clipboard.bghemi_groundcolor.color = new Vector4(0.21f, 0.2f, 0.2f, 1f);
 		clipboard.bghemi_groundcolor.hsv = new Vector4(0.21f, 0.2f, 0.2f, 1f);
-		clipboard.chlight[0].hsv = MainGame2.arm.efx(clipboard.chlight[0].color);
-		clipboard.chlight[1].hsv = MainGame2.arm.efx(clipboard.chlight[1].color);
-		clipboard.chlight[2].hsv = MainGame2.arm.efx(clipboard.chlight[2].color);
-		clipboard.bglight[0].hsv = MainGame2.arm.efx(clipboard.bglight[0].color);
-		clipboard.bglight[1].hsv = MainGame2.arm.efx(clipboard.bglight[1].color);
-		clipboard.bglight[2].hsv = MainGame2.arm.efx(clipboard.bglight[2].color);
-		clipboard.chhemi_skycolor.hsv = MainGame2.arm.efx(clipboard.chhemi_skycolor.color);
-		clipboard.chhemi_groundcolor.hsv = MainGame2.arm.efx(clipboard.chhemi_groundcolor.color);
-		clipboard.bghemi_skycolor.hsv = MainGame2.arm.efx(clipboard.bghemi_skycolor.color);
-		clipboard.bghemi_groundcolor.hsv = MainGame2.arm.efx(clipboard.bghemi_groundcolor.color);
-		clipboard.dfoghsv = MainGame2.arm.efx(clipboard.dfogcolor);
-		clipboard.dfoghsv2 = MainGame2.arm.efx(clipboard.dfogcolor2);
-		clipboard.dfoghsvsphere = MainGame2.arm.efx(clipboard.dfogcolorsphere);
-		clipboard.hfoghsv = MainGame2.arm.efx(clipboard.hfogcolor);
+		clipboard.chlight[0].hsv = MainGame2.LightSettings.RgbToHsv(clipboard.chlight[0].color);
+		clipboard.chlight[1].hsv = MainGame2.LightSettings.RgbToHsv(clipboard.chlight[1].color);
+		clipboard.chlight[2].hsv = MainGame2.LightSettings.RgbToHsv(clipboard.chlight[2].color);
+		clipboard.bglight[0].hsv = MainGame2.LightSettings.RgbToHsv(clipboard.bglight[0].color);
+		clipboard.bglight[1].hsv = MainGame2.LightSettings.RgbToHsv(clipboard.bglight[1].color);
+		clipboard.bglight[2].hsv = MainGame2.LightSettings.RgbToHsv(clipboard.bglight[2].color);
+		clipboard.chhemi_skycolor.hsv = MainGame2.LightSettings.RgbToHsv(clipboard.chhemi_skycolor.color);
+		clipboard.chhemi_groundcolor.hsv = MainGame2.LightSettings.RgbToHsv(clipboard.chhemi_groundcolor.color);
+		clipboard.bghemi_skycolor.hsv = MainGame2.LightSettings.RgbToHsv(clipboard.bghemi_skycolor.color);
+		clipboard.bghemi_groundcolor.hsv = MainGame2.LightSettings.RgbToHsv(clipboard.bghemi_groundcolor.color);
+		clipboard.dfoghsv = MainGame2.LightSettings.RgbToHsv(clipboard.dfogcolor);
+		clipboard.dfoghsv2 = MainGame2.LightSettings.RgbToHsv(clipboard.dfogcolor2);
+		clipboard.dfoghsvsphere = MainGame2.LightSettings.RgbToHsv(clipboard.dfogcolorsphere);
+		clipboard.hfoghsv = MainGame2.LightSettings.RgbToHsv(clipboard.hfogcolor);
 	}
 
 	public void ToggleShowTonePanel()
@@ -2076,14 +2076,14 @@ public sealed class DebugMenuComponent
 		hideOverlay = !hideOverlay;
 	}
 
-	public void ToggleSceneFlag()
+	public void ToggleCollision()
 	{
 		MainGame2.ShowCollision = !MainGame2.ShowCollision;
 	}
 
-	public void ToggleHoldState()
+	public void ToggleMeshHighlight()
 	{
-		MainGame2.ScreenComponent.ho = !MainGame2.ScreenComponent.ho;
+		MainGame2.ScreenComponent.HighlightMesh = !MainGame2.ScreenComponent.HighlightMesh;
 	}
 
 	public void ToggleBackdrop()

@@ -58,37 +58,37 @@ public sealed class DebugSessionCommands : GameComponent, IDebugCommand, IDebugL
 		Match match = this.commandRegex.Match(command);
 		if (match.Success)
 		{
-			string value = match.Groups[StringResolver.DecodeString(1182644881)].Value;
-			string value2 = match.Groups[StringResolver.DecodeString(1182644892)].Value;
-			if (value == StringResolver.DecodeString(1182644905))
+			string commandName = match.Groups[StringResolver.DecodeString(1182644881)].Value;
+			string argument = match.Groups[StringResolver.DecodeString(1182644892)].Value;
+			if (commandName == StringResolver.DecodeString(1182644905))
 			{
-				this.debugHost.Execute(value2);
+				this.debugHost.Execute(argument);
 				result = true;
 			}
-			else if (value == StringResolver.DecodeString(1182644916))
+			else if (commandName == StringResolver.DecodeString(1182644916))
 			{
-				this.debugHost.Echo(value2);
+				this.debugHost.Echo(argument);
 				result = true;
 			}
-			else if (value == StringResolver.DecodeString(1182644930))
+			else if (commandName == StringResolver.DecodeString(1182644930))
 			{
-				this.debugHost.EchoError(value2);
+				this.debugHost.EchoError(argument);
 				result = true;
 			}
-			else if (value == StringResolver.DecodeString(1182644945))
+			else if (commandName == StringResolver.DecodeString(1182644945))
 			{
-				this.debugHost.EchoWarning(value2);
+				this.debugHost.EchoWarning(argument);
 				result = true;
 			}
-			else if (value == StringResolver.DecodeString(1182644956))
+			else if (commandName == StringResolver.DecodeString(1182644956))
 			{
 				this.StartRemoteMode();
-				this.debugHost.Echo(value2);
+				this.debugHost.Echo(argument);
 				result = true;
 			}
-			else if (value == StringResolver.DecodeString(1182644973))
+			else if (commandName == StringResolver.DecodeString(1182644973))
 			{
-				this.debugHost.Echo(value2);
+				this.debugHost.Echo(argument);
 				this.EndRemoteMode();
 				result = true;
 			}

@@ -7,7 +7,7 @@ public static class EditorExtensions
 	/// Every actor goes. The editor calls it before it inserts or removes a move script, since a
 	/// running script is held by its index in MoveDataList.
 	/// </summary>
-	public static void awe(this ModelRig rig)
+	public static void ClearActors(this ModelRig rig)
 	{
 		MainGame2.EnemyManager.ClearAll();
 	}

@@ -31,11 +31,11 @@ public sealed partial class EditorForm : Form
 	private void RefreshAttackList()
 	{
 		shotSequenceListBox.Items.Clear();
-		int num = 0;
-		foreach (Attackdata item in MainGame2.AttackDataList)
+		int attackIndex = 0;
+		foreach (Attackdata attack in MainGame2.AttackDataList)
 		{
-			shotSequenceListBox.Items.Add(Conversions.ToString(num) + "-" + item.name);
-			num++;
+			shotSequenceListBox.Items.Add(Conversions.ToString(attackIndex) + "-" + attack.name);
+			attackIndex++;
 		}
 	}
 

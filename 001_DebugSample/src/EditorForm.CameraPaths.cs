@@ -366,9 +366,9 @@ public sealed partial class EditorForm
 
     private void ApplyScaleFromText(object sender, EventArgs e)
     {
-        MainGame2.arj.cal = float.Parse(scaleBox.Text);
+        MainGame2.Backdrop.Scale = float.Parse(scaleBox.Text);
         // A scale of zero or less is replaced with 1, so entering "0" or "-2" gives 1.
-        if (MainGame2.arj.cal <= 0) MainGame2.arj.cal = 1;
+        if (MainGame2.Backdrop.Scale <= 0) MainGame2.Backdrop.Scale = 1;
     }
 
     private void ReloadPreviewPanels(object sender, EventArgs e)
@@ -396,7 +396,7 @@ public sealed partial class EditorForm
     {
         if (attackNameList.Focused == true)
         {
-            // attackNameList, enemyParam1List and bindingIndexList all write param[1] of the same
+            // attackNameList, comboBox6 and bindingIndexList all write param[1] of the same
             // move command, so the last one changed sets it.
             MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1] = attackNameList.SelectedIndex;
             LoadParameterSpins();
@@ -800,7 +800,7 @@ public sealed partial class EditorForm
 
     private void ZoomCameraToValue(object sender, EventArgs e)
     {
-        MainGame2.Camera.ehm.StartLerp(float.Parse(zoomBox.Text), 120, true);
+        MainGame2.Camera.Perspective.StartLerp(float.Parse(zoomBox.Text), 120, true);
     }
 
     private void AddToCommandParamRange(object sender, EventArgs e)
@@ -827,10 +827,10 @@ public sealed partial class EditorForm
 
     private void ParsePlacementPosRot(object sender, EventArgs e)
     {
-        string text = placePosRotTextBox.Text;
+        string inputText = placePosRotTextBox.Text;
 
         string[] each;
-        each = text.Split(new char[] { ' ' });
+        each = inputText.Split(new char[] { ' ' });
         // The text must hold exactly six space-separated values, "x y z rx ry rz", such as "1 2 3
         // 0 90 0". Two spaces in a row make an empty token and change the count, so such input is
         // ignored and the box keeps its text. The values are parsed with the current culture's
@@ -869,10 +869,10 @@ public sealed partial class EditorForm
 
     private void ParseTransRotText(object sender, EventArgs e)
     {
-        string text = transRotTextBox.Text;
+        string inputText = transRotTextBox.Text;
 
         string[] each;
-        each = text.Split(new char[] { ' ' });
+        each = inputText.Split(new char[] { ' ' });
         if (each.Length == 6)
         {
             posXBox.Text = each[0];

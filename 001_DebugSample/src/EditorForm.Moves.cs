@@ -16,27 +16,27 @@ public sealed partial class EditorForm : Form
 			if (moveListBox.SelectedIndex != -1)
 			{
 				commandListBox.Items.Clear();
-				Commandmove[] array = MainGame2.MoveDataList[moveListBox.SelectedIndex].command.ToArray();
-				foreach (var cmd2 in array)
+				Commandmove[] commands = MainGame2.MoveDataList[moveListBox.SelectedIndex].command.ToArray();
+				foreach (var command in commands)
 				{
-					if (cmd2.type == 1)
+					if (command.type == 1)
 					{
 						// Entry text is "time-Command≫detail", where param[0] is the time. Type 4
-						// looks up MainGame2.all by param[1], so that value must be a valid index
+						// looks up MainGame2.AttackDataList by param[1], so that value must be a valid index
 						// there.
-						commandListBox.Items.Add(Conversions.ToString(cmd2.param[0]) + "-" + (ScriptCommand)cmd2.type + "≫" + (PositionMode)cmd2.param[1]);
+						commandListBox.Items.Add(Conversions.ToString(command.param[0]) + "-" + (ScriptCommand)command.type + "≫" + (PositionMode)command.param[1]);
 					}
-					else if (cmd2.type == 2)
+					else if (command.type == 2)
 					{
-						commandListBox.Items.Add(Conversions.ToString(cmd2.param[0]) + "-" + (ScriptCommand)cmd2.type + "≫" + (MoveMode)cmd2.param[1]);
+						commandListBox.Items.Add(Conversions.ToString(command.param[0]) + "-" + (ScriptCommand)command.type + "≫" + (MoveMode)command.param[1]);
 					}
-					else if (cmd2.type == 4)
+					else if (command.type == 4)
 					{
-						commandListBox.Items.Add(Conversions.ToString(cmd2.param[0]) + "-" + (ScriptCommand)cmd2.type + "≫" + MainGame2.AttackDataList[cmd2.param[1]].name);
+						commandListBox.Items.Add(Conversions.ToString(command.param[0]) + "-" + (ScriptCommand)command.type + "≫" + MainGame2.AttackDataList[command.param[1]].name);
 					}
 					else
 					{
-						commandListBox.Items.Add(Conversions.ToString(cmd2.param[0]) + "-" + (ScriptCommand)cmd2.type);
+						commandListBox.Items.Add(Conversions.ToString(command.param[0]) + "-" + (ScriptCommand)command.type);
 					}
 				}
 			}
@@ -58,7 +58,7 @@ public sealed partial class EditorForm : Form
 	private void SelectMove()
 	{
 		selectedIndex = moveListBox.SelectedIndex;
-		MainGame2.acx = selectedIndex;
+		MainGame2.SelectedMoveIndex = selectedIndex;
 		RefreshCommandList();
 		// Requires the move to have at least one command, which AddMove always seeds. With an
 		// empty command list, the SelectedIndex setter throws ArgumentOutOfRangeException.
@@ -81,7 +81,7 @@ public sealed partial class EditorForm : Form
 	/// </summary>
 	private void AddMove(object p, EventArgs r)
 	{
-		MainGame2.aqv.awe();
+		MainGame2.EnemyRig.ClearActors();
 		Movedata movedata;
 		movedata = new Movedata();
 		movedata.name = "あたらしい移動";
@@ -117,7 +117,7 @@ public sealed partial class EditorForm : Form
 
 	private void DeleteMove(object p, EventArgs r)
 	{
-		MainGame2.aqv.awe();
+		MainGame2.EnemyRig.ClearActors();
 		if (selectedIndex != -1)
 		{
 			MainGame2.MoveDataList.RemoveRange(selectedIndex, 1);
@@ -156,19 +156,19 @@ public sealed partial class EditorForm : Form
 
 	private void OnLivePreviewChanged(object p, EventArgs r)
 	{
-		MainGame2.ScreenComponent.hm = livePreviewCheck.Checked;
+		MainGame2.ScreenComponent.LivePreview = livePreviewCheck.Checked;
 	}
 
 	private void RefreshMoveList()
 	{
 		moveListBox.Items.Clear();
-		int num = 0;
-		foreach (Movedata item in MainGame2.MoveDataList)
+		int moveIndex = 0;
+		foreach (Movedata move in MainGame2.MoveDataList)
 		{
 			// Each entry is prefixed with its index in MoveDataList, as "0-name", so later entries
 			// are relabelled after any insert, delete or swap.
-			moveListBox.Items.Add(Conversions.ToString(num) + "-" + item.name);
-			num = checked(num + 1);
+			moveListBox.Items.Add(Conversions.ToString(moveIndex) + "-" + move.name);
+			moveIndex = checked(moveIndex + 1);
 		}
 	}
 
@@ -184,23 +184,23 @@ public sealed partial class EditorForm : Form
 	{
 		selectedCommandIndex = commandListBox.SelectedIndex;
 		suppressUpdates = true;
-		int num = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].type;
-		if (num == 1)
+		int commandType = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].type;
+		if (commandType == 1)
 		{
 			// Each of these types keeps its picker index in param[1]; type 6 also keeps one in
 			// param[2]. The value must be below the picker's item count, or the SelectedIndex
 			// setter throws ArgumentOutOfRangeException.
 			phaseIndexList.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1];
 		}
-		else if (num == 2)
+		else if (commandType == 2)
 		{
 			layerIndexList.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1];
 		}
-		else if (num == 4)
+		else if (commandType == 4)
 		{
 			attackNameList.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1];
 		}
-		else if (num == 6)
+		else if (commandType == 6)
 		{
 			comboBox6.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[1];
 			modeIndexList.SelectedIndex = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[2];
@@ -216,7 +216,7 @@ public sealed partial class EditorForm : Form
 		suppressUpdates = false;
 		// The type combo is set after suppressUpdates is cleared. OnCommandTypeChanged only writes
 		// when the combo has focus, so this assignment leaves the command's type as it is.
-		commandTypeCombo.SelectedIndex = num;
+		commandTypeCombo.SelectedIndex = commandType;
 		UpdateCommandLabel();
 		commandIndexLabel.Text = commandListBox.SelectedIndex.ToString();
 	}
@@ -324,7 +324,7 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// These numbers belong to the commands in MainGame2.all, not to move scripts. For example, 9
+	/// These numbers belong to the commands in MainGame2.AttackDataList, not to move scripts. For example, 9
 	/// reads as Home here but as PodA in UpdateCommandLabel.
 	/// </summary>
 	private void UpdateOtherCommandLabel()
@@ -351,8 +351,8 @@ public sealed partial class EditorForm : Form
 		if (selectedIndex != -1)
 		{
 			commandListBox.Items.Clear();
-			Commandmove[] array = MainGame2.MoveDataList[selectedIndex].command.ToArray();
-			foreach (Commandmove cmd in array)
+			Commandmove[] commands = MainGame2.MoveDataList[selectedIndex].command.ToArray();
+			foreach (Commandmove cmd in commands)
 			{
 				commandListBox.Items.Add(Conversions.ToString(cmd.param[0]) + " - " + (ScriptCommand)cmd.type);
 			}
@@ -402,11 +402,11 @@ public sealed partial class EditorForm : Form
 				selectedCommandIndex++;
 				commandListBox.SelectedIndex = selectedCommandIndex;
 			}
-			// When MainGame2.ard.hm is set, the selected move index and moveIndexList's selection
-			// are passed to MainGame2.epb.
-			if (MainGame2.ScreenComponent.hm)
+			// When MainGame2.ScreenComponent.LivePreview is set, the selected move index and moveIndexList's selection
+			// are passed to MainGame2.PreviewMove.
+			if (MainGame2.ScreenComponent.LivePreview)
 			{
-				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+				MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 			}
 		}
 	}
@@ -417,20 +417,20 @@ public sealed partial class EditorForm : Form
 		{
 			if (MainGame2.MoveDataList[moveListBox.SelectedIndex].command.Count > 0)
 			{
-				int num = selectedCommandIndex;
+				int selection = selectedCommandIndex;
 				MainGame2.MoveDataList[moveListBox.SelectedIndex].command.RemoveRange(selectedCommandIndex, 1);
 				RefreshCommandList();
 				// After the last entry is removed, the selection steps back to the new last one.
 				// Removing the only command gives -1, which clears the selection.
-				if (num >= MainGame2.MoveDataList[moveListBox.SelectedIndex].command.Count)
+				if (selection >= MainGame2.MoveDataList[moveListBox.SelectedIndex].command.Count)
 				{
-					num = MainGame2.MoveDataList[moveListBox.SelectedIndex].command.Count - 1;
+					selection = MainGame2.MoveDataList[moveListBox.SelectedIndex].command.Count - 1;
 				}
-				commandListBox.SelectedIndex = num;
-				selectedCommandIndex = num;
-				if (MainGame2.ScreenComponent.hm)
+				commandListBox.SelectedIndex = selection;
+				selectedCommandIndex = selection;
+				if (MainGame2.ScreenComponent.LivePreview)
 				{
-					MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+					MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 				}
 			}
 		}
@@ -447,9 +447,9 @@ public sealed partial class EditorForm : Form
 				selectedCommandIndex--;
 				MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command.Count);
 				commandListBox.SelectedIndex = selectedCommandIndex;
-				if (MainGame2.ScreenComponent.hm)
+				if (MainGame2.ScreenComponent.LivePreview)
 				{
-					MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+					MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 				}
 			}
 		}
@@ -464,9 +464,9 @@ public sealed partial class EditorForm : Form
 			selectedCommandIndex = checked(selectedCommandIndex + 1);
 			MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command.Count);
 			commandListBox.SelectedIndex = selectedCommandIndex;
-			if (MainGame2.ScreenComponent.hm)
+			if (MainGame2.ScreenComponent.LivePreview)
 			{
-				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+				MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 			}
 		}
 	}
@@ -567,9 +567,9 @@ public sealed partial class EditorForm : Form
 			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Insert(0, transRot);
 		}
 		RefreshTransRotList();
-		if (MainGame2.ScreenComponent.hm)
+		if (MainGame2.ScreenComponent.LivePreview)
 		{
-			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+			MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 		}
 	}
 
@@ -577,9 +577,9 @@ public sealed partial class EditorForm : Form
 	{
 		MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.RemoveRange(selectedTransRotIndex, 1);
 		RefreshTransRotList();
-		if (MainGame2.ScreenComponent.hm)
+		if (MainGame2.ScreenComponent.LivePreview)
 		{
-			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+			MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 		}
 	}
 
@@ -594,7 +594,7 @@ public sealed partial class EditorForm : Form
 		transRotListBox.Items.Clear();
 		checked
 		{
-			int num = 0;
+			int entryNumber = 0;
 			selectedTransRotIndex = index;
 			if (MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count > 0)
 			{
@@ -604,12 +604,12 @@ public sealed partial class EditorForm : Form
 				rotXBox.Text = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex].rot.X.ToString();
 				rotYBox.Text = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex].rot.Y.ToString();
 				rotZBox.Text = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[selectedTransRotIndex].rot.Z.ToString();
-				TransRot[] array = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.ToArray();
-				foreach (TransRot transRot in array)
+				TransRot[] transRots = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.ToArray();
+				foreach (TransRot transRot in transRots)
 				{
-					num++;
-					Vector3 pos = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[checked(num - 1)].pos;
-					Vector3 rot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[checked(num - 1)].rot;
+					entryNumber++;
+					Vector3 pos = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[checked(entryNumber - 1)].pos;
+					Vector3 rot = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[checked(entryNumber - 1)].rot;
 					transRotListBox.Items.Add("座標-" + pos.X + "," + pos.Y + "," + pos.Z + "、回転-" + rot.X + "," + rot.Y + "," + rot.Z);
 				}
 			}
@@ -788,13 +788,13 @@ public sealed partial class EditorForm : Form
 
 	private void ResetSelectionAndSave(object p, EventArgs r)
 	{
-		// Resets MainGame2.abj to EditMode's default value and stores the selected move in
-		// MainGame2.acx. The push only runs when a move is selected.
+		// Resets MainGame2.CurrentEditMode to EditMode's default value and stores the selected move in
+		// MainGame2.SelectedMoveIndex. The push only runs when a move is selected.
 		MainGame2.CurrentEditMode = default(EditMode);
-		MainGame2.acx = selectedIndex;
-		if (selectedIndex >= 0 && MainGame2.ScreenComponent.hm)
+		MainGame2.SelectedMoveIndex = selectedIndex;
+		if (selectedIndex >= 0 && MainGame2.ScreenComponent.LivePreview)
 		{
-			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+			MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 		}
 	}
 
@@ -1009,9 +1009,9 @@ public sealed partial class EditorForm : Form
 			RefreshTransRotList(checked(selectedTransRotIndex - 1));
 			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
-			if (MainGame2.ScreenComponent.hm)
+			if (MainGame2.ScreenComponent.LivePreview)
 			{
-				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+				MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 			}
 		}
 	}
@@ -1024,9 +1024,9 @@ public sealed partial class EditorForm : Form
 			RefreshTransRotList(checked(selectedTransRotIndex + 1));
 			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
-			if (MainGame2.ScreenComponent.hm)
+			if (MainGame2.ScreenComponent.LivePreview)
 			{
-				MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+				MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 			}
 		}
 	}
@@ -1063,16 +1063,16 @@ public sealed partial class EditorForm : Form
 			// The slot keeps its own time: param[0] is saved before the paste and put back
 			// afterwards. Example: a command copied at time 1200 and pasted onto a slot at 500
 			// ends up with the copied type and parameters at 500.
-			int num = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[0];
+			int savedTime = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[0];
 			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex] = new Commandmove(copiedCommand);
-			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[0] = num;
+			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].param[0] = savedTime;
 			int restoreIndex = selectedCommandIndex;
 			RefreshCommandList();
 			commandListBox.SelectedIndex = restoreIndex;
 		}
-		if (MainGame2.ScreenComponent.hm)
+		if (MainGame2.ScreenComponent.LivePreview)
 		{
-			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+			MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 		}
 	}
 
@@ -1090,9 +1090,9 @@ public sealed partial class EditorForm : Form
 	{
 		MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[transRotListBox.SelectedIndex] = copiedTransRot;
 		RefreshTransRotList();
-		if (MainGame2.ScreenComponent.hm)
+		if (MainGame2.ScreenComponent.LivePreview)
 		{
-			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+			MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 		}
 	}
 
@@ -1106,10 +1106,10 @@ public sealed partial class EditorForm : Form
 	{
 		checked
 		{
-			// The group selection is mirrored into MainGame2.adc before the list is rebuilt from
+			// The group selection is mirrored into MainGame2.EditorStage before the list is rebuilt from
 			// that group.
 			selectedPlaceGroupIndex = itemIndexList.SelectedIndex;
-			MainGame2.adc = selectedPlaceGroupIndex;
+			MainGame2.EditorStage = selectedPlaceGroupIndex;
 			RefreshPlaceList();
 		}
 	}
@@ -1158,16 +1158,16 @@ public sealed partial class EditorForm : Form
 		{
 			if (placeListBox.SelectedIndex != -1)
 			{
-				int num = placeListBox.SelectedIndex;
+				int selection = placeListBox.SelectedIndex;
 				MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.RemoveRange(placeListBox.SelectedIndex, 1);
 				RefreshPlaceList();
 				// The same clamp as DeleteCommand: the selection falls back to the new last entry,
 				// or to -1 when the group is empty.
-				if (num >= MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count)
+				if (selection >= MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count)
 				{
-					num = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count - 1;
+					selection = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count - 1;
 				}
-				placeListBox.SelectedIndex = num;
+				placeListBox.SelectedIndex = selection;
 			}
 		}
 	}
@@ -1202,10 +1202,10 @@ public sealed partial class EditorForm : Form
 	private void RefreshPlaceList()
 	{
 		placeListBox.Items.Clear();
-		foreach (Placedata item in MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata)
+		foreach (Placedata place in MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata)
 		{
 			// Entries show as "birthcnt - name".
-			placeListBox.Items.Add(Conversions.ToString(item.birthcnt) + " - " + item.name);
+			placeListBox.Items.Add(Conversions.ToString(place.birthcnt) + " - " + place.name);
 		}
 	}
 
@@ -1221,10 +1221,10 @@ public sealed partial class EditorForm : Form
 	{
 		checked
 		{
-			// The place selection is mirrored into MainGame2.acz before LoadSelectedPlacement
+			// The place selection is mirrored into MainGame2.SelectedPlaceIndex before LoadSelectedPlacement
 			// runs.
 			selectedPlaceIndex = placeListBox.SelectedIndex;
-			MainGame2.acz = selectedPlaceIndex;
+			MainGame2.SelectedPlaceIndex = selectedPlaceIndex;
 			LoadSelectedPlacement();
 			placeIndexLabel.Text = selectedPlaceIndex.ToString();
 		}

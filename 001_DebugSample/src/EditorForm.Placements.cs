@@ -14,42 +14,42 @@ public sealed partial class EditorForm : Form
 	private void LoadSelectedPlacement()
 	{
 		// A SelectedIndex of -1, meaning no row, leaves every field as it was.
-		int num = placeListBox.SelectedIndex;
-		if (num >= 0)
+		int placeIndex = placeListBox.SelectedIndex;
+		if (placeIndex >= 0)
 		{
-			placeNameBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].name;
-			birthCountBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].birthcnt.ToString();
-			birthTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].birthtype.ToString();
-			enemyTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].enemytype.ToString();
-			moveTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].movetype.ToString();
-			attackTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].attacktype.ToString();
-			placeVar1Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var1.ToString();
-			placeVar2Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var2.ToString();
-			placeVar3Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var3.ToString();
-			lifeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].life.ToString();
-			waitBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].wait.ToString();
+			placeNameBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].name;
+			birthCountBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].birthcnt.ToString();
+			birthTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].birthtype.ToString();
+			enemyTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].enemytype.ToString();
+			moveTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].movetype.ToString();
+			attackTypeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].attacktype.ToString();
+			placeVar1Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].var1.ToString();
+			placeVar2Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].var2.ToString();
+			placeVar3Box.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].var3.ToString();
+			lifeBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].life.ToString();
+			waitBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].wait.ToString();
 			placeCameraPlaneCheck.Checked = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].cameraplane;
 			keepCameraAngleCheckBox.Checked = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].keepCameraAngle;
-			placePosXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.X.ToString();
-			placePosYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.Y.ToString();
-			placePosZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].pos.Z.ToString();
-			placeRotXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.X.ToString();
-			placeRotYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.Y.ToString();
-			placeRotZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rot.Z.ToString();
-			posAddXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].posadd.X.ToString();
-			posAddYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].posadd.Y.ToString();
-			posAddZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].posadd.Z.ToString();
-			rotAddXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rotadd.X.ToString();
-			rotAddYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rotadd.Y.ToString();
-			rotAddZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].rotadd.Z.ToString();
+			placePosXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].pos.X.ToString();
+			placePosYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].pos.Y.ToString();
+			placePosZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].pos.Z.ToString();
+			placeRotXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].rot.X.ToString();
+			placeRotYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].rot.Y.ToString();
+			placeRotZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].rot.Z.ToString();
+			posAddXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].posadd.X.ToString();
+			posAddYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].posadd.Y.ToString();
+			posAddZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].posadd.Z.ToString();
+			rotAddXBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].rotadd.X.ToString();
+			rotAddYBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].rotadd.Y.ToString();
+			rotAddZBox.Text = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].rotadd.Z.ToString();
 			// var1 and var2 double as list indices here. A value outside the list's item range
 			// makes SelectedIndex throw ArgumentOutOfRangeException, and the same holds for
 			// enemytype, movetype and attacktype below.
-			slotTypeIndexList.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var1;
-			subtypeIndexList.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].var2;
-			targetIndexList.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].enemytype;
-			moveNameItems.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].movetype;
-			attackNameItems.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[num].attacktype;
+			slotTypeIndexList.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].var1;
+			subtypeIndexList.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].var2;
+			targetIndexList.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].enemytype;
+			moveNameItems.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].movetype;
+			attackNameItems.SelectedIndex = MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeIndex].attacktype;
 		}
 	}
 
@@ -65,9 +65,9 @@ public sealed partial class EditorForm : Form
 			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata[placeListBox.SelectedIndex].birthcnt = value;
 			// The list is rebuilt after a count change, and the selection is restored from
 			// selectedPlaceIndex rather than from the list box.
-			int num = selectedPlaceIndex;
+			int selection = selectedPlaceIndex;
 			RefreshPlaceList();
-			placeListBox.SelectedIndex = num;
+			placeListBox.SelectedIndex = selection;
 		}
 	}
 
@@ -691,8 +691,8 @@ public sealed partial class EditorForm : Form
 		offsetXTrackBar.Value = value;
 		offsetXScrollBar.Value = value;
 		// Offsets and sizes store the slider integer unchanged: slider 7 stores 7.0.
-		float num = value;
-		offsetXBox.Text = num.ToString();
+		float offset = value;
+		offsetXBox.Text = offset.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.X = float.Parse(offsetXBox.Text);
@@ -734,8 +734,8 @@ public sealed partial class EditorForm : Form
 	{
 		offsetYTrackBar.Value = value;
 		offsetYScrollBar.Value = value;
-		float num = value;
-		offsetYBox.Text = num.ToString();
+		float offset = value;
+		offsetYBox.Text = offset.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.Y = float.Parse(offsetYBox.Text);
@@ -777,8 +777,8 @@ public sealed partial class EditorForm : Form
 	{
 		offsetZTrackBar.Value = value;
 		offsetZScrollBar.Value = value;
-		float num = value;
-		offsetZBox.Text = num.ToString();
+		float offset = value;
+		offsetZBox.Text = offset.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Offset.Z = float.Parse(offsetZBox.Text);
@@ -820,8 +820,8 @@ public sealed partial class EditorForm : Form
 	{
 		sizeXTrackBar.Value = value;
 		sizeXScrollBar.Value = value;
-		float num = value;
-		sizeXBox.Text = num.ToString();
+		float size = value;
+		sizeXBox.Text = size.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.X = float.Parse(sizeXBox.Text);
@@ -863,8 +863,8 @@ public sealed partial class EditorForm : Form
 	{
 		sizeYTrackBar.Value = value;
 		sizeYScrollBar.Value = value;
-		float num = value;
-		sizeYBox.Text = num.ToString();
+		float size = value;
+		sizeYBox.Text = size.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.Y = float.Parse(sizeYBox.Text);
@@ -906,8 +906,8 @@ public sealed partial class EditorForm : Form
 	{
 		sizeZTrackBar.Value = value;
 		sizeZScrollBar.Value = value;
-		float num = value;
-		sizeZBox.Text = num.ToString();
+		float size = value;
+		sizeZBox.Text = size.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].Size.Z = float.Parse(sizeZBox.Text);
@@ -951,14 +951,14 @@ public sealed partial class EditorForm : Form
 		capsuleTargetXScrollBar.Value = value;
 		// The slider works in tenths, and type 2 scales the result by 18. Example: slider 25 gives
 		// 2.5, or 45 under type 2.
-		float num = (float)value * 0.1f;
+		float targetCoordinate = (float)value * 0.1f;
 		if (collisionTypeCombo.SelectedIndex == 2)
 		{
-			num *= 18f;
+			targetCoordinate *= 18f;
 		}
 		// The value passes through the text box and float.Parse, and both use the current culture,
 		// so the stored float is the one shown.
-		capsuleTargetXBox.Text = num.ToString();
+		capsuleTargetXBox.Text = targetCoordinate.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.X = float.Parse(capsuleTargetXBox.Text);
@@ -1000,12 +1000,12 @@ public sealed partial class EditorForm : Form
 	{
 		capsuleTargetYTrackBar.Value = value;
 		capsuleTargetYScrollBar.Value = value;
-		float num = (float)value * 0.1f;
+		float targetCoordinate = (float)value * 0.1f;
 		if (collisionTypeCombo.SelectedIndex == 2)
 		{
-			num *= 18f;
+			targetCoordinate *= 18f;
 		}
-		capsuleTargetYBox.Text = num.ToString();
+		capsuleTargetYBox.Text = targetCoordinate.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Y = float.Parse(capsuleTargetYBox.Text);
@@ -1054,12 +1054,12 @@ public sealed partial class EditorForm : Form
 		}
 		capsuleTargetZTrackBar.Value = value;
 		capsuleTargetZScrollBar.Value = value;
-		float num = (float)value * 0.1f;
+		float targetCoordinate = (float)value * 0.1f;
 		if (collisionTypeCombo.SelectedIndex == 2)
 		{
-			num *= 18f;
+			targetCoordinate *= 18f;
 		}
-		capsuleTargetZBox.Text = num.ToString();
+		capsuleTargetZBox.Text = targetCoordinate.ToString();
 		if (isAnimatedModel)
 		{
 			MainGame2.ModelViewer.AnimatedMesh.Spheres[selectedSphereIndex].CapsuleTargetPos.Z = float.Parse(capsuleTargetZBox.Text);

@@ -18,7 +18,7 @@ public sealed partial class EditorForm : Form
 		}
 		moveIndexList.Items.Clear();
 		// These are the same 37 ObjectKind values as cameraIndexList. This count also sets the
-		// valid range for MainGame2.aca below.
+		// valid range for MainGame2.DefaultMoveKind below.
 		for (int i = 0; i < 37; i++)
 		{
 			moveIndexList.Items.Add((ObjectKind)i);
@@ -132,7 +132,7 @@ public sealed partial class EditorForm : Form
 		{
 			levelIndexList.Items.Add((ClearCondition)i);
 		}
-		// These lists are built from MainGame2.MoveDataList and MainGame2.all as they stand when
+		// These lists are built from MainGame2.MoveDataList and MainGame2.AttackDataList as they stand when
 		// the form is created. After those collections change, the lists must be filled again to
 		// stay aligned with them.
 		LoadMoveLabels();
@@ -140,11 +140,11 @@ public sealed partial class EditorForm : Form
 		FillAttackLabels();
 		FillAttackNames();
 		FillAttackNameListB();
-		// The SelectedIndex setter throws ArgumentOutOfRangeException unless MainGame2.aca lies
+		// The SelectedIndex setter throws ArgumentOutOfRangeException unless MainGame2.DefaultMoveKind lies
 		// between -1 and 36, since moveIndexList holds exactly the 37 entries added above. It has
 		// to come after those items exist and before the two refresh calls, so they run with the
 		// selection already set.
-		moveIndexList.SelectedIndex = MainGame2.aca;
+		moveIndexList.SelectedIndex = MainGame2.DefaultMoveKind;
 		RefreshMoveList();
 		RefreshAttackList();
 	}
@@ -181,8 +181,8 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// Works like LoadMoveLabels but over MainGame2.all, so an entry's position in attackNameItems
-	/// equals its index in MainGame2.all.
+	/// Works like LoadMoveLabels but over MainGame2.AttackDataList, so an entry's position in attackNameItems
+	/// equals its index in MainGame2.AttackDataList.
 	/// </summary>
 	private void FillAttackLabels()
 	{
@@ -196,7 +196,7 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// Plain names in MainGame2.all order. This must be refilled along with attackNameItems to keep
+	/// Plain names in MainGame2.AttackDataList order. This must be refilled along with attackNameItems to keep
 	/// positions matching.
 	/// </summary>
 	private void FillAttackNames()
@@ -209,7 +209,7 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// A second plain-name copy of MainGame2.all, kept in the same order as attackNameList so one
+	/// A second plain-name copy of MainGame2.AttackDataList, kept in the same order as attackNameList so one
 	/// index serves both.
 	/// </summary>
 	private void FillAttackNameListB()
@@ -253,15 +253,15 @@ public sealed partial class EditorForm : Form
 	}
 
 	/// <summary>
-	/// Does nothing unless selectedIndex &gt;= 0 and MainGame2.ard.hm is true. The move index
+	/// Does nothing unless selectedIndex &gt;= 0 and MainGame2.ScreenComponent.LivePreview is true. The move index
 	/// passed on is moveIndexList.SelectedIndex, which is -1 when no item is selected, and it goes
-	/// to epb as is.
+	/// to PreviewMove as is.
 	/// </summary>
 	public void ApplySelectedPlacement()
 	{
-		if (selectedIndex >= 0 && MainGame2.ScreenComponent.hm)
+		if (selectedIndex >= 0 && MainGame2.ScreenComponent.LivePreview)
 		{
-			MainGame2.epb(selectedIndex, moveIndexList.SelectedIndex);
+			MainGame2.PreviewMove(selectedIndex, moveIndexList.SelectedIndex);
 		}
 	}
 

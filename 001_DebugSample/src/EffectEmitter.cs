@@ -95,7 +95,7 @@ public sealed class EffectEmitter : DrawableGameComponent
     /// <summary>
     /// Burst particle, as thrown off by debris when it bursts; added like AddParticle.
     /// </summary>
-    public void dwg(Vector3 position, Vector3 velocity)
+    public void AddBurstParticle(Vector3 position, Vector3 velocity)
     {
         AddParticle(position, velocity);
     }

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework;
 using Pipeline;
 
 /// <summary>
-/// Runs the enemies, which live in the slots of the rig (MainGame2.aqv.Particles): a slot is
+/// Runs the enemies, which live in the slots of the rig (MainGame2.EnemyRig.Particles): a slot is
 /// taken while its IsPlaying is set, and its Clock runs the enemy's move and attack scripts with
 /// the slot number as OwnerIndex. Sensors are the enemy's muzzles, one per entry of
 /// MuzzleDataList[AnimationIndex].
@@ -15,7 +15,7 @@ public sealed class EnemyManager
     {
         get
         {
-            return MainGame2.aqv.Particles;
+            return MainGame2.EnemyRig.Particles;
         }
     }
 
@@ -97,19 +97,19 @@ public sealed class EnemyManager
         {
             enemy.Clock.Runners[0].Reset(attack);
         }
-        for (int i = 0; i < MainGame2.ark.GetRowCount(type); i++)
+        for (int i = 0; i < MainGame2.StageInfo.GetRowCount(type); i++)
         {
-            enemy.Parts[i].Life = MainGame2.ark.GetCell(type, i, 0);
+            enemy.Parts[i].Life = MainGame2.StageInfo.GetCell(type, i, 0);
         }
         // A model is set up only for kinds whose model is loaded; SyncBones needs it.
-        if (MainGame2.aqv.ModelFrames[type] != null)
+        if (MainGame2.EnemyRig.ModelFrames[type] != null)
         {
             if (enemy.Skeleton == null)
             {
                 enemy.Skeleton = new AnimatedModel();
             }
             enemy.Skeleton.Reset();
-            enemy.Skeleton.Asset = MainGame2.aqv.ModelFrames[type];
+            enemy.Skeleton.Asset = MainGame2.EnemyRig.ModelFrames[type];
             enemy.Skeleton.LoadModel(type);
             enemy.SyncBones();
         }
@@ -199,7 +199,7 @@ public sealed class EnemyManager
             }
             this.UpdateScreen(enemy);
             enemy.Interpolation += 1f;
-            if (enemy.Interpolation >= MainGame2.ark.dataXml[enemy.AnimationIndex, 1])
+            if (enemy.Interpolation >= MainGame2.StageInfo.dataXml[enemy.AnimationIndex, 1])
             {
                 this.Remove(i);
             }
@@ -228,24 +228,24 @@ public sealed class EnemyManager
             {
                 continue;
             }
-            int rows = MainGame2.ark.GetRowCount(enemy.AnimationIndex);
-            for (int j = 0; j < MainGame2.aqw.segments.Length && enemy.IsPlaying; j++)
+            int rows = MainGame2.StageInfo.GetRowCount(enemy.AnimationIndex);
+            for (int j = 0; j < MainGame2.PlayerShots.segments.Length && enemy.IsPlaying; j++)
             {
-                if (MainGame2.aqw.segments[j].active <= 0)
+                if (MainGame2.PlayerShots.segments[j].active <= 0)
                 {
                     continue;
                 }
-                Vector3 shot = MainGame2.aqw.segments[j].projectedPosition;
+                Vector3 shot = MainGame2.PlayerShots.segments[j].projectedPosition;
                 for (int r = 0; r < rows && enemy.IsPlaying; r++)
                 {
                     Vector3 part = enemy.Bones[r].Direction;
                     if (enemy.Parts[r].Life > 0 && shot.X > part.X - 168f * scale && shot.X < part.X + 128f * scale && shot.Y > part.Y - 45f * scale && shot.Y < part.Y + 45f * scale)
                     {
-                        int kind = MainGame2.aqw.segments[j].kind;
+                        int kind = MainGame2.PlayerShots.segments[j].kind;
                         this.Damage(i, r, EnemyManager.ShotDamage[kind]);
                         if (kind == 0)
                         {
-                            MainGame2.aqw.segments[j].active = 0;
+                            MainGame2.PlayerShots.segments[j].active = 0;
                             break;
                         }
                     }
@@ -271,7 +271,7 @@ public sealed class EnemyManager
             return;
         }
         enemy.Parts[row].Life = 0;
-        MainGame2.Session.TotalScore += (ulong)MainGame2.ark.GetCell(enemy.AnimationIndex, row, 1);
+        MainGame2.Session.TotalScore += (ulong)MainGame2.StageInfo.GetCell(enemy.AnimationIndex, row, 1);
         if (row == 0)
         {
             this.Destroy(index);
@@ -287,13 +287,13 @@ public sealed class EnemyManager
     {
         CharacterState enemy = this.Enemies[index];
         int type = enemy.AnimationIndex;
-        MainGame2.akc.ejz(enemy.Clock.Position, type, 4);
+        MainGame2.EnemyDebris.SpawnBurst(enemy.Clock.Position, type, 4);
         MainGame2.Effects.SpawnParticles(enemy.Clock.Position, 100);
         MainGame2.Stats.EnemiesDestroyed++;
-        if (MainGame2.ark.IsBonusTarget(type))
+        if (MainGame2.StageInfo.IsBonusTarget(type))
         {
             int pickup = (type == 9) ? 0 : ((type == 10) ? 1 : 2);
-            MainGame2.aqy.SpawnPickup(enemy.Bones[0].Direction, pickup);
+            MainGame2.Pickups.SpawnPickup(enemy.Bones[0].Direction, pickup);
         }
         this.Remove(index);
     }
@@ -329,9 +329,9 @@ public sealed class EnemyManager
     public void FireAimed(int ways, int angle, int pic, Vector3 position, Vector3 direction, float speed, Vector3 rotation, int frames)
     {
         Vector3 aim = direction;
-        if (MainGame2.aqu.health > 0 && MainGame2.aqu.position != position)
+        if (MainGame2.PlayerCraft.health > 0 && MainGame2.PlayerCraft.position != position)
         {
-            aim = MainGame2.aqu.position - position;
+            aim = MainGame2.PlayerCraft.position - position;
         }
         aim = Vector3.Transform(Vector3.Normalize(aim), MainGame2.RotationMatrix(rotation));
         int count = Math.Max(1, ways);
@@ -384,7 +384,7 @@ public sealed class EnemyManager
             enemy.Sensors[m].Transform = facing;
             enemy.Sensors[m].Position = enemy.Clock.Position + Vector3.Transform(offset, bone * turn);
             enemy.Sensors[m].Velocity = Vector3.Normalize(Vector3.Transform(Vector3.UnitX, facing));
-            enemy.Sensors[m].Offset = MainGame2.aqu.position - enemy.Sensors[m].Position;
+            enemy.Sensors[m].Offset = MainGame2.PlayerCraft.position - enemy.Sensors[m].Position;
             if (enemy.Sensors[m].Offset != Vector3.Zero)
             {
                 enemy.Sensors[m].Offset.Normalize();
@@ -399,10 +399,10 @@ public sealed class EnemyManager
     /// </summary>
     private void UpdateScreen(CharacterState enemy)
     {
-        enemy.RootPosition = Vector3.Transform(enemy.Clock.Position, MainGame2.Camera.eie);
+        enemy.RootPosition = Vector3.Transform(enemy.Clock.Position, MainGame2.Camera.CameraSpaceToView);
         Vector3 screen = MainGame2.Project(enemy.Clock.Position);
-        enemy.PlayerDistance = Vector2.Distance(new Vector2(screen.X, screen.Y), new Vector2(MainGame2.aqu.screenPoint.X, MainGame2.aqu.screenPoint.Y));
-        for (int i = 0; i < MainGame2.ark.GetRowCount(enemy.AnimationIndex); i++)
+        enemy.PlayerDistance = Vector2.Distance(new Vector2(screen.X, screen.Y), new Vector2(MainGame2.PlayerCraft.screenPoint.X, MainGame2.PlayerCraft.screenPoint.Y));
+        for (int i = 0; i < MainGame2.StageInfo.GetRowCount(enemy.AnimationIndex); i++)
         {
             enemy.Bones[i].Position = enemy.Clock.Position;
             enemy.Bones[i].Direction = screen;

@@ -65,59 +65,59 @@ public sealed partial class GameScreenComponent
     /// <summary>
     /// Editor live preview: while set, the player craft ignores input.
     /// </summary>
-    public bool hm;
+    public bool LivePreview;
 
     /// <summary>
-    /// Model viewer highlight: while set, the mesh named hp pulses and its index is written to hq.
+    /// Model viewer highlight: while set, the mesh named HighlightMeshName pulses and its index is written to HighlightMeshIndex.
     /// </summary>
-    public bool ho;
+    public bool HighlightMesh;
 
-    public string hp = string.Empty;
+    public string HighlightMeshName = string.Empty;
 
-    public int hq;
+    public int HighlightMeshIndex;
 
     /// <summary>
     /// Above zero, models get the shadow parameters.
     /// </summary>
-    public int hu;
+    public int ShadowLevel;
 
     /// <summary>
     /// Non-zero silences the positional sound effects.
     /// </summary>
-    public int kn;
+    public int EffectSilence;
 
     /// <summary>
     /// Save-data version of the run being replayed; replays of versions below 105 and 106 use the
     /// older damage and regeneration rules.
     /// </summary>
-    public int ks = MainGame2.SaveDataVersion;
+    public int ReplayVersion = MainGame2.SaveDataVersion;
 
     /// <summary>
     /// Pickup sheet: 128x128 cells, two columns (PickupManager.FrameRects).
     /// </summary>
-    public Texture2D uq;
+    public Texture2D PickupTexture;
 
     /// <summary>
     /// Frames left of the gauge-full notice (set to 180 when the gauge caps).
     /// </summary>
-    public int vm;
+    public int GaugeFullFrames;
 
     /// <summary>
     /// Frames left of the damage flash (set to 60 on every hit).
     /// </summary>
-    public int vn;
+    public int DamageFlashFrames;
 
     /// <summary>
-    /// A rise of wc or wd above we or wf (their values on the previous frame) plays a cue in
+    /// A rise of CueTriggerA or CueTriggerB above LastCueTriggerA or LastCueTriggerB (their values on the previous frame) plays a cue in
     /// SoundManager.UpdateAudio.
     /// </summary>
-    public int wc;
+    public int CueTriggerA;
 
-    public int wd;
+    public int CueTriggerB;
 
-    public int we;
+    public int LastCueTriggerA;
 
-    public int wf;
+    public int LastCueTriggerB;
 
     private Pipeline.MenuNode rootMenu;
 
@@ -161,9 +161,9 @@ public sealed partial class GameScreenComponent
 
     /// <summary>
     /// Streak scale offsets SceneRenderer reads (index 29 - q for streak q); the same array as
-    /// AlphaValues, which xd feeds.
+    /// AlphaValues, which ShiftStreakTrail feeds.
     /// </summary>
-    public float[] vo
+    public float[] StreakScales
     {
         get
         {
@@ -178,7 +178,7 @@ public sealed partial class GameScreenComponent
     /// <summary>
     /// Makes node the title menu's root; its children are the top menu items.
     /// </summary>
-    public void wh(Pipeline.MenuNode node)
+    public void SetRootMenu(Pipeline.MenuNode node)
     {
         this.rootMenu = node;
 
@@ -194,7 +194,7 @@ public sealed partial class GameScreenComponent
     /// <summary>
     /// Copies the config values into the option nodes and shows the root menu.
     /// </summary>
-    public void xn()
+    public void RefreshMenu()
     {
         this.LoadOptionValues(this.rootMenu);
 
@@ -709,19 +709,19 @@ public sealed partial class GameScreenComponent
                 MainGame2.StageIntroTicks++;
             }
 
-            if (this.vm == 180)
+            if (this.GaugeFullFrames == 180)
             {
                 this.AlphaStep = 1f;
             }
 
-            if (this.vm > 0)
+            if (this.GaugeFullFrames > 0)
             {
-                this.vm--;
+                this.GaugeFullFrames--;
             }
 
-            if (this.vn > 0)
+            if (this.DamageFlashFrames > 0)
             {
-                this.vn--;
+                this.DamageFlashFrames--;
             }
 
             if (MainGame2.IsReplay && this.FadeOutFrames == 0)
@@ -1253,7 +1253,7 @@ public sealed partial class GameScreenComponent
             {
                 MainGame2.IsReplay = true;
 
-                this.ks = MainGame2.SaveDataVersion;
+                this.ReplayVersion = MainGame2.SaveDataVersion;
 
                 this.StartGame(MainGame2.ArenaSelection);
             }
@@ -1272,14 +1272,14 @@ public sealed partial class GameScreenComponent
     #region DRAW HELPERS
 
     /// <summary>
-    /// The scene image (aga, after post-processing) under everything else; the logo screen keeps
+    /// The scene image (SceneTarget, after post-processing) under everything else; the logo screen keeps
     /// its own clear colour.
     /// </summary>
     public void DrawBackground()
     {
         if (MainGame2.CurrentPhase != GameScene.DEVLOGO)
         {
-            this.Render(MainGame2.aga, new Rectangle(0, 0, 1280, 720), Color.White);
+            this.Render(MainGame2.SceneTarget, new Rectangle(0, 0, 1280, 720), Color.White);
         }
     }
 
@@ -1465,7 +1465,7 @@ public sealed partial class GameScreenComponent
             {
                 Vector2 picture = (at + turn * node.picpos.X + new Vector2(-turn.Y, turn.X) * node.picpos.Y) * MainGame2.ScreenScale;
 
-                this.wh(pictures[node.pic - 1], new Rectangle((int)picture.X, (int)picture.Y, (int)(node.picsize.X * size.X), (int)(node.picsize.Y * size.Y)), pictures[node.pic - 1].Bounds, Color.White * alpha, angle, Vector2.Zero, SpriteEffects.None, 0f);
+                this.RenderScreenPixels(pictures[node.pic - 1], new Rectangle((int)picture.X, (int)picture.Y, (int)(node.picsize.X * size.X), (int)(node.picsize.Y * size.Y)), pictures[node.pic - 1].Bounds, Color.White * alpha, angle, Vector2.Zero, SpriteEffects.None, 0f);
             }
         }
     }
@@ -1795,7 +1795,7 @@ public sealed partial class GameScreenComponent
     /// <summary>
     /// Same as the 1280x720 Render overload.
     /// </summary>
-    public void wg(Texture2D texture, Vector2 position, Rectangle source, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float depth)
+    public void RenderScaled(Texture2D texture, Vector2 position, Rectangle source, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float depth)
     {
         this.Render(texture, position, source, color, rotation, origin, scale, effects, depth);
     }
@@ -1804,7 +1804,7 @@ public sealed partial class GameScreenComponent
     /// For positions already in screen pixels (projected points): only the scale follows
     /// ScreenScale.
     /// </summary>
-    public void wh(Texture2D texture, Vector2 position, Rectangle source, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float depth)
+    public void RenderScreenPixels(Texture2D texture, Vector2 position, Rectangle source, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float depth)
     {
         MainGame2.SpriteBatch.Draw(texture, position, source, color, rotation, origin, scale * MainGame2.ScreenScale, effects, depth);
     }
@@ -1812,7 +1812,7 @@ public sealed partial class GameScreenComponent
     /// <summary>
     /// Destination at a screen-pixel point; its width and height follow ScreenScale.
     /// </summary>
-    public void wh(Texture2D texture, Rectangle destination, Rectangle source, Color color, float rotation, Vector2 origin, SpriteEffects effects, float depth)
+    public void RenderScreenPixels(Texture2D texture, Rectangle destination, Rectangle source, Color color, float rotation, Vector2 origin, SpriteEffects effects, float depth)
     {
         MainGame2.SpriteBatch.Draw(texture, new Rectangle(destination.X, destination.Y, (int)(destination.Width * MainGame2.ScreenScale), (int)(destination.Height * MainGame2.ScreenScale)), source, color, rotation, origin, effects, depth);
     }
@@ -1822,26 +1822,26 @@ public sealed partial class GameScreenComponent
     #region FRAME HOOKS
 
     /// <summary>
-    /// Debug overlay frames (MainGame2.aao) switch the debug text on.
+    /// Debug overlay frames (MainGame2.DebugInfoOverlay) switch the debug text on.
     /// </summary>
-    public void xa()
+    public void EnableDebugInfo()
     {
         MainGame2.ShowDebugInfo = true;
     }
 
     /// <summary>
-    /// Debug overlay frames (MainGame2.aao) switch the frame rate display on.
+    /// Debug overlay frames (MainGame2.DebugInfoOverlay) switch the frame rate display on.
     /// </summary>
-    public void xb()
+    public void EnableFps()
     {
         MainGame2.ShowFps = true;
     }
 
     /// <summary>
-    /// Before the scene is drawn: shifts the streak trail (vo) by one and feeds it AlphaStep, which
+    /// Before the scene is drawn: shifts the streak trail (StreakScales) by one and feeds it AlphaStep, which
     /// dies away by fadeStep / 3 per frame.
     /// </summary>
-    public void xd()
+    public void ShiftStreakTrail()
     {
         for (int i = 29; i > 0; i--)
         {
@@ -1856,7 +1856,7 @@ public sealed partial class GameScreenComponent
     /// <summary>
     /// Before the scene is drawn: turns the glow behind the title logo.
     /// </summary>
-    public void ww()
+    public void TurnLogoGlow()
     {
         this.angleA += MathHelper.ToRadians(0.5f);
 
@@ -1870,7 +1870,7 @@ public sealed partial class GameScreenComponent
     /// Starts a pad vibration for a hit of the given level (3 to 6): level * 10 frames at a
     /// strength scaled by config.VIBRATION. UpdateOverlay stops it.
     /// </summary>
-    public void wk(int level)
+    public void VibrateForHit(int level)
     {
         float strength = MathHelper.Clamp(level * 0.15f * MainGame2.GameConfig.config.VIBRATION, 0f, 1f);
 
@@ -1887,13 +1887,13 @@ public sealed partial class GameScreenComponent
     /// In-game HUD, drawn after SceneRenderer's batches: the damage flash, the score (with the
     /// time-attack splits), the gauge-full notice and the achievement popups.
     /// </summary>
-    public void wy()
+    public void DrawHud()
     {
         MainGame2.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
-        if (this.vn > 0)
+        if (this.DamageFlashFrames > 0)
         {
-            this.Render(MainGame2.PixelTexture, new Rectangle(0, 0, 1280, 720), new Color(1f, 0f, 0f) * (this.vn * 0.004f));
+            this.Render(MainGame2.PixelTexture, new Rectangle(0, 0, 1280, 720), new Color(1f, 0f, 0f) * (this.DamageFlashFrames * 0.004f));
         }
 
         this.Render(0, MainGame2.Session.TotalScore.ToString(), new Vector2(1240f, 20f) + this.ShakeVector, this.textSizeB, this.defaultTextScale, this.TextColor, -1, true);
@@ -1911,8 +1911,8 @@ public sealed partial class GameScreenComponent
             this.RenderText(0, this.totalScoreChars, new Vector2(1240f, 175f) + this.ShakeVector, 18, this.smallTextScale, this.AccentColor, -1, true);
         }
 
-        // The gauge-full notice blinks (15 of every 20 frames) while vm runs.
-        if (this.vm > 0 && this.vm % 20 > 4)
+        // The gauge-full notice blinks (15 of every 20 frames) while GaugeFullFrames runs.
+        if (this.GaugeFullFrames > 0 && this.GaugeFullFrames % 20 > 4)
         {
             this.Render(this.GlowTexture, new Vector2(640f, 80f), this.GlowTexture.Bounds, this.AccentColor, 0f, new Vector2(this.GlowTexture.Width * 0.5f, this.GlowTexture.Height * 0.5f), 2f, SpriteEffects.None, 0f);
         }

@@ -827,15 +827,15 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
     /// </summary>
     public override void Update(GameTime gameTime)
     {
-        int num = 20;
+        int repeatDelay = 20;
 
-        int num2 = 4;
+        int verticalRepeatInterval = 4;
 
-        int num3 = 1;
+        int horizontalRepeatInterval = 1;
 
         if (MainGame2.MenuMode == 13)
         {
-            num3 = 4;
+            horizontalRepeatInterval = 4;
         }
 
         // The four pressed counters are one-frame pulses. They are cleared on every Update and set
@@ -853,7 +853,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
             // Key repeat: a direction fires on the first frame it is down. Once held for 20
             // frames, it fires again on every 4th frame. Held for 30 frames, it fires on frames 1,
             // 20, 24 and 28.
-            if (MainGame2.KeyUp.JustPressed || (MainGame2.KeyUp.HeldFrames >= num && MainGame2.KeyUp.HeldFrames % num2 == 0))
+            if (MainGame2.KeyUp.JustPressed || (MainGame2.KeyUp.HeldFrames >= repeatDelay && MainGame2.KeyUp.HeldFrames % verticalRepeatInterval == 0))
             {
                 this.UpPressedFrames = 1;
             }
@@ -861,7 +861,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
         if (MainGame2.KeyDown.HeldFrames > 0)
         {
-            if (MainGame2.KeyDown.JustPressed || (MainGame2.KeyDown.HeldFrames >= num && MainGame2.KeyDown.HeldFrames % num2 == 0))
+            if (MainGame2.KeyDown.JustPressed || (MainGame2.KeyDown.HeldFrames >= repeatDelay && MainGame2.KeyDown.HeldFrames % verticalRepeatInterval == 0))
             {
                 this.DownPressedFrames = 1;
             }
@@ -869,15 +869,15 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
         if (MainGame2.MenuMode == 7 || MainGame2.MenuMode == 14)
         {
-            num3 = 4;
+            horizontalRepeatInterval = 4;
         }
 
         if (MainGame2.KeyLeft.HeldFrames > 0)
         {
-            // Left and right repeat by num3. By default they fire every frame after 20 held
+            // Left and right repeat by horizontalRepeatInterval. By default they fire every frame after 20 held
             // frames, and every 4th frame in menu modes 7, 13 and 14. Both mode checks that set
-            // num3 run before this point, where it is first read.
-            if (MainGame2.KeyLeft.JustPressed || (MainGame2.KeyLeft.HeldFrames >= num && MainGame2.KeyLeft.HeldFrames % num3 == 0))
+            // horizontalRepeatInterval run before this point, where it is first read.
+            if (MainGame2.KeyLeft.JustPressed || (MainGame2.KeyLeft.HeldFrames >= repeatDelay && MainGame2.KeyLeft.HeldFrames % horizontalRepeatInterval == 0))
             {
                 this.LeftPressedFrames = 1;
             }
@@ -885,7 +885,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
         if (MainGame2.KeyRight.HeldFrames > 0)
         {
-            if (MainGame2.KeyRight.JustPressed || (MainGame2.KeyRight.HeldFrames >= num && MainGame2.KeyRight.HeldFrames % num3 == 0))
+            if (MainGame2.KeyRight.JustPressed || (MainGame2.KeyRight.HeldFrames >= repeatDelay && MainGame2.KeyRight.HeldFrames % horizontalRepeatInterval == 0))
             {
                 this.RightPressedFrames = 1;
             }
@@ -1779,11 +1779,11 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
         if (MainGame2.CurrentPhase == GameScene.PRETITLE || MainGame2.CurrentPhase == GameScene.TITLE || MainGame2.CurrentPhase == GameScene.OPTION)
         {
-            int num = 100;
+            int logoY = 100;
 
             if (MainGame2.CurrentPhase == GameScene.PRETITLE)
             {
-                num = 128;
+                logoY = 128;
             }
 
             if (MainGame2.CurrentPhase == GameScene.PRETITLE)
@@ -1793,11 +1793,11 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                     // The title logo fades in over 20 screen ticks, gaining 0.05 alpha per tick.
                     // After that it pulses between 0.6 and 1.0 with a 360-frame period, since
                     // FrameTicks is used as degrees.
-                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)num), Color.White * (this.ScreenTicks * 0.05f));
+                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)logoY), Color.White * (this.ScreenTicks * 0.05f));
                 }
                 else
                 {
-                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)num), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
+                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)logoY), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
                 }
             }
 
@@ -1841,124 +1841,124 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                     // -1520 on tick 21, at 0 from tick 40 to 80, and at 1520 on tick 99.
                     if (MainGame2.StageTicks < 100 && MainGame2.StageTicks > 20)
                     {
-                        float num2 = 0f;
+                        float firstBannerX = 0f;
 
                         if (MainGame2.StageTicks < 40)
                         {
-                            num2 = (MainGame2.StageTicks - 40) * 80;
+                            firstBannerX = (MainGame2.StageTicks - 40) * 80;
                         }
 
                         if (MainGame2.StageTicks > 80)
                         {
-                            num2 = (MainGame2.StageTicks - 80) * 80;
+                            firstBannerX = (MainGame2.StageTicks - 80) * 80;
                         }
 
-                        this.Render(0, num2);
+                        this.Render(0, firstBannerX);
                     }
 
                     if (MainGame2.StageTicks < 115 && MainGame2.StageTicks > 35)
                     {
-                        float num3 = 0f;
+                        float secondBannerX = 0f;
 
                         if (MainGame2.StageTicks < 55)
                         {
-                            num3 = (MainGame2.StageTicks - 55) * 80;
+                            secondBannerX = (MainGame2.StageTicks - 55) * 80;
                         }
 
                         if (MainGame2.StageTicks > 95)
                         {
-                            num3 = (MainGame2.StageTicks - 95) * 80;
+                            secondBannerX = (MainGame2.StageTicks - 95) * 80;
                         }
 
-                        this.Render(1, num3);
+                        this.Render(1, secondBannerX);
                     }
 
                     if (MainGame2.StageTicks < 130 && MainGame2.StageTicks > 50)
                     {
-                        float num4 = 0f;
+                        float thirdBannerX = 0f;
 
                         if (MainGame2.StageTicks < 70)
                         {
-                            num4 = (MainGame2.StageTicks - 70) * 80;
+                            thirdBannerX = (MainGame2.StageTicks - 70) * 80;
                         }
 
                         if (MainGame2.StageTicks > 110)
                         {
-                            num4 = (MainGame2.StageTicks - 110) * 80;
+                            thirdBannerX = (MainGame2.StageTicks - 110) * 80;
                         }
 
-                        this.Render(2, num4);
+                        this.Render(2, thirdBannerX);
                     }
 
                     if (MainGame2.StageTicks < 40)
                     {
-                        float num5 = 1f;
+                        float introScale = 1f;
 
-                        float num6 = 1f;
+                        float introAlpha = 1f;
 
                         if (MainGame2.StageTicks > 30)
                         {
-                            num6 = (40 - MainGame2.StageTicks) * 0.1f;
+                            introAlpha = (40 - MainGame2.StageTicks) * 0.1f;
                         }
 
                         if (MainGame2.StageTicks < 10)
                         {
                             // Message 3 shrinks from scale 9 at tick 0 to 1 at tick 10. From tick
                             // 31 to 39 it fades from 0.9 to 0.1 and grows to 1.72.
-                            num5 = 1f + (10 - MainGame2.StageTicks) * 0.8f;
+                            introScale = 1f + (10 - MainGame2.StageTicks) * 0.8f;
                         }
 
                         if (MainGame2.StageTicks > 30)
                         {
-                            num5 = 1f + (MainGame2.StageTicks - 30) * 0.08f;
+                            introScale = 1f + (MainGame2.StageTicks - 30) * 0.08f;
                         }
 
-                        this.Render(MainGame2.MessageSprites.Texture, new Vector2(490f, 360f), MainGame2.MessageSprites.SourceRectangle(3), Color.White * num6, 0f, new Vector2(256f, 64f), num5, SpriteEffects.None, 1f);
+                        this.Render(MainGame2.MessageSprites.Texture, new Vector2(490f, 360f), MainGame2.MessageSprites.SourceRectangle(3), Color.White * introAlpha, 0f, new Vector2(256f, 64f), introScale, SpriteEffects.None, 1f);
                     }
 
                     if (MainGame2.StageTicks < 10)
                     {
-                        float num7 = 1f;
+                        float flashScale = 1f;
 
-                        float num8 = 1f;
+                        float flashAlpha = 1f;
 
                         // A full-screen flash fades from 1 to 0.1 while growing from scale 1 to
                         // 2.8 over the first 10 ticks.
-                        num8 = (10 - MainGame2.StageTicks) * 0.1f;
+                        flashAlpha = (10 - MainGame2.StageTicks) * 0.1f;
 
-                        num7 = 1f + MainGame2.StageTicks * 0.2f;
+                        flashScale = 1f + MainGame2.StageTicks * 0.2f;
 
-                        this.Render(MainGame2.FlashTexture, new Vector2(640f, 360f), new Rectangle(0, 0, 1024, 512), Color.White * num8, 0f, new Vector2(512f, 256f), num7, SpriteEffects.None, 1f);
+                        this.Render(MainGame2.FlashTexture, new Vector2(640f, 360f), new Rectangle(0, 0, 1024, 512), Color.White * flashAlpha, 0f, new Vector2(512f, 256f), flashScale, SpriteEffects.None, 1f);
                     }
                 }
 
                 if (MainGame2.ChallengeClearTimer > 0)
                 {
-                    float num9 = 1f;
+                    float clearScale = 1f;
 
-                    float num10 = 1f;
+                    float clearAlpha = 1f;
 
                     // Above 100 the clear message is enlarged and faded. At 110 the scale is 4
                     // (before the 0.75 factor) and alpha is 0.5; at 120 alpha reaches 0.
                     if (MainGame2.ChallengeClearTimer > 100)
                     {
-                        num9 = 1f + (MainGame2.ChallengeClearTimer - 100) * 0.3f;
+                        clearScale = 1f + (MainGame2.ChallengeClearTimer - 100) * 0.3f;
                     }
 
                     if (MainGame2.ChallengeClearTimer > 100)
                     {
-                        num10 = 1f - (MainGame2.ChallengeClearTimer - 100) * 0.05f;
+                        clearAlpha = 1f - (MainGame2.ChallengeClearTimer - 100) * 0.05f;
                     }
 
-                    this.Render(MainGame2.MessageSprites.Texture, new Vector2(640f, 360f), MainGame2.MessageSprites.SourceRectangle(4), Color.White * num10, 0f, new Vector2(350f, 53f), num9 * 0.75f, SpriteEffects.None, 1f);
+                    this.Render(MainGame2.MessageSprites.Texture, new Vector2(640f, 360f), MainGame2.MessageSprites.SourceRectangle(4), Color.White * clearAlpha, 0f, new Vector2(350f, 53f), clearScale * 0.75f, SpriteEffects.None, 1f);
 
-                    num10 = 1f;
+                    clearAlpha = 1f;
 
                     // The score text alpha is (120 - t) * 0.1 between 110 and 120: 0.1 at 119 and
                     // 0.9 at 111. Outside that range it is 1.
                     if (MainGame2.ChallengeClearTimer > 110 && MainGame2.ChallengeClearTimer < 120)
                     {
-                        num10 = (120 - MainGame2.ChallengeClearTimer) * 0.1f;
+                        clearAlpha = (120 - MainGame2.ChallengeClearTimer) * 0.1f;
                     }
 
                     if (MainGame2.ChallengeClearTimer < 120)
@@ -1966,47 +1966,47 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                         // The shown score counts up as the timer goes from 120 to 70, as start *
                         // (120 - t) * 0.02. It is half at 95 and full at 70; below 70 it stays at
                         // the full value.
-                        int num11 = (int)(MainGame2.Session.ScoreChangeStart * (120 - MainGame2.ChallengeClearTimer) * 0.02f);
+                        int shownScore = (int)(MainGame2.Session.ScoreChangeStart * (120 - MainGame2.ChallengeClearTimer) * 0.02f);
 
                         if (MainGame2.ChallengeClearTimer < 70)
                         {
-                            num11 = MainGame2.Session.ScoreChangeStart;
+                            shownScore = MainGame2.Session.ScoreChangeStart;
                         }
 
-                        this.Render(0, num11.ToString(), new Vector2(630f, 460f), this.textSize + 14, new Vector2(2f, 2f), Color.White * num10, -1, false);
+                        this.Render(0, shownScore.ToString(), new Vector2(630f, 460f), this.textSize + 14, new Vector2(2f, 2f), Color.White * clearAlpha, -1, false);
 
-                        this.Render(0, StringResolver.DecodeString(1182625323), new Vector2(650f, 452f), this.textSize, new Vector2(1.2f, 1.2f), Color.White * num10, 1, false);
+                        this.Render(0, StringResolver.DecodeString(1182625323), new Vector2(650f, 452f), this.textSize, new Vector2(1.2f, 1.2f), Color.White * clearAlpha, 1, false);
 
-                        if (num11 > MainGame2.Session.ScoreThreshold)
+                        if (shownScore > MainGame2.Session.ScoreThreshold)
                         {
                             // Brightness swings 1 ± 0.3. Color clamps float channels at 1, so the
                             // text ranges from 0.7 grey to full white.
-                            float num12 = 1f + (float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame2.StageTicks * 80))) * 0.3f;
+                            float brightness = 1f + (float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame2.StageTicks * 80))) * 0.3f;
 
-                            this.Render(0, StringResolver.DecodeString(1182625333), new Vector2(470f, 492f), this.textSize + 4, new Vector2(1.5f, 1.5f), new Color(num12, num12, num12), 1, false);
+                            this.Render(0, StringResolver.DecodeString(1182625333), new Vector2(470f, 492f), this.textSize + 4, new Vector2(1.5f, 1.5f), new Color(brightness, brightness, brightness), 1, false);
                         }
                     }
                 }
 
                 if (MainGame2.ChallengeFailTimer > 0)
                 {
-                    float num13 = 1f;
+                    float failScale = 1f;
 
-                    float num14 = 1f;
+                    float failAlpha = 1f;
 
                     // The fail message grows more slowly than the clear message: 0.05 per tick
                     // above 100, giving scale 1.5 and alpha 0.5 at 110.
                     if (MainGame2.ChallengeFailTimer > 100)
                     {
-                        num13 = 1f + (MainGame2.ChallengeFailTimer - 100) * 0.05f;
+                        failScale = 1f + (MainGame2.ChallengeFailTimer - 100) * 0.05f;
                     }
 
                     if (MainGame2.ChallengeFailTimer > 100)
                     {
-                        num14 = 1f - (MainGame2.ChallengeFailTimer - 100) * 0.05f;
+                        failAlpha = 1f - (MainGame2.ChallengeFailTimer - 100) * 0.05f;
                     }
 
-                    this.Render(MainGame2.MessageSprites.Texture, new Vector2(640f, 360f), MainGame2.MessageSprites.SourceRectangle(5), Color.White * num14, 0f, new Vector2(350f, 53f), num13 * 0.75f, SpriteEffects.None, 1f);
+                    this.Render(MainGame2.MessageSprites.Texture, new Vector2(640f, 360f), MainGame2.MessageSprites.SourceRectangle(5), Color.White * failAlpha, 0f, new Vector2(350f, 53f), failScale * 0.75f, SpriteEffects.None, 1f);
                 }
             }
 
@@ -2222,29 +2222,29 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
             // stops once the count reaches the full length.
             this.CountdownText = StringResolver.DecodeString(1182625350);
 
-            int num30 = MainGame2.StageTicks - 3500;
+            int revealTicks = MainGame2.StageTicks - 3500;
 
-            if (num30 / 5 < this.CountdownText.Length)
+            if (revealTicks / 5 < this.CountdownText.Length)
             {
-                this.CountdownText = this.CountdownText.Remove(num30 / 5);
+                this.CountdownText = this.CountdownText.Remove(revealTicks / 5);
 
-                if (num30 % 5 == 0)
+                if (revealTicks % 5 == 0)
                 {
                     this.CountdownText += StringResolver.DecodeString(1182625419);
                 }
             }
 
-            float num31 = 1f;
+            float countdownAlpha = 1f;
 
             // It fades over the last 50 ticks: alpha 1 at 3700, 0.5 at 3725 and 0.02 at 3749.
             if (MainGame2.StageTicks > 3700)
             {
-                num31 = (3750 - MainGame2.StageTicks) * 0.02f;
+                countdownAlpha = (3750 - MainGame2.StageTicks) * 0.02f;
             }
 
             // X is centred on the full text length rather than the revealed part, so the text does
             // not shift as it grows.
-            MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, this.CountdownText, new Vector2((float)(616 - seconds.Length / 2 * 24 + 24), 307f) * MainGame2.ScreenScale, Color.White * num31, 0f, Vector2.Zero, 0.8f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+            MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, this.CountdownText, new Vector2((float)(616 - seconds.Length / 2 * 24 + 24), 307f) * MainGame2.ScreenScale, Color.White * countdownAlpha, 0f, Vector2.Zero, 0.8f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
         }
 
         // Effects are drawn twice. The true pass runs here inside the alpha-blended batch. The
@@ -2403,17 +2403,17 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
         // Vector2.Zero.
         this.GridPositions = new Vector2[100];
 
-        int num = 0;
+        int entryIndex = 0;
 
         for (int i = 0; i < 6; i++)
         {
             for (int j = 0; j < 16; j++)
             {
-                this.GridPositions[num].X = (float)(j * 64);
+                this.GridPositions[entryIndex].X = (float)(j * 64);
 
-                this.GridPositions[num].Y = (float)(i * 64);
+                this.GridPositions[entryIndex].Y = (float)(i * 64);
 
-                num++;
+                entryIndex++;
             }
         }
 
@@ -2427,17 +2427,17 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
         // Three rows of 7 at 128-unit spacing fill all 21 entries.
         this.tilePositions = new Vector2[21];
 
-        num = 0;
+        entryIndex = 0;
 
         for (int i = 0; i < 3; i++)
         {
             for (int j = 0; j < 7; j++)
             {
-                this.tilePositions[num].X = (float)(j * 128);
+                this.tilePositions[entryIndex].X = (float)(j * 128);
 
-                this.tilePositions[num].Y = (float)(i * 128);
+                this.tilePositions[entryIndex].Y = (float)(i * 128);
 
-                num++;
+                entryIndex++;
             }
         }
 

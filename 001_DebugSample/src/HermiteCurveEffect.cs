@@ -31,16 +31,16 @@ public struct HermiteCurveEffect
 		this.EnemyIndex = enemyIndex;
 		this.TargetIndex = partIndex;
 		this.HasStarted = true;
-		int num = 1;
+		int sideSign = 1;
 		if (p1.X > p2.X)
 		{
-			num = -1;
+			sideSign = -1;
 		}
 		this.ControlPoints[0] = new Vector3(0f, 0f, 0f);
 		this.ControlPoints[1] = p1;
-		this.ControlPoints[2] = new Vector3((float)MainGame2.RandomUnit() * 1500f * (float)(-num) * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 2500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 1500f * MainGame2.ScreenScale);
+		this.ControlPoints[2] = new Vector3((float)MainGame2.RandomUnit() * 1500f * (float)(-sideSign) * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 2500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 1500f * MainGame2.ScreenScale);
 		this.ControlPoints[3] = p2;
-		this.ControlPoints[4] = new Vector3((float)MainGame2.RandomUnit() * 500f * (float)(-num) * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale);
+		this.ControlPoints[4] = new Vector3((float)MainGame2.RandomUnit() * 500f * (float)(-sideSign) * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale);
 		this.ControlPoints[5] = new Vector3(0f, 0f, 0f);
 		this.Offset = new Vector3((float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale);
 	}
@@ -49,12 +49,12 @@ public struct HermiteCurveEffect
 	{
 		this.Life--;
 		this.Age++;
-		if (MainGame2.aqv.Particles[this.StageIndex].Parts[this.EnemyIndex].Life <= 0)
+		if (MainGame2.EnemyRig.Particles[this.StageIndex].Parts[this.EnemyIndex].Life <= 0)
 		{
 			this.IsActive = false;
 		}
-		Vector3 start = MainGame2.aqu.screenPoint;
-		Vector3 target = MainGame2.aqv.Particles[this.StageIndex].Particles[this.TargetIndex].Point;
+		Vector3 start = MainGame2.PlayerCraft.screenPoint;
+		Vector3 target = MainGame2.EnemyRig.Particles[this.StageIndex].Particles[this.TargetIndex].Point;
 		start.X -= 50f * MainGame2.ScreenScale;
 		this.ControlPoints[1] = start;
 		if (this.IsActive && this.HasStarted)

@@ -24,7 +24,7 @@ public sealed class InstanceVertexBuffer<T> where T : struct, IVertexType
 	/// <summary>
 	/// Copies count items from start into the buffer and returns the element offset they begin at.
 	/// </summary>
-	public int byp(T[] items, int start, int count)
+	public int Upload(T[] items, int start, int count)
 	{
 		if (this.nextElement + count > this.elements.Length)
 		{
@@ -37,7 +37,7 @@ public sealed class InstanceVertexBuffer<T> where T : struct, IVertexType
 		return offset;
 	}
 
-	public VertexBuffer byo()
+	public VertexBuffer GetBuffer()
 	{
 		return this.buffer;
 	}

@@ -48,18 +48,18 @@ public static class KeyCharMapper
         }
         else
         {
-            KeyCharEntry ekd;
-            if (keyDict.TryGetValue(k, out ekd))
+            KeyCharEntry entry;
+            if (keyDict.TryGetValue(k, out entry))
             {
                 // Without shift, every table entry gives its base character.
                 if (!shift)
                 {
-                    result = ekd.BaseChar;
+                    result = entry.BaseChar;
                     ret = true;
                 }
-                else if (ekd.ShiftedChar.HasValue) //We ignore keys that don't have a shift key
+                else if (entry.ShiftedChar.HasValue) //We ignore keys that don't have a shift key
                 {
-                    result = ekd.ShiftedChar.Value;
+                    result = entry.ShiftedChar.Value;
                     ret = true;
                 }
             }

@@ -184,8 +184,8 @@ public sealed class MainGame : Game
         try
         {
             FileStream fs = new FileStream(path, FileMode.Open);
-            XmlSerializer s = new XmlSerializer(typeof(TwitterToken));
-            twitterToken = (TwitterToken)s.Deserialize(fs);
+            XmlSerializer serializer = new XmlSerializer(typeof(TwitterToken));
+            twitterToken = (TwitterToken)serializer.Deserialize(fs);
             fs.Close();
             twitterScreenName = twitterToken.screenName;
         }
@@ -222,9 +222,9 @@ public sealed class MainGame : Game
         string path = "GCconfig.xml";
         FileStream fs = new FileStream(path, FileMode.Create);
         //XMLシリアライザのインスタンス化
-        XmlSerializer s = new XmlSerializer(typeof(ConfigData));
+        XmlSerializer serializer = new XmlSerializer(typeof(ConfigData));
         //シリアライズ。ファイルの指定と保存するデータの指定
-        s.Serialize(fs, config);
+        serializer.Serialize(fs, config);
         //クローズ
         fs.Close();
     }
@@ -239,9 +239,9 @@ public sealed class MainGame : Game
         {
             FileStream fs = new FileStream(path, FileMode.Open);
             //XMLシリアライザのインスタンス化
-            XmlSerializer s = new XmlSerializer(typeof(ConfigData));
+            XmlSerializer serializer = new XmlSerializer(typeof(ConfigData));
             //逆シリアライズしたデータを代入
-            config = (ConfigData)s.Deserialize(fs);
+            config = (ConfigData)serializer.Deserialize(fs);
             //クローズ
             fs.Close();
             return;
@@ -262,8 +262,8 @@ public sealed class MainGame : Game
         }
         FileStream xmlFile = File.Open(path, FileMode.Create);
         //XMLシリアライザのインスタンス化
-        XmlSerializer s = saveSerializer;
-        s.Serialize(xmlFile, saveData);
+        XmlSerializer serializer = saveSerializer;
+        serializer.Serialize(xmlFile, saveData);
         xmlFile.Close();
 
         FileStream source = new FileStream(path, FileMode.Open);
@@ -342,9 +342,9 @@ public sealed class MainGame : Game
 
             FileStream fs = File.Open(path, FileMode.Open);
             //XMLシリアライザのインスタンス化
-            XmlSerializer s = new XmlSerializer(typeof(SaveData));
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
             //逆シリアライズしたデータを代入
-            saveData = (SaveData)s.Deserialize(fs);
+            saveData = (SaveData)serializer.Deserialize(fs);
             //クローズ
             fs.Close();
         }
@@ -438,14 +438,14 @@ public sealed class MainGame : Game
                 memStream.WriteByte((byte)readData);
             }
             // 解凍したデータを文字列として取り出す
-            string text = Encoding.Unicode.GetString(memStream.ToArray(), 0, (int)memStream.Length);
+            string scoreText = Encoding.Unicode.GetString(memStream.ToArray(), 0, (int)memStream.Length);
             // 一時格納Streamなどを閉じる
             readFile.Close();
             memStream.Close();
             decompStream.Close();
 
             // 一行ずつ数値として取り出す
-            StringReader reader = new StringReader(text);
+            StringReader reader = new StringReader(scoreText);
             scoreValues.Clear();
             while (reader.Peek() > -1)
             {
@@ -555,8 +555,8 @@ public sealed class MainGame : Game
             }
             FileStream fs = File.Open(path, FileMode.OpenOrCreate);
             //XMLシリアライザのインスタンス化
-            XmlSerializer s = new XmlSerializer(typeof(SaveData));
-            s.Serialize(fs, saveData);
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
+            serializer.Serialize(fs, saveData);
             fs.Close();
 
             path = "storage.xml";
@@ -631,9 +631,9 @@ public sealed class MainGame : Game
             path = Path.Combine(path, "storage.bindef");
             FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read);
             //XMLシリアライザのインスタンス化
-            XmlSerializer s = new XmlSerializer(typeof(SaveData));
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
             //逆シリアライズしたデータを代入
-            saveData = (SaveData)s.Deserialize(fs);
+            saveData = (SaveData)serializer.Deserialize(fs);
             //クローズ
             fs.Close();
             if (File.Exists(path))

@@ -3,8 +3,8 @@ using Microsoft.Xna.Framework.Input;
 
 /// <summary>
 /// What the stage editor (EditorForm) reads and drives in the game. Several of its names are
-/// second names of the game's own fields: the stage it picks is adc, its start frame is ade (as
-/// PlayStartFrame), its move-kind slot is ada (default aca).
+/// second names of the game's own fields: the stage it picks is EditorStage, its start frame is EditorStartFrame (as
+/// PlayStartFrame), its move-kind slot is SelectedMoveKind (default DefaultMoveKind).
 /// </summary>
 public sealed partial class MainGame2
 {
@@ -70,11 +70,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.ale;
+			return MainGame2.LeftButtonState;
 		}
 		set
 		{
-			MainGame2.ale = value;
+			MainGame2.LeftButtonState = value;
 		}
 	}
 
@@ -82,11 +82,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.alf;
+			return MainGame2.PreviousLeftButtonState;
 		}
 		set
 		{
-			MainGame2.alf = value;
+			MainGame2.PreviousLeftButtonState = value;
 		}
 	}
 
@@ -94,11 +94,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.ade;
+			return MainGame2.EditorStartFrame;
 		}
 		set
 		{
-			MainGame2.ade = value;
+			MainGame2.EditorStartFrame = value;
 		}
 	}
 
@@ -106,11 +106,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.adc;
+			return MainGame2.EditorStage;
 		}
 		set
 		{
-			MainGame2.adc = value;
+			MainGame2.EditorStage = value;
 		}
 	}
 
@@ -118,11 +118,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.adc;
+			return MainGame2.EditorStage;
 		}
 		set
 		{
-			MainGame2.adc = value;
+			MainGame2.EditorStage = value;
 		}
 	}
 
@@ -130,11 +130,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aca;
+			return MainGame2.DefaultMoveKind;
 		}
 		set
 		{
-			MainGame2.aca = value;
+			MainGame2.DefaultMoveKind = value;
 		}
 	}
 
@@ -142,11 +142,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.ada;
+			return MainGame2.SelectedMoveKind;
 		}
 		set
 		{
-			MainGame2.ada = value;
+			MainGame2.SelectedMoveKind = value;
 		}
 	}
 
@@ -154,11 +154,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.abo;
+			return MainGame2.EditorOptionEnabled;
 		}
 		set
 		{
-			MainGame2.abo = value;
+			MainGame2.EditorOptionEnabled = value;
 		}
 	}
 
@@ -181,11 +181,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.app;
+			return MainGame2.StageFrames;
 		}
 		set
 		{
-			MainGame2.app = value;
+			MainGame2.StageFrames = value;
 		}
 	}
 
@@ -271,7 +271,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// Live preview of an edited move: the enemies go and one of kind runs move script move.
 	/// </summary>
-	public static void epb(int move, int kind)
+	public static void PreviewMove(int move, int kind)
 	{
 		MainGame2.EnemyManager.ClearAll();
 		MainGame2.SpawnEnemy(move, kind, 0, Vector3.Zero, Vector3.Zero);

@@ -6,18 +6,18 @@ public sealed partial class MainGame2
 	public static ModelViewer ModelViewer = new ModelViewer();
 
 	/// <summary>
-	/// The frame the editor's play starts from (ade): in debug mode, play of stage adc runs 60 extra
-	/// update passes a frame until app reaches it.
+	/// The frame the editor's play starts from (EditorStartFrame): in debug mode, play of stage EditorStage runs 60 extra
+	/// update passes a frame until StageFrames reaches it.
 	/// </summary>
 	public static int PlayStartFrame
 	{
 		get
 		{
-			return MainGame2.ade;
+			return MainGame2.EditorStartFrame;
 		}
 		set
 		{
-			MainGame2.ade = value;
+			MainGame2.EditorStartFrame = value;
 		}
 	}
 
@@ -27,9 +27,9 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static Model KindModel(int kind)
 	{
-		if (MainGame2.aqv.ModelFrames[kind] != null)
+		if (MainGame2.EnemyRig.ModelFrames[kind] != null)
 		{
-			return MainGame2.aqv.ModelFrames[kind];
+			return MainGame2.EnemyRig.ModelFrames[kind];
 		}
 		return MainGame2.ContentManager.Load<Model>(StringResolver.DecodeString(1182607918) + (ObjectKind)kind);
 	}

@@ -33,7 +33,7 @@ public sealed partial class MainGame2
 		MainGame2.EmptyTexture = new Texture2D(device, 1, 1);
 		MainGame2.DepthEffect = new BasicEffect(device);
 		MainGame2.Lighting.ShadowMap = new RenderTarget2D(device, 1024, 1024, false, SurfaceFormat.Single, DepthFormat.Depth24);
-		MainGame2.are.Lines = new LineRenderer(MainGame2.ColliderLineCount);
+		MainGame2.DebugLines.Lines = new LineRenderer(MainGame2.ColliderLineCount);
 	}
 
 	/// <summary>
@@ -44,23 +44,23 @@ public sealed partial class MainGame2
 	public static void UpdateRenderState()
 	{
 		float aspectRatio = (float)MainGame2.Camera.Viewport.Width / (float)MainGame2.Camera.Viewport.Height;
-		// Camera.eim is the eye, eig's translation the point looked at and eio the up vector, as
+		// Camera.EyePosition is the eye, ViewWorld's translation the point looked at and UpVector the up vector, as
 		// BillboardParticle reads them.
-		MainGame2.ViewMatrix = Matrix.CreateLookAt(MainGame2.Camera.eim, MainGame2.Camera.eig.Translation, MainGame2.Camera.eio);
-		// The perspective ehm widens or narrows the 45-degree view from its neutral 65.
-		float fieldOfView = MathHelper.PiOver4 * MainGame2.Camera.ehm.Current / 65f;
-		MainGame2.aiv = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 50000f);
-		MainGame2.aiw = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 1000f);
-		MainGame2.ajb = MainGame2.ViewMatrix * MainGame2.aiv;
-		MainGame2.ajc = MainGame2.ViewMatrix * MainGame2.aiw;
-		MainGame2.View.posPortalP1 = MainGame2.Camera.eip;
-		MainGame2.View.posPortalP2 = MainGame2.Camera.eiq;
-		MainGame2.View.posPortalP3 = MainGame2.Camera.eir;
-		MainGame2.View.posPortalP4 = MainGame2.Camera.eis;
-		MainGame2.View.viewRotationMatrix = MainGame2.Camera.eht;
+		MainGame2.ViewMatrix = Matrix.CreateLookAt(MainGame2.Camera.EyePosition, MainGame2.Camera.ViewWorld.Translation, MainGame2.Camera.UpVector);
+		// The perspective Perspective widens or narrows the 45-degree view from its neutral 65.
+		float fieldOfView = MathHelper.PiOver4 * MainGame2.Camera.Perspective.Current / 65f;
+		MainGame2.FarProjection = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 50000f);
+		MainGame2.NearProjection = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 1000f);
+		MainGame2.FarViewProjection = MainGame2.ViewMatrix * MainGame2.FarProjection;
+		MainGame2.NearViewProjection = MainGame2.ViewMatrix * MainGame2.NearProjection;
+		MainGame2.View.posPortalP1 = MainGame2.Camera.PortalCorner1;
+		MainGame2.View.posPortalP2 = MainGame2.Camera.PortalCorner2;
+		MainGame2.View.posPortalP3 = MainGame2.Camera.PortalCorner3;
+		MainGame2.View.posPortalP4 = MainGame2.Camera.PortalCorner4;
+		MainGame2.View.viewRotationMatrix = MainGame2.Camera.PlaneRotation;
 		MainGame2.View.GlobalTransform = MainGame2.Camera.World;
 		MainGame2.SceneCamera.GridMatrix = MainGame2.Camera.World;
-		MainGame2.SceneCamera.BillboardMatrix = MainGame2.Camera.eht;
+		MainGame2.SceneCamera.BillboardMatrix = MainGame2.Camera.PlaneRotation;
 	}
 
 	/// <summary>
@@ -68,7 +68,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static Vector3 Project(Vector3 position)
 	{
-		return MainGame2.Camera.Viewport.Project(position, MainGame2.aiv, MainGame2.ViewMatrix, MainGame2.Camera.World);
+		return MainGame2.Camera.Viewport.Project(position, MainGame2.FarProjection, MainGame2.ViewMatrix, MainGame2.Camera.World);
 	}
 
 	/// <summary>
@@ -79,12 +79,12 @@ public sealed partial class MainGame2
 		return Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(rotation.Y), MathHelper.ToRadians(rotation.X), MathHelper.ToRadians(rotation.Z));
 	}
 
-	public static float eos(int degrees)
+	public static float SinDegrees(int degrees)
 	{
 		return (float)Math.Sin((double)MathHelper.ToRadians((float)degrees));
 	}
 
-	public static double asc(int degrees)
+	public static double CosDegrees(int degrees)
 	{
 		return Math.Cos((double)MathHelper.ToRadians((float)degrees));
 	}
@@ -92,7 +92,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// A fully saturated colour whose hue is the angle in degrees; 360 degrees is one full cycle.
 	/// </summary>
-	public static Color asd(int degrees)
+	public static Color HueToColor(int degrees)
 	{
 		float red = (float)Math.Sin((double)MathHelper.ToRadians((float)degrees)) * 0.5f + 0.5f;
 		float green = (float)Math.Sin((double)MathHelper.ToRadians((float)(degrees + 120))) * 0.5f + 0.5f;
@@ -103,7 +103,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// Uniform in [0, 1), drawn from Rng.
 	/// </summary>
-	public static float enh()
+	public static float RngFloat()
 	{
 		return (float)MainGame2.Rng.NextDouble();
 	}
@@ -165,8 +165,8 @@ public sealed partial class MainGame2
 
 	private static int AddColliderLine(int line, Vector3 start, Vector3 end, Color color)
 	{
-		MainGame2.are.Lines.Vertices[line * 2] = new VertexPositionColor(start, color);
-		MainGame2.are.Lines.Vertices[line * 2 + 1] = new VertexPositionColor(end, color);
+		MainGame2.DebugLines.Lines.Vertices[line * 2] = new VertexPositionColor(start, color);
+		MainGame2.DebugLines.Lines.Vertices[line * 2 + 1] = new VertexPositionColor(end, color);
 		return line + 1;
 	}
 
@@ -216,14 +216,14 @@ public sealed partial class MainGame2
 	/// </summary>
 	private static void DrawColliderLines(int usedLines, Matrix world)
 	{
-		for (int i = usedLines * 2; i < MainGame2.are.Lines.Vertices.Length; i++)
+		for (int i = usedLines * 2; i < MainGame2.DebugLines.Lines.Vertices.Length; i++)
 		{
-			MainGame2.are.Lines.Vertices[i] = default(VertexPositionColor);
+			MainGame2.DebugLines.Lines.Vertices[i] = default(VertexPositionColor);
 		}
-		MainGame2.are.ColorEffect.World = world;
-		MainGame2.are.ColorEffect.View = MainGame2.ViewMatrix;
-		MainGame2.are.ColorEffect.Projection = MainGame2.aiv;
-		MainGame2.are.Lines.Draw(MainGame2.are.ColorEffect);
+		MainGame2.DebugLines.ColorEffect.World = world;
+		MainGame2.DebugLines.ColorEffect.View = MainGame2.ViewMatrix;
+		MainGame2.DebugLines.ColorEffect.Projection = MainGame2.FarProjection;
+		MainGame2.DebugLines.Lines.Draw(MainGame2.DebugLines.ColorEffect);
 	}
 
 	public static Texture2D BlankTexture;
@@ -271,7 +271,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aiv;
+			return MainGame2.FarProjection;
 		}
 	}
 
@@ -279,7 +279,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aiv;
+			return MainGame2.FarProjection;
 		}
 	}
 
@@ -287,7 +287,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aiw;
+			return MainGame2.NearProjection;
 		}
 	}
 
@@ -295,7 +295,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aiw;
+			return MainGame2.NearProjection;
 		}
 	}
 
@@ -303,7 +303,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aiw;
+			return MainGame2.NearProjection;
 		}
 	}
 
@@ -327,7 +327,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aga;
+			return MainGame2.SceneTarget;
 		}
 	}
 
@@ -356,13 +356,13 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// EffectLevel and DetailLevel are FXLEVEL + 1, 1 to 3, which the constructor stores in apb.
+	/// EffectLevel and DetailLevel are FXLEVEL + 1, 1 to 3, which the constructor stores in FxQuality.
 	/// </summary>
 	public static int EffectLevel
 	{
 		get
 		{
-			return MainGame2.apb;
+			return MainGame2.FxQuality;
 		}
 	}
 
@@ -370,22 +370,22 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.apb;
+			return MainGame2.FxQuality;
 		}
 	}
 
 	/// <summary>
-	/// UpdateStep, ZoneCurrent and DebugStage all write the progress marker abn.
+	/// UpdateStep, ZoneCurrent and DebugStage all write the progress marker UpdateCheckpoint.
 	/// </summary>
 	public static int UpdateStep
 	{
 		get
 		{
-			return MainGame2.abn;
+			return MainGame2.UpdateCheckpoint;
 		}
 		set
 		{
-			MainGame2.abn = value;
+			MainGame2.UpdateCheckpoint = value;
 		}
 	}
 
@@ -393,11 +393,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.abn;
+			return MainGame2.UpdateCheckpoint;
 		}
 		set
 		{
-			MainGame2.abn = value;
+			MainGame2.UpdateCheckpoint = value;
 		}
 	}
 
@@ -405,11 +405,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.abn;
+			return MainGame2.UpdateCheckpoint;
 		}
 		set
 		{
-			MainGame2.abn = value;
+			MainGame2.UpdateCheckpoint = value;
 		}
 	}
 
@@ -464,7 +464,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.bloomThreshold;
+				return MainGame2.DebugMenu.bloomThreshold;
 			}
 		}
 
@@ -472,7 +472,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.blurAmount;
+				return MainGame2.DebugMenu.blurAmount;
 			}
 		}
 
@@ -480,7 +480,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.bloomIntensity;
+				return MainGame2.DebugMenu.bloomIntensity;
 			}
 		}
 
@@ -488,7 +488,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.baseIntensity;
+				return MainGame2.DebugMenu.baseIntensity;
 			}
 		}
 
@@ -496,7 +496,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.bloomSaturation;
+				return MainGame2.DebugMenu.bloomSaturation;
 			}
 		}
 
@@ -504,7 +504,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.baseSaturation;
+				return MainGame2.DebugMenu.baseSaturation;
 			}
 		}
 
@@ -512,7 +512,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.toneCurveTarget;
+				return MainGame2.DebugMenu.toneCurveTarget;
 			}
 		}
 
@@ -520,14 +520,14 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arr.spriteSheet;
+				return MainGame2.DebugMenu.spriteSheet;
 			}
 		}
 	}
 
 	/// <summary>
-	/// The character lights of arm under the names the skinned shader parameters use; the same
-	/// parameters take these arm fields in AnimatedModel.
+	/// The character lights of LightSettings under the names the skinned shader parameters use; the same
+	/// parameters take these LightSettings fields in AnimatedModel.
 	/// </summary>
 	public sealed class SceneLighting
 	{
@@ -541,7 +541,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.edt;
+				return MainGame2.LightSettings.CharacterLights;
 			}
 		}
 
@@ -549,7 +549,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.edv;
+				return MainGame2.LightSettings.edv;
 			}
 		}
 
@@ -557,7 +557,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.edw;
+				return MainGame2.LightSettings.CharacterHemiSkyColor;
 			}
 		}
 
@@ -565,7 +565,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.edx;
+				return MainGame2.LightSettings.CharacterHemiGroundColor;
 			}
 		}
 
@@ -573,7 +573,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.efl;
+				return MainGame2.LightSettings.FogRange;
 			}
 		}
 
@@ -581,7 +581,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.efo;
+				return MainGame2.LightSettings.HeightFogRange;
 			}
 		}
 
@@ -589,7 +589,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.eez;
+				return MainGame2.LightSettings.FogColor;
 			}
 		}
 
@@ -597,7 +597,7 @@ public sealed partial class MainGame2
 		{
 			get
 			{
-				return MainGame2.arm.efc;
+				return MainGame2.LightSettings.HeightFogColor;
 			}
 		}
 	}

@@ -43,11 +43,11 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.aao;
+			return MainGame2.DebugInfoOverlay;
 		}
 		set
 		{
-			MainGame2.aao = value;
+			MainGame2.DebugInfoOverlay = value;
 		}
 	}
 
@@ -100,13 +100,13 @@ public sealed partial class MainGame2
 	public static RenderTarget2D RenderTarget;
 
 	/// <summary>
-	/// The white pixel the overlays are drawn with (agj).
+	/// The white pixel the overlays are drawn with (WhitePixel).
 	/// </summary>
 	public static Texture2D PixelTexture
 	{
 		get
 		{
-			return MainGame2.agj;
+			return MainGame2.WhitePixel;
 		}
 	}
 
@@ -159,7 +159,7 @@ public sealed partial class MainGame2
 		}
 		MainGame2.DigitSheet = new SpriteSheet(new Texture2D(device, 640, 64), digits);
 		MainGame2.Sprites = MainGame2.SpriteBatch;
-		MainGame2.ScreenComponent.uq = new Texture2D(device, 256, 512);
+		MainGame2.ScreenComponent.PickupTexture = new Texture2D(device, 256, 512);
 		MainGame2.ScreenComponent.HowToTexture = new Texture2D(device, 1024, 512);
 	}
 
@@ -235,12 +235,12 @@ public sealed partial class MainGame2
 		MainGame2.ReplaySpeed = 0;
 		MainGame2.PlayState = new MainGame2.PlayStatus();
 		MainGame2.Audio.ChallengeLoopActive = false;
-		MainGame2.aqy.ClearAll();
+		MainGame2.Pickups.ClearAll();
 		MainGame2.Bullets.ResetAll();
 		MainGame2.Effects.Reset();
 		MainGame2.ScreenComponent.FadeOutFrames = 0;
-		MainGame2.ScreenComponent.vm = 0;
-		MainGame2.ScreenComponent.vn = 0;
+		MainGame2.ScreenComponent.GaugeFullFrames = 0;
+		MainGame2.ScreenComponent.DamageFlashFrames = 0;
 	}
 
 	/// <summary>
@@ -329,9 +329,9 @@ public sealed partial class MainGame2
 		{
 			this.Page = page;
 			this.Entry = entry;
-			MainGame2.arr.pageIndex = page;
-			MainGame2.arr.entryIndex = entry;
-			MainGame2.arr.ApplyDataToEnvironment(page, entry);
+			MainGame2.DebugMenu.pageIndex = page;
+			MainGame2.DebugMenu.entryIndex = entry;
+			MainGame2.DebugMenu.ApplyDataToEnvironment(page, entry);
 		}
 
 		/// <summary>
@@ -340,9 +340,9 @@ public sealed partial class MainGame2
 		/// </summary>
 		public void Resume()
 		{
-			MainGame2.arr.pageIndex = this.Page;
-			MainGame2.arr.entryIndex = this.Entry;
-			MainGame2.arr.ApplyDataToEnvironment(this.Page, this.Entry);
+			MainGame2.DebugMenu.pageIndex = this.Page;
+			MainGame2.DebugMenu.entryIndex = this.Entry;
+			MainGame2.DebugMenu.ApplyDataToEnvironment(this.Page, this.Entry);
 		}
 
 		public void Reset()

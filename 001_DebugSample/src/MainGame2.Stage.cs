@@ -122,7 +122,7 @@ public sealed partial class MainGame2
 	public const int ChallengeMessageFrames = 130;
 
 	/// <summary>
-	/// The game buttons as play sees them (akj to aku), stepped once a played frame from the
+	/// The game buttons as play sees them (UpInput to RevolveRightInput), stepped once a played frame from the
 	/// packed input, recorded or replayed, so a replay holds each button for the same frames.
 	/// </summary>
 	private static MainGame2.ButtonHoldState[] playButtons = new MainGame2.ButtonHoldState[12];
@@ -210,14 +210,14 @@ public sealed partial class MainGame2
 	{
 		MainGame2.EnemyManager.ClearAll();
 		MainGame2.Bullets.ResetAll();
-		MainGame2.adz = 0;
+		MainGame2.LiveBulletCount = 0;
 		MainGame2.LastBullet = 0;
-		MainGame2.aqw.ResetAll();
-		MainGame2.aqy.ClearAll();
-		MainGame2.aka.Reset();
-		MainGame2.akb.Reset();
-		MainGame2.akc.Reset();
-		MainGame2.akd.Reset();
+		MainGame2.PlayerShots.ResetAll();
+		MainGame2.Pickups.ClearAll();
+		MainGame2.BulletDebris.Reset();
+		MainGame2.FixedViewBulletDebris.Reset();
+		MainGame2.EnemyDebris.Reset();
+		MainGame2.FixedViewEnemyDebris.Reset();
 		MainGame2.StageTicks = 0;
 		MainGame2.SceneTimer = 0;
 		MainGame2.AreaIndex = 0;
@@ -249,7 +249,7 @@ public sealed partial class MainGame2
 			MainGame2.GameConfig.ReadScoreList(MainGame2.GameConfig.saveData.name, string.Empty, MainGame2.GameConfig.saveData.ID, (int)MainGame2.ArenaSelection, true);
 			if (MainGame2.Recorder.Load(MainGame2.GameConfig.scoreValues))
 			{
-				MainGame2.ScreenComponent.ks = (int)MainGame2.GameConfig.scoreValues[0];
+				MainGame2.ScreenComponent.ReplayVersion = (int)MainGame2.GameConfig.scoreValues[0];
 			}
 			MainGame2.Recorder.Rewind();
 			MainGame2.CurrentStage = MainGame2.Recorder.FirstStage;
@@ -264,17 +264,17 @@ public sealed partial class MainGame2
 		MainGame2.randomCursorC = 0;
 		MainGame2.randomCursorPlay = 0;
 		MainGame2.Camera.Shake(0f, 0f, 0);
-		MainGame2.app = 0;
-		MainGame2.apo = 0;
+		MainGame2.StageFrames = 0;
+		MainGame2.InGameFrames = 0;
 	}
 
 	/// <summary>
 	/// Puts the player craft back at its start: model, health, position, shots and the run state
-	/// in arf.
+	/// in RunState.
 	/// </summary>
 	public static void ResetPlayer()
 	{
-		if (MainGame2.aqu.bossModel == null)
+		if (MainGame2.PlayerCraft.bossModel == null)
 		{
 			// The player model's art is not here: its blank stand-in carries no animation data,
 			// which LoadModel reads from Tag, so it is given an empty set (no clips to play).
@@ -283,20 +283,20 @@ public sealed partial class MainGame2
 			{
 				model.Tag = new ModelData(new Dictionary<string, ModelAnimationClip>());
 			}
-			MainGame2.aqu.LoadContent(MainGame2.ContentManager);
+			MainGame2.PlayerCraft.LoadContent(MainGame2.ContentManager);
 		}
-		MainGame2.aqu.ResetState();
-		MainGame2.aqu.tiltAngle = 0f;
+		MainGame2.PlayerCraft.ResetState();
+		MainGame2.PlayerCraft.tiltAngle = 0f;
 		MainGame2.UpdateCamera();
 		for (int i = 0; i < 40; i++)
 		{
-			MainGame2.aqu.projectiles[i].Reset();
+			MainGame2.PlayerCraft.projectiles[i].Reset();
 		}
-		MainGame2.aqu.position = Vector3.Transform(MainGame2.aqu.moveOffset, MainGame2.Camera.eht);
-		MainGame2.aqu.worldPosition = Vector3.Transform(MainGame2.aqu.position, MainGame2.Camera.World);
-		MainGame2.aqu.playerspeedinstant = 0f;
-		MainGame2.arf = new MainGame2.FrameState();
-		MainGame2.aqw.ResetAll();
+		MainGame2.PlayerCraft.position = Vector3.Transform(MainGame2.PlayerCraft.moveOffset, MainGame2.Camera.PlaneRotation);
+		MainGame2.PlayerCraft.worldPosition = Vector3.Transform(MainGame2.PlayerCraft.position, MainGame2.Camera.World);
+		MainGame2.PlayerCraft.playerspeedinstant = 0f;
+		MainGame2.RunState = new MainGame2.FrameState();
+		MainGame2.PlayerShots.ResetAll();
 	}
 
 	/// <summary>
@@ -326,22 +326,22 @@ public sealed partial class MainGame2
 		MainGame2.Camera.FollowPath(true);
 		MainGame2.UpdateCamera();
 		MainGame2.Spawner.Update();
-		MainGame2.aqu.HandleInput();
-		MainGame2.aqu.position = Vector3.Transform(MainGame2.aqu.moveOffset, MainGame2.Camera.eht);
-		Vector3 previousPosition = MainGame2.aqu.worldPosition;
-		MainGame2.aqu.UpdateBoss();
-		MainGame2.aqu.playerspeedinstant = Vector3.Distance(previousPosition, MainGame2.aqu.worldPosition);
+		MainGame2.PlayerCraft.HandleInput();
+		MainGame2.PlayerCraft.position = Vector3.Transform(MainGame2.PlayerCraft.moveOffset, MainGame2.Camera.PlaneRotation);
+		Vector3 previousPosition = MainGame2.PlayerCraft.worldPosition;
+		MainGame2.PlayerCraft.UpdateBoss();
+		MainGame2.PlayerCraft.playerspeedinstant = Vector3.Distance(previousPosition, MainGame2.PlayerCraft.worldPosition);
 		MainGame2.UpdatePlayerShots();
 		MainGame2.EnemyManager.Update();
 		MainGame2.Bullets.Update();
-		MainGame2.aqw.Update();
+		MainGame2.PlayerShots.Update();
 		MainGame2.EnemyManager.HitByShots();
-		MainGame2.aqy.UpdatePickups();
+		MainGame2.Pickups.UpdatePickups();
 		float elapsed = (float)MainGame2.FrameTime.TotalSeconds;
-		MainGame2.aka.ejz(elapsed);
-		MainGame2.akb.ejz(elapsed);
-		MainGame2.akc.ejz(elapsed);
-		MainGame2.akd.ejz(elapsed);
+		MainGame2.BulletDebris.Update(elapsed);
+		MainGame2.FixedViewBulletDebris.Update(elapsed);
+		MainGame2.EnemyDebris.Update(elapsed);
+		MainGame2.FixedViewEnemyDebris.Update(elapsed);
 		MainGame2.Session.Update();
 		if (MainGame2.SceneTimer > 0)
 		{
@@ -365,80 +365,80 @@ public sealed partial class MainGame2
 
 	/// <summary>
 	/// The play camera: it looks at the centre of the camera space from CameraDistance along Z,
-	/// turned about the X axis by CameraAngle (eht, the turn the player's offsets and shots take)
-	/// and then sideways by the pan egx, with up along the turned Y axis. The camera world (World,
-	/// where its path has put it; eig) places the camera space in the scene; eie takes
+	/// turned about the X axis by CameraAngle (PlaneRotation, the turn the player's offsets and shots take)
+	/// and then sideways by the pan Pan, with up along the turned Y axis. The camera world (World,
+	/// where its path has put it; ViewWorld) places the camera space in the scene; CameraSpaceToView takes
 	/// camera-space points into view space. The view and projections follow.
 	/// </summary>
 	public static void UpdateCamera()
 	{
 		MainGame2.CameraState camera = MainGame2.Camera;
-		camera.eht = Matrix.CreateRotationX(MathHelper.ToRadians(MainGame2.CameraAngle));
-		camera.eig = camera.World;
-		Matrix view = Matrix.CreateRotationY(MathHelper.ToRadians(camera.egx.Current)) * camera.eht;
-		camera.eim = Vector3.Transform(Vector3.Transform(new Vector3(0f, 0f, MainGame2.CameraDistance), view) + camera.ShakeOffset, camera.World);
-		camera.eio = Vector3.Transform(Vector3.Transform(Vector3.UnitY, view), camera.World) - camera.World.Translation;
-		camera.ein = camera.World.Translation;
+		camera.PlaneRotation = Matrix.CreateRotationX(MathHelper.ToRadians(MainGame2.CameraAngle));
+		camera.ViewWorld = camera.World;
+		Matrix view = Matrix.CreateRotationY(MathHelper.ToRadians(camera.Pan.Current)) * camera.PlaneRotation;
+		camera.EyePosition = Vector3.Transform(Vector3.Transform(new Vector3(0f, 0f, MainGame2.CameraDistance), view) + camera.ShakeOffset, camera.World);
+		camera.UpVector = Vector3.Transform(Vector3.Transform(Vector3.UnitY, view), camera.World) - camera.World.Translation;
+		camera.SpaceCenter = camera.World.Translation;
 		MainGame2.UpdateRenderState();
-		camera.eie = camera.World * MainGame2.ViewMatrix;
+		camera.CameraSpaceToView = camera.World * MainGame2.ViewMatrix;
 	}
 
 	/// <summary>
 	/// The player's weapons, from the play buttons: the shot button fires a spread of three
-	/// every 6 frames held; the laser button charges eau up to 25 (the laser grows with it) and
+	/// every 6 frames held; the laser button charges LaserCharge up to 25 (the laser grows with it) and
 	/// fires every 3 frames held, and letting go drops the charge; holding the overdrive button
-	/// 21 frames with a full gauge (eaq, the frames the gauge takes to empty on screen) starts an
-	/// overdrive: ear counts up, a charge shot leaves every 10 frames, and it ends 10 frames
+	/// 21 frames with a full gauge (OverdriveGauge, the frames the gauge takes to empty on screen) starts an
+	/// overdrive: OverdriveFrame counts up, a charge shot leaves every 10 frames, and it ends 10 frames
 	/// after its ring is full. Nothing fires while the craft is down or held.
 	/// </summary>
 	public static void UpdatePlayerShots()
 	{
-		if (MainGame2.aqu.health <= 0 || MainGame2.arf.eba > 0 || MainGame2.arf.eci)
+		if (MainGame2.PlayerCraft.health <= 0 || MainGame2.RunState.eba > 0 || MainGame2.RunState.eci)
 		{
-			MainGame2.arf.eau = 0;
+			MainGame2.RunState.LaserCharge = 0;
 			return;
 		}
-		if (MainGame2.akq.Count % 6 == 1)
+		if (MainGame2.ShotInput.Count % 6 == 1)
 		{
-			MainGame2.aqu.SpawnSpreadShots();
+			MainGame2.PlayerCraft.SpawnSpreadShots();
 		}
-		if (MainGame2.akr.Count > 0)
+		if (MainGame2.LaserInput.Count > 0)
 		{
-			if (MainGame2.arf.eau < 25)
+			if (MainGame2.RunState.LaserCharge < 25)
 			{
-				MainGame2.arf.eau++;
+				MainGame2.RunState.LaserCharge++;
 			}
-			if (MainGame2.akr.Count % 3 == 1)
+			if (MainGame2.LaserInput.Count % 3 == 1)
 			{
-				MainGame2.aqu.SpawnSingleShot();
+				MainGame2.PlayerCraft.SpawnSingleShot();
 			}
 		}
 		else
 		{
-			MainGame2.arf.eau = 0;
+			MainGame2.RunState.LaserCharge = 0;
 		}
-		if (MainGame2.aks.Count == 21 && MainGame2.arf.eaq >= 10000 && MainGame2.arf.ear == 0)
+		if (MainGame2.OverdriveInput.Count == 21 && MainGame2.RunState.OverdriveGauge >= 10000 && MainGame2.RunState.OverdriveFrame == 0)
 		{
-			MainGame2.arf.eaq = 0;
-			MainGame2.arf.ear = 1;
+			MainGame2.RunState.OverdriveGauge = 0;
+			MainGame2.RunState.OverdriveFrame = 1;
 		}
-		if (MainGame2.arf.ear > 0)
+		if (MainGame2.RunState.OverdriveFrame > 0)
 		{
-			if (MainGame2.arf.ear % 10 == 1)
+			if (MainGame2.RunState.OverdriveFrame % 10 == 1)
 			{
-				MainGame2.aqu.SpawnChargeShot();
+				MainGame2.PlayerCraft.SpawnChargeShot();
 			}
-			MainGame2.arf.ear++;
-			if (MainGame2.arf.ear > MainGame2.OverdriveFrames() + 10)
+			MainGame2.RunState.OverdriveFrame++;
+			if (MainGame2.RunState.OverdriveFrame > MainGame2.OverdriveFrames() + 10)
 			{
-				MainGame2.arf.ear = 0;
+				MainGame2.RunState.OverdriveFrame = 0;
 			}
 		}
 	}
 
 	/// <summary>
-	/// The ear at which the overdrive ring is full, as SceneRenderer draws it: 240 in REACTOR and
-	/// CHALLENGE, otherwise 60 short of 240 + ecn * 30 (at most 480).
+	/// The OverdriveFrame at which the overdrive ring is full, as SceneRenderer draws it: 240 in REACTOR and
+	/// CHALLENGE, otherwise 60 short of 240 + OverdriveExtension * 30 (at most 480).
 	/// </summary>
 	public static int OverdriveFrames()
 	{
@@ -446,7 +446,7 @@ public sealed partial class MainGame2
 		{
 			return 240;
 		}
-		return Math.Min(240 + MainGame2.arf.ecn * 30, 480) - 60;
+		return Math.Min(240 + MainGame2.RunState.OverdriveExtension * 30, 480) - 60;
 	}
 
 	/// <summary>
@@ -462,9 +462,9 @@ public sealed partial class MainGame2
 		{
 			return;
 		}
-		if (MainGame2.aqu.health <= 0)
+		if (MainGame2.PlayerCraft.health <= 0)
 		{
-			MainGame2.aqu.StartDefeat();
+			MainGame2.PlayerCraft.StartDefeat();
 			MainGame2.EndRun(false);
 			return;
 		}
@@ -533,7 +533,7 @@ public sealed partial class MainGame2
 		case ClearCondition.敵全滅_レーザー倍率x30:
 			return allDestroyed;
 		case ClearCondition.一定数敵弾消す:
-			return MainGame2.arf.eak >= data[4];
+			return MainGame2.RunState.EnemyBulletsErased >= data[4];
 		case ClearCondition.スコア達成:
 		case ClearCondition.生存_スコア3000万:
 			return scoreReached;
@@ -621,65 +621,65 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// Puts the play buttons of input in akj to aku and the stick and directions in akh for the
+	/// Puts the play buttons of input in UpInput to RevolveRightInput and the stick and directions in PadInput for the
 	/// frame's play, keeping the buttons read from the devices for EndPlayInput to put back (the
 	/// screens read those).
 	/// </summary>
 	private static void BeginPlayInput(uint input)
 	{
-		MainGame2.liveInput = MainGame2.akh;
+		MainGame2.liveInput = MainGame2.PadInput;
 		MainGame2.SwapButtons(MainGame2.liveButtons, false);
 		for (int i = 0; i < MainGame2.playButtons.Length; i++)
 		{
 			MainGame2.StepHoldState(ref MainGame2.playButtons[i], (input & (1U << i)) != 0U);
 		}
 		MainGame2.SwapButtons(MainGame2.playButtons, true);
-		MainGame2.akh.elb = MainGame2.UnpackStick(input);
-		MainGame2.akh.ekn = MainGame2.akj.Count;
-		MainGame2.akh.eko = MainGame2.akk.Count;
-		MainGame2.akh.ekq = MainGame2.akl.Count;
-		MainGame2.akh.ekp = MainGame2.akm.Count;
+		MainGame2.PadInput.LeftStick = MainGame2.UnpackStick(input);
+		MainGame2.PadInput.UpFrames = MainGame2.UpInput.Count;
+		MainGame2.PadInput.DownFrames = MainGame2.DownInput.Count;
+		MainGame2.PadInput.LeftFrames = MainGame2.LeftInput.Count;
+		MainGame2.PadInput.RightFrames = MainGame2.RightInput.Count;
 	}
 
 	private static void EndPlayInput()
 	{
 		MainGame2.SwapButtons(MainGame2.liveButtons, true);
-		MainGame2.akh = MainGame2.liveInput;
+		MainGame2.PadInput = MainGame2.liveInput;
 	}
 
 	/// <summary>
-	/// Copies buttons into akj to aku (toGame) or akj to aku into buttons.
+	/// Copies buttons into UpInput to RevolveRightInput (toGame) or UpInput to RevolveRightInput into buttons.
 	/// </summary>
 	private static void SwapButtons(MainGame2.ButtonHoldState[] buttons, bool toGame)
 	{
 		if (toGame)
 		{
-			MainGame2.akj = buttons[0];
-			MainGame2.akk = buttons[1];
-			MainGame2.akl = buttons[2];
-			MainGame2.akm = buttons[3];
-			MainGame2.akn = buttons[4];
-			MainGame2.ako = buttons[5];
-			MainGame2.akp = buttons[6];
-			MainGame2.akq = buttons[7];
-			MainGame2.akr = buttons[8];
-			MainGame2.aks = buttons[9];
-			MainGame2.akt = buttons[10];
-			MainGame2.aku = buttons[11];
+			MainGame2.UpInput = buttons[0];
+			MainGame2.DownInput = buttons[1];
+			MainGame2.LeftInput = buttons[2];
+			MainGame2.RightInput = buttons[3];
+			MainGame2.OkInput = buttons[4];
+			MainGame2.CancelInput = buttons[5];
+			MainGame2.PauseInput = buttons[6];
+			MainGame2.ShotInput = buttons[7];
+			MainGame2.LaserInput = buttons[8];
+			MainGame2.OverdriveInput = buttons[9];
+			MainGame2.RevolveLeftInput = buttons[10];
+			MainGame2.RevolveRightInput = buttons[11];
 			return;
 		}
-		buttons[0] = MainGame2.akj;
-		buttons[1] = MainGame2.akk;
-		buttons[2] = MainGame2.akl;
-		buttons[3] = MainGame2.akm;
-		buttons[4] = MainGame2.akn;
-		buttons[5] = MainGame2.ako;
-		buttons[6] = MainGame2.akp;
-		buttons[7] = MainGame2.akq;
-		buttons[8] = MainGame2.akr;
-		buttons[9] = MainGame2.aks;
-		buttons[10] = MainGame2.akt;
-		buttons[11] = MainGame2.aku;
+		buttons[0] = MainGame2.UpInput;
+		buttons[1] = MainGame2.DownInput;
+		buttons[2] = MainGame2.LeftInput;
+		buttons[3] = MainGame2.RightInput;
+		buttons[4] = MainGame2.OkInput;
+		buttons[5] = MainGame2.CancelInput;
+		buttons[6] = MainGame2.PauseInput;
+		buttons[7] = MainGame2.ShotInput;
+		buttons[8] = MainGame2.LaserInput;
+		buttons[9] = MainGame2.OverdriveInput;
+		buttons[10] = MainGame2.RevolveLeftInput;
+		buttons[11] = MainGame2.RevolveRightInput;
 	}
 
 	/// <summary>
@@ -693,25 +693,25 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// The frame's game buttons for the Recorder: bits 0-11 are akj to aku held, bits 16-23 and
+	/// The frame's game buttons for the Recorder: bits 0-11 are UpInput to RevolveRightInput held, bits 16-23 and
 	/// 24-31 the left stick X and Y from 1 (full negative) through 128 (centre) to 255.
 	/// </summary>
 	private static uint PackInput()
 	{
 		MainGame2.ButtonHoldState[] buttons = new MainGame2.ButtonHoldState[]
 		{
-			MainGame2.akj,
-			MainGame2.akk,
-			MainGame2.akl,
-			MainGame2.akm,
-			MainGame2.akn,
-			MainGame2.ako,
-			MainGame2.akp,
-			MainGame2.akq,
-			MainGame2.akr,
-			MainGame2.aks,
-			MainGame2.akt,
-			MainGame2.aku
+			MainGame2.UpInput,
+			MainGame2.DownInput,
+			MainGame2.LeftInput,
+			MainGame2.RightInput,
+			MainGame2.OkInput,
+			MainGame2.CancelInput,
+			MainGame2.PauseInput,
+			MainGame2.ShotInput,
+			MainGame2.LaserInput,
+			MainGame2.OverdriveInput,
+			MainGame2.RevolveLeftInput,
+			MainGame2.RevolveRightInput
 		};
 		uint input = 0U;
 		for (int i = 0; i < buttons.Length; i++)
@@ -721,8 +721,8 @@ public sealed partial class MainGame2
 				input |= 1U << i;
 			}
 		}
-		input |= (uint)(Math.Round((double)MathHelper.Clamp(MainGame2.akh.elb.X, -1f, 1f) * 127.0) + 128.0) << 16;
-		input |= (uint)(Math.Round((double)MathHelper.Clamp(MainGame2.akh.elb.Y, -1f, 1f) * 127.0) + 128.0) << 24;
+		input |= (uint)(Math.Round((double)MathHelper.Clamp(MainGame2.PadInput.LeftStick.X, -1f, 1f) * 127.0) + 128.0) << 16;
+		input |= (uint)(Math.Round((double)MathHelper.Clamp(MainGame2.PadInput.LeftStick.Y, -1f, 1f) * 127.0) + 128.0) << 24;
 		return input;
 	}
 
@@ -737,7 +737,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// True when the screen points a and b (X and Y only) are closer than radius.
 	/// </summary>
-	public static bool asa(Vector3 a, Vector3 b, float radius)
+	public static bool IsNearOnScreen(Vector3 a, Vector3 b, float radius)
 	{
 		return Vector2.Distance(new Vector2(a.X, a.Y), new Vector2(b.X, b.Y)) < radius;
 	}
@@ -746,27 +746,27 @@ public sealed partial class MainGame2
 	/// Screen position of a point in world space (background layer): the background projection
 	/// and no camera world.
 	/// </summary>
-	public static Vector3 epq(Vector3 position)
+	public static Vector3 ProjectBackground(Vector3 position)
 	{
-		return MainGame2.Camera.Viewport.Project(position, MainGame2.aiw, MainGame2.ViewMatrix, Matrix.Identity);
+		return MainGame2.Camera.Viewport.Project(position, MainGame2.NearProjection, MainGame2.ViewMatrix, Matrix.Identity);
 	}
 
 	/// <summary>
 	/// Unit point at the angle in degrees on the circle about the X axis (the plane the player's
 	/// shots cross).
 	/// </summary>
-	public static Vector3 eov(int degrees)
+	public static Vector3 UnitRingPosition(int degrees)
 	{
 		float radians = MathHelper.ToRadians((float)degrees);
 		return new Vector3(0f, (float)Math.Sin((double)radians), (float)Math.Cos((double)radians));
 	}
 
 	/// <summary>
-	/// Uniform in [0, 1), drawn from aqr.
+	/// Uniform in [0, 1), drawn from XorShiftRng.
 	/// </summary>
-	public static float env()
+	public static float PickupRandom()
 	{
-		return (float)MainGame2.aqr.Next(0, 10000) * 0.0001f;
+		return (float)MainGame2.XorShiftRng.Next(0, 10000) * 0.0001f;
 	}
 
 	/// <summary>

@@ -73,29 +73,29 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.anl;
+			return MainGame2.StartDayOfYear;
 		}
 	}
 
 	/// <summary>
-	/// Frames played on the current stage (app).
+	/// Frames played on the current stage (StageFrames).
 	/// </summary>
 	public static int FrameCount
 	{
 		get
 		{
-			return MainGame2.app;
+			return MainGame2.StageFrames;
 		}
 	}
 
 	/// <summary>
-	/// Updates since the content was loaded (arv).
+	/// Updates since the content was loaded (UpdateCount).
 	/// </summary>
 	public static int Tick
 	{
 		get
 		{
-			return MainGame2.arv;
+			return MainGame2.UpdateCount;
 		}
 	}
 
@@ -114,7 +114,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.ara;
+			return MainGame2.DeviceInput;
 		}
 	}
 
@@ -122,7 +122,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.akj;
+			return MainGame2.UpInput;
 		}
 	}
 
@@ -130,7 +130,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.akk;
+			return MainGame2.DownInput;
 		}
 	}
 
@@ -138,7 +138,7 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.akl;
+			return MainGame2.LeftInput;
 		}
 	}
 
@@ -146,12 +146,12 @@ public sealed partial class MainGame2
 	{
 		get
 		{
-			return MainGame2.akm;
+			return MainGame2.RightInput;
 		}
 	}
 
 	/// <summary>
-	/// Shows the kind of a failure for the given number of frames (see atb).
+	/// Shows the kind of a failure for the given number of frames (see DrawRenderException).
 	/// </summary>
 	public static void SetRenderDataException(ExceptionType type, int frames = 120)
 	{
@@ -176,7 +176,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// A random offset inside a box of the given size centred on zero.
 	/// </summary>
-	public static Vector3 epf(float spread)
+	public static Vector3 RandomInBox(float spread)
 	{
 		float x = ((float)MainGame2.Rng.NextDouble() - 0.5f) * spread;
 		float y = ((float)MainGame2.Rng.NextDouble() - 0.5f) * spread;
@@ -188,15 +188,15 @@ public sealed partial class MainGame2
 	/// A random value in [0, 1) from the xorshift generator, so sound choices do not use up the
 	/// gameplay generator Rng.
 	/// </summary>
-	public static float ens()
+	public static float SoundRandom()
 	{
-		return (float)MainGame2.aqr.Next(0, 10000) * 0.0001f;
+		return (float)MainGame2.XorShiftRng.Next(0, 10000) * 0.0001f;
 	}
 
 	/// <summary>
 	/// Steps through the bloom presets in TuningEntry.Entries, wrapping at both ends.
 	/// </summary>
-	public static void eou(int step)
+	public static void StepBloomPreset(int step)
 	{
 		MainGame2.bloomPreset += step;
 		if (MainGame2.bloomPreset >= TuningEntry.Entries.Length)
@@ -207,14 +207,14 @@ public sealed partial class MainGame2
 		{
 			MainGame2.bloomPreset = TuningEntry.Entries.Length - 1;
 		}
-		MainGame2.arp.SetSettings(TuningEntry.Entries[MainGame2.bloomPreset]);
+		MainGame2.PostProcessing.SetSettings(TuningEntry.Entries[MainGame2.bloomPreset]);
 	}
 
 	/// <summary>
 	/// Screen size from RESOLUTION, all 16:9. ScreenScale is the size against the 1280x720 the
 	/// game is laid out for.
 	/// </summary>
-	private static void eof()
+	private static void ApplyResolution()
 	{
 		switch (MainGame2.GameConfig.config.RESOLUTION)
 		{
@@ -248,40 +248,40 @@ public sealed partial class MainGame2
 	/// Input settings from the config: the device to read, whether the stick also works the
 	/// digital directions, and the stick dead zone (ANALOGASOBI is a percentage).
 	/// </summary>
-	private static void asb()
+	private static void ApplyInputSettings()
 	{
-		MainGame2.ara.ecx = (MainGame2.InputDeviceType)MainGame2.GameConfig.config.INPUTTYPE;
-		MainGame2.ara.ecz = MainGame2.GameConfig.config.USEANALOGKEY;
-		MainGame2.ara.edc = (float)MainGame2.GameConfig.config.ANALOGASOBI * 0.01f;
+		MainGame2.DeviceInput.DeviceType = (MainGame2.InputDeviceType)MainGame2.GameConfig.config.INPUTTYPE;
+		MainGame2.DeviceInput.StickAsDirections = MainGame2.GameConfig.config.USEANALOGKEY;
+		MainGame2.DeviceInput.StickDeadZone = (float)MainGame2.GameConfig.config.ANALOGASOBI * 0.01f;
 	}
 
 	/// <summary>
-	/// Update check. It would list the files of a newer version in zs (zl of them); there is no
+	/// Update check. It would list the files of a newer version in UpdateFiles (UpdateFileCount of them); there is no
 	/// update server for this build, so it finds none, as when the server cannot be reached, and
 	/// the constructor goes on without updating.
 	/// </summary>
-	private static void enm()
+	private static void CheckForUpdate()
 	{
-		MainGame2.zl = 0;
-		MainGame2.zm = MainGame2.zl > 0;
+		MainGame2.UpdateFileCount = 0;
+		MainGame2.UpdateAvailable = MainGame2.UpdateFileCount > 0;
 	}
 
 	/// <summary>
-	/// Fetches the files enm listed. Nothing can be fetched here, so zp (update ready) stays false.
+	/// Fetches the files CheckForUpdate listed. Nothing can be fetched here, so UpdateReady (update ready) stays false.
 	/// </summary>
-	private static void enq()
+	private static void DownloadUpdate()
 	{
-		MainGame2.zp = false;
+		MainGame2.UpdateReady = false;
 	}
 
 	/// <summary>
-	/// With an update ready the game quits at once (zo) so that it can be installed.
+	/// With an update ready the game quits at once (ExitForUpdate) so that it can be installed.
 	/// </summary>
-	private void asd()
+	private void QuitIfUpdateReady()
 	{
-		if (MainGame2.zp)
+		if (MainGame2.UpdateReady)
 		{
-			MainGame2.zo = true;
+			MainGame2.ExitForUpdate = true;
 		}
 	}
 
@@ -289,7 +289,7 @@ public sealed partial class MainGame2
 	/// Texture filtering from TEXQUALITY for the scene samplers: 2 anisotropic, 1 linear, 0 point.
 	/// The sampler states are set here, before any device uses them.
 	/// </summary>
-	private static void ene()
+	private static void ApplyTextureQuality()
 	{
 		TextureFilter filter = TextureFilter.Anisotropic;
 		if (MainGame2.GameConfig.config.TEXQUALITY == 1)
@@ -300,19 +300,19 @@ public sealed partial class MainGame2
 		{
 			filter = TextureFilter.Point;
 		}
-		MainGame2.aip.Filter = filter;
-		MainGame2.aiq.Filter = filter;
+		MainGame2.SharpMipSamplerState.Filter = filter;
+		MainGame2.DefaultMipSamplerState.Filter = filter;
 	}
 
 	/// <summary>
-	/// Desktop composition on or off (DWM_EC_ENABLECOMPOSITION is ajx, DISABLE is ajw). Without
+	/// Desktop composition on or off (DWM_EC_ENABLECOMPOSITION is DwmEcEnableComposition, DISABLE is DwmEcDisableComposition). Without
 	/// dwmapi there is no composition to switch, and nothing is done.
 	/// </summary>
-	private void asa(bool enable)
+	private void SetDesktopComposition(bool enable)
 	{
 		try
 		{
-			MainGame2.DwmEnableComposition(enable ? this.ajx : this.ajw);
+			MainGame2.DwmEnableComposition(enable ? this.DwmEcEnableComposition : this.DwmEcDisableComposition);
 		}
 		catch (DllNotFoundException)
 		{
@@ -326,7 +326,7 @@ public sealed partial class MainGame2
 	/// Display settings that need the device: full screen and multi-sampling. The camera projects
 	/// with the device's viewport.
 	/// </summary>
-	private static void eoa()
+	private static void ApplyDisplaySettings()
 	{
 		MainGame2.GraphicsManager.IsFullScreen = MainGame2.GameConfig.config.FULLSCREEN;
 		MainGame2.GraphicsManager.PreferMultiSampling = MainGame2.MsaaSamples > 0;
@@ -337,39 +337,39 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// Window procedure of the game window; every message goes on to the procedure it replaced.
 	/// </summary>
-	private static IntPtr asb(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
+	private static IntPtr WindowProc(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
 	{
-		return MainGame2.asa(MainGame2.ajy, hWnd, msg, wParam, lParam);
+		return MainGame2.CallWindowProc(MainGame2.PreviousWindowProc, hWnd, msg, wParam, lParam);
 	}
 
 	/// <summary>
 	/// The scene effects and the audio. The art these draws use has no asset names here, so it is
-	/// made blank in eoc at the sizes its callers draw with.
+	/// made blank in CreateDeviceResources at the sizes its callers draw with.
 	/// </summary>
-	private static void eoi()
+	private static void LoadEffectsAndAudio()
 	{
 		ContentManager content = MainGame2.ContentManager;
-		MainGame2.amj = content.Load<Effect>("amj");
-		MainGame2.amk = content.Load<Effect>("amk");
+		MainGame2.ScreenFxEffect = content.Load<Effect>("amj");
+		MainGame2.PlayerEffect = content.Load<Effect>("amk");
 		MainGame2.aml = content.Load<Effect>("aml");
 		MainGame2.amm = content.Load<Effect>("amm");
 		MainGame2.Audio.LoadAudio(content);
 	}
 
 	/// <summary>
-	/// Objects made on the device: the white pixel agj, the glow textures, the sprite sheet afq, the
+	/// Objects made on the device: the white pixel WhitePixel, the glow textures, the sprite sheet SpriteAtlas, the
 	/// debug sphere and the render targets; then the content of the screens, the stages and the
 	/// effects.
 	/// </summary>
-	private static void eoc()
+	private static void CreateDeviceResources()
 	{
 		GraphicsDevice device = MainGame2.GraphicsManager.GraphicsDevice;
-		MainGame2.agj = new Texture2D(device, 1, 1);
-		MainGame2.agj.SetData<Color>(new Color[] { Color.White });
-		MainGame2.agr = new Texture2D(device, 128, 128);
-		MainGame2.agu = new Texture2D(device, 128, 128);
-		MainGame2.agy = new Texture2D(device, 128, 32);
-		MainGame2.agz = new Texture2D(device, 64, 16);
+		MainGame2.WhitePixel = new Texture2D(device, 1, 1);
+		MainGame2.WhitePixel.SetData<Color>(new Color[] { Color.White });
+		MainGame2.SoftGlowTexture = new Texture2D(device, 128, 128);
+		MainGame2.OrbTexture = new Texture2D(device, 128, 128);
+		MainGame2.RingSegmentTexture = new Texture2D(device, 128, 32);
+		MainGame2.GaugeBarTexture = new Texture2D(device, 64, 16);
 		MainGame2.ahg = new Texture2D(device, 256, 256);
 		MainGame2.ahh = new Texture2D(device, 256, 256);
 		MainGame2.aho = new Texture2D(device, 256, 256);
@@ -388,7 +388,7 @@ public sealed partial class MainGame2
 		cells.Add(new Rectangle(576, 128, 64, 64));
 		cells.Add(new Rectangle(640, 128, 256, 64));
 		cells.Add(new Rectangle(0, 192, 256, 256));
-		MainGame2.afq = new SpriteSheet(new Texture2D(device, 1024, 512), cells);
+		MainGame2.SpriteAtlas = new SpriteSheet(new Texture2D(device, 1024, 512), cells);
 		MainGame2.DebugSphere = new SphereMesh(device);
 		MainGame2.CreateSceneTargets();
 		MainGame2.LoadScreenContent();
@@ -397,17 +397,17 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// All scene targets are screen sized. aga, agb and agc get a depth buffer because the scene
-	/// is drawn into them; aga keeps its contents because the post-processing reads it back.
+	/// All scene targets are screen sized. SceneTarget, MainPassTarget and FirstPassTarget get a depth buffer because the scene
+	/// is drawn into them; SceneTarget keeps its contents because the post-processing reads it back.
 	/// </summary>
 	private static void CreateSceneTargets()
 	{
 		GraphicsDevice device = MainGame2.GraphicsManager.GraphicsDevice;
 		int width = MainGame2.ScreenWidth;
 		int height = MainGame2.ScreenHeight;
-		MainGame2.aga = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24, MainGame2.MsaaSamples, RenderTargetUsage.PreserveContents);
-		MainGame2.agb = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24, MainGame2.MsaaSamples, RenderTargetUsage.DiscardContents);
-		MainGame2.agc = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24);
+		MainGame2.SceneTarget = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24, MainGame2.MsaaSamples, RenderTargetUsage.PreserveContents);
+		MainGame2.MainPassTarget = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24, MainGame2.MsaaSamples, RenderTargetUsage.DiscardContents);
+		MainGame2.FirstPassTarget = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24);
 		MainGame2.agd = new RenderTarget2D(device, width, height);
 		MainGame2.age = new RenderTarget2D(device, width, height);
 		MainGame2.afy = new RenderTarget2D(device, width, height);
@@ -417,7 +417,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// DeviceResetting: the render targets are let go (UnloadContent disposes them).
 	/// </summary>
-	private void asc(object sender, EventArgs e)
+	private void OnDeviceResetting(object sender, EventArgs e)
 	{
 		this.UnloadContent();
 	}
@@ -425,7 +425,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// DeviceReset: the render targets are made again for the new device.
 	/// </summary>
-	private void asb(object sender, EventArgs e)
+	private void OnDeviceReset(object sender, EventArgs e)
 	{
 		MainGame2.CreateSceneTargets();
 	}
@@ -434,12 +434,12 @@ public sealed partial class MainGame2
 	/// Exiting: save data and config are written, and desktop composition is turned back on if
 	/// the game turned it off.
 	/// </summary>
-	private void ase(object sender, EventArgs e)
+	private void HandleExiting(object sender, EventArgs e)
 	{
 		MainGame2.GameConfig.SaveAndFlush();
 		if (MainGame2.GameConfig.config.DISABLEAERO)
 		{
-			this.asa(true);
+			this.SetDesktopComposition(true);
 		}
 	}
 
@@ -448,26 +448,26 @@ public sealed partial class MainGame2
 	/// takes at the end of its Draw), the launch into the logo, pausing, the stage while it is
 	/// played, the lighting, the achievements, the audio, then the components.
 	/// </summary>
-	private void asb(GameTime gameTime)
+	private void RunUpdatePass(GameTime gameTime)
 	{
-		MainGame2.anq = gameTime;
+		MainGame2.CurrentGameTime = gameTime;
 		MainGame2.FrameTime = gameTime.ElapsedGameTime;
-		MainGame2.arv++;
+		MainGame2.UpdateCount++;
 		MainGame2.ReadFrameInput();
-		if (MainGame2.ara.ecv.IsKeyDown(Keys.F12) && !MainGame2.ara.ecw.IsKeyDown(Keys.F12))
+		if (MainGame2.DeviceInput.CurrentKeyboard.IsKeyDown(Keys.F12) && !MainGame2.DeviceInput.PreviousKeyboard.IsKeyDown(Keys.F12))
 		{
 			MainGame2.ScreenshotRequested = true;
 		}
-		if (MainGame2.arv == 1 && MainGame2.CurrentPhase == GameScene.LAUNCH)
+		if (MainGame2.UpdateCount == 1 && MainGame2.CurrentPhase == GameScene.LAUNCH)
 		{
 			MainGame2.ScreenComponent.LogoActive = true;
 			MainGame2.ChangePhase(GameScene.DEVLOGO);
 		}
 		MainGame2.UpdatePlay();
-		if (MainGame2.arm.efq > 0)
+		if (MainGame2.LightSettings.RebuildFrames > 0)
 		{
-			MainGame2.arm.efq--;
-			MainGame2.arm.efx();
+			MainGame2.LightSettings.RebuildFrames--;
+			MainGame2.LightSettings.RebuildDerivedValues();
 		}
 		MainGame2.Achievements.CheckProgress();
 		if (MainGame2.renderExceptionFrames > 0)
@@ -497,7 +497,7 @@ public sealed partial class MainGame2
 					MainGame2.IsPaused = false;
 				}
 			}
-			else if (MainGame2.akp.IsPressed && !MainGame2.InputBlocked)
+			else if (MainGame2.PauseInput.IsPressed && !MainGame2.InputBlocked)
 			{
 				MainGame2.IsPaused = true;
 				MainGame2.PhaseTicks = 0;
@@ -505,35 +505,35 @@ public sealed partial class MainGame2
 		}
 		if (MainGame2.CurrentPhase == GameScene.INGAME && !MainGame2.IsPaused)
 		{
-			MainGame2.apo++;
-			MainGame2.app++;
+			MainGame2.InGameFrames++;
+			MainGame2.StageFrames++;
 			MainGame2.Camera.UpdateShake();
 			MainGame2.UpdateStage();
 		}
 	}
 
 	/// <summary>
-	/// Reads the pad (as INPUTTYPE says) and the keyboard for this pass. akh gets the raw pad
-	/// (held-frame counts, triggers, sticks) and akj..aku the game buttons: up, down, left, right,
+	/// Reads the pad (as INPUTTYPE says) and the keyboard for this pass. PadInput gets the raw pad
+	/// (held-frame counts, triggers, sticks) and UpInput..RevolveRightInput the game buttons: up, down, left, right,
 	/// OK, cancel, pause, shot, laser, overdrive, revolve left, revolve right.
 	/// </summary>
 	private static void ReadFrameInput()
 	{
-		MainGame2.InputState input = MainGame2.ara;
-		input.ecu = input.ect;
-		input.ecw = input.ecv;
-		input.ecv = MainGame2.InputManager.KeyboardState;
-		input.ect = default(GamePadState);
-		switch (input.ecx)
+		MainGame2.InputState input = MainGame2.DeviceInput;
+		input.PreviousPad = input.CurrentPad;
+		input.PreviousKeyboard = input.CurrentKeyboard;
+		input.CurrentKeyboard = MainGame2.InputManager.KeyboardState;
+		input.CurrentPad = default(GamePadState);
+		switch (input.DeviceType)
 		{
 		case MainGame2.InputDeviceType.XINPUT:
-			input.ect = MainGame2.InputManager.GetGamePadState(input.PlayerIndex);
+			input.CurrentPad = MainGame2.InputManager.GetGamePadState(input.PlayerIndex);
 			break;
 		case MainGame2.InputDeviceType.WIN32API:
 		case MainGame2.InputDeviceType.DXINPUT:
 			try
 			{
-				input.ect = JoystickInput.GetGamePadState(input.ecy);
+				input.CurrentPad = JoystickInput.GetGamePadState(input.JoystickIndex);
 			}
 			catch (DllNotFoundException)
 			{
@@ -543,57 +543,57 @@ public sealed partial class MainGame2
 			}
 			break;
 		}
-		GamePadState pad = input.ect;
+		GamePadState pad = input.CurrentPad;
 		Vector2 leftStick = pad.ThumbSticks.Left;
-		if (leftStick.Length() < input.edc)
+		if (leftStick.Length() < input.StickDeadZone)
 		{
 			leftStick = Vector2.Zero;
 		}
 		Vector2 rightStick = pad.ThumbSticks.Right;
-		if (rightStick.Length() < input.edc)
+		if (rightStick.Length() < input.StickDeadZone)
 		{
 			rightStick = Vector2.Zero;
 		}
 		bool hat = MainGame2.GameConfig.config.USEHATSWITCH;
-		bool up = input.ecv.IsKeyDown(Keys.Up) || (hat && pad.DPad.Up == ButtonState.Pressed);
-		bool down = input.ecv.IsKeyDown(Keys.Down) || (hat && pad.DPad.Down == ButtonState.Pressed);
-		bool left = input.ecv.IsKeyDown(Keys.Left) || (hat && pad.DPad.Left == ButtonState.Pressed);
-		bool right = input.ecv.IsKeyDown(Keys.Right) || (hat && pad.DPad.Right == ButtonState.Pressed);
-		MainGame2.aki = MainGame2.akh;
-		MainGame2.akh.ekj = MainGame2.CountHeldFrames(MainGame2.akh.ekj, MainGame2.IsGameButtonDown(0));
-		MainGame2.akh.ekk = MainGame2.CountHeldFrames(MainGame2.akh.ekk, MainGame2.IsGameButtonDown(1));
-		MainGame2.akh.ekl = MainGame2.CountHeldFrames(MainGame2.akh.ekl, MainGame2.IsGameButtonDown(2));
-		MainGame2.akh.ekm = MainGame2.CountHeldFrames(MainGame2.akh.ekm, MainGame2.IsGameButtonDown(3));
-		MainGame2.akh.ekn = MainGame2.CountHeldFrames(MainGame2.akh.ekn, up);
-		MainGame2.akh.eko = MainGame2.CountHeldFrames(MainGame2.akh.eko, down);
-		MainGame2.akh.ekp = MainGame2.CountHeldFrames(MainGame2.akh.ekp, right);
-		MainGame2.akh.ekq = MainGame2.CountHeldFrames(MainGame2.akh.ekq, left);
-		MainGame2.akh.ekr = MainGame2.CountHeldFrames(MainGame2.akh.ekr, MainGame2.IsGameButtonDown(4));
-		MainGame2.akh.eks = MainGame2.CountHeldFrames(MainGame2.akh.eks, MainGame2.IsGameButtonDown(5));
-		MainGame2.akh.ekt = MainGame2.CountHeldFrames(MainGame2.akh.ekt, pad.Triggers.Left > 0.5f);
-		MainGame2.akh.eku = MainGame2.CountHeldFrames(MainGame2.akh.eku, pad.Triggers.Right > 0.5f);
-		MainGame2.akh.ekv = MainGame2.CountHeldFrames(MainGame2.akh.ekv, MainGame2.IsGameButtonDown(6));
-		MainGame2.akh.ekw = MainGame2.CountHeldFrames(MainGame2.akh.ekw, MainGame2.IsGameButtonDown(7));
-		MainGame2.akh.ekx = MainGame2.CountHeldFrames(MainGame2.akh.ekx, MainGame2.IsGameButtonDown(8));
-		MainGame2.akh.eky = MainGame2.CountHeldFrames(MainGame2.akh.eky, MainGame2.IsGameButtonDown(9));
-		MainGame2.akh.ekz = pad.Triggers.Left;
-		MainGame2.akh.ela = pad.Triggers.Right;
-		MainGame2.akh.elb = leftStick;
-		MainGame2.akh.elc = rightStick;
+		bool up = input.CurrentKeyboard.IsKeyDown(Keys.Up) || (hat && pad.DPad.Up == ButtonState.Pressed);
+		bool down = input.CurrentKeyboard.IsKeyDown(Keys.Down) || (hat && pad.DPad.Down == ButtonState.Pressed);
+		bool left = input.CurrentKeyboard.IsKeyDown(Keys.Left) || (hat && pad.DPad.Left == ButtonState.Pressed);
+		bool right = input.CurrentKeyboard.IsKeyDown(Keys.Right) || (hat && pad.DPad.Right == ButtonState.Pressed);
+		MainGame2.PreviousPadInput = MainGame2.PadInput;
+		MainGame2.PadInput.Button0Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button0Frames, MainGame2.IsGameButtonDown(0));
+		MainGame2.PadInput.Button1Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button1Frames, MainGame2.IsGameButtonDown(1));
+		MainGame2.PadInput.Button2Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button2Frames, MainGame2.IsGameButtonDown(2));
+		MainGame2.PadInput.Button3Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button3Frames, MainGame2.IsGameButtonDown(3));
+		MainGame2.PadInput.UpFrames = MainGame2.CountHeldFrames(MainGame2.PadInput.UpFrames, up);
+		MainGame2.PadInput.DownFrames = MainGame2.CountHeldFrames(MainGame2.PadInput.DownFrames, down);
+		MainGame2.PadInput.RightFrames = MainGame2.CountHeldFrames(MainGame2.PadInput.RightFrames, right);
+		MainGame2.PadInput.LeftFrames = MainGame2.CountHeldFrames(MainGame2.PadInput.LeftFrames, left);
+		MainGame2.PadInput.Button4Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button4Frames, MainGame2.IsGameButtonDown(4));
+		MainGame2.PadInput.Button5Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button5Frames, MainGame2.IsGameButtonDown(5));
+		MainGame2.PadInput.LeftTriggerFrames = MainGame2.CountHeldFrames(MainGame2.PadInput.LeftTriggerFrames, pad.Triggers.Left > 0.5f);
+		MainGame2.PadInput.RightTriggerFrames = MainGame2.CountHeldFrames(MainGame2.PadInput.RightTriggerFrames, pad.Triggers.Right > 0.5f);
+		MainGame2.PadInput.Button6Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button6Frames, MainGame2.IsGameButtonDown(6));
+		MainGame2.PadInput.Button7Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button7Frames, MainGame2.IsGameButtonDown(7));
+		MainGame2.PadInput.Button8Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button8Frames, MainGame2.IsGameButtonDown(8));
+		MainGame2.PadInput.Button9Frames = MainGame2.CountHeldFrames(MainGame2.PadInput.Button9Frames, MainGame2.IsGameButtonDown(9));
+		MainGame2.PadInput.LeftTrigger = pad.Triggers.Left;
+		MainGame2.PadInput.RightTrigger = pad.Triggers.Right;
+		MainGame2.PadInput.LeftStick = leftStick;
+		MainGame2.PadInput.RightStick = rightStick;
 		// With USEANALOGKEY the stick, pushed past half way, also works the game's directions.
-		bool stick = input.ecz;
-		MainGame2.StepHoldState(ref MainGame2.akj, up || (stick && leftStick.Y > 0.5f));
-		MainGame2.StepHoldState(ref MainGame2.akk, down || (stick && leftStick.Y < -0.5f));
-		MainGame2.StepHoldState(ref MainGame2.akl, left || (stick && leftStick.X < -0.5f));
-		MainGame2.StepHoldState(ref MainGame2.akm, right || (stick && leftStick.X > 0.5f));
-		MainGame2.StepHoldState(ref MainGame2.akn, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.OKBUTTON));
-		MainGame2.StepHoldState(ref MainGame2.ako, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.CANCELBUTTON));
-		MainGame2.StepHoldState(ref MainGame2.akp, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.PAUSEBUTTON));
-		MainGame2.StepHoldState(ref MainGame2.akq, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.SHOTBUTTON));
-		MainGame2.StepHoldState(ref MainGame2.akr, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.LASERBUTTON));
-		MainGame2.StepHoldState(ref MainGame2.aks, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.OVERDRIVEBUTTON));
-		MainGame2.StepHoldState(ref MainGame2.akt, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.REVOLVELBUTTON));
-		MainGame2.StepHoldState(ref MainGame2.aku, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.REVOLVERBUTTON));
+		bool stick = input.StickAsDirections;
+		MainGame2.StepHoldState(ref MainGame2.UpInput, up || (stick && leftStick.Y > 0.5f));
+		MainGame2.StepHoldState(ref MainGame2.DownInput, down || (stick && leftStick.Y < -0.5f));
+		MainGame2.StepHoldState(ref MainGame2.LeftInput, left || (stick && leftStick.X < -0.5f));
+		MainGame2.StepHoldState(ref MainGame2.RightInput, right || (stick && leftStick.X > 0.5f));
+		MainGame2.StepHoldState(ref MainGame2.OkInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.OKBUTTON));
+		MainGame2.StepHoldState(ref MainGame2.CancelInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.CANCELBUTTON));
+		MainGame2.StepHoldState(ref MainGame2.PauseInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.PAUSEBUTTON));
+		MainGame2.StepHoldState(ref MainGame2.ShotInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.SHOTBUTTON));
+		MainGame2.StepHoldState(ref MainGame2.LaserInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.LASERBUTTON));
+		MainGame2.StepHoldState(ref MainGame2.OverdriveInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.OVERDRIVEBUTTON));
+		MainGame2.StepHoldState(ref MainGame2.RevolveLeftInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.REVOLVELBUTTON));
+		MainGame2.StepHoldState(ref MainGame2.RevolveRightInput, MainGame2.IsGameButtonDown(MainGame2.GameConfig.config.REVOLVERBUTTON));
 		if (input.IgnoreUntilRelease && !MainGame2.AnyGameInputHeld())
 		{
 			input.IgnoreUntilRelease = false;
@@ -605,8 +605,8 @@ public sealed partial class MainGame2
 	/// </summary>
 	private static bool IsGameButtonDown(int number)
 	{
-		bool padDown = MainGame2.ara.ect.IsButtonDown(InputBindings.Instance.GetButtonMap()[number]);
-		bool keyDown = number < MainGame2.buttonKeys.Length && MainGame2.ara.ecv.IsKeyDown(MainGame2.buttonKeys[number]);
+		bool padDown = MainGame2.DeviceInput.CurrentPad.IsButtonDown(InputBindings.Instance.GetButtonMap()[number]);
+		bool keyDown = number < MainGame2.buttonKeys.Length && MainGame2.DeviceInput.CurrentKeyboard.IsKeyDown(MainGame2.buttonKeys[number]);
 		return padDown || keyDown;
 	}
 
@@ -636,14 +636,14 @@ public sealed partial class MainGame2
 
 	private static bool AnyGameInputHeld()
 	{
-		return MainGame2.ara.ecv.GetPressedKeys().Length > 0 || MainGame2.akj.Count > 0 || MainGame2.akk.Count > 0 || MainGame2.akl.Count > 0 || MainGame2.akm.Count > 0 || MainGame2.akn.Count > 0 || MainGame2.ako.Count > 0 || MainGame2.akp.Count > 0 || MainGame2.akq.Count > 0 || MainGame2.akr.Count > 0 || MainGame2.aks.Count > 0 || MainGame2.akt.Count > 0 || MainGame2.aku.Count > 0;
+		return MainGame2.DeviceInput.CurrentKeyboard.GetPressedKeys().Length > 0 || MainGame2.UpInput.Count > 0 || MainGame2.DownInput.Count > 0 || MainGame2.LeftInput.Count > 0 || MainGame2.RightInput.Count > 0 || MainGame2.OkInput.Count > 0 || MainGame2.CancelInput.Count > 0 || MainGame2.PauseInput.Count > 0 || MainGame2.ShotInput.Count > 0 || MainGame2.LaserInput.Count > 0 || MainGame2.OverdriveInput.Count > 0 || MainGame2.RevolveLeftInput.Count > 0 || MainGame2.RevolveRightInput.Count > 0;
 	}
 
 	/// <summary>
 	/// Outside play: the kind of the last failure set by SetRenderDataException, while its frames
 	/// last.
 	/// </summary>
-	private static void atb()
+	private static void DrawRenderException()
 	{
 		if (MainGame2.renderExceptionFrames > 0)
 		{
@@ -656,21 +656,21 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// Additive pass: the effect beams, billboards that face the camera.
 	/// </summary>
-	private static void ate()
+	private static void DrawBeams()
 	{
 		GraphicsDevice device = MainGame2.GraphicsManager.GraphicsDevice;
 		BlendState blendState = device.BlendState;
 		DepthStencilState depthStencilState = device.DepthStencilState;
 		RasterizerState rasterizerState = device.RasterizerState;
 		MainGame2.BasicEffect.View = MainGame2.ViewMatrix;
-		MainGame2.BasicEffect.Projection = MainGame2.aiv;
-		MainGame2.SpriteBatch.Begin(SpriteSortMode.Immediate, BlendState.Additive, null, MainGame2.DepthReadOnlyState, MainGame2.aim, MainGame2.BasicEffect);
+		MainGame2.BasicEffect.Projection = MainGame2.FarProjection;
+		MainGame2.SpriteBatch.Begin(SpriteSortMode.Immediate, BlendState.Additive, null, MainGame2.DepthReadOnlyState, MainGame2.CullNoneState, MainGame2.BasicEffect);
 		for (int i = 0; i < MainGame2.Effects.Beams.Length; i++)
 		{
 			if (MainGame2.Effects.Beams[i].lifetime > 0)
 			{
 				MainGame2.BasicEffect.World = MainGame2.Effects.Beams[i].billboard;
-				MainGame2.SpriteBatch.Draw(MainGame2.agr, Vector2.Zero, new Rectangle(0, 0, 128, 128), Color.White, 0f, new Vector2(64f, 64f), MainGame2.Effects.Beams[i].scale * 0.05f, SpriteEffects.None, 0f);
+				MainGame2.SpriteBatch.Draw(MainGame2.SoftGlowTexture, Vector2.Zero, new Rectangle(0, 0, 128, 128), Color.White, 0f, new Vector2(64f, 64f), MainGame2.Effects.Beams[i].scale * 0.05f, SpriteEffects.None, 0f);
 			}
 		}
 		MainGame2.SpriteBatch.End();
@@ -683,7 +683,7 @@ public sealed partial class MainGame2
 	/// Additive pass: the trails of the player's homing shots. Their curve points are in screen
 	/// coordinates; the glow shrinks towards the tail.
 	/// </summary>
-	private static void aud()
+	private static void DrawHomingTrails()
 	{
 		GraphicsDevice device = MainGame2.GraphicsManager.GraphicsDevice;
 		BlendState blendState = device.BlendState;
@@ -692,13 +692,13 @@ public sealed partial class MainGame2
 		MainGame2.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 		for (int i = 0; i < 40; i++)
 		{
-			if (MainGame2.aqu.projectiles[i].Life > 0)
+			if (MainGame2.PlayerCraft.projectiles[i].Life > 0)
 			{
 				for (int j = 0; j < 16; j++)
 				{
-					Vector3 point = MainGame2.aqu.projectiles[i].CurvePoints[j];
+					Vector3 point = MainGame2.PlayerCraft.projectiles[i].CurvePoints[j];
 					float size = (1f - (float)j / 16f) * 0.2f * MainGame2.ScreenScale;
-					MainGame2.SpriteBatch.Draw(MainGame2.agr, new Vector2(point.X, point.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.6f, 0f, new Vector2(64f, 64f), size, SpriteEffects.None, 0f);
+					MainGame2.SpriteBatch.Draw(MainGame2.SoftGlowTexture, new Vector2(point.X, point.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.6f, 0f, new Vector2(64f, 64f), size, SpriteEffects.None, 0f);
 				}
 			}
 		}
@@ -712,23 +712,23 @@ public sealed partial class MainGame2
 	/// Last additive pass: a glow on each locked-on part of the active actors (Bones[i].Direction
 	/// holds its screen position).
 	/// </summary>
-	private static void aue()
+	private static void DrawLockOnGlows()
 	{
 		GraphicsDevice device = MainGame2.GraphicsManager.GraphicsDevice;
 		BlendState blendState = device.BlendState;
 		DepthStencilState depthStencilState = device.DepthStencilState;
 		RasterizerState rasterizerState = device.RasterizerState;
 		MainGame2.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive);
-		for (int i = 0; i < MainGame2.aqv.Particles.Length; i++)
+		for (int i = 0; i < MainGame2.EnemyRig.Particles.Length; i++)
 		{
-			CharacterState actor = MainGame2.aqv.Particles[i];
+			CharacterState actor = MainGame2.EnemyRig.Particles[i];
 			if (actor.Clock.Phase > 0)
 			{
 				for (int j = 0; j < actor.Bones.Length; j++)
 				{
 					if (actor.Bones[j].IsLocked)
 					{
-						MainGame2.SpriteBatch.Draw(MainGame2.agu, new Vector2(actor.Bones[j].Direction.X, actor.Bones[j].Direction.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.5f, 0f, new Vector2(64f, 64f), 0.4f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+						MainGame2.SpriteBatch.Draw(MainGame2.OrbTexture, new Vector2(actor.Bones[j].Direction.X, actor.Bones[j].Direction.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.5f, 0f, new Vector2(64f, 64f), 0.4f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
 					}
 				}
 			}
@@ -743,13 +743,13 @@ public sealed partial class MainGame2
 	/// Debug overlay: the corner quads of the player's shots, which SegmentPool fills only in
 	/// debug mode.
 	/// </summary>
-	private static void auf()
+	private static void DrawShotQuads()
 	{
-		for (int i = 0; i < MainGame2.aqw.segments.Length; i++)
+		for (int i = 0; i < MainGame2.PlayerShots.segments.Length; i++)
 		{
-			if (MainGame2.aqw.segments[i].active > 0)
+			if (MainGame2.PlayerShots.segments[i].active > 0)
 			{
-				MainGame2.are.DrawQuad(MainGame2.aqw.segments[i].CornerA, MainGame2.aqw.segments[i].CornerB, MainGame2.aqw.segments[i].CornerC, MainGame2.aqw.segments[i].CornerD);
+				MainGame2.DebugLines.DrawQuad(MainGame2.PlayerShots.segments[i].CornerA, MainGame2.PlayerShots.segments[i].CornerB, MainGame2.PlayerShots.segments[i].CornerC, MainGame2.PlayerShots.segments[i].CornerD);
 			}
 		}
 	}
@@ -758,39 +758,39 @@ public sealed partial class MainGame2
 	/// The collision spheres of the player craft while ShowCollision is set (in phase 0
 	/// AnimatedModel.Draw draws them itself).
 	/// </summary>
-	private static void aug()
+	private static void DrawPlayerSpheres()
 	{
-		if (MainGame2.ShowCollision && MainGame2.CurrentPhase != GameScene.LAUNCH && MainGame2.aqu.bossModel != null)
+		if (MainGame2.ShowCollision && MainGame2.CurrentPhase != GameScene.LAUNCH && MainGame2.PlayerCraft.bossModel != null)
 		{
-			MainGame2.aqu.bossModel.DrawSpheres(MainGame2.ViewMatrix, MainGame2.aiv);
+			MainGame2.PlayerCraft.bossModel.DrawSpheres(MainGame2.ViewMatrix, MainGame2.FarProjection);
 		}
 	}
 
 	/// <summary>
 	/// The frame in phase 0, where no scene is played: a grey screen with the editing grid.
 	/// </summary>
-	private static void eom()
+	private static void DrawGridScreen()
 	{
-		MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.aga);
+		MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.SceneTarget);
 		MainGame2.GraphicsManager.GraphicsDevice.Clear(Color.Gray);
 		MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-		MainGame2.are.DrawSecondaryGrid();
+		MainGame2.DebugLines.DrawSecondaryGrid();
 	}
 
 	/// <summary>
 	/// Debug statistics, one number a line: updates, stage frames, the four debris pools, the
 	/// effect particles and debris.
 	/// </summary>
-	private static void eon()
+	private static void DrawDebugStats()
 	{
 		int[] values = new int[]
 		{
-			MainGame2.arv,
-			MainGame2.app,
-			MainGame2.aka.ActiveCount,
-			MainGame2.akb.ActiveCount,
-			MainGame2.akc.ActiveCount,
-			MainGame2.akd.ActiveCount,
+			MainGame2.UpdateCount,
+			MainGame2.StageFrames,
+			MainGame2.BulletDebris.ActiveCount,
+			MainGame2.FixedViewBulletDebris.ActiveCount,
+			MainGame2.EnemyDebris.ActiveCount,
+			MainGame2.FixedViewEnemyDebris.ActiveCount,
 			MainGame2.Effects.ParticleCount,
 			MainGame2.Effects.DebrisCount
 		};

@@ -30,53 +30,53 @@ public sealed partial class MainGame2 : Game
 		bool lINKTOTWITTER = GameConfig.config.LINKTOTWITTER;
 		if (lINKTOTWITTER)
 		{
-			MainGame2.zw = 1;
+			MainGame2.LinkToTwitter = 1;
 		}
 		bool sHOWTWITTERICON = GameConfig.config.SHOWTWITTERICON;
 		if (sHOWTWITTERICON)
 		{
-			MainGame2.zv = 1;
+			MainGame2.ShowTwitterIcon = 1;
 		}
 		bool debugMode = MainGame2.DebugMode;
 		if (debugMode)
 		{
-			GameConfig.config.VOLUME_BGM = MainGame2.acc;
-			GameConfig.config.VOLUME_SE = MainGame2.acd;
+			GameConfig.config.VOLUME_BGM = MainGame2.DebugBgmVolume;
+			GameConfig.config.VOLUME_SE = MainGame2.DebugSeVolume;
 			// config is a ConfigData value. Scaling through a ref changes the stored field itself
-			// rather than a copy. With acb at its default of 1 the volumes stay at acc and acd.
+			// rather than a copy. With DebugVolumeScale at its default of 1 the volumes stay at DebugBgmVolume and DebugSeVolume.
 			ref MainGame.ConfigData ptr = ref GameConfig.config;
-			ptr.VOLUME_BGM *= MainGame2.acb;
+			ptr.VOLUME_BGM *= MainGame2.DebugVolumeScale;
 			ref MainGame.ConfigData ptr2 = ref GameConfig.config;
-			ptr2.VOLUME_SE *= MainGame2.acb;
-			// aao makes Draw switch on the debug text and the frame rate (ScreenComponent.xa, xb).
-			MainGame2.aao = true;
+			ptr2.VOLUME_SE *= MainGame2.DebugVolumeScale;
+			// DebugInfoOverlay makes Draw switch on the debug text and the frame rate (ScreenComponent.EnableDebugInfo, EnableFps).
+			MainGame2.DebugInfoOverlay = true;
 		}
-		// apb is FXLEVEL + 1 and multiplies the per-stage spawn counts in GameObjectPool. FXLEVEL
+		// FxQuality is FXLEVEL + 1 and multiplies the per-stage spawn counts in GameObjectPool. FXLEVEL
 		// 0 gives a factor of 1, FXLEVEL 2 a factor of 3.
-		MainGame2.apb = GameConfig.config.FXLEVEL + 1;
-		MainGame2.eof();
-		MainGame2.asb();
+		MainGame2.FxQuality = GameConfig.config.FXLEVEL + 1;
+		MainGame2.ApplyResolution();
+		MainGame2.ApplyInputSettings();
 		bool aUTOUPDATE = GameConfig.config.AUTOUPDATE;
 		if (aUTOUPDATE)
 		{
-			MainGame2.enm();
-			bool proceedWithUpdate = MainGame2.zm;
+			MainGame2.CheckForUpdate();
+			bool proceedWithUpdate = MainGame2.UpdateAvailable;
 			if (proceedWithUpdate)
 			{
-				MainGame2.enq();
-				this.asd();
+				MainGame2.DownloadUpdate();
+				this.QuitIfUpdateReady();
 			}
 		}
-		MainGame2.ene();
-		// When zo is set, no GraphicsDeviceManager or components are created, and LoadContent and
+		MainGame2.ApplyTextureQuality();
+		// When ExitForUpdate is set, no GraphicsDeviceManager or components are created, and LoadContent and
 		// Initialize skip their main blocks. The anti-aliasing block below still runs.
-		bool keepRunning = !MainGame2.zo;
+		bool keepRunning = !MainGame2.ExitForUpdate;
 		if (keepRunning)
 		{
 			bool dISABLEAERO = GameConfig.config.DISABLEAERO;
 			if (dISABLEAERO)
 			{
-				this.asa(false);
+				this.SetDesktopComposition(false);
 			}
 			// The GraphicsDeviceManager has to exist before Game.Initialize runs, so it is created
 			// in the constructor. GameObjectPool depends on its device later on.
@@ -85,49 +85,49 @@ public sealed partial class MainGame2 : Game
 			MainGame2.ContentManager = base.Content;
 			MainGame2.GraphicsManager.PreferredBackBufferWidth = MainGame2.ScreenWidth;
 			MainGame2.GraphicsManager.PreferredBackBufferHeight = MainGame2.ScreenHeight;
-			// anp is true only for fullscreen at RESOLUTION 4 or higher.
+			// IsHighResolutionFullScreen is true only for fullscreen at RESOLUTION 4 or higher.
 			bool highResolutionFullScreen = GameConfig.config.FULLSCREEN && GameConfig.config.RESOLUTION >= 4;
 			if (highResolutionFullScreen)
 			{
-				MainGame2.anp = true;
+				MainGame2.IsHighResolutionFullScreen = true;
 			}
 			else
 			{
-				MainGame2.anp = false;
+				MainGame2.IsHighResolutionFullScreen = false;
 			}
 			MainGame2.GraphicsManager.SynchronizeWithVerticalRetrace = true;
 			base.IsFixedTimeStep = true;
 			base.IsMouseVisible = true;
-			MainGame2.arp = new PostProcessor(this);
-			this.arq = new SceneRenderer(this);
+			MainGame2.PostProcessing = new PostProcessor(this);
+			this.sceneRenderer = new SceneRenderer(this);
 			MainGame2.ScreenComponent = new GameScreenComponent(this);
-			MainGame2.arr = new DebugMenuComponent(this);
+			MainGame2.DebugMenu = new DebugMenuComponent(this);
 			MainGame2.InputManager = new InputManager(base.Services);
 			base.Components.Add(MainGame2.InputManager);
-			// Draw order comes from DrawOrder, not from the Add order below. arq draws at 900, arp
-			// at 1000, ard at 1100. arr, aro and adk all share 1200, so DrawOrder does not set
+			// Draw order comes from DrawOrder, not from the Add order below. sceneRenderer draws at 900, PostProcessing
+			// at 1000, ScreenComponent at 1100. DebugMenu, debugManager and ConsoleComponent all share 1200, so DrawOrder does not set
 			// their order among themselves.
-			this.arq.DrawOrder = 900;
-			MainGame2.arp.DrawOrder = 1000;
+			this.sceneRenderer.DrawOrder = 900;
+			MainGame2.PostProcessing.DrawOrder = 1000;
 			MainGame2.ScreenComponent.DrawOrder = 1100;
-			MainGame2.arr.DrawOrder = 1200;
-			base.Components.Add(MainGame2.arp);
-			base.Components.Add(MainGame2.arr);
-			base.Components.Add(this.arq);
+			MainGame2.DebugMenu.DrawOrder = 1200;
+			base.Components.Add(MainGame2.PostProcessing);
+			base.Components.Add(MainGame2.DebugMenu);
+			base.Components.Add(this.sceneRenderer);
 			base.Components.Add(MainGame2.ScreenComponent);
-			this.aro = new DebugManager(this);
-			this.aro.DrawOrder = 1200;
-			base.Components.Add(this.aro);
-			MainGame2.adk = new GameConsole(this);
-			MainGame2.adk.DrawOrder = 1200;
-			base.Components.Add(MainGame2.adk);
-			MainGame2.arp.Visible = true;
-			MainGame2.arn.CreateLayers(this, base.Content, base.Components);
+			this.debugManager = new DebugManager(this);
+			this.debugManager.DrawOrder = 1200;
+			base.Components.Add(this.debugManager);
+			MainGame2.ConsoleComponent = new GameConsole(this);
+			MainGame2.ConsoleComponent.DrawOrder = 1200;
+			base.Components.Add(MainGame2.ConsoleComponent);
+			MainGame2.PostProcessing.Visible = true;
+			MainGame2.EffectLayers.CreateLayers(this, base.Content, base.Components);
 		}
 		bool antiAliasing = MainGame2.GameConfig.config.AA > 0;
 		if (antiAliasing)
 		{
-			MainGame2.aox = new GraphicsSetup(this);
+			MainGame2.MultisampleSetup = new GraphicsSetup(this);
 			// AA 2 gives 4 samples and AA 1 gives 2. Any other positive AA creates GraphicsSetup
 			// but leaves MsaaSamples at 0.
 			bool highAntiAliasing = MainGame2.GameConfig.config.AA == 2;
@@ -147,46 +147,46 @@ public sealed partial class MainGame2 : Game
 	protected static extern uint DwmEnableComposition(uint compositionAction);
 
 	[DllImport("user32.dll", EntryPoint = "CallWindowProc")]
-	private static extern IntPtr asa(IntPtr previousWindowProc, IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+	private static extern IntPtr CallWindowProc(IntPtr previousWindowProc, IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
 	[DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-	private static extern int asa(IntPtr hWnd, int index, int newLong);
+	private static extern int SetWindowLong(IntPtr hWnd, int index, int newLong);
 
 	[DllImport("user32.dll", EntryPoint = "SendMessage")]
-	private static extern IntPtr asa(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+	private static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
 	protected override void Update(GameTime p)
 	{
-		// abn is cleared at the start of every Update, before any pass runs.
-		MainGame2.abn = 0;
-		bool keepRunning = !MainGame2.zo;
+		// UpdateCheckpoint is cleared at the start of every Update, before any pass runs.
+		MainGame2.UpdateCheckpoint = 0;
+		bool keepRunning = !MainGame2.ExitForUpdate;
 		if (keepRunning)
 		{
 			bool fastForward = (MainGame2.IsReplay && !MainGame2.IsPaused) || MainGame2.DebugMode;
 			if (fastForward)
 			{
-				// Extra update passes grow as 2^anf - 1, and the call to asb after the loop always
-				// adds one more. That gives 1, 2, 4, 8 updates per frame for anf = 0, 1, 2, 3.
+				// Extra update passes grow as 2^ReplaySpeed - 1, and the call to RunUpdatePass after the loop always
+				// adds one more. That gives 1, 2, 4, 8 updates per frame for ReplaySpeed = 0, 1, 2, 3.
 				int passes = (int)Math.Pow(2.0, (double)MainGame2.ReplaySpeed) - 1;
 				bool debugMode = MainGame2.DebugMode;
 				if (debugMode)
 				{
-					bool turboKey = MainGame2.ara.ecv.IsKeyDown(Keys.J) || MainGame2.akh.eks > 0;
+					bool turboKey = MainGame2.DeviceInput.CurrentKeyboard.IsKeyDown(Keys.J) || MainGame2.PadInput.Button5Frames > 0;
 					if (turboKey)
 					{
-						// Debug turbo (J held, or akh.eks above zero) replaces the computed count
+						// Debug turbo (J held, or PadInput.Button5Frames above zero) replaces the computed count
 						// with 20 extra passes.
 						passes = 20;
 					}
 				}
-				bool skipToStage = MainGame2.DebugMode && (MainGame2.app < MainGame2.ade) && MainGame2.CurrentStage == (LevelId)MainGame2.adc;
+				bool skipToStage = MainGame2.DebugMode && (MainGame2.StageFrames < MainGame2.EditorStartFrame) && MainGame2.CurrentStage == (LevelId)MainGame2.EditorStage;
 				if (skipToStage)
 				{
-					// Stage skip wins over both earlier counts: 60 extra passes while app is below
-					// ade on the chosen stage.
+					// Stage skip wins over both earlier counts: 60 extra passes while StageFrames is below
+					// EditorStartFrame on the chosen stage.
 					passes = 60;
 				}
-				// Sound is muted only when more than one extra pass runs, so with anf = 1 (one
+				// Sound is muted only when more than one extra pass runs, so with ReplaySpeed = 1 (one
 				// extra pass) sound stays on during fast-forward.
 				bool multiplePasses = passes > 1;
 				if (multiplePasses)
@@ -199,25 +199,25 @@ public sealed partial class MainGame2 : Game
 				}
 				for (int i = 0; i < passes; i++)
 				{
-					this.asb(p);
-					// The tone curve is rebuilt inside every extra pass while app is 0, not once
+					this.RunUpdatePass(p);
+					// The tone curve is rebuilt inside every extra pass while StageFrames is 0, not once
 					// per frame.
-					bool firstPhase = MainGame2.app == 0;
+					bool firstPhase = MainGame2.StageFrames == 0;
 					if (firstPhase)
 					{
-						MainGame2.arr.RenderToneCurve();
+						MainGame2.DebugMenu.RenderToneCurve();
 					}
 					MainGame2.ScreenComponent.Update(p);
 				}
 			}
-			// Sound comes back on whenever aah is off, including debug-mode frames that ran the
+			// Sound comes back on whenever IsReplay is off, including debug-mode frames that ran the
 			// loop with sound muted above.
 			bool normalSpeed = !MainGame2.IsReplay;
 			if (normalSpeed)
 			{
 				MainGame2.Audio.SoundEnabled = true;
 			}
-			this.asb(p);
+			this.RunUpdatePass(p);
 			MainGame2.ModelViewer.Update();
 			MainGame2.UpdateEditor(base.Window);
 		}
@@ -231,43 +231,43 @@ public sealed partial class MainGame2 : Game
 
 	protected override void LoadContent()
 	{
-		bool keepRunning = !MainGame2.zo;
+		bool keepRunning = !MainGame2.ExitForUpdate;
 		if (keepRunning)
 		{
 			MainGame2.SpriteBatch = new SpriteBatch(base.GraphicsDevice);
-			MainGame2.arv = 0;
+			MainGame2.UpdateCount = 0;
 			MainGame2.FontRegular = base.Content.Load<SpriteFont>(StringResolver.DecodeString(1182615242));
 			MainGame2.FontSmall = base.Content.Load<SpriteFont>(StringResolver.DecodeString(1182615266));
 			MainGame2.FontLarge = base.Content.Load<SpriteFont>(StringResolver.DecodeString(1182615284));
 			MainGame2.FontMedium = base.Content.Load<SpriteFont>(StringResolver.DecodeString(1182615307));
 			MainGame2.FontTitle = base.Content.Load<SpriteFont>(StringResolver.DecodeString(1182615324));
-			MainGame2.eoi();
-			MainGame2.eoc();
+			MainGame2.LoadEffectsAndAudio();
+			MainGame2.CreateDeviceResources();
 			MainGame2.BasicEffect = new BasicEffect(base.GraphicsDevice);
 			MainGame2.BasicEffect.TextureEnabled = true;
 			MainGame2.BasicEffect.VertexColorEnabled = true;
 			// The pools need a live GraphicsDevice for their instance buffers, so they are built
-			// here and not in the constructor. akb shares aka's model and akd shares akc's. The
+			// here and not in the constructor. FixedViewBulletDebris shares BulletDebris's model and FixedViewEnemyDebris shares EnemyDebris's. The
 			// two in each pair differ only in capacity, type and the fixed-view flag.
-			MainGame2.aka = new GameObjectPool(2200, 1, false);
-			MainGame2.akb = new GameObjectPool(1500, 5, true);
-			MainGame2.akc = new GameObjectPool(1000, 2, false);
-			MainGame2.akd = new GameObjectPool(1000, 2, true);
-			MainGame2.aka.Model = base.Content.Load<Model>(StringResolver.DecodeString(1182615347));
-			MainGame2.akb.Model = MainGame2.aka.Model;
-			MainGame2.akc.Model = base.Content.Load<Model>(StringResolver.DecodeString(1182615377));
-			MainGame2.akd.Model = MainGame2.akc.Model;
+			MainGame2.BulletDebris = new GameObjectPool(2200, 1, false);
+			MainGame2.FixedViewBulletDebris = new GameObjectPool(1500, 5, true);
+			MainGame2.EnemyDebris = new GameObjectPool(1000, 2, false);
+			MainGame2.FixedViewEnemyDebris = new GameObjectPool(1000, 2, true);
+			MainGame2.BulletDebris.Model = base.Content.Load<Model>(StringResolver.DecodeString(1182615347));
+			MainGame2.FixedViewBulletDebris.Model = MainGame2.BulletDebris.Model;
+			MainGame2.EnemyDebris.Model = base.Content.Load<Model>(StringResolver.DecodeString(1182615377));
+			MainGame2.FixedViewEnemyDebris.Model = MainGame2.EnemyDebris.Model;
 			// Number-to-text lookup tables are built once, so drawing a value is a plain index.
 			// Callers must keep values within each table's range (0..10000, 0..1000, 0..99,
 			// 0..1609), or the index throws.
-			MainGame2.apg = new char[10001][];
-			MainGame2.aph = new char[1001][];
-			MainGame2.api = new char[100][];
-			MainGame2.apj = new char[1610][];
+			MainGame2.PaddedNumberText = new char[10001][];
+			MainGame2.NumberText = new char[1001][];
+			MainGame2.TwoDigitNumberText = new char[100][];
+			MainGame2.PrefixedNumberText = new char[1610][];
 			for (int i = 0; i < 1610; i++)
 			{
-				string str = StringResolver.DecodeString(1182624707) + i;
-				MainGame2.apj[i] = str.ToCharArray();
+				string entryText = StringResolver.DecodeString(1182624707) + i;
+				MainGame2.PrefixedNumberText[i] = entryText.ToCharArray();
 			}
 			for (int j = 0; j < 10001; j++)
 			{
@@ -276,92 +276,92 @@ public sealed partial class MainGame2 : Game
 				bool oneDigit = j < 10;
 				if (oneDigit)
 				{
-					string str2 = StringResolver.DecodeString(1182615399) + j;
-					MainGame2.apg[j] = str2.ToCharArray();
+					string oneDigitText = StringResolver.DecodeString(1182615399) + j;
+					MainGame2.PaddedNumberText[j] = oneDigitText.ToCharArray();
 				}
 				else
 				{
 					bool twoDigits = j < 100;
 					if (twoDigits)
 					{
-						string str3 = StringResolver.DecodeString(1182625560) + j;
-						MainGame2.apg[j] = str3.ToCharArray();
+						string twoDigitText = StringResolver.DecodeString(1182625560) + j;
+						MainGame2.PaddedNumberText[j] = twoDigitText.ToCharArray();
 					}
 					else
 					{
 						bool threeDigits = j < 1000;
 						if (threeDigits)
 						{
-							string str4 = StringResolver.DecodeString(1182625044) + j;
-							MainGame2.apg[j] = str4.ToCharArray();
+							string threeDigitText = StringResolver.DecodeString(1182625044) + j;
+							MainGame2.PaddedNumberText[j] = threeDigitText.ToCharArray();
 						}
 						else
 						{
-							MainGame2.apg[j] = j.ToString().ToCharArray();
+							MainGame2.PaddedNumberText[j] = j.ToString().ToCharArray();
 						}
 					}
 				}
 			}
 			for (int k = 0; k < 1001; k++)
 			{
-				MainGame2.aph[k] = k.ToString().ToCharArray();
+				MainGame2.NumberText[k] = k.ToString().ToCharArray();
 			}
 			for (int l = 0; l < 100; l++)
 			{
 				bool singleDigit = l < 10;
 				if (singleDigit)
 				{
-					// Single digits in api take the same prefix as the three-digit entries of apg.
+					// Single digits in TwoDigitNumberText take the same prefix as the three-digit entries of PaddedNumberText.
 					// From 10 to 99 the digits stand alone.
-					string str5 = StringResolver.DecodeString(1182625044) + l;
-					MainGame2.api[l] = str5.ToCharArray();
+					string singleDigitText = StringResolver.DecodeString(1182625044) + l;
+					MainGame2.TwoDigitNumberText[l] = singleDigitText.ToCharArray();
 				}
 				else
 				{
-					MainGame2.api[l] = l.ToString().ToCharArray();
+					MainGame2.TwoDigitNumberText[l] = l.ToString().ToCharArray();
 				}
 			}
 			MainGame2.aoj = new string[100];
 			// Save data is reset before LoadSaveFile, and the unlock sum and flags are read only
 			// after the load, so they reflect the loaded file.
 			MainGame2.GameConfig.ResetSaveData();
-			MainGame2.aqu = new BossEntity();
+			MainGame2.PlayerCraft = new BossEntity();
 			MainGame2.Effects.Reset();
-			MainGame2.are.Build(base.Content);
-			MainGame2.arr.InitializeCurves();
-			MainGame2.arr.ResetAllData();
-			MainGame2.arr.ResetClipboard();
-			MainGame2.arr.menuData = base.Content.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
-			MainGame2.arr.ApplyDataToEnvironment(0, 0);
-			MainGame2.arr.LoadBloomSettings();
-			MainGame2.arg.yu(base.GraphicsDevice);
+			MainGame2.DebugLines.Build(base.Content);
+			MainGame2.DebugMenu.InitializeCurves();
+			MainGame2.DebugMenu.ResetAllData();
+			MainGame2.DebugMenu.ResetClipboard();
+			MainGame2.DebugMenu.menuData = base.Content.Load<DebugMenuData>(StringResolver.DecodeString(1182615409));
+			MainGame2.DebugMenu.ApplyDataToEnvironment(0, 0);
+			MainGame2.DebugMenu.LoadBloomSettings();
+			MainGame2.Network.CreateSpriteBatch(base.GraphicsDevice);
 			MainGame2.Achievements.Initialize();
 			MainGame2.GameConfig.LoadSaveFile();
-			MainGame2.aqm = MainGame2.Achievements.SumUnlockedPoints();
+			MainGame2.UnlockedPointsTotal = MainGame2.Achievements.SumUnlockedPoints();
 			MainGame2.Achievements.UnpackFlagsFromCounter();
 			MainGame2.ScreenComponent.MainMenu = base.Content.Load<Menu>(StringResolver.DecodeString(1182615233));
-			// ard's first screen is the first entry of the loaded main menu, so that menu must
+			// ScreenComponent's first screen is the first entry of the loaded main menu, so that menu must
 			// contain at least one UImenu item.
-			MainGame2.ScreenComponent.wh(MainGame2.ScreenComponent.MainMenu.UImenu[0]);
-			MainGame2.ScreenComponent.xn();
+			MainGame2.ScreenComponent.SetRootMenu(MainGame2.ScreenComponent.MainMenu.UImenu[0]);
+			MainGame2.ScreenComponent.RefreshMenu();
 			MainGame2.OpenUiEditor();
 			// Stamped after loading, so the next save carries the current SaveDataVersion (106)
 			// whatever version was read.
 			MainGame2.GameConfig.saveData.savedataVersion = MainGame2.SaveDataVersion;
-			MainGame2.adk.Visible = true;
-			GC.KeepAlive(MainGame2.aqu);
+			MainGame2.ConsoleComponent.Visible = true;
+			GC.KeepAlive(MainGame2.PlayerCraft);
 			GC.KeepAlive(MainGame2.Audio);
-			GC.KeepAlive(MainGame2.aqv);
-			GC.KeepAlive(MainGame2.are);
+			GC.KeepAlive(MainGame2.EnemyRig);
+			GC.KeepAlive(MainGame2.DebugLines);
 			GC.KeepAlive(MainGame2.Bullets);
-			GC.KeepAlive(MainGame2.aqw);
-			GC.KeepAlive(MainGame2.aqy);
-			GC.KeepAlive(MainGame2.ara);
-			GC.KeepAlive(MainGame2.arf);
+			GC.KeepAlive(MainGame2.PlayerShots);
+			GC.KeepAlive(MainGame2.Pickups);
+			GC.KeepAlive(MainGame2.DeviceInput);
+			GC.KeepAlive(MainGame2.RunState);
 			GC.KeepAlive(MainGame2.Camera);
-			GC.KeepAlive(MainGame2.arm);
-			GC.KeepAlive(MainGame2.arr);
-			GC.KeepAlive(MainGame2.arj);
+			GC.KeepAlive(MainGame2.LightSettings);
+			GC.KeepAlive(MainGame2.DebugMenu);
+			GC.KeepAlive(MainGame2.Backdrop);
 			GC.KeepAlive(MainGame2.Effects);
 			// A forced collection right after loading clears load-time garbage before the first
 			// frame.
@@ -373,23 +373,23 @@ public sealed partial class MainGame2 : Game
 	{
 		// Each render target is disposed and then nulled, so a repeated UnloadContent skips it
 		// instead of disposing it twice.
-		bool hasTarget1 = MainGame2.aga != null;
+		bool hasTarget1 = MainGame2.SceneTarget != null;
 		if (hasTarget1)
 		{
-			MainGame2.aga.Dispose();
-			MainGame2.aga = null;
+			MainGame2.SceneTarget.Dispose();
+			MainGame2.SceneTarget = null;
 		}
-		bool hasTarget2 = MainGame2.agb != null;
+		bool hasTarget2 = MainGame2.MainPassTarget != null;
 		if (hasTarget2)
 		{
-			MainGame2.agb.Dispose();
-			MainGame2.agb = null;
+			MainGame2.MainPassTarget.Dispose();
+			MainGame2.MainPassTarget = null;
 		}
-		bool hasTarget3 = MainGame2.agc != null;
+		bool hasTarget3 = MainGame2.FirstPassTarget != null;
 		if (hasTarget3)
 		{
-			MainGame2.agc.Dispose();
-			MainGame2.agc = null;
+			MainGame2.FirstPassTarget.Dispose();
+			MainGame2.FirstPassTarget = null;
 		}
 		bool hasTarget4 = MainGame2.afy != null;
 		if (hasTarget4)
@@ -419,52 +419,52 @@ public sealed partial class MainGame2 : Game
 
 	protected override void Draw(GameTime p)
 	{
-		// The tone curve is refreshed every frame unless the phase is NONE and abf is set.
-		bool refreshCurve = MainGame2.CurrentPhase != GameScene.LAUNCH || !MainGame2.abf;
+		// The tone curve is refreshed every frame unless the phase is NONE and ToneCurveRendered is set.
+		bool refreshCurve = MainGame2.CurrentPhase != GameScene.LAUNCH || !MainGame2.ToneCurveRendered;
 		if (refreshCurve)
 		{
-			MainGame2.arr.RenderToneCurve();
+			MainGame2.DebugMenu.RenderToneCurve();
 		}
-		bool overlayDebug = MainGame2.aao;
+		bool overlayDebug = MainGame2.DebugInfoOverlay;
 		if (overlayDebug)
 		{
-			MainGame2.ScreenComponent.xa();
-			MainGame2.ScreenComponent.xb();
+			MainGame2.ScreenComponent.EnableDebugInfo();
+			MainGame2.ScreenComponent.EnableFps();
 		}
-		// DEVLOGO and NONE skip all scene passes. NONE hands the frame to eom, and DEVLOGO just
-		// clears aga to black.
+		// DEVLOGO and NONE skip all scene passes. NONE hands the frame to DrawGridScreen, and DEVLOGO just
+		// clears SceneTarget to black.
 		bool sceneActive = MainGame2.CurrentPhase != GameScene.DEVLOGO && MainGame2.CurrentPhase != GameScene.LAUNCH;
 		if (sceneActive)
 		{
-			MainGame2.ScreenComponent.xd();
-			MainGame2.ScreenComponent.ww();
+			MainGame2.ScreenComponent.ShiftStreakTrail();
+			MainGame2.ScreenComponent.TurnLogoGlow();
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
 			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-			// Screen-effects first pass: the scene is drawn into agc with the first technique
-			// name. agc is later fed to amj as a texture parameter.
+			// Screen-effects first pass: the scene is drawn into FirstPassTarget with the first technique
+			// name. FirstPassTarget is later fed to ScreenFxEffect as a texture parameter.
 			bool screenFx = MainGame2.GameConfig.config.SCREENFX != 0;
 			if (screenFx)
 			{
-				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.agc);
+				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.FirstPassTarget);
 				MainGame2.GraphicsManager.GraphicsDevice.Clear(Color.Black);
-				MainGame2.amk.CurrentTechnique = MainGame2.amk.Techniques[StringResolver.DecodeString(1182624784)];
+				MainGame2.PlayerEffect.CurrentTechnique = MainGame2.PlayerEffect.Techniques[StringResolver.DecodeString(1182624784)];
 				MainGame2.aml.CurrentTechnique = MainGame2.aml.Techniques[StringResolver.DecodeString(1182624784)];
 				MainGame2.amm.CurrentTechnique = MainGame2.amm.Techniques[StringResolver.DecodeString(1182624784)];
-				MainGame2.arj.can(StringResolver.DecodeString(1182624784));
+				MainGame2.Backdrop.Draw(StringResolver.DecodeString(1182624784));
 				bool inGame = MainGame2.CurrentPhase == GameScene.INGAME;
 				if (inGame)
 				{
 					MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-					MainGame2.aqv.awe(StringResolver.DecodeString(1182624784), true);
-					MainGame2.akd.ejz(true);
-					MainGame2.akb.ejz(true);
-					// Depth is cleared after akd and akb, so the boss and the akc and aka pools
+					MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624784), true);
+					MainGame2.FixedViewEnemyDebris.Draw(true);
+					MainGame2.FixedViewBulletDebris.Draw(true);
+					// Depth is cleared after FixedViewEnemyDebris and FixedViewBulletDebris, so the boss and the EnemyDebris and BulletDebris pools
 					// drawn next are never hidden behind them.
 					MainGame2.GraphicsManager.GraphicsDevice.Clear(ClearOptions.DepthBuffer, Color.Black, 1f, 0);
-					MainGame2.aqv.awe(StringResolver.DecodeString(1182624784), false);
-					MainGame2.aqu.Draw(StringResolver.DecodeString(1182624784));
-					MainGame2.akc.ejz(true);
-					MainGame2.aka.ejz(true);
+					MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624784), false);
+					MainGame2.PlayerCraft.Draw(StringResolver.DecodeString(1182624784));
+					MainGame2.EnemyDebris.Draw(true);
+					MainGame2.BulletDebris.Draw(true);
 				}
 				else
 				{
@@ -473,21 +473,21 @@ public sealed partial class MainGame2 : Game
 					if (specialMenu)
 					{
 						MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-						MainGame2.aqv.awe(StringResolver.DecodeString(1182624784), true);
-						MainGame2.aqu.Draw(StringResolver.DecodeString(1182624784));
+						MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624784), true);
+						MainGame2.PlayerCraft.Draw(StringResolver.DecodeString(1182624784));
 					}
 				}
 			}
-			// Main pass target: agb when screen effects are on, so it can be composited with agc,
-			// otherwise straight into aga.
+			// Main pass target: MainPassTarget when screen effects are on, so it can be composited with FirstPassTarget,
+			// otherwise straight into SceneTarget.
 			bool screenFxTarget = MainGame2.GameConfig.config.SCREENFX != 0;
 			if (screenFxTarget)
 			{
-				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.agb);
+				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.MainPassTarget);
 			}
 			else
 			{
-				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.aga);
+				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.SceneTarget);
 			}
 			bool logoActive = MainGame2.ScreenComponent.LogoActive;
 			if (logoActive)
@@ -506,54 +506,54 @@ public sealed partial class MainGame2 : Game
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.Clear(Color.Gray);
 			}
-			MainGame2.amk.CurrentTechnique = MainGame2.amk.Techniques[StringResolver.DecodeString(1182624773)];
+			MainGame2.PlayerEffect.CurrentTechnique = MainGame2.PlayerEffect.Techniques[StringResolver.DecodeString(1182624773)];
 			MainGame2.aml.CurrentTechnique = MainGame2.aml.Techniques[StringResolver.DecodeString(1182624773)];
 			MainGame2.amm.CurrentTechnique = MainGame2.amm.Techniques[StringResolver.DecodeString(1182624773)];
-			// At SCREENFX 2 samplers 0 to 2 get a mip LOD bias of -1 (aip), which picks one level
-			// sharper. They are put back to bias 0 (aiq) after the scene.
+			// At SCREENFX 2 samplers 0 to 2 get a mip LOD bias of -1 (SharpMipSamplerState), which picks one level
+			// sharper. They are put back to bias 0 (DefaultMipSamplerState) after the scene.
 			bool sharpSampling = MainGame2.GameConfig.config.SCREENFX == 2;
 			if (sharpSampling)
 			{
-				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[0] = MainGame2.aip;
-				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[1] = MainGame2.aip;
-				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[2] = MainGame2.aip;
+				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[0] = MainGame2.SharpMipSamplerState;
+				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[1] = MainGame2.SharpMipSamplerState;
+				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[2] = MainGame2.SharpMipSamplerState;
 			}
 			bool drawBackdrop = MainGame2.CurrentPhase != GameScene.LAUNCH && MainGame2.WhiteBackground;
 			if (drawBackdrop)
 			{
-				MainGame2.arj.can(StringResolver.DecodeString(1182624773));
+				MainGame2.Backdrop.Draw(StringResolver.DecodeString(1182624773));
 			}
 			bool inGameMain = MainGame2.CurrentPhase == GameScene.INGAME;
 			if (inGameMain)
 			{
-				MainGame2.aqv.awe(StringResolver.DecodeString(1182624773), true);
+				MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624773), true);
 				// Additive blending with depth test on and depth write off lets glow layers
 				// overlap without hiding each other, while still being hidden by opaque geometry
 				// already drawn.
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
 				MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthReadOnlyState;
-				bool drawExtra = MainGame2.arf.eci;
+				bool drawExtra = MainGame2.RunState.eci;
 				if (drawExtra)
 				{
-					MainGame2.ate();
+					MainGame2.DrawBeams();
 				}
-				MainGame2.aud();
-				MainGame2.aqv.awe(true);
-				MainGame2.aqv.awf(true);
-				MainGame2.aug();
+				MainGame2.DrawHomingTrails();
+				MainGame2.EnemyRig.DrawHitGlows(true);
+				MainGame2.EnemyRig.DrawActorSpheres(true);
+				MainGame2.DrawPlayerSpheres();
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
-				MainGame2.akb.ejz(false);
-				MainGame2.akd.ejz(false);
-				MainGame2.arn.Draw(p, true);
-				MainGame2.are.DrawPrimaryGrid();
+				MainGame2.FixedViewBulletDebris.Draw(false);
+				MainGame2.FixedViewEnemyDebris.Draw(false);
+				MainGame2.EffectLayers.Draw(p, true);
+				MainGame2.DebugLines.DrawPrimaryGrid();
 				MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
 				MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 				// Depth is cleared again so the rig and boss drawn next always land on top of the
 				// grid and pools drawn before them.
 				MainGame2.GraphicsManager.GraphicsDevice.Clear(ClearOptions.DepthBuffer, Color.Black, 1f, 0);
-				MainGame2.aqv.awe(StringResolver.DecodeString(1182624773), false);
-				MainGame2.aqu.Draw(StringResolver.DecodeString(1182624773));
+				MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624773), false);
+				MainGame2.PlayerCraft.Draw(StringResolver.DecodeString(1182624773));
 			}
 			else
 			{
@@ -562,103 +562,103 @@ public sealed partial class MainGame2 : Game
 				{
 					MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
 					MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthReadOnlyState;
-					MainGame2.aug();
+					MainGame2.DrawPlayerSpheres();
 					MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
 					MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-					MainGame2.akb.ejz(false);
-					MainGame2.akd.ejz(false);
-					MainGame2.arn.Draw(p, true);
-					MainGame2.are.DrawPrimaryGrid();
-					MainGame2.aqv.awe(StringResolver.DecodeString(1182624773), true);
-					MainGame2.aqu.Draw(StringResolver.DecodeString(1182624773));
+					MainGame2.FixedViewBulletDebris.Draw(false);
+					MainGame2.FixedViewEnemyDebris.Draw(false);
+					MainGame2.EffectLayers.Draw(p, true);
+					MainGame2.DebugLines.DrawPrimaryGrid();
+					MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624773), true);
+					MainGame2.PlayerCraft.Draw(StringResolver.DecodeString(1182624773));
 					MainGame2.ModelViewer.Draw(StringResolver.DecodeString(1182624773));
 				}
 			}
 			bool restoreSampling = MainGame2.GameConfig.config.SCREENFX == 2;
 			if (restoreSampling)
 			{
-				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[0] = MainGame2.aiq;
-				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[1] = MainGame2.aiq;
-				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[2] = MainGame2.aiq;
+				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[0] = MainGame2.DefaultMipSamplerState;
+				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[1] = MainGame2.DefaultMipSamplerState;
+				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[2] = MainGame2.DefaultMipSamplerState;
 			}
 			// Muzzles are added last in the scene, after both pool passes, still with additive
 			// blending.
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
-			MainGame2.are.DrawMuzzles();
+			MainGame2.DebugLines.DrawMuzzles();
 			bool inGameOverlay = MainGame2.CurrentPhase == GameScene.INGAME;
 			if (inGameOverlay)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
-				// aka and akc draw with the second technique after the muzzles. In the first pass
+				// BulletDebris and EnemyDebris draw with the second technique after the muzzles. In the first pass
 				// they drew with the first.
-				MainGame2.aka.ejz(false);
-				MainGame2.akc.ejz(false);
+				MainGame2.BulletDebris.Draw(false);
+				MainGame2.EnemyDebris.Draw(false);
 			}
-			MainGame2.arn.Draw(p, false);
+			MainGame2.EffectLayers.Draw(p, false);
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
 			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthReadOnlyState;
-			MainGame2.aqv.awe(false);
-			MainGame2.aqv.awf(false);
-			MainGame2.aue();
+			MainGame2.EnemyRig.DrawHitGlows(false);
+			MainGame2.EnemyRig.DrawActorSpheres(false);
+			MainGame2.DrawLockOnGlows();
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
-			bool showCullCells = MainGame2.arr.hideOverlay && MainGame2.DebugMode;
+			bool showCullCells = MainGame2.DebugMenu.hideOverlay && MainGame2.DebugMode;
 			if (showCullCells)
 			{
-				for (int i = 0; i < MainGame2.anz; i++)
+				for (int i = 0; i < MainGame2.CullCellCount; i++)
 				{
-					// A cell is drawn red when camera position arl.ein lies fully inside its box.
-					bool cameraInside = MainGame2.aly[i].elp.Contains(MainGame2.Camera.ein) == ContainmentType.Contains;
+					// A cell is drawn red when camera position Camera.SpaceCenter lies fully inside its box.
+					bool cameraInside = MainGame2.CullCells[i].Bounds.Contains(MainGame2.Camera.SpaceCenter) == ContainmentType.Contains;
 					if (cameraInside)
 					{
-						MainGame2.are.DrawBox(MainGame2.aly[i].elp, Color.Red);
+						MainGame2.DebugLines.DrawBox(MainGame2.CullCells[i].Bounds, Color.Red);
 					}
 					else
 					{
-						MainGame2.are.DrawBox(MainGame2.aly[i].elp);
+						MainGame2.DebugLines.DrawBox(MainGame2.CullCells[i].Bounds);
 					}
 				}
 			}
 			bool applyScreenFx = MainGame2.GameConfig.config.SCREENFX != 0;
 			if (applyScreenFx)
 			{
-				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.aga);
-				EffectParameterCollection parameters = MainGame2.amj.Parameters;
-				string text = StringResolver.DecodeString(1182621371);
+				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.SceneTarget);
+				EffectParameterCollection parameters = MainGame2.ScreenFxEffect.Parameters;
+				string scaledParamName = StringResolver.DecodeString(1182621371);
 				// The first parameter scales with ScreenScale: 0.3 at scale 1, 0.45 at scale 1.5.
 				// The second is fixed at 0.5, the third is the back-buffer size in pixels and the
-				// fourth is the first-pass target agc.
-				float value = 0.3f * MainGame2.ScreenScale;
-				string text2 = StringResolver.DecodeString(1182621387);
-				float value2 = 0.5f;
-				string text3 = StringResolver.DecodeString(1182621407);
-				Vector2 value3 = new Vector2((float)MainGame2.ScreenWidth, (float)MainGame2.ScreenHeight);
-				string text4 = StringResolver.DecodeString(1182621428);
-				Texture2D value4 = MainGame2.agc;
-				parameters[text].SetValue(value);
-				parameters[text2].SetValue(value2);
-				parameters[text3].SetValue(value3);
-				parameters[text4].SetValue(value4);
+				// fourth is the first-pass target FirstPassTarget.
+				float scaledParamValue = 0.3f * MainGame2.ScreenScale;
+				string fixedParamName = StringResolver.DecodeString(1182621387);
+				float fixedParamValue = 0.5f;
+				string sizeParamName = StringResolver.DecodeString(1182621407);
+				Vector2 backBufferSize = new Vector2((float)MainGame2.ScreenWidth, (float)MainGame2.ScreenHeight);
+				string sourceParamName = StringResolver.DecodeString(1182621428);
+				Texture2D firstPassTexture = MainGame2.FirstPassTarget;
+				parameters[scaledParamName].SetValue(scaledParamValue);
+				parameters[fixedParamName].SetValue(fixedParamValue);
+				parameters[sizeParamName].SetValue(backBufferSize);
+				parameters[sourceParamName].SetValue(firstPassTexture);
 				string name = StringResolver.DecodeString(1182621455);
-				MainGame2.amj.CurrentTechnique = MainGame2.amj.Techniques[name];
-				// agb is drawn through amj into aga with opaque blending, so the composite fully
-				// replaces aga's contents.
-				MainGame2.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque, null, null, null, MainGame2.amj);
-				MainGame2.SpriteBatch.Draw(MainGame2.agb, Vector2.Zero, Color.White);
+				MainGame2.ScreenFxEffect.CurrentTechnique = MainGame2.ScreenFxEffect.Techniques[name];
+				// MainPassTarget is drawn through ScreenFxEffect into SceneTarget with opaque blending, so the composite fully
+				// replaces SceneTarget's contents.
+				MainGame2.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque, null, null, null, MainGame2.ScreenFxEffect);
+				MainGame2.SpriteBatch.Draw(MainGame2.MainPassTarget, Vector2.Zero, Color.White);
 				MainGame2.SpriteBatch.End();
 			}
 			bool notInGame = MainGame2.CurrentPhase != GameScene.INGAME;
 			if (notInGame)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
-				MainGame2.atb();
+				MainGame2.DrawRenderException();
 			}
-			// aih turns depth test and write off, so the overlays that follow ignore scene depth.
-			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.aih;
+			// DepthDisabledState turns depth test and write off, so the overlays that follow ignore scene depth.
+			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthDisabledState;
 			bool debugMode = MainGame2.DebugMode;
 			if (debugMode)
 			{
-				MainGame2.auf();
+				MainGame2.DrawShotQuads();
 			}
 		}
 		else
@@ -666,12 +666,12 @@ public sealed partial class MainGame2 : Game
 			bool idle = MainGame2.CurrentPhase == GameScene.LAUNCH;
 			if (idle)
 			{
-				MainGame2.eom();
+				MainGame2.DrawGridScreen();
 				MainGame2.ModelViewer.Draw(StringResolver.DecodeString(1182624773));
 			}
 			else
 			{
-				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.aga);
+				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.SceneTarget);
 				MainGame2.GraphicsManager.GraphicsDevice.Clear(Color.Black);
 			}
 		}
@@ -680,21 +680,21 @@ public sealed partial class MainGame2 : Game
 		MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
 		MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
 		MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-		bool debugStats = MainGame2.DebugMode && MainGame2.aec;
+		bool debugStats = MainGame2.DebugMode && MainGame2.DebugMenuVisible;
 		if (debugStats)
 		{
-			MainGame2.eon();
+			MainGame2.DrawDebugStats();
 		}
 		base.Draw(p);
 	}
 
 	protected override void Initialize()
 	{
-		bool keepRunning = !MainGame2.zo;
+		bool keepRunning = !MainGame2.ExitForUpdate;
 		if (keepRunning)
 		{
-			MainGame2.eoa();
-			MainGame2.arm.efx();
+			MainGame2.ApplyDisplaySettings();
+			MainGame2.LightSettings.RebuildDerivedValues();
 			MainGame2.RandomFloats = new float[]
 			{
 				0.7262433f,
@@ -1702,14 +1702,14 @@ public sealed partial class MainGame2 : Game
 		// The delegate is held in a static field so the collector cannot reclaim it while the
 		// native window still calls through its function pointer. A local here would be collected
 		// and the next window message would call into freed code.
-		MainGame2.ajz = new MainGame2.WindowProcDelegate(MainGame2.asb);
+		MainGame2.WindowProcHook = new MainGame2.WindowProcDelegate(MainGame2.WindowProc);
 		// SetWindowLong with index -4 replaces the window procedure of the game window. The value
-		// it returns is the previous procedure, kept in ajy. This runs even when zo is set,
+		// it returns is the previous procedure, kept in PreviousWindowProc. This runs even when ExitForUpdate is set,
 		// because it sits outside the keepRunning block.
 		// user32 is only on Windows; elsewhere the window keeps its own procedure.
 		try
 		{
-			MainGame2.ajy = (IntPtr)MainGame2.asa(base.Window.Handle, -4, (int)Marshal.GetFunctionPointerForDelegate(MainGame2.ajz));
+			MainGame2.PreviousWindowProc = (IntPtr)MainGame2.SetWindowLong(base.Window.Handle, -4, (int)Marshal.GetFunctionPointerForDelegate(MainGame2.WindowProcHook));
 		}
 		catch
 		{
@@ -1717,9 +1717,9 @@ public sealed partial class MainGame2 : Game
 		base.Initialize();
 		try
 		{
-			MainGame2.GraphicsManager.DeviceResetting += this.asc;
-			MainGame2.GraphicsManager.DeviceReset += this.asb;
-			base.Exiting += this.ase;
+			MainGame2.GraphicsManager.DeviceResetting += this.OnDeviceResetting;
+			MainGame2.GraphicsManager.DeviceReset += this.OnDeviceReset;
+			base.Exiting += this.HandleExiting;
 		}
 		catch
 		{
@@ -1736,37 +1736,37 @@ public sealed partial class MainGame2 : Game
 
 	public static string zk = StringResolver.DecodeString(1182621516);
 
-	public static int zl = 0;
+	public static int UpdateFileCount = 0;
 
-	public static bool zm = true;
+	public static bool UpdateAvailable = true;
 
 	public static bool zn = false;
 
-	public static bool zo = false;
+	public static bool ExitForUpdate = false;
 
-	public static bool zp = false;
+	public static bool UpdateReady = false;
 
 	private static string zq = StringResolver.DecodeString(1182621566);
 
 	private static StringBuilder zr = new StringBuilder();
 
-	public static string[] zs = new string[3000];
+	public static string[] UpdateFiles = new string[3000];
 
 	public static string zt = string.Empty;
 
 	public static string zu = string.Empty;
 
-	public static int zv = 0;
+	public static int ShowTwitterIcon = 0;
 
-	public static int zw = 0;
+	public static int LinkToTwitter = 0;
 
-	public static bool zx = false;
+	public static bool DrainPlayerHealth = false;
 
 	public int ace = 4;
 
-	public readonly uint ajx = 1U;
+	public readonly uint DwmEcEnableComposition = 1U;
 
-	public readonly uint ajw;
+	public readonly uint DwmEcDisableComposition;
 
 	private readonly SingleInstanceGuard akg = new SingleInstanceGuard();
 
@@ -1827,7 +1827,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool aan = false;
 
-	public static bool aao = false;
+	public static bool DebugInfoOverlay = false;
 
 	public static bool aap = false;
 
@@ -1849,7 +1849,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool aay = false;
 
-	public static bool aaz = true;
+	public static bool PlayerShotsEnabled = true;
 
 	public static bool aba = false;
 
@@ -1861,9 +1861,9 @@ public sealed partial class MainGame2 : Game
 
 	public static bool abe = false;
 
-	public static bool abf = false;
+	public static bool ToneCurveRendered = false;
 
-	public static bool abg = true;
+	public static bool DebugRefillHealth = true;
 
 	public static bool abh = false;
 
@@ -1873,13 +1873,13 @@ public sealed partial class MainGame2 : Game
 
 	public static bool abk = false;
 
-	public static bool abl = false;
+	public static bool HideSceneSprites = false;
 
 	public static bool abm = false;
 
-	public static int abn = 0;
+	public static int UpdateCheckpoint = 0;
 
-	public static bool abo = false;
+	public static bool EditorOptionEnabled = false;
 
 	public static int abp = 0;
 
@@ -1903,13 +1903,13 @@ public sealed partial class MainGame2 : Game
 
 	public static bool abz = false;
 
-	public static int aca = 34;
+	public static int DefaultMoveKind = 34;
 
-	public static float acb = 1f;
+	public static float DebugVolumeScale = 1f;
 
-	public static float acc = 1f;
+	public static float DebugBgmVolume = 1f;
 
-	public static float acd = 1f;
+	public static float DebugSeVolume = 1f;
 
 	public static LevelId acf = LevelId.SECTOR1_1;
 
@@ -1935,23 +1935,23 @@ public sealed partial class MainGame2 : Game
 
 	public static Vector3 acw = new Vector3(10f, 0f, 0f);
 
-	public static int acx = 0;
+	public static int SelectedMoveIndex = 0;
 
 	public static int acy = 0;
 
-	public static int acz = 0;
+	public static int SelectedPlaceIndex = 0;
 
 	/// <summary>
-	/// Static initialisers run in declaration order. aca sits above, so ada starts at 34, and
+	/// Static initialisers run in declaration order. DefaultMoveKind sits above, so SelectedMoveKind starts at 34, and
 	/// moving either line changes that.
 	/// </summary>
-	public static int ada = MainGame2.aca;
+	public static int SelectedMoveKind = MainGame2.DefaultMoveKind;
 
 	public static int adb = 0;
 
-	public static int adc = 1;
+	public static int EditorStage = 1;
 
-	public static int ade = 0;
+	public static int EditorStartFrame = 0;
 
 	public static bool adf = false;
 
@@ -1963,7 +1963,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool adj = false;
 
-	public static GameConsole adk;
+	public static GameConsole ConsoleComponent;
 
 	private Stopwatch adl = new Stopwatch();
 
@@ -1993,19 +1993,19 @@ public sealed partial class MainGame2 : Game
 
 	public static string ady = string.Empty;
 
-	public static int adz = 0;
+	public static int LiveBulletCount = 0;
 
 	public static int aea = 0;
 
 	public static int aeb = 0;
 
-	public static bool aec = false;
+	public static bool DebugMenuVisible = false;
 
-	public static bool aed = false;
+	public static bool FreeMoveMode = false;
 
 	public static bool aee = false;
 
-	public static float aef = 0f;
+	public static float DebugPanelScale = 0f;
 
 	public static int aeg = 0;
 
@@ -2029,7 +2029,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int aeq = 0;
 
-	public static int aer = 0;
+	public static int HealthPickupCount = 0;
 
 	public static int aes = 0;
 
@@ -2075,7 +2075,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int afp = 0;
 
-	public static SpriteSheet afq;
+	public static SpriteSheet SpriteAtlas;
 
 	public static SpriteSheet afr;
 
@@ -2095,11 +2095,11 @@ public sealed partial class MainGame2 : Game
 
 	public static RenderTarget2D afz;
 
-	public static RenderTarget2D aga;
+	public static RenderTarget2D SceneTarget;
 
-	public static RenderTarget2D agb;
+	public static RenderTarget2D MainPassTarget;
 
-	public static RenderTarget2D agc;
+	public static RenderTarget2D FirstPassTarget;
 
 	public static RenderTarget2D agd;
 
@@ -2113,7 +2113,7 @@ public sealed partial class MainGame2 : Game
 
 	public static Texture2D agi;
 
-	public static Texture2D agj;
+	public static Texture2D WhitePixel;
 
 	public static Texture2D agk;
 
@@ -2129,13 +2129,13 @@ public sealed partial class MainGame2 : Game
 
 	public static Texture2D agq;
 
-	public static Texture2D agr;
+	public static Texture2D SoftGlowTexture;
 
 	public static Texture2D ags;
 
 	public static Texture2D agt;
 
-	public static Texture2D agu;
+	public static Texture2D OrbTexture;
 
 	public static Texture2D agv;
 
@@ -2143,9 +2143,9 @@ public sealed partial class MainGame2 : Game
 
 	public static Texture2D agx;
 
-	public static Texture2D agy;
+	public static Texture2D RingSegmentTexture;
 
-	public static Texture2D agz;
+	public static Texture2D GaugeBarTexture;
 
 	public static Texture2D aha;
 
@@ -2203,7 +2203,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int aif = 0;
 
-	public static MainGame2.FrameState arf = new MainGame2.FrameState();
+	public static MainGame2.FrameState RunState = new MainGame2.FrameState();
 
 	public static OrientedBounds aia;
 
@@ -2215,15 +2215,15 @@ public sealed partial class MainGame2 : Game
 	};
 
 	/// <summary>
-	/// aih and aik both disable depth test and depth write.
+	/// DepthDisabledState and aik both disable depth test and depth write.
 	/// </summary>
-	public static DepthStencilState aih = new DepthStencilState
+	public static DepthStencilState DepthDisabledState = new DepthStencilState
 	{
 		DepthBufferEnable = false,
 		DepthBufferWriteEnable = false
 	};
 
-	public static DepthStencilState aii = new DepthStencilState
+	public static DepthStencilState DepthWriteOnlyState = new DepthStencilState
 	{
 		DepthBufferEnable = false,
 		DepthBufferWriteEnable = true
@@ -2250,17 +2250,17 @@ public sealed partial class MainGame2 : Game
 		DepthBufferWriteEnable = false
 	};
 
-	public static RasterizerState aim = new RasterizerState
+	public static RasterizerState CullNoneState = new RasterizerState
 	{
 		CullMode = CullMode.None
 	};
 
-	public static SamplerState ain = new SamplerState
+	public static SamplerState PointSamplerState = new SamplerState
 	{
 		Filter = TextureFilter.Point
 	};
 
-	public static RasterizerState aio = new RasterizerState
+	public static RasterizerState WireframeNoCullState = new RasterizerState
 	{
 		FillMode = FillMode.WireFrame,
 		CullMode = CullMode.None
@@ -2269,12 +2269,12 @@ public sealed partial class MainGame2 : Game
 	/// <summary>
 	/// A negative bias samples a finer mip level than the hardware would pick.
 	/// </summary>
-	public static SamplerState aip = new SamplerState
+	public static SamplerState SharpMipSamplerState = new SamplerState
 	{
 		MipMapLevelOfDetailBias = -1f
 	};
 
-	public static SamplerState aiq = new SamplerState
+	public static SamplerState DefaultMipSamplerState = new SamplerState
 	{
 		MipMapLevelOfDetailBias = 0f
 	};
@@ -2282,7 +2282,7 @@ public sealed partial class MainGame2 : Game
 	/// <summary>
 	/// Multiply blend: the result is dest × source color, and the source itself adds nothing.
 	/// </summary>
-	public static BlendState ais = new BlendState
+	public static BlendState MultiplyBlendState = new BlendState
 	{
 		ColorSourceBlend = Blend.Zero,
 		ColorDestinationBlend = Blend.SourceColor
@@ -2330,9 +2330,9 @@ public sealed partial class MainGame2 : Game
 
 	public static Matrix ViewMatrix;
 
-	public static Matrix aiv;
+	public static Matrix FarProjection;
 
-	public static Matrix aiw;
+	public static Matrix NearProjection;
 
 	public static Matrix aix;
 
@@ -2342,29 +2342,29 @@ public sealed partial class MainGame2 : Game
 
 	public static Matrix aja;
 
-	public static Matrix ajb;
+	public static Matrix FarViewProjection;
 
-	public static Matrix ajc;
+	public static Matrix NearViewProjection;
 
 	public static Matrix aje;
 
 	public static Matrix ajf;
 
-	public static MainGame2.GameObjectPool aka;
+	public static MainGame2.GameObjectPool BulletDebris;
 
-	public static MainGame2.GameObjectPool akb;
+	public static MainGame2.GameObjectPool FixedViewBulletDebris;
 
-	public static MainGame2.GameObjectPool akc;
+	public static MainGame2.GameObjectPool EnemyDebris;
 
-	public static MainGame2.GameObjectPool akd;
+	public static MainGame2.GameObjectPool FixedViewEnemyDebris;
 
-	private static IntPtr ajy;
+	private static IntPtr PreviousWindowProc;
 
-	private static MainGame2.WindowProcDelegate ajz;
+	private static MainGame2.WindowProcDelegate WindowProcHook;
 
 	public static float ali = 0f;
 
-	public static float alh = 0f;
+	public static float PlayerHitFlag = 0f;
 
 	public static SkinnedSphere[][] SphereSets = new SkinnedSphere[37][];
 
@@ -2388,15 +2388,15 @@ public sealed partial class MainGame2 : Game
 
 	public static Vector3[] alt = new Vector3[54];
 
-	public static ModelAnimationClip[][] alu = new ModelAnimationClip[37][];
+	public static ModelAnimationClip[][] VariantClips = new ModelAnimationClip[37][];
 
-	public static Matrix[] alv = new Matrix[55];
+	public static Matrix[] AnimatedModelBones = new Matrix[55];
 
-	public static Matrix[] alw = new Matrix[30];
+	public static Matrix[] AnimatedModel2Bones = new Matrix[30];
 
 	public static int[][] alx = new int[100][];
 
-	public static MainGame2.CullCell[] aly = new MainGame2.CullCell[MainGame2.anz];
+	public static MainGame2.CullCell[] CullCells = new MainGame2.CullCell[MainGame2.CullCellCount];
 
 	public static int alz = 0;
 
@@ -2418,9 +2418,9 @@ public sealed partial class MainGame2 : Game
 
 	public static Effect ami;
 
-	public static Effect amj;
+	public static Effect ScreenFxEffect;
 
-	public static Effect amk;
+	public static Effect PlayerEffect;
 
 	public static Effect aml;
 
@@ -2476,7 +2476,7 @@ public sealed partial class MainGame2 : Game
 	/// Captured once at type initialisation, value 1 to 366. It does not change if the game runs
 	/// past midnight.
 	/// </summary>
-	public static int anl = DateTime.Now.DayOfYear;
+	public static int StartDayOfYear = DateTime.Now.DayOfYear;
 
 	public static int anm = 45;
 
@@ -2487,15 +2487,15 @@ public sealed partial class MainGame2 : Game
 	/// </summary>
 	public static bool ano = !MainGame2.ann;
 
-	public static bool anp = false;
+	public static bool IsHighResolutionFullScreen = false;
 
-	public static GameTime anq = new GameTime();
+	public static GameTime CurrentGameTime = new GameTime();
 
 	public static int anr = 0;
 
-	public static int ans = 1;
+	public static int DebugMenuPageCount = 1;
 
-	public static int ant = 54;
+	public static int DebugMenuEntryCount = 54;
 
 	public static int anu = 1;
 
@@ -2507,7 +2507,7 @@ public sealed partial class MainGame2 : Game
 
 	public static int any = 24;
 
-	public const int anz = 10;
+	public const int CullCellCount = 10;
 
 	public static int aoa = 30;
 
@@ -2553,7 +2553,7 @@ public sealed partial class MainGame2 : Game
 
 	public static SphereMesh DebugSphere;
 
-	public static GraphicsSetup aox;
+	public static GraphicsSetup MultisampleSetup;
 
 	public static bool ShowCollision = false;
 
@@ -2567,21 +2567,21 @@ public sealed partial class MainGame2 : Game
 
 	public static ContentManager ContentManager;
 
-	public static char[][] apg;
+	public static char[][] PaddedNumberText;
 
-	public static char[][] aph;
+	public static char[][] NumberText;
 
-	public static char[][] api;
+	public static char[][] TwoDigitNumberText;
 
-	public static char[][] apj;
+	public static char[][] PrefixedNumberText;
 
-	public static int apk = 0;
+	public static int DestroyedBulletCount = 0;
 
-	public static int apl = 0;
+	public static int CancelledBulletCount = 0;
 
 	public static float apa = 0f;
 
-	public static int apb = 0;
+	public static int FxQuality = 0;
 
 	public static int apc = 0;
 
@@ -2589,9 +2589,9 @@ public sealed partial class MainGame2 : Game
 
 	public static bool apn = false;
 
-	public static int apo = 0;
+	public static int InGameFrames = 0;
 
-	public static int app = 0;
+	public static int StageFrames = 0;
 
 	public static int apq = 0;
 
@@ -2637,7 +2637,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool aql = false;
 
-	public static int aqm = 0;
+	public static int UnlockedPointsTotal = 0;
 
 	public static int ScreenWidth = 1280;
 
@@ -2651,61 +2651,61 @@ public sealed partial class MainGame2 : Game
 	/// </summary>
 	public static Random Rng = new Random(0);
 
-	public static MainGame2.XorShiftRandom aqr = new MainGame2.XorShiftRandom();
+	public static MainGame2.XorShiftRandom XorShiftRng = new MainGame2.XorShiftRandom();
 
 	public static float aqs = 0f;
 
 	public static int LastBullet = 0;
 
-	public static BossEntity aqu;
+	public static BossEntity PlayerCraft;
 
-	public static ModelRig aqv = new ModelRig();
+	public static ModelRig EnemyRig = new ModelRig();
 
-	public static SegmentPool aqw = new SegmentPool();
+	public static SegmentPool PlayerShots = new SegmentPool();
 
 	public static BulletManager Bullets = new BulletManager();
 
-	public static PickupManager aqy = new PickupManager();
+	public static PickupManager Pickups = new PickupManager();
 
 	public static EffectSystem Effects = new EffectSystem();
 
-	public static MainGame2.InputState ara = new MainGame2.InputState();
+	public static MainGame2.InputState DeviceInput = new MainGame2.InputState();
 
 	public static SoundManager Audio = new SoundManager();
 
 	public static GameScreenComponent ScreenComponent;
 
-	public static DebugDrawer are = new DebugDrawer();
+	public static DebugDrawer DebugLines = new DebugDrawer();
 
-	public static NetworkGame arg = new NetworkGame();
+	public static NetworkGame Network = new NetworkGame();
 
 	public static MainGame GameConfig = new MainGame();
 
 	public static AchievementTable Achievements = default(AchievementTable);
 
-	public static BackdropRenderer arj = new BackdropRenderer();
+	public static BackdropRenderer Backdrop = new BackdropRenderer();
 
-	public static StageData ark = new StageData();
+	public static StageData StageInfo = new StageData();
 
-	private DebugManager aro;
+	private DebugManager debugManager;
 
-	public static PostProcessor arp;
+	public static PostProcessor PostProcessing;
 
-	private SceneRenderer arq;
+	private SceneRenderer sceneRenderer;
 
-	public static DebugMenuComponent arr;
+	public static DebugMenuComponent DebugMenu;
 
 	public static MainGame2.CameraState Camera = new MainGame2.CameraState();
 
-	public static MainGame2.LightingSettings arm = new MainGame2.LightingSettings();
+	public static MainGame2.LightingSettings LightSettings = new MainGame2.LightingSettings();
 
-	public static EffectDirector arn = new EffectDirector();
+	public static EffectDirector EffectLayers = new EffectDirector();
 
 	public static int art = 0;
 
 	public static int aru = 0;
 
-	public static int arv = 0;
+	public static int UpdateCount = 0;
 
 	public static VertexPositionColor[] VertexBufferA = new VertexPositionColor[3072];
 
@@ -2737,33 +2737,33 @@ public sealed partial class MainGame2 : Game
 
 	public static PlayerIndex ake;
 
-	public static MainGame2.HudLayout akh;
+	public static MainGame2.HudLayout PadInput;
 
-	public static MainGame2.HudLayout aki;
+	public static MainGame2.HudLayout PreviousPadInput;
 
-	public static MainGame2.ButtonHoldState akj;
+	public static MainGame2.ButtonHoldState UpInput;
 
-	public static MainGame2.ButtonHoldState akk;
+	public static MainGame2.ButtonHoldState DownInput;
 
-	public static MainGame2.ButtonHoldState akl;
+	public static MainGame2.ButtonHoldState LeftInput;
 
-	public static MainGame2.ButtonHoldState akm;
+	public static MainGame2.ButtonHoldState RightInput;
 
-	public static MainGame2.ButtonHoldState akn;
+	public static MainGame2.ButtonHoldState OkInput;
 
-	public static MainGame2.ButtonHoldState ako;
+	public static MainGame2.ButtonHoldState CancelInput;
 
-	public static MainGame2.ButtonHoldState akp;
+	public static MainGame2.ButtonHoldState PauseInput;
 
-	public static MainGame2.ButtonHoldState akq;
+	public static MainGame2.ButtonHoldState ShotInput;
 
-	public static MainGame2.ButtonHoldState akr;
+	public static MainGame2.ButtonHoldState LaserInput;
 
-	public static MainGame2.ButtonHoldState aks;
+	public static MainGame2.ButtonHoldState OverdriveInput;
 
-	public static MainGame2.ButtonHoldState akt;
+	public static MainGame2.ButtonHoldState RevolveLeftInput;
 
-	public static MainGame2.ButtonHoldState aku;
+	public static MainGame2.ButtonHoldState RevolveRightInput;
 
 	public static int akv = 0;
 
@@ -2783,9 +2783,9 @@ public sealed partial class MainGame2 : Game
 
 	public static int ald = 0;
 
-	public static ButtonState ale = ButtonState.Released;
+	public static ButtonState LeftButtonState = ButtonState.Released;
 
-	public static ButtonState alf = ButtonState.Released;
+	public static ButtonState PreviousLeftButtonState = ButtonState.Released;
 
 	public static int alg = 0;
 
@@ -2803,11 +2803,11 @@ public sealed partial class MainGame2 : Game
 	public sealed class FrameState
 	{
 		/// <summary>
-		/// eap and eaq start at 10000 rather than 0.
+		/// SegmentGauge and OverdriveGauge start at 10000 rather than 0.
 		/// </summary>
-		public int eap = 10000;
+		public int SegmentGauge = 10000;
 
-		public int eaq = 10000;
+		public int OverdriveGauge = 10000;
 
 		public int ead;
 
@@ -2823,9 +2823,9 @@ public sealed partial class MainGame2 : Game
 
 		public int eaj;
 
-		public int eak;
+		public int EnemyBulletsErased;
 
-		public int eal;
+		public int HitsTaken;
 
 		public int eam;
 
@@ -2835,21 +2835,21 @@ public sealed partial class MainGame2 : Game
 
 		public float ebg = 1f;
 
-		public int ear;
+		public int OverdriveFrame;
 
 		public float eas;
 
 		public int eat;
 
-		public int eau;
+		public int LaserCharge;
 
 		public int eav;
 
-		public int eaw;
+		public int OrbCount;
 
-		public int eax;
+		public int NewestOrbFade;
 
-		public int eay;
+		public int BulletsShotDown;
 
 		public int eaz;
 
@@ -2929,30 +2929,30 @@ public sealed partial class MainGame2 : Game
 
 		public int ecm;
 
-		public int ecn;
+		public int OverdriveExtension;
 	}
 
 	public sealed class InputState
 	{
-		public bool ecz = true;
+		public bool StickAsDirections = true;
 
 		public static float eda = 3f;
 
 		public float edb = 1f;
 
-		public float edc = 0.2f;
+		public float StickDeadZone = 0.2f;
 
-		public GamePadState ect;
+		public GamePadState CurrentPad;
 
-		public GamePadState ecu;
+		public GamePadState PreviousPad;
 
-		public KeyboardState ecv;
+		public KeyboardState CurrentKeyboard;
 
-		public KeyboardState ecw;
+		public KeyboardState PreviousKeyboard;
 
-		public MainGame2.InputDeviceType ecx;
+		public MainGame2.InputDeviceType DeviceType;
 
-		public int ecy;
+		public int JoystickIndex;
 
 		private PlayerIndex gamePadIndex;
 
@@ -2978,12 +2978,12 @@ public sealed partial class MainGame2 : Game
 
 		public bool ConfirmPressed()
 		{
-			return !this.IgnoreUntilRelease && MainGame2.akn.IsPressed;
+			return !this.IgnoreUntilRelease && MainGame2.OkInput.IsPressed;
 		}
 
 		public bool CancelPressed()
 		{
-			return !this.IgnoreUntilRelease && MainGame2.ako.IsPressed;
+			return !this.IgnoreUntilRelease && MainGame2.CancelInput.IsPressed;
 		}
 
 		/// <summary>
@@ -2995,32 +2995,32 @@ public sealed partial class MainGame2 : Game
 			{
 				return false;
 			}
-			foreach (Keys key in this.ecv.GetPressedKeys())
+			foreach (Keys key in this.CurrentKeyboard.GetPressedKeys())
 			{
-				if (this.ecw.IsKeyUp(key))
+				if (this.PreviousKeyboard.IsKeyUp(key))
 				{
 					return true;
 				}
 			}
-			return MainGame2.akj.IsPressed || MainGame2.akk.IsPressed || MainGame2.akl.IsPressed || MainGame2.akm.IsPressed || MainGame2.akn.IsPressed || MainGame2.ako.IsPressed || MainGame2.akp.IsPressed || MainGame2.akq.IsPressed || MainGame2.akr.IsPressed || MainGame2.aks.IsPressed || MainGame2.akt.IsPressed || MainGame2.aku.IsPressed;
+			return MainGame2.UpInput.IsPressed || MainGame2.DownInput.IsPressed || MainGame2.LeftInput.IsPressed || MainGame2.RightInput.IsPressed || MainGame2.OkInput.IsPressed || MainGame2.CancelInput.IsPressed || MainGame2.PauseInput.IsPressed || MainGame2.ShotInput.IsPressed || MainGame2.LaserInput.IsPressed || MainGame2.OverdriveInput.IsPressed || MainGame2.RevolveLeftInput.IsPressed || MainGame2.RevolveRightInput.IsPressed;
 		}
 	}
 
 	public sealed class LightingSettings
 	{
-		public Lightdata[] edt = new Lightdata[3];
+		public Lightdata[] CharacterLights = new Lightdata[3];
 
-		public Lightdata[] edu = new Lightdata[3];
+		public Lightdata[] BackgroundLights = new Lightdata[3];
 
 		public Lightdata edv;
 
-		public Colordata edw;
+		public Colordata CharacterHemiSkyColor;
 
-		public Colordata edx;
+		public Colordata CharacterHemiGroundColor;
 
-		public Colordata edy;
+		public Colordata BackgroundHemiSkyColor;
 
-		public Colordata edz;
+		public Colordata BackgroundHemiGroundColor;
 
 		public Matrix eea;
 
@@ -3056,57 +3056,57 @@ public sealed partial class MainGame2 : Game
 
 		public int eeq;
 
-		public float eer = 200f;
+		public float FogNear = 200f;
 
-		public float ees = 3000f;
+		public float FogFar = 3000f;
 
-		public float eet = 5000f;
+		public float Fog2Near = 5000f;
 
-		public float eeu = 8000f;
+		public float Fog2Far = 8000f;
 
-		public float eev = 5000f;
+		public float SphereFogNear = 5000f;
 
-		public float eew = 10000f;
+		public float SphereFogFar = 10000f;
 
-		public float eex = 10f;
+		public float HeightFogNear = 10f;
 
-		public float eey = -30f;
+		public float HeightFogFar = -30f;
 
-		public Vector4 eez = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 FogColor = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efa = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 Fog2Color = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efb = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 SphereFogColor = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efc = new Vector4(0.6f, 0.8f, 1f, 1f);
+		public Vector4 HeightFogColor = new Vector4(0.6f, 0.8f, 1f, 1f);
 
-		public Vector4 efd = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 FogHsv = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efe = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 Fog2Hsv = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 eff = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 SphereFogHsv = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efg = new Vector4(0.6f, 0.8f, 1f, 1f);
+		public Vector4 HeightFogHsv = new Vector4(0.6f, 0.8f, 1f, 1f);
 
-		public Vector4 efh = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 FogColorFrom = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efi = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 Fog2ColorFrom = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efj = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 FogColorTo = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector4 efk = new Vector4(0.6f, 0.7f, 0.8f, 1f);
+		public Vector4 Fog2ColorTo = new Vector4(0.6f, 0.7f, 0.8f, 1f);
 
-		public Vector2 efl;
+		public Vector2 FogRange;
 
-		public Vector2 efm;
+		public Vector2 Fog2Range;
 
-		public Vector2 efn;
+		public Vector2 SphereFogRange;
 
-		public Vector2 efo;
+		public Vector2 HeightFogRange;
 
 		public Vector2 efp;
 
-		public int efq;
+		public int RebuildFrames;
 
 		public Vector3 efr = new Vector3(1f, 0.2f, 0f) * 5f;
 
@@ -3125,31 +3125,31 @@ public sealed partial class MainGame2 : Game
 		/// its position from its rot and arc, the hemisphere colours and the sphere and height fog
 		/// colours from their HSV forms, and the near/far pairs of the four fogs.
 		/// </summary>
-		public void efx()
+		public void RebuildDerivedValues()
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				this.edt[i].color = this.efy(this.edt[i].hsv);
-				this.edu[i].color = this.efy(this.edu[i].hsv);
-				this.edt[i].pos = this.LightPosition(this.edt[i]);
-				this.edu[i].pos = this.LightPosition(this.edu[i]);
+				this.CharacterLights[i].color = this.HsvToRgb(this.CharacterLights[i].hsv);
+				this.BackgroundLights[i].color = this.HsvToRgb(this.BackgroundLights[i].hsv);
+				this.CharacterLights[i].pos = this.LightPosition(this.CharacterLights[i]);
+				this.BackgroundLights[i].pos = this.LightPosition(this.BackgroundLights[i]);
 			}
-			this.edw.color = this.efy(this.edw.hsv);
-			this.edx.color = this.efy(this.edx.hsv);
-			this.edy.color = this.efy(this.edy.hsv);
-			this.edz.color = this.efy(this.edz.hsv);
-			this.efb = this.efy(this.eff);
-			this.efc = this.efy(this.efg);
-			this.efl = new Vector2(this.eer, this.ees);
-			this.efm = new Vector2(this.eet, this.eeu);
-			this.efn = new Vector2(this.eev, this.eew);
-			this.efo = new Vector2(this.eex, this.eey);
+			this.CharacterHemiSkyColor.color = this.HsvToRgb(this.CharacterHemiSkyColor.hsv);
+			this.CharacterHemiGroundColor.color = this.HsvToRgb(this.CharacterHemiGroundColor.hsv);
+			this.BackgroundHemiSkyColor.color = this.HsvToRgb(this.BackgroundHemiSkyColor.hsv);
+			this.BackgroundHemiGroundColor.color = this.HsvToRgb(this.BackgroundHemiGroundColor.hsv);
+			this.SphereFogColor = this.HsvToRgb(this.SphereFogHsv);
+			this.HeightFogColor = this.HsvToRgb(this.HeightFogHsv);
+			this.FogRange = new Vector2(this.FogNear, this.FogFar);
+			this.Fog2Range = new Vector2(this.Fog2Near, this.Fog2Far);
+			this.SphereFogRange = new Vector2(this.SphereFogNear, this.SphereFogFar);
+			this.HeightFogRange = new Vector2(this.HeightFogNear, this.HeightFogFar);
 		}
 
 		/// <summary>
 		/// RGB to HSV, each part 0..1 with hue as a fraction of the circle. W is passed through.
 		/// </summary>
-		public Vector4 efx(Vector4 color)
+		public Vector4 RgbToHsv(Vector4 color)
 		{
 			float max = Math.Max(color.X, Math.Max(color.Y, color.Z));
 			float min = Math.Min(color.X, Math.Min(color.Y, color.Z));
@@ -3180,9 +3180,9 @@ public sealed partial class MainGame2 : Game
 		}
 
 		/// <summary>
-		/// HSV to RGB, the inverse of efx(Vector4). W is passed through.
+		/// HSV to RGB, the inverse of RgbToHsv(Vector4). W is passed through.
 		/// </summary>
-		public Vector4 efy(Vector4 hsv)
+		public Vector4 HsvToRgb(Vector4 hsv)
 		{
 			float hue = hsv.X % 1f;
 			if (hue < 0f)
@@ -3302,7 +3302,7 @@ public sealed partial class MainGame2 : Game
 
 	public sealed class CameraState
 	{
-		public Vector3 egp = Vector3.Zero;
+		public Vector3 Drift = Vector3.Zero;
 
 		public bool egq;
 
@@ -3318,7 +3318,7 @@ public sealed partial class MainGame2 : Game
 
 		public bool egw;
 
-		public FloatLerp egx;
+		public FloatLerp Pan;
 
 		public int egy;
 
@@ -3348,7 +3348,7 @@ public sealed partial class MainGame2 : Game
 
 		public float ehl = 25f;
 
-		public FloatLerp ehm;
+		public FloatLerp Perspective;
 
 		public float ehn = 0.01f;
 
@@ -3364,9 +3364,9 @@ public sealed partial class MainGame2 : Game
 
 		private Vector3 pivotOffset = Vector3.Zero;
 
-		public Matrix eht;
+		public Matrix PlaneRotation;
 
-		public Matrix ehu;
+		public Matrix TurnStep;
 
 		public int ehw;
 
@@ -3384,7 +3384,7 @@ public sealed partial class MainGame2 : Game
 
 		public Viewport Viewport;
 
-		public Matrix eig;
+		public Matrix ViewWorld;
 
 		public Matrix eih;
 
@@ -3408,23 +3408,23 @@ public sealed partial class MainGame2 : Game
 
 		public Matrix World = Matrix.Identity;
 
-		public Matrix eie = Matrix.Identity;
+		public Matrix CameraSpaceToView = Matrix.Identity;
 
 		public Vector3 eij = Vector3.Zero;
 
-		public Vector3 eim = new Vector3(0f, 0f, 0f);
+		public Vector3 EyePosition = new Vector3(0f, 0f, 0f);
 
-		public Vector3 ein = new Vector3(0f, 0f, 0f);
+		public Vector3 SpaceCenter = new Vector3(0f, 0f, 0f);
 
-		public Vector3 eio = new Vector3(0f, 0f, 0f);
+		public Vector3 UpVector = new Vector3(0f, 0f, 0f);
 
-		public Vector3 eip = new Vector3(-1f, -1f, 0f);
+		public Vector3 PortalCorner1 = new Vector3(-1f, -1f, 0f);
 
-		public Vector3 eiq = new Vector3(1f, -1f, 0f);
+		public Vector3 PortalCorner2 = new Vector3(1f, -1f, 0f);
 
-		public Vector3 eir = new Vector3(1f, 1f, 0f);
+		public Vector3 PortalCorner3 = new Vector3(1f, 1f, 0f);
 
-		public Vector3 eis = new Vector3(-1f, 1f, 0f);
+		public Vector3 PortalCorner4 = new Vector3(-1f, 1f, 0f);
 
 		public float eiz;
 
@@ -3444,7 +3444,7 @@ public sealed partial class MainGame2 : Game
 
 		public Vector3 ejh = new Vector3(300f, 3f, 0f);
 
-		public Vector3 eji = Vector3.Zero;
+		public Vector3 TurnPivot = Vector3.Zero;
 
 		/// <summary>
 		/// Set while the camera path loops; PatternActor then wraps path progress at 1800.
@@ -3489,13 +3489,13 @@ public sealed partial class MainGame2 : Game
 		public FloatLerp Turn;
 
 		/// <summary>
-		/// The camera's rotation (eht), used to turn camera-relative offsets into the scene.
+		/// The camera's rotation (PlaneRotation), used to turn camera-relative offsets into the scene.
 		/// </summary>
 		public Matrix ViewRotation
 		{
 			get
 			{
-				return this.eht;
+				return this.PlaneRotation;
 			}
 		}
 
@@ -3503,18 +3503,18 @@ public sealed partial class MainGame2 : Game
 		{
 			get
 			{
-				return this.eht;
+				return this.PlaneRotation;
 			}
 		}
 
 		/// <summary>
-		/// The camera's own world transform (eig), which places points around the camera.
+		/// The camera's own world transform (ViewWorld), which places points around the camera.
 		/// </summary>
 		public Matrix Transform
 		{
 			get
 			{
-				return this.eig;
+				return this.ViewWorld;
 			}
 		}
 
@@ -3522,7 +3522,7 @@ public sealed partial class MainGame2 : Game
 		{
 			get
 			{
-				return this.ein;
+				return this.SpaceCenter;
 			}
 		}
 
@@ -3556,18 +3556,18 @@ public sealed partial class MainGame2 : Game
 			this.Progress = 0f;
 			this.Speed.SetImmediate(0f);
 			this.Turn.SetImmediate(0f);
-			this.egx.SetImmediate(0f);
-			this.ehm.SetImmediate(65f);
+			this.Pan.SetImmediate(0f);
+			this.Perspective.SetImmediate(65f);
 			MainGame2.CameraAngle = 0f;
-			this.ehu = Matrix.Identity;
+			this.TurnStep = Matrix.Identity;
 			this.World = Matrix.Identity;
 			this.FollowPath(false);
 		}
 
 		/// <summary>
 		/// One frame along the path (advance), or only World from the path: the commands of this
-		/// frame (SPEED sets the speed, PAN the sideways turn of the view egx, ROTATE the turn of
-		/// the camera plane, with ehu its turn in this frame, PERSPECTIVE the perspective ehm; each
+		/// frame (SPEED sets the speed, PAN the sideways turn of the view Pan, ROTATE the turn of
+		/// the camera plane, with TurnStep its turn in this frame, PERSPECTIVE the perspective Perspective; each
 		/// eases to value1 over value2 frames, or at once when value2 is 0), then Progress by the
 		/// speed. World is then the place on the path at Progress, the distance along the keys:
 		/// pathtype 0 runs straight from key to key, 1 through them as a Catmull-Rom curve. The
@@ -3596,23 +3596,23 @@ public sealed partial class MainGame2 : Game
 						CameraState.Ease(ref this.Speed, command);
 						break;
 					case CameraMotion.PAN:
-						CameraState.Ease(ref this.egx, command);
+						CameraState.Ease(ref this.Pan, command);
 						break;
 					case CameraMotion.ROTATE:
 						CameraState.Ease(ref this.Turn, command);
 						break;
 					case CameraMotion.PERSPECTIVE:
-						CameraState.Ease(ref this.ehm, command);
+						CameraState.Ease(ref this.Perspective, command);
 						break;
 					}
 				}
 				this.PathFrame++;
 				this.Speed.Advance();
 				this.Turn.Advance();
-				this.egx.Advance();
-				this.ehm.Advance();
+				this.Pan.Advance();
+				this.Perspective.Advance();
 				this.Progress += this.Speed.Current;
-				this.ehu = Matrix.CreateRotationX(MathHelper.ToRadians(this.Turn.Current - MainGame2.CameraAngle));
+				this.TurnStep = Matrix.CreateRotationX(MathHelper.ToRadians(this.Turn.Current - MainGame2.CameraAngle));
 				MainGame2.CameraAngle = this.Turn.Current;
 			}
 			List<Pathkey> keys = path.pathkey;
@@ -3676,10 +3676,10 @@ public sealed partial class MainGame2 : Game
 	{
 		public GameObjectPool(int capacity, int objectType, bool fixedView)
 		{
-			// With ejr set the pool draws with an identity first matrix and ajc, ignoring camera
-			// matrix arl.eid. Otherwise it uses arl.eid and ajb.
-			this.ejr = fixedView;
-			this.ejq = objectType;
+			// With FixedView set the pool draws with an identity first matrix and NearViewProjection, ignoring camera
+			// matrix Camera.World. Otherwise it uses Camera.World and FarViewProjection.
+			this.FixedView = fixedView;
+			this.ObjectType = objectType;
 			this.Capacity = capacity;
 			this.instanceBuffer = new InstanceVertexBuffer<GameObject>(MainGame2.GraphicsManager.GraphicsDevice, this.Capacity * 2);
 			this.Reset();
@@ -3696,96 +3696,96 @@ public sealed partial class MainGame2 : Game
 		public void ExpireAll()
 		{
 			// Every slot is marked, inactive ones included. ActiveCount is left alone, and slots
-			// leave the active range only when ejz(float) finds that their Update returns false.
+			// leave the active range only when Update(float) finds that their Update returns false.
 			for (int i = 0; i < this.Capacity; i++)
 			{
 				this.Items[i].LifeTime = -1f;
 			}
 		}
 
-		public void ejz(Vector3 position)
+		public void Spawn(Vector3 position)
 		{
 			// When the pool is full the spawn is dropped silently.
 			if (this.ActiveCount < this.Capacity)
 			{
-				this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position, this.ejq);
+				this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position, this.ObjectType);
 			}
 		}
 
-		public void ejz(Vector3 position, float scale)
+		public void SpawnBackgroundItem(Vector3 position, float scale)
 		{
 			if (this.ActiveCount < this.Capacity)
 			{
-				this.Items[this.ActiveCount++].CreateBGitem(position, this.ejq, scale);
+				this.Items[this.ActiveCount++].CreateBGitem(position, this.ObjectType, scale);
 			}
 		}
 
-		public void eka(Vector3 position)
+		public void SpawnLaser(Vector3 position)
 		{
 			if (this.ActiveCount < this.Capacity)
 			{
-				this.Items[this.ActiveCount++].InitializeLaser(position, this.ejq);
+				this.Items[this.ActiveCount++].InitializeLaser(position, this.ObjectType);
 			}
 		}
 
-		public void ejz(Vector3 start, Vector3 end)
+		public void SpawnBackgroundLaser(Vector3 start, Vector3 end)
 		{
 			if (this.ActiveCount < this.Capacity)
 			{
-				this.Items[this.ActiveCount++].InitializeLaserBG(start, end, this.ejq);
+				this.Items[this.ActiveCount++].InitializeLaserBG(start, end, this.ObjectType);
 			}
 		}
 
-		public void ejz(Vector3 position, int stage, int baseCount)
+		public void SpawnBurst(Vector3 position, int stage, int baseCount)
 		{
-			// count = baseCount + bit[stage, 3] × apb. Example: baseCount 4, bit 3, FXLEVEL 1 (apb
+			// count = baseCount + bit[stage, 3] × FxQuality. Example: baseCount 4, bit 3, FXLEVEL 1 (FxQuality
 			// 2) gives 4 + 3 × 2 = 10. Spawns beyond Capacity are dropped.
-			int count = baseCount + MainGame2.ark.dataXml[stage, 3] * MainGame2.apb;
+			int count = baseCount + MainGame2.StageInfo.dataXml[stage, 3] * MainGame2.FxQuality;
 			for (int i = 0; i < count; i++)
 			{
 				if (this.ActiveCount < this.Capacity)
 				{
-					this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position, this.ejq);
+					this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position, this.ObjectType);
 				}
 			}
 		}
 
-		public void ejz(Vector3 position, int stage, int baseCount, int kind)
+		public void SpawnScattered(Vector3 position, int stage, int baseCount, int kind)
 		{
-			float spread = MainGame2.ark.GetAttribute(stage);
-			float speed = MainGame2.ark.dataXml[stage, 4];
+			float spread = MainGame2.StageInfo.GetAttribute(stage);
+			float speed = MainGame2.StageInfo.dataXml[stage, 4];
 			// Each unit of bit[stage, 5] adds 10% size: 5 gives a scale of 1.5.
-			float scale = 1f + MainGame2.ark.dataXml[stage, 5] * 0.1f;
-			int count = baseCount + MainGame2.ark.dataXml[stage, 3] * MainGame2.apb;
+			float scale = 1f + MainGame2.StageInfo.dataXml[stage, 5] * 0.1f;
+			int count = baseCount + MainGame2.StageInfo.dataXml[stage, 3] * MainGame2.FxQuality;
 			for (int i = 0; i < count; i++)
 			{
 				if (this.ActiveCount < this.Capacity)
 				{
-					// epf is called once per item, so each spawn gets its own offset within the
+					// RandomInBox is called once per item, so each spawn gets its own offset within the
 					// stage's spread.
-					this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position + MainGame2.epf(spread), kind, speed, scale);
+					this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position + MainGame2.RandomInBox(spread), kind, speed, scale);
 				}
 			}
 		}
 
-		public void eka(Vector3 position, int stage, int baseCount, int kind)
+		public void SpawnScatteredFixedSpeed(Vector3 position, int stage, int baseCount, int kind)
 		{
-			float spread = MainGame2.ark.GetAttribute(stage);
-			// Unlike the ejz overload, speed here is always 5 and does not come from the stage
+			float spread = MainGame2.StageInfo.GetAttribute(stage);
+			// Unlike the SpawnScattered overload, speed here is always 5 and does not come from the stage
 			// table.
 			float speed = 5f;
-			float scale = 1f + MainGame2.ark.dataXml[stage, 5] * 0.1f;
-			int count = baseCount + MainGame2.ark.dataXml[stage, 3] * MainGame2.apb;
+			float scale = 1f + MainGame2.StageInfo.dataXml[stage, 5] * 0.1f;
+			int count = baseCount + MainGame2.StageInfo.dataXml[stage, 3] * MainGame2.FxQuality;
 			for (int i = 0; i < count; i++)
 			{
 				if (this.ActiveCount < this.Capacity)
 				{
-					this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position + MainGame2.epf(spread), kind, speed, scale);
+					this.Items[this.ActiveCount++].Initialize(MainGame2.Rng, position + MainGame2.RandomInBox(spread), kind, speed, scale);
 				}
 			}
 		}
 
-		public void ejz(float elapsed)
+		public void Update(float elapsed)
 		{
 			// An empty pool returns at once. The draw overload below does the same, so no
 			// zero-instance draw is issued.
@@ -3816,13 +3816,13 @@ public sealed partial class MainGame2 : Game
 			}
 		}
 
-		public void ejz(bool primaryTechnique)
+		public void Draw(bool primaryTechnique)
 		{
 			if (this.ActiveCount > 0)
 			{
 				// Only the active range [0, ActiveCount) is uploaded. The returned offset is where
 				// this frame's instances start in the buffer.
-				int instanceOffset = this.instanceBuffer.byp(this.Items, 0, this.ActiveCount);
+				int instanceOffset = this.instanceBuffer.Upload(this.Items, 0, this.ActiveCount);
 				foreach (ModelMesh mesh in this.Model.Meshes)
 				{
 					foreach (ModelMeshPart part in mesh.MeshParts)
@@ -3838,22 +3838,22 @@ public sealed partial class MainGame2 : Game
 						{
 							effect.CurrentTechnique = effect.Techniques[StringResolver.DecodeString(1182628810)];
 						}
-						if (this.ejr)
+						if (this.FixedView)
 						{
 							effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(Matrix.Identity);
-							effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.ajc);
+							effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.NearViewProjection);
 							effect.Parameters[StringResolver.DecodeString(1182628856)].SetValue(new Vector3(0f, 0f, 30f));
 						}
 						else
 						{
 							effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.Camera.World);
-							effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.ajb);
+							effect.Parameters[StringResolver.DecodeString(1182628849)].SetValue(MainGame2.FarViewProjection);
 							effect.Parameters[StringResolver.DecodeString(1182628856)].SetValue(new Vector3(0f, 0f, 30f));
 						}
 						// Stream 0 carries mesh vertices and stream 1 carries per-instance data.
 						// Frequency 1 advances one instance element per drawn instance.
 						this.vertexBindings[0] = new VertexBufferBinding(part.VertexBuffer, part.VertexOffset);
-						this.vertexBindings[1] = new VertexBufferBinding((VertexBuffer)this.instanceBuffer.byo(), instanceOffset, 1);
+						this.vertexBindings[1] = new VertexBufferBinding((VertexBuffer)this.instanceBuffer.GetBuffer(), instanceOffset, 1);
 						MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffers(this.vertexBindings);
 						MainGame2.GraphicsManager.GraphicsDevice.Indices = part.IndexBuffer;
 						foreach (EffectPass pass in effect.CurrentTechnique.Passes)
@@ -3869,9 +3869,9 @@ public sealed partial class MainGame2 : Game
 			}
 		}
 
-		public int ejq;
+		public int ObjectType;
 
-		public bool ejr;
+		public bool FixedView;
 
 		public int Capacity;
 
@@ -3909,45 +3909,45 @@ public sealed partial class MainGame2 : Game
 
 	public struct HudLayout
 	{
-		public int ekj;
+		public int Button0Frames;
 
-		public int ekk;
+		public int Button1Frames;
 
-		public int ekl;
+		public int Button2Frames;
 
-		public int ekm;
+		public int Button3Frames;
 
-		public int ekn;
+		public int UpFrames;
 
-		public int eko;
+		public int DownFrames;
 
-		public int ekp;
+		public int RightFrames;
 
-		public int ekq;
+		public int LeftFrames;
 
-		public int ekr;
+		public int Button4Frames;
 
-		public int eks;
+		public int Button5Frames;
 
-		public int ekt;
+		public int LeftTriggerFrames;
 
-		public int eku;
+		public int RightTriggerFrames;
 
-		public int ekv;
+		public int Button6Frames;
 
-		public int ekw;
+		public int Button7Frames;
 
-		public int ekx;
+		public int Button8Frames;
 
-		public int eky;
+		public int Button9Frames;
 
-		public float ekz;
+		public float LeftTrigger;
 
-		public float ela;
+		public float RightTrigger;
 
-		public Vector2 elb;
+		public Vector2 LeftStick;
 
-		public Vector2 elc;
+		public Vector2 RightStick;
 	}
 
 	/// <summary>
@@ -3984,7 +3984,7 @@ public sealed partial class MainGame2 : Game
 		/// Same edge rules as Press, and it also stores the analogue value. Release sets the value
 		/// back to 0.
 		/// </summary>
-		public void elh(float value)
+		public void PressWithValue(float value)
 		{
 			if (this.Count == 0)
 			{
@@ -4043,7 +4043,7 @@ public sealed partial class MainGame2 : Game
 
 	public struct CullCell
 	{
-		public CullCellContents elk;
+		public CullCellContents Contents;
 
 		public bool ell;
 
@@ -4053,6 +4053,6 @@ public sealed partial class MainGame2 : Game
 
 		public Vector3 elo;
 
-		public BoundingBox elp;
+		public BoundingBox Bounds;
 	}
 }

@@ -76,7 +76,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         /// Draws the models of the active actors of one layer with the given technique, grouped by
         /// model kind. The background layer holds the large kinds (StageData.IsSpecialGroup).
         /// </summary>
-        public void awe(string technique, bool background)
+        public void DrawActors(string technique, bool background)
         {
             BuildDrawLists(background);
             for (int kind = 0; kind < 37; kind++)
@@ -93,7 +93,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         /// Additive pass: a glow on every collision part of the layer's actors that is marked as
         /// hit. HitInfo.Point is in screen coordinates.
         /// </summary>
-        public void awe(bool background)
+        public void DrawHitGlows(bool background)
         {
             BuildDrawLists(background);
             GraphicsDevice device = MainGame2.GraphicsManager.GraphicsDevice;
@@ -110,7 +110,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
                     {
                         if (actor.Particles[j].IsHit)
                         {
-                            MainGame2.SpriteBatch.Draw(MainGame2.agr, new Vector2(actor.Particles[j].Point.X, actor.Particles[j].Point.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.5f, 0f, new Vector2(64f, 64f), 0.3f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                            MainGame2.SpriteBatch.Draw(MainGame2.SoftGlowTexture, new Vector2(actor.Particles[j].Point.X, actor.Particles[j].Point.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.5f, 0f, new Vector2(64f, 64f), 0.3f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
                         }
                     }
                 }
@@ -125,7 +125,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         /// Draws the collision spheres of the layer's actors while MainGame2.ShowCollision is set.
         /// In phase 0 AnimatedModel.Draw already draws them.
         /// </summary>
-        public void awf(bool background)
+        public void DrawActorSpheres(bool background)
         {
             if (!MainGame2.ShowCollision || MainGame2.CurrentPhase == 0)
             {
@@ -136,7 +136,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
             {
                 for (int n = 0; n < frameCounts[kind]; n++)
                 {
-                    Particles[frameTable[kind][n]].Skeleton.DrawSpheres(MainGame2.ViewMatrix, MainGame2.aiv);
+                    Particles[frameTable[kind][n]].Skeleton.DrawSpheres(MainGame2.ViewMatrix, MainGame2.FarProjection);
                 }
             }
         }
@@ -154,7 +154,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
             for (int i = 0; i < 150; i++)
             {
                 CharacterState actor = Particles[i];
-                if (actor.Clock.Phase > 0 && actor.Skeleton != null && actor.Skeleton.Asset != null && MainGame2.ark.IsSpecialGroup(actor.AnimationIndex) == background)
+                if (actor.Clock.Phase > 0 && actor.Skeleton != null && actor.Skeleton.Asset != null && MainGame2.StageInfo.IsSpecialGroup(actor.AnimationIndex) == background)
                 {
                     frameTable[actor.AnimationIndex][frameCounts[actor.AnimationIndex]++] = i;
                 }

@@ -27,17 +27,17 @@ public sealed class ModelViewer
 	private ViewerMesh shown;
 
 	/// <summary>
-	/// The bone picked in the editor: the mesh of that name pulses while ScreenComponent.ho is set.
+	/// The bone picked in the editor: the mesh of that name pulses while ScreenComponent.HighlightMesh is set.
 	/// </summary>
 	public string SelectedBoneName
 	{
 		get
 		{
-			return MainGame2.ScreenComponent.hp;
+			return MainGame2.ScreenComponent.HighlightMeshName;
 		}
 		set
 		{
-			MainGame2.ScreenComponent.hp = value;
+			MainGame2.ScreenComponent.HighlightMeshName = value;
 		}
 	}
 

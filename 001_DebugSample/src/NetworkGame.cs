@@ -37,7 +37,7 @@ public sealed class NetworkGame : Game {
     /// <summary>
     /// Creates the sprite batch on the game's device; called once from MainGame2.LoadContent.
     /// </summary>
-    public void yu(GraphicsDevice device) {
+    public void CreateSpriteBatch(GraphicsDevice device) {
         spriteBatch = new SpriteBatch(device);
     }
 }

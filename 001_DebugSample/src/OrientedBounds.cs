@@ -20,10 +20,10 @@ public struct OrientedBounds
 	public void UpdateAxesFromAngles()
 	{
 		// Angles are in degrees: Y is yaw, X is pitch and Z is roll.
-		Matrix matrix = Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(Rotation.Y), MathHelper.ToRadians(Rotation.X), MathHelper.ToRadians(Rotation.Z));
-		AxisX = Vector3.Transform(Vector3.UnitX, matrix);
-		AxisY = Vector3.Transform(Vector3.UnitY, matrix);
-		AxisZ = Vector3.Transform(Vector3.UnitZ, matrix);
+		Matrix rotationMatrix = Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(Rotation.Y), MathHelper.ToRadians(Rotation.X), MathHelper.ToRadians(Rotation.Z));
+		AxisX = Vector3.Transform(Vector3.UnitX, rotationMatrix);
+		AxisY = Vector3.Transform(Vector3.UnitY, rotationMatrix);
+		AxisZ = Vector3.Transform(Vector3.UnitZ, rotationMatrix);
 	}
 
 	public void UpdateAxesFromQuaternion()

@@ -539,13 +539,13 @@ public sealed class PatternActor
     {
         MainGame2.DebugStep = 21;
 
-        int list = StartCommand;
+        int moveIndex = StartCommand;
         int index = CommandIndex;
 
         // The pending repeated movement is applied once per frame before any new command runs.
         if (ShotRemaining > 0)
         {
-            ApplyCommand(list, index);
+            ApplyCommand(moveIndex, index);
             ShotRemaining--;
         }
 
@@ -554,10 +554,10 @@ public sealed class PatternActor
         // StartScripted: FrameCount is 1 on the first Update, so 1 - 2 < 0, and 2 on the second,
         // so 0 >= 0. The loop runs until IsFiring is cleared or the next command's frame is still
         // ahead.
-        while (IsFiring && FrameCount - 2 >= MainGame2.MoveDataList[list].command[CommandIndex].param[0])
+        while (IsFiring && FrameCount - 2 >= MainGame2.MoveDataList[moveIndex].command[CommandIndex].param[0])
         {
             index = CommandIndex;
-            var command = MainGame2.MoveDataList[list].command[index];
+            var command = MainGame2.MoveDataList[moveIndex].command[index];
 
             // The repeat count is loaded only when none is pending. With loop 0 or 1 the command
             // runs once. With loop 3 it runs on three consecutive frames, because the break below
@@ -605,7 +605,7 @@ public sealed class PatternActor
                 }
                 if (command.param[1] == 6)
                 {
-                    if (MainGame2.MoveDataList[list].command[ShotCommandIndex].cameraplane)
+                    if (MainGame2.MoveDataList[moveIndex].command[ShotCommandIndex].cameraplane)
                     {
                         Position = MainGame2.RingPosition(Position.Y, Position.Z);
                         Position = Vector3.Transform(Position, MainGame2.Camera.ViewRotation);
@@ -627,7 +627,7 @@ public sealed class PatternActor
 
             if (command.type == 2)
             {
-                ApplyCommand(list, index);
+                ApplyCommand(moveIndex, index);
             }
 
             if (command.type == 4)
@@ -648,7 +648,7 @@ public sealed class PatternActor
             {
                 // A non-boss is shut down fully and taken off the primary or sub count. A boss
                 // only stops its script.
-                if (!MainGame2.ark.IsLateStage(MainGame2.EnemyManager.Enemies[OwnerIndex].AnimationIndex))
+                if (!MainGame2.StageInfo.IsLateStage(MainGame2.EnemyManager.Enemies[OwnerIndex].AnimationIndex))
                 {
                     Phase = 0;
                     State = 0;
@@ -758,7 +758,7 @@ public sealed class PatternActor
                         Matrix.CreateRotationY(MathHelper.ToRadians(-90.0f))
                         * Matrix.CreateBillboard(
                             MainGame2.EnemyManager.Enemies[OwnerIndex].Clock.Position,
-                            MainGame2.aqu.position,
+                            MainGame2.PlayerCraft.position,
                             Vector3.UnitY,
                             MainGame2.EnemyManager.Enemies[OwnerIndex].Clock.Heading)),
                     MainGame2.EnemyManager.Enemies[OwnerIndex].TurnFrames);
@@ -1244,25 +1244,25 @@ public sealed class PatternActor
                 runner.HitCount = MainGame2.AttackDataList[runner.Stage].cmd[runner.Cooldown].loop;
             }
 
-            int list = runner.Stage;
+            int attackIndex = runner.Stage;
             int index = runner.Cooldown;
 
             if (runner.Timer == 0)
             {
-                while (runner.MaxFrames > 0 && runner.Frame >= MainGame2.AttackDataList[list].cmd[runner.Cooldown].param[0])
+                while (runner.MaxFrames > 0 && runner.Frame >= MainGame2.AttackDataList[attackIndex].cmd[runner.Cooldown].param[0])
                 {
                     // The repeat count is reloaded only on the exact start frame. A command
                     // reached later than its frame, for example after a wait, keeps the HitCount
                     // left over from before.
-                    if (runner.Frame == MainGame2.AttackDataList[list].cmd[runner.Cooldown].param[0])
+                    if (runner.Frame == MainGame2.AttackDataList[attackIndex].cmd[runner.Cooldown].param[0])
                     {
                         runner.Phase = 0;
-                        runner.HitCount = MainGame2.AttackDataList[list].cmd[runner.Cooldown].loop;
+                        runner.HitCount = MainGame2.AttackDataList[attackIndex].cmd[runner.Cooldown].loop;
 
                         //難易度が高いときは弾数を倍にする
                         if (MainGame2.Settings.HardLevel > 0 || MainGame2.EnemyManager.Enemies[OwnerIndex].Parts[0].IsEnraged)
                         {
-                            if (MainGame2.AttackDataList[list].cmd[runner.Cooldown].loopwait == 0)
+                            if (MainGame2.AttackDataList[attackIndex].cmd[runner.Cooldown].loopwait == 0)
                             {
                                 runner.HitCount *= 2;
                             }
@@ -1272,54 +1272,54 @@ public sealed class PatternActor
                     index = runner.Cooldown;
                     // With loopwait 0 all repeats fire inside this frame in the do-while.
                     // Otherwise one repeat fires and the runner waits loopwait frames.
-                    bool continuous = MainGame2.AttackDataList[list].cmd[runner.Cooldown].loopwait == 0;
+                    bool continuous = MainGame2.AttackDataList[attackIndex].cmd[runner.Cooldown].loopwait == 0;
 
                     // The body runs at least once, even when HitCount is already 0 or less.
                     do
                     {
-                        switch (MainGame2.AttackDataList[list].cmd[index].type)
+                        switch (MainGame2.AttackDataList[attackIndex].cmd[index].type)
                         {
                             case 0:
-                                ResetRunner(cnt, list);
+                                ResetRunner(cnt, attackIndex);
                                 break;
                             case 1:
-                                SkipRunnerCommand(cnt, index, list);
+                                SkipRunnerCommand(cnt, index, attackIndex);
                                 break;
                             case 2:
-                                SetShotDirections(cnt, index, list);
+                                SetShotDirections(cnt, index, attackIndex);
                                 break;
                             case 3:
                                 // Patterns fire only while the owner's RootPosition.Z is
                                 // negative.
                                 if (MainGame2.EnemyManager.Enemies[OwnerIndex].RootPosition.Z < 0.0f)
                                 {
-                                    FireBulletPattern(cnt, index, list);
+                                    FireBulletPattern(cnt, index, attackIndex);
                                 }
                                 break;
                             case 5:
-                                SpawnEmitterShots(cnt, index, list);
+                                SpawnEmitterShots(cnt, index, attackIndex);
                                 break;
                             case 7:
-                                BeginLoop(cnt, index, list);
+                                BeginLoop(cnt, index, attackIndex);
                                 break;
                             case 8:
-                                FireAimedShots(cnt, index, list);
+                                FireAimedShots(cnt, index, attackIndex);
                                 break;
                             case 9:
-                                ConfigureEmitter(cnt, index, list);
+                                ConfigureEmitter(cnt, index, attackIndex);
                                 break;
                             case 10:
-                                ToggleBeam(cnt, index, list);
+                                ToggleBeam(cnt, index, attackIndex);
                                 break;
                             case 11:
-                                PlaySound(cnt, index, list);
+                                PlaySound(cnt, index, attackIndex);
                                 break;
                             case 12:
                                 // This waits on the counter by leaving UpdateRunners entirely.
                                 // Later runners and this runner's Frame++ are skipped, so the
                                 // command is retried next frame. The actor's FrameCount is held
                                 // back as well.
-                                if (MainGame2.EnemyManager.Enemies[OwnerIndex].Counter > MainGame2.AttackDataList[list].cmd[index].param[1])
+                                if (MainGame2.EnemyManager.Enemies[OwnerIndex].Counter > MainGame2.AttackDataList[attackIndex].cmd[index].param[1])
                                 {
                                     FrameCount--;
                                     return;
@@ -1338,7 +1338,7 @@ public sealed class PatternActor
                     }
                     else
                     {
-                        runner.Timer = MainGame2.AttackDataList[list].cmd[runner.Cooldown].loopwait;
+                        runner.Timer = MainGame2.AttackDataList[attackIndex].cmd[runner.Cooldown].loopwait;
 
                         // Harder settings halve the wait, using integer division so 5 becomes 2.
                         // They also add one repeat back on each odd Phase, so N repeats become
@@ -1504,7 +1504,7 @@ public sealed class PatternActor
         var owner = MainGame2.EnemyManager.Enemies[OwnerIndex];
 
         //近すぎるときは撃たない
-        if (IsPrimary && owner.HoldFireNear && !MainGame2.ark.IsLateStage(owner.AnimationIndex)
+        if (IsPrimary && owner.HoldFireNear && !MainGame2.StageInfo.IsLateStage(owner.AnimationIndex)
             && owner.AnimationIndex != 28 && owner.PlayerDistance < 150.0f * MainGame2.ScreenScale)
         {
             return;
@@ -1570,7 +1570,7 @@ public sealed class PatternActor
 
                 for (int way = 0; way < wideCount; way++)
                 {
-                    if (command.param[5] > 0 && !MainGame2.ark.IsSpawnAllowed(command.param[5], way))
+                    if (command.param[5] > 0 && !MainGame2.StageInfo.IsSpawnAllowed(command.param[5], way))
                     {
                         continue;
                     }
@@ -1590,7 +1590,7 @@ public sealed class PatternActor
                         }
                         else
                         {
-                            state.Velocity = MainGame2.aqu.position - Position;
+                            state.Velocity = MainGame2.PlayerCraft.position - Position;
                         }
                         state.Transform = MainGame2.Camera.ViewRotation;
                     }
@@ -1670,7 +1670,7 @@ public sealed class PatternActor
                     }
                     else
                     {
-                        state.Velocity = MainGame2.aqu.position - Position;
+                        state.Velocity = MainGame2.PlayerCraft.position - Position;
                     }
                     state.Transform = MainGame2.Camera.ViewRotation;
                 }

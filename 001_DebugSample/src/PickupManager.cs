@@ -61,14 +61,14 @@ using System;
 
         public void UpdatePickups()
         {
-            MainGame2.abn = 30;
+            MainGame2.UpdateCheckpoint = 30;
             for (int i = 0; i < 15; i++)
             {
                 if (this.Pickups[i].FrameX > 0)
                 {
                     this.MovePickup(this.Pickups[i]);
-                    // Collected when drc is within 50 * ScreenScale of the pickup on both axes.
-                    if ((((MainGame2.aqu.screenPoint.X > (this.Pickups[i].Origin.X - (50f * MainGame2.ScreenScale))) && (MainGame2.aqu.screenPoint.X < (this.Pickups[i].Origin.X + (50f * MainGame2.ScreenScale)))) && (MainGame2.aqu.screenPoint.Y > (this.Pickups[i].Origin.Y - (50f * MainGame2.ScreenScale)))) && (MainGame2.aqu.screenPoint.Y < (this.Pickups[i].Origin.Y + (50f * MainGame2.ScreenScale))))
+                    // Collected when screenPoint is within 50 * ScreenScale of the pickup on both axes.
+                    if ((((MainGame2.PlayerCraft.screenPoint.X > (this.Pickups[i].Origin.X - (50f * MainGame2.ScreenScale))) && (MainGame2.PlayerCraft.screenPoint.X < (this.Pickups[i].Origin.X + (50f * MainGame2.ScreenScale)))) && (MainGame2.PlayerCraft.screenPoint.Y > (this.Pickups[i].Origin.Y - (50f * MainGame2.ScreenScale)))) && (MainGame2.PlayerCraft.screenPoint.Y < (this.Pickups[i].Origin.Y + (50f * MainGame2.ScreenScale))))
                     {
                         this.Pickups[i].FrameX = 0;
                         MainGame2.Audio.PlayListenerCue();
@@ -76,19 +76,19 @@ using System;
                         {
                             case 0:
                                 // Health rises by 20, capped at 100, so 90 becomes 100.
-                                MainGame2.aqu.health += 20;
-                                if (MainGame2.aqu.health > 100)
+                                MainGame2.PlayerCraft.health += 20;
+                                if (MainGame2.PlayerCraft.health > 100)
                                 {
-                                    MainGame2.aqu.health = 100;
+                                    MainGame2.PlayerCraft.health = 100;
                                 }
-                                MainGame2.aer++;
+                                MainGame2.HealthPickupCount++;
                                 continue;
 
                             case 1:
-                                MainGame2.arf.eaw = 6;
-                                MainGame2.arf.eap = 0;
+                                MainGame2.RunState.OrbCount = 6;
+                                MainGame2.RunState.SegmentGauge = 0;
                                 MainGame2.Audio.PlayCueFromLeft();
-                                MainGame2.arf.eax = 10;
+                                MainGame2.RunState.NewestOrbFade = 10;
                                 continue;
 
                             case 2:
@@ -97,17 +97,17 @@ using System;
                             default:
                                 continue;
                         }
-                        // Adds 5000 up to a cap of 10000. Reaching the cap plays dor again and
-                        // sets vm to 180. For example, 6000 reaches the cap, and a value already
+                        // Adds 5000 up to a cap of 10000. Reaching the cap plays PlayListenerCue again and
+                        // sets GaugeFullFrames to 180. For example, 6000 reaches the cap, and a value already
                         // at 10000 gets nothing.
-                        if (MainGame2.arf.eaq < 0x2710)
+                        if (MainGame2.RunState.OverdriveGauge < 0x2710)
                         {
-                            MainGame2.arf.eaq += 0x1388;
-                            if (MainGame2.arf.eaq >= 0x2710)
+                            MainGame2.RunState.OverdriveGauge += 0x1388;
+                            if (MainGame2.RunState.OverdriveGauge >= 0x2710)
                             {
-                                MainGame2.arf.eaq = 0x2710;
+                                MainGame2.RunState.OverdriveGauge = 0x2710;
                                 MainGame2.Audio.PlayListenerCue();
-                                MainGame2.ScreenComponent.vm = 180;
+                                MainGame2.ScreenComponent.GaugeFullFrames = 180;
                             }
                         }
                     }
@@ -117,19 +117,19 @@ using System;
 
         /// <summary>
         /// Scale is reused as velocity. The pickup moves 4 * ScreenScale per update straight toward
-        /// drc. For example, with an offset of (30, 40) the distance is 50 and the step is (2.4,
+        /// screenPoint. For example, with an offset of (30, 40) the distance is 50 and the step is (2.4,
         /// 3.2) * ScreenScale. A zero distance is treated as 1 to avoid dividing by zero.
         /// </summary>
         public void MovePickup(SpriteFrame pickup)
         {
-            MainGame2.abn = 0x1f;
-            double a = Math.Sqrt((double)(((MainGame2.aqu.screenPoint.X - pickup.Origin.X) * (MainGame2.aqu.screenPoint.X - pickup.Origin.X)) + ((MainGame2.aqu.screenPoint.Y - pickup.Origin.Y) * (MainGame2.aqu.screenPoint.Y - pickup.Origin.Y))));
+            MainGame2.UpdateCheckpoint = 0x1f;
+            double a = Math.Sqrt((double)(((MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X) * (MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X)) + ((MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y) * (MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y))));
             if (a == 0.0)
             {
                 a = 1.0;
             }
-            pickup.Scale.X = (((MainGame2.aqu.screenPoint.X - pickup.Origin.X) / ((float)a)) * 4f) * MainGame2.ScreenScale;
-            pickup.Scale.Y = (((MainGame2.aqu.screenPoint.Y - pickup.Origin.Y) / ((float)a)) * 4f) * MainGame2.ScreenScale;
+            pickup.Scale.X = (((MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X) / ((float)a)) * 4f) * MainGame2.ScreenScale;
+            pickup.Scale.Y = (((MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y) / ((float)a)) * 4f) * MainGame2.ScreenScale;
             pickup.FrameX--;
             pickup.Origin.X += pickup.Scale.X;
             pickup.Origin.Y += pickup.Scale.Y;
@@ -141,7 +141,7 @@ using System;
         /// </summary>
         public void SpawnPickup(Vector3 position, int kind)
         {
-            MainGame2.abn = 0x20;
+            MainGame2.UpdateCheckpoint = 0x20;
             int index = 0;
             while (this.Pickups[index].FrameX > 0)
             {
@@ -155,7 +155,7 @@ using System;
             this.Pickups[index].Origin.X = position.X;
             this.Pickups[index].Origin.Y = position.Y;
             // Each axis sign is drawn separately. MovePickup overwrites it on the first update.
-            if (MainGame2.env() > 0.5f)
+            if (MainGame2.PickupRandom() > 0.5f)
             {
                 this.Pickups[index].Scale.X = 1f;
             }
@@ -163,7 +163,7 @@ using System;
             {
                 this.Pickups[index].Scale.X = -1f;
             }
-            if (MainGame2.env() > 0.5f)
+            if (MainGame2.PickupRandom() > 0.5f)
             {
                 this.Pickups[index].Scale.Y = 1f;
             }

@@ -314,7 +314,7 @@ public sealed class PostProcessor : DrawableGameComponent
         zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639254)].SetValue(1.0f / MainGame2.ScreenWidth * 0.05f);
         zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639269)].SetValue(1.0f / MainGame2.ScreenHeight * 0.05f);
         // This grows more negative with player speed; a speed of 10 gives -0.02.
-        zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639280)].SetValue(-0.01f - MainGame2.aqu.playerspeedinstant * 0.001f);
+        zoomBlurEffect.Parameters[StringResolver.DecodeString(1182639280)].SetValue(-0.01f - MainGame2.PlayerCraft.playerspeedinstant * 0.001f);
         // The hit effect takes priority over the setting, and any SCREENFX value other than 1 or 2
         // falls through to the last technique.
         if (MainGame2.View.effectonrivenhit > 0)
@@ -434,7 +434,7 @@ public sealed class PostProcessor : DrawableGameComponent
         int sampleCount = blurWeightsParameter.Elements.Count;
         blurWeights[0] = ComputeGaussian(0);
         blurOffsets[0] = new Vector2(0);
-        float num = blurWeights[0];
+        float weightSum = blurWeights[0];
         // Each step fills two slots, so the highest index written is 2*(sampleCount/2). The shader
         // array must have at most 17 elements or this overruns the 18-entry arrays. For example, i
         // = 0 gives weight G(1) at offsets of plus and minus 1.5 texels, and i = 1 gives G(2) at
@@ -444,7 +444,7 @@ public sealed class PostProcessor : DrawableGameComponent
             float weight = ComputeGaussian(i + 1);
             blurWeights[i * 2 + 1] = weight;
             blurWeights[i * 2 + 2] = weight;
-            num += weight * 2;
+            weightSum += weight * 2;
              float delta = i * 2 + 1.5f;
             Vector2 delta2 = new Vector2(dx, dy) * delta;
             blurOffsets[i * 2 + 1] = delta2;
@@ -454,18 +454,18 @@ public sealed class PostProcessor : DrawableGameComponent
         // past sampleCount stay zero.
         for (int i = 0; i < blurWeights.Length; i++)
         {
-            blurWeights[i] /= num;
+            blurWeights[i] /= weightSum;
         }
         blurWeightsParameter.SetValue(blurWeights);
         blurOffsetsParameter.SetValue(blurOffsets);
     }
 	float ComputeGaussian(float n)
 	{
-		float r = GetSettings().Duration;
+		float sigma = GetSettings().Duration;
 		// The leading factor cancels out after normalization, so only the exponent shapes the
 		// weights. Duration must be positive, because at zero the centre weight becomes NaN.
-		return (float)(1.0 / Math.Sqrt(2 * Math.PI * r) *
-					   Math.Exp(-(n * n) / (2 * r * r)));
+		return (float)(1.0 / Math.Sqrt(2 * Math.PI * sigma) *
+					   Math.Exp(-(n * n) / (2 * sigma * sigma)));
 	}
 } 
 #endregion

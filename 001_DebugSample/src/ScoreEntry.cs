@@ -24,9 +24,9 @@ public struct ScoreEntry : IComparable
     /// </summary>
     public int CompareTo(object obj)
     {
-        ScoreEntry s = (ScoreEntry)obj;
+        ScoreEntry other = (ScoreEntry)obj;
         // The reversed comparison ranks the highest first: 500 sorts before 300. An obj that is
         // not a boxed ScoreEntry throws on the cast.
-        return s.Score.CompareTo(Score);
+        return other.Score.CompareTo(Score);
     }
 }

@@ -328,21 +328,21 @@ public sealed class SkinnedCharacter
         MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.WireframeState;
         int i = 0;
         Color bbox_disp_color;
-        foreach (BoundingSphere bs in this.BoundingSpheres)
+        foreach (BoundingSphere sphere in this.BoundingSpheres)
         {
             bbox_disp_color = this.GetSphereColor(i);
             if (this.Spheres[i].CollisionType == 0)
             {
                 // Scales by the diameter, which fits a mesh of diameter 1.
-                Matrix matrix = (Matrix.CreateScale(bs.Radius * 2f) * Matrix.CreateTranslation(bs.Center));
+                Matrix sphereWorld = (Matrix.CreateScale(sphere.Radius * 2f) * Matrix.CreateTranslation(sphere.Center));
                 if (this.Spheres[i].state >= 0)
                 {
-                    MainGame2.DebugSphere.Draw(matrix, bbox_world_mtx, bbox_default_mtx, bbox_disp_color);
+                    MainGame2.DebugSphere.Draw(sphereWorld, bbox_world_mtx, bbox_default_mtx, bbox_disp_color);
                 }
             }
             if ((this.Spheres[i].CollisionType == 1) && (this.Spheres[i].state >= 0))
             {
-                MainGame2.DrawCollider(Vector3.Zero, bs.Center, this.Spheres[i].CapsuleTargetPosNow, this.Spheres[i].Radius, bbox_disp_color);
+                MainGame2.DrawCollider(Vector3.Zero, sphere.Center, this.Spheres[i].CapsuleTargetPosNow, this.Spheres[i].Radius, bbox_disp_color);
             }
             if ((this.Spheres[i].CollisionType == 2) && (this.Spheres[i].state >= 0))
             {

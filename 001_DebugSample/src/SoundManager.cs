@@ -212,7 +212,7 @@ public sealed class SoundManager
     /// </summary>
     public void UpdateAudio()
     {
-        MainGame2.abn = 46;
+        MainGame2.UpdateCheckpoint = 46;
         // BgmVolume and SeVolume stay 0 until this runs once. Methods that scale by them before
         // that will silence the categories. With BGM 0.8 and master 0.5, BgmVolume is 0.4.
         BgmVolume = MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER;
@@ -220,15 +220,15 @@ public sealed class SoundManager
         Listener.Position = Vector3.Zero;
         Listener.Up = Vector3.Up;
         Listener.Forward = Vector3.UnitZ;
-        ListenerEmitter.Position = new Vector3(-MainGame2.aqu.anchorPosition.X, 0f, -MainGame2.aqu.anchorPosition.Z);
+        ListenerEmitter.Position = new Vector3(-MainGame2.PlayerCraft.anchorPosition.X, 0f, -MainGame2.PlayerCraft.anchorPosition.Z);
         // Maps X into a pan of -1 to 1. X = 11 gives 0.5, and X = -44 gives -2, clamped to -1.
-        emitterPan = MainGame2.aqu.position.X / 22f;
+        emitterPan = MainGame2.PlayerCraft.position.X / 22f;
         emitterPan = MathHelper.Clamp(emitterPan, -1f, 1f);
-        if (MainGame2.akh.ekq == 1)
+        if (MainGame2.PadInput.LeftFrames == 1)
         {
             MenuIndex--;
         }
-        if (MainGame2.akh.ekp == 1)
+        if (MainGame2.PadInput.RightFrames == 1)
         {
             MenuIndex++;
         }
@@ -264,11 +264,11 @@ public sealed class SoundManager
         }
         if (PendingStartCue)
         {
-            // Plays only on frames where apo is odd. The request is cleared either way, so a
+            // Plays only on frames where InGameFrames is odd. The request is cleared either way, so a
             // request on an even frame is dropped, not delayed.
-            if (MainGame2.apo % 2 == 1 && SoundEnabled)
+            if (MainGame2.InGameFrames % 2 == 1 && SoundEnabled)
             {
-                SourceEmitter.Position = MainGame2.aqu.anchorPosition;
+                SourceEmitter.Position = MainGame2.PlayerCraft.anchorPosition;
                 SoundBank.GetCue(StringResolver.DecodeString(1182651114)).Stop(AudioStopOptions.Immediate);
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651114), Listener, ListenerEmitter);
             }
@@ -278,7 +278,7 @@ public sealed class SoundManager
         {
             if (SoundEnabled)
             {
-                SourceEmitter.Position = MainGame2.aqu.anchorPosition;
+                SourceEmitter.Position = MainGame2.PlayerCraft.anchorPosition;
                 SoundBank.GetCue(StringResolver.DecodeString(1182651133)).Stop(AudioStopOptions.Immediate);
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651133), Listener, ListenerEmitter);
             }
@@ -297,13 +297,13 @@ public sealed class SoundManager
         {
             if (SoundEnabled)
             {
-                SourceEmitter.Position = MainGame2.aqu.anchorPosition;
+                SourceEmitter.Position = MainGame2.PlayerCraft.anchorPosition;
                 SoundBank.GetCue(StringResolver.DecodeString(1182651162)).Stop(AudioStopOptions.AsAuthored);
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651162), Listener, ListenerEmitter);
             }
             PendingDeathCue = false;
         }
-        // Counts down only while aqe is false, so the burst freezes and later resumes. Case 26 of
+        // Counts down only while IsPaused is false, so the burst freezes and later resumes. Case 26 of
         // PlayCueById sets 26, so the cue plays when the counter reaches 25, 19, 13, 7 and 1: five
         // plays, six frames apart.
         if (ShotDelayFrames > 0 && !MainGame2.IsPaused)
@@ -324,19 +324,19 @@ public sealed class SoundManager
         {
             CueCooldown--;
         }
-        // Plays once for each frame in which wc or wd rose above the values saved on the previous
-        // frame. The saved values are refreshed every frame even when arf.eci blocks the cue, so a
+        // Plays once for each frame in which CueTriggerA or CueTriggerB rose above the values saved on the previous
+        // frame. The saved values are refreshed every frame even when RunState.eci blocks the cue, so a
         // rise during that time is never played afterwards.
-        if (MainGame2.ScreenComponent.wc > MainGame2.ScreenComponent.we || MainGame2.ScreenComponent.wd > MainGame2.ScreenComponent.wf)
+        if (MainGame2.ScreenComponent.CueTriggerA > MainGame2.ScreenComponent.LastCueTriggerA || MainGame2.ScreenComponent.CueTriggerB > MainGame2.ScreenComponent.LastCueTriggerB)
         {
-            if (!MainGame2.arf.eci)
+            if (!MainGame2.RunState.eci)
             {
                 SourceEmitter.Position = Vector3.Zero;
                 SoundBank.PlayCue(StringResolver.DecodeString(1182651197), Listener, SourceEmitter);
             }
         }
-        MainGame2.ScreenComponent.we = MainGame2.ScreenComponent.wc;
-        MainGame2.ScreenComponent.wf = MainGame2.ScreenComponent.wd;
+        MainGame2.ScreenComponent.LastCueTriggerA = MainGame2.ScreenComponent.CueTriggerA;
+        MainGame2.ScreenComponent.LastCueTriggerB = MainGame2.ScreenComponent.CueTriggerB;
         if (PendingFinalCue)
         {
             SourceEmitter.Position = Vector3.Zero;
@@ -611,11 +611,11 @@ public sealed class SoundManager
     }
 
     /// <summary>
-    /// Shared guard: no effect plays while anf is above 1 or ard.kn is nonzero.
+    /// Shared guard: no effect plays while ReplaySpeed is above 1 or ScreenComponent.EffectSilence is nonzero.
     /// </summary>
     public void PlayPositionalAtCenter(int cueId)
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
@@ -624,12 +624,12 @@ public sealed class SoundManager
 
     public void PlayCueAtSlot(int cueId, int slot)
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
-        // slot must be a valid index into aqv.avl.
-        PlayCueById(cueId, MainGame2.aqv.Particles[slot].RootPosition);
+        // slot must be a valid index into EnemyRig.Particles.
+        PlayCueById(cueId, MainGame2.EnemyRig.Particles[slot].RootPosition);
     }
 
     /// <summary>
@@ -676,7 +676,7 @@ public sealed class SoundManager
             case 19:
                 break;
             case 14:
-                // PlayCueFromRight has its own anf/kn check, so id 14 can be silenced even though
+                // PlayCueFromRight has its own ReplaySpeed/EffectSilence check, so id 14 can be silenced even though
                 // this method has none.
                 PlayCueFromRight();
                 break;
@@ -755,7 +755,7 @@ public sealed class SoundManager
 
     /// <summary>
     /// At most once per 30 UpdateAudio calls, because RepeatCooldown is counted down there. A call
-    /// made while aqe is true does not start the cooldown.
+    /// made while IsPaused is true does not start the cooldown.
     /// </summary>
     public void PlayCooledCue()
     {
@@ -826,29 +826,29 @@ public sealed class SoundManager
 
     public void PlaySideCue()
     {
-        if (!SoundEnabled || (MainGame2.IsReplay && MainGame2.ReplaySpeed > 1) || MainGame2.ScreenComponent.kn != 0)
+        if (!SoundEnabled || (MainGame2.IsReplay && MainGame2.ReplaySpeed > 1) || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
-        SourceEmitter.Position = new Vector3(-MainGame2.aqu.anchorPosition.X, 0f, -MainGame2.aqu.anchorPosition.Z);
+        SourceEmitter.Position = new Vector3(-MainGame2.PlayerCraft.anchorPosition.X, 0f, -MainGame2.PlayerCraft.anchorPosition.Z);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641364), Listener, ListenerEmitter);
     }
 
     public void PlaySideCueB()
     {
-        // && binds tighter than ||, so this reads (aah && anf > 1) || kn != 0: a nonzero kn blocks
-        // the cue whatever aah is.
-        if (MainGame2.IsReplay && MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        // && binds tighter than ||, so this reads (IsReplay && ReplaySpeed > 1) || EffectSilence != 0: a nonzero EffectSilence blocks
+        // the cue whatever IsReplay is.
+        if (MainGame2.IsReplay && MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
-        SourceEmitter.Position = new Vector3(-MainGame2.aqu.anchorPosition.X, 0f, -MainGame2.aqu.anchorPosition.Z);
+        SourceEmitter.Position = new Vector3(-MainGame2.PlayerCraft.anchorPosition.X, 0f, -MainGame2.PlayerCraft.anchorPosition.Z);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641381), Listener, ListenerEmitter);
     }
 
     public void PlayFireCue()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
@@ -858,17 +858,17 @@ public sealed class SoundManager
 
     public void PlayCueFromRight()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
-        SourceEmitter.Position = MainGame2.aqu.anchorPosition;
+        SourceEmitter.Position = MainGame2.PlayerCraft.anchorPosition;
         SoundBank.PlayCue(StringResolver.DecodeString(1182651162), Listener, ListenerEmitter);
     }
 
     public void PlayCueFromLeft()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
@@ -878,27 +878,27 @@ public sealed class SoundManager
 
     public void PlayListenerCue()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
-        // Uses arb's listener and emitter rather than this instance's own.
+        // Uses Audio's listener and emitter rather than this instance's own.
         SoundBank.PlayCue(StringResolver.DecodeString(1182641419), MainGame2.Audio.Listener, MainGame2.Audio.ListenerEmitter);
     }
 
     public void PlayEmitterCue()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
-        // Uses arb's listener and source emitter rather than this instance's own.
+        // Uses Audio's listener and source emitter rather than this instance's own.
         SoundBank.PlayCue(StringResolver.DecodeString(1182641436), MainGame2.Audio.Listener, MainGame2.Audio.SourceEmitter);
     }
 
     public void PlayLoopCue()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
@@ -913,20 +913,20 @@ public sealed class SoundManager
 
     public void PlayTransformedCue()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
-        // Places the source at drj transformed by arl.eid. The cue itself plays through arb's
+        // Places the source at position transformed by Camera.World. The cue itself plays through Audio's
         // ListenerEmitter.
-        SourceEmitter.Position = Vector3.Transform(MainGame2.aqu.position, MainGame2.Camera.World);
+        SourceEmitter.Position = Vector3.Transform(MainGame2.PlayerCraft.position, MainGame2.Camera.World);
         SoundBank.PlayCue(StringResolver.DecodeString(1182628565), MainGame2.Audio.Listener, MainGame2.Audio.ListenerEmitter);
     }
 
     public void PlayPanPulseCue()
     {
         // The emitter X is scaled by 1/22 with no clamp. Each of the two cues plays twice.
-        SourceEmitter.Position = new Vector3(MainGame2.aqu.moveOffset.X / 22f, 0f, 0.1f);
+        SourceEmitter.Position = new Vector3(MainGame2.PlayerCraft.moveOffset.X / 22f, 0f, 0.1f);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641458), Listener, ListenerEmitter);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641478), Listener, ListenerEmitter);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641458), Listener, ListenerEmitter);
@@ -935,7 +935,7 @@ public sealed class SoundManager
 
     public void PlayFixedPointCue()
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
@@ -943,10 +943,10 @@ public sealed class SoundManager
         {
             return;
         }
-        // A fixed point is transformed by aiu, then mirrored in X and Z and flattened onto Y = 0,
+        // A fixed point is transformed by ViewMatrix, then mirrored in X and Z and flattened onto Y = 0,
         // as in PlayCueById.
-        Vector3 vector = Vector3.Transform(new Vector3(4524.3f, 9162.49f, -4059.59f), MainGame2.ViewMatrix);
-        SourceEmitter.Position = new Vector3(-vector.X, 0f, -vector.Z);
+        Vector3 viewPosition = Vector3.Transform(new Vector3(4524.3f, 9162.49f, -4059.59f), MainGame2.ViewMatrix);
+        SourceEmitter.Position = new Vector3(-viewPosition.X, 0f, -viewPosition.Z);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641498), Listener, SourceEmitter);
         SoundBank.PlayCue(StringResolver.DecodeString(1182641516), Listener, SourceEmitter);
     }
@@ -957,7 +957,7 @@ public sealed class SoundManager
     /// </summary>
     public void PlayPanCueByIndex(int cueId, Vector3 position)
     {
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
@@ -1080,7 +1080,7 @@ public sealed class SoundManager
     public void PlayConditionalCue(int cueId, Vector3 position)
     {
         SourceEmitter.Position = new Vector3(-position.X, 0f, -position.Z);
-        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.kn != 0)
+        if (MainGame2.ReplaySpeed > 1 || MainGame2.ScreenComponent.EffectSilence != 0)
         {
             return;
         }
@@ -1147,7 +1147,7 @@ public sealed class SoundManager
         // For a value in [0, 1), truncation gives 0 to 10. Each of 0 to 9 gets 1/10.99 of the
         // range (about 9.1%), and 10 gets 0.99/10.99 (about 9.0%). A result outside 0 to 10 plays
         // nothing.
-        int pick = (int)(MainGame2.ens() * 10.99f);
+        int pick = (int)(MainGame2.SoundRandom() * 10.99f);
         switch (pick)
         {
             case 0:

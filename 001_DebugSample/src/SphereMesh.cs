@@ -37,9 +37,9 @@ public sealed class SphereMesh : PrimitiveMesh
                 float longitude = (j * 6.2831855f) / ((float) horizontalSegments);
                 float dx = ((float) Math.Cos((double) longitude)) * dxz;
                 float dz = ((float) Math.Sin((double) longitude)) * dxz;
-                Vector3 vector = new Vector3(dx, dy, dz);
+                Vector3 direction = new Vector3(dx, dy, dz);
                 // The unit direction doubles as the normal.
-                this.AddVertex(vector * radius, vector);
+                this.AddVertex(direction * radius, direction);
             }
         }
         this.AddVertex(Vector3.Up * radius, Vector3.Up);

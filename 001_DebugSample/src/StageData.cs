@@ -352,9 +352,9 @@ public sealed class StageData
     }
 
     /// <summary>
-    /// Kinds that shoot back only while FrameState.ear is above 0 (BulletManager.FireAtEnemy).
+    /// Kinds that shoot back only while FrameState.OverdriveFrame is above 0 (BulletManager.FireAtEnemy).
     /// </summary>
-    public bool eqj(int i)
+    public bool IsConditionalShooter(int i)
     {
         if (4 <= i && i <= 8)
             return true;
@@ -364,7 +364,7 @@ public sealed class StageData
     /// <summary>
     /// Kinds after tier one that always shoot back (BulletManager.FireAtEnemy).
     /// </summary>
-    public bool eqk(int i)
+    public bool IsAlwaysShooter(int i)
     {
         if (11 <= i && i <= 23)
             return true;

@@ -142,7 +142,7 @@ using Microsoft.Xna.Framework.Audio;
         private float workScale2 = 1.0f;
 
         /// <summary>
-        /// Every list is rebuilt from MainGame2.UiData when the form opens, so it shows the current
+        /// Every list is rebuilt from MainGame2.ScreenComponent when the form opens, so it shows the current
         /// layout, not designer items.
         /// </summary>
         public UiEditorForm()

@@ -89,6 +89,6 @@ public sealed class ViewerMesh
 	public void Draw(string technique)
 	{
 		this.Rig.Draw(1f, Matrix.Identity, Vector3.Zero, technique);
-		this.Rig.DrawSpheres(MainGame2.ViewMatrix, MainGame2.aiv);
+		this.Rig.DrawSpheres(MainGame2.ViewMatrix, MainGame2.FarProjection);
 	}
 }

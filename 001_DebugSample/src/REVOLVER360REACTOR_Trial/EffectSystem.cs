@@ -142,8 +142,8 @@ namespace REVOLVER360REACTOR_Trial
                     // freed.
                     ptr.Count++;
                     ref TrailSegment ptr2 = ref this.Particles[j];
-                    int num = ptr2.Index;
-                    ptr2.Index = num - 1;
+                    int remainingLife = ptr2.Index;
+                    ptr2.Index = remainingLife - 1;
                     // Index reaching 0 marks the slot free for FindFreeParticle. The count drops
                     // here so it stays equal to the number of live slots.
                     if (this.Particles[j].Index <= 0)
@@ -285,8 +285,8 @@ namespace REVOLVER360REACTOR_Trial
                     ref TrailSegment ptr13 = ref this.Debris[k];
                     ptr13.Count++;
                     ref TrailSegment ptr14 = ref this.Debris[k];
-                    int num = ptr14.Index;
-                    ptr14.Index = num - 1;
+                    int remainingLife = ptr14.Index;
+                    ptr14.Index = remainingLife - 1;
                     if (this.Debris[k].Index <= 0)
                     {
                         this.DebrisCount--;
@@ -449,18 +449,18 @@ namespace REVOLVER360REACTOR_Trial
 
         public void ActivateBeam(int kind, Vector3 position, float value)
         {
-            int num = 0;
+            int slot = 0;
             // This is a linear scan from slot 0 for a beam whose lifetime is 0. If all 50 are busy
             // the request is dropped without notice.
-            while (this.Beams[num].lifetime != 0)
+            while (this.Beams[slot].lifetime != 0)
             {
-                num++;
-                if (num == 50)
+                slot++;
+                if (slot == 50)
                 {
                     return;
                 }
             }
-            this.Beams[num].Spawn(kind, position, value);
+            this.Beams[slot].Spawn(kind, position, value);
         }
 
         public void SpawnParticles(Vector3 position, int amount)
@@ -469,8 +469,8 @@ namespace REVOLVER360REACTOR_Trial
             // DetailLevel 0 and 20 at DetailLevel 3. DetailLevel must stay below 4. At 4 this
             // divides by zero, and above 4 the divisor is negative, so a positive amount spawns
             // nothing.
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.ParticleCount < 1536)
                 {
@@ -502,8 +502,8 @@ namespace REVOLVER360REACTOR_Trial
         }
         public void SpawnDebris(Vector3 position, int amount)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.DebrisCount < 1024)
                 {
@@ -532,8 +532,8 @@ namespace REVOLVER360REACTOR_Trial
         }
         public void SpawnDirectedDebris(Vector3 position, int amount, Vector3 direction)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 // Once the pool is full, the rest of the requested count is dropped.
                 if (this.DebrisCount >= 1024)
@@ -566,8 +566,8 @@ namespace REVOLVER360REACTOR_Trial
 
         public void SpawnSmoke(Vector3 position, int amount)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.ParticleCount >= 1536)
                 {
@@ -593,8 +593,8 @@ namespace REVOLVER360REACTOR_Trial
         }
         public void SpawnEmbers(Vector3 position, int amount)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.ParticleCount >= 1536)
                 {
@@ -624,8 +624,8 @@ namespace REVOLVER360REACTOR_Trial
         }
         public void SpawnDebrisEmbers(Vector3 position, int amount)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.DebrisCount >= 1024)
                 {
@@ -653,8 +653,8 @@ namespace REVOLVER360REACTOR_Trial
         }
         public void SpawnFlash(Vector3 position, int amount)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.ParticleCount >= 1536)
                 {
@@ -684,8 +684,8 @@ namespace REVOLVER360REACTOR_Trial
         }
         public void SpawnShards(Vector3 position, int amount)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.ParticleCount >= 1536)
                 {
@@ -717,8 +717,8 @@ namespace REVOLVER360REACTOR_Trial
         {
             // Rain takes no amount. It spawns a fixed 50 scaled by detail, its velocity is not
             // normalised, and flag 5 gives it drag only.
-            int num = 50 / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = 50 / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 if (this.ParticleCount < 1536)
                 {
@@ -739,8 +739,8 @@ namespace REVOLVER360REACTOR_Trial
 
         public void SpawnWaypointSprites(int amount, int index)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 // There is no pool-limit check here. When the scan reaches the end, FindFreeSprite
                 // reuses slot 0, so every requested sprite is written.
@@ -781,8 +781,8 @@ namespace REVOLVER360REACTOR_Trial
         }
         public void SpawnWaypointTrail(int amount, int index)
         {
-            int num = amount / (4 - MainGame2.DetailLevel);
-            for (int i = 0; i < num; i++)
+            int spawnCount = amount / (4 - MainGame2.DetailLevel);
+            for (int i = 0; i < spawnCount; i++)
             {
                 this.FindFreeSprite();
                 this.Sprites[this.NextSpriteIndex].Origin = MainGame2.Route.Waypoints[index].Position;
@@ -844,8 +844,8 @@ namespace REVOLVER360REACTOR_Trial
 
         public void SpawnChain(int amount, Vector3 position, Vector3 direction, bool screenSpace, int kind)
         {
-            int num = 0;
-            while(num<amount)
+            int spawned = 0;
+            while(spawned<amount)
             {
                 // On a wrap the whole request ends, so fewer than amount sprites can appear. The
                 // next call starts scanning from slot 0.
@@ -880,7 +880,7 @@ namespace REVOLVER360REACTOR_Trial
                     this.Sprites[this.NextSpriteIndex].Slot = 5;
                 }
                 this.Sprites[this.NextSpriteIndex].IsEnabled = screenSpace;
-                num++;
+                spawned++;
             }
         }
         
@@ -917,41 +917,41 @@ namespace REVOLVER360REACTOR_Trial
 
         public void SpawnFlare(Vector3 position, int value, int phase)
         {
-            int num = 0;
+            int slot = 0;
             // This is a linear scan from slot 0. When all 70 slots are busy the flare is dropped.
-            while (this.Flares[num].FrameCounter != 0)
+            while (this.Flares[slot].FrameCounter != 0)
             {
-                num++;
-                if (num == 70)
+                slot++;
+                if (slot == 70)
                 {
                     return;
                 }
             }
             // FrameCounter 60 is the lifetime, and a non-zero value marks the slot busy.
             // StepCounter stores value unchanged.
-            MainGame2.Effects.Flares[num].FrameCounter = 60;
-            MainGame2.Effects.Flares[num].Phase = phase;
-            MainGame2.Effects.Flares[num].StepCounter = value;
+            MainGame2.Effects.Flares[slot].FrameCounter = 60;
+            MainGame2.Effects.Flares[slot].Phase = phase;
+            MainGame2.Effects.Flares[slot].StepCounter = value;
             this.FlareCounter += 1;
             // Each flare steps 20 degrees further around (a negative angle), so 18 consecutive
             // flares complete a circle. The offset is an ellipse 1 wide and 3 tall before camera
             // rotation. For FlareCounter 1 the angle is -20 degrees, which gives roughly (0.94,
             // -1.03, 0).
-            float num2 = (float)Math.Cos((double)MathHelper.ToRadians((float)(-(float)this.FlareCounter * 20)));
-            float num3 = (float)Math.Sin((double)MathHelper.ToRadians((float)(-(float)this.FlareCounter * 20)));
-            Vector3 offset = new Vector3(num2 * 1f, num3 * 3f, 0f);
+            float circleX = (float)Math.Cos((double)MathHelper.ToRadians((float)(-(float)this.FlareCounter * 20)));
+            float circleY = (float)Math.Sin((double)MathHelper.ToRadians((float)(-(float)this.FlareCounter * 20)));
+            Vector3 offset = new Vector3(circleX * 1f, circleY * 3f, 0f);
             offset = Vector3.Transform(offset, MainGame2.Camera.Rotation);
-            MainGame2.Effects.Flares[num].Position.X = -5f + position.X + (MainGame2.RandomFloat() - 0.5f) * 0.3f;
-            MainGame2.Effects.Flares[num].Position.Y = position.Y + (MainGame2.RandomFloat() - 0.5f) * 0.7f;
-            MainGame2.Effects.Flares[num].Position.Z = position.Z + (MainGame2.RandomFloat() - 0.5f) * 0.7f;
-            ref ParticleEmitterState ptr = ref MainGame2.Effects.Flares[num];
+            MainGame2.Effects.Flares[slot].Position.X = -5f + position.X + (MainGame2.RandomFloat() - 0.5f) * 0.3f;
+            MainGame2.Effects.Flares[slot].Position.Y = position.Y + (MainGame2.RandomFloat() - 0.5f) * 0.7f;
+            MainGame2.Effects.Flares[slot].Position.Z = position.Z + (MainGame2.RandomFloat() - 0.5f) * 0.7f;
+            ref ParticleEmitterState ptr = ref MainGame2.Effects.Flares[slot];
             ptr.Position += offset;
             // On boss stages the random and circular placement is discarded. The flare is forced
             // into world space at a fixed point 10 units along negative X.
             if (MainGame2.CurrentStage == LevelId.BOSS1 || MainGame2.CurrentStage == LevelId.BOSS2 || MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4)
             {
-                MainGame2.Effects.Flares[num].Phase = 0;
-                MainGame2.Effects.Flares[num].Position = Vector3.UnitX * -10f;
+                MainGame2.Effects.Flares[slot].Phase = 0;
+                MainGame2.Effects.Flares[slot].Position = Vector3.UnitX * -10f;
             }
         }
 
@@ -982,7 +982,7 @@ namespace REVOLVER360REACTOR_Trial
                     }
                     else
                     {
-                        MainGame2.SpriteBatch.Draw(MainGame2.afq.Texture, position, MainGame2.afq.SourceRectangle(12), Color.White * alpha, 0f, new Vector2(32f, 32f), MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                        MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, position, MainGame2.SpriteAtlas.SourceRectangle(12), Color.White * alpha, 0f, new Vector2(32f, 32f), MainGame2.ScreenScale, SpriteEffects.None, 0f);
                     }
                 }
             }

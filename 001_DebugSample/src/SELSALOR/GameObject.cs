@@ -285,19 +285,19 @@ namespace SELSALOR
                     Scale = LifeTime * 0.1f;
                     break;
                 case 1:
-                    if (MainGame2.aqu.health>0)
+                    if (MainGame2.PlayerCraft.health>0)
                     {
-                        Velocity = Vector3.Normalize(MainGame2.aqu.position - Position) * 50f;
+                        Velocity = Vector3.Normalize(MainGame2.PlayerCraft.position - Position) * 50f;
                     }
                     // The factor on the 50 units/s homing velocity goes from -0.38 at cnt 1 (19
                     // units/s away from the target) to 0 at cnt 20, 1.0 at cnt 40 and 2.0 at cnt
                     // 60. It has no cap.
-                    if (MainGame2.aqu.health>0 && cnt < 20)
+                    if (MainGame2.PlayerCraft.health>0 && cnt < 20)
                     {
                         Velocity *= -(20 - cnt) * 0.02f;
                         
                     }
-                    else if (MainGame2.aqu.health>0 && cnt>=20)
+                    else if (MainGame2.PlayerCraft.health>0 && cnt>=20)
                     {
                         Velocity *= (cnt-20) * 0.05f;
                     }
@@ -324,13 +324,13 @@ namespace SELSALOR
                     Scale *= 0.97f;
                     break;
                 case 5:
-                    if (MainGame2.aqu.health > 0)
+                    if (MainGame2.PlayerCraft.health > 0)
                     {
                         // speed rises only while the player is alive, including the calls before
                         // homing begins.
                         speed++;
                         if (cnt>20){
-                            Velocity = Vector3.Normalize(MainGame2.aqu.worldPosition - Position);
+                            Velocity = Vector3.Normalize(MainGame2.PlayerCraft.worldPosition - Position);
                             float power = speed * 5.0f;
                             // Example: speed 80 gives power 400, or 800 after cnt 200. The 1000
                             // cap is applied after the doubling.
@@ -366,7 +366,7 @@ namespace SELSALOR
                 // gives a square 120 pixels wide. Only the projected X and Y are tested.
                 float xy = 40.0f * MainGame2.ScreenScale;
                 spos = MainGame2.Graphics.Viewport.Project(Position, MainGame2.ProjectionMatrix, MainGame2.ViewMatrix, MainGame2.Graphics.World);
-                if (MainGame2.aqu.screenPoint.X > spos.X - xy && MainGame2.aqu.screenPoint.X < spos.X + xy && MainGame2.aqu.screenPoint.Y > spos.Y - xy && MainGame2.aqu.screenPoint.Y < spos.Y + xy
+                if (MainGame2.PlayerCraft.screenPoint.X > spos.X - xy && MainGame2.PlayerCraft.screenPoint.X < spos.X + xy && MainGame2.PlayerCraft.screenPoint.Y > spos.Y - xy && MainGame2.PlayerCraft.screenPoint.Y < spos.Y + xy
       ) {
                     // LifeTime -1 followed by the decrement below makes this call return false, so
                     // the item goes in the same call it is collected.
@@ -390,7 +390,7 @@ namespace SELSALOR
                 spos = MainGame2.Graphics.Viewport.Project(Position, MainGame2.BackgroundProjection, MainGame2.ViewMatrix, Matrix.Identity);
                 // Type 5 is picked up by world-space distance under 10 units to the player; the
                 // projected spos plays no part in this test.
-                if (Vector3.Distance( Position,MainGame2.aqu.worldPosition) <10.0f)
+                if (Vector3.Distance( Position,MainGame2.PlayerCraft.worldPosition) <10.0f)
                 {
                     LifeTime = -1;
                     MainGame2.CollectItem();

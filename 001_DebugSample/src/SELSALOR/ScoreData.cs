@@ -30,9 +30,9 @@ namespace SELSALOR
         /// </summary>
         public int CompareTo(object x)
         {
-            Scoredata sobj = (Scoredata)x;
+            Scoredata other = (Scoredata)x;
  
-            return sobj.score.CompareTo(this.score); //スコアの高い順に並び替え
+            return other.score.CompareTo(this.score); //スコアの高い順に並び替え
         
         }
         
