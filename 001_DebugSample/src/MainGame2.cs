@@ -27,27 +27,21 @@ public sealed partial class MainGame2 : Game
 		GameConfig.saveData.camerafx = 1f;
 		GameConfig.LoadConfig();
 		GameConfig.LoadTwitterToken();
-		bool lINKTOTWITTER = GameConfig.config.LINKTOTWITTER;
-		if (lINKTOTWITTER)
+		if (GameConfig.config.LINKTOTWITTER)
 		{
 			MainGame2.LinkToTwitter = 1;
 		}
-		bool sHOWTWITTERICON = GameConfig.config.SHOWTWITTERICON;
-		if (sHOWTWITTERICON)
+		if (GameConfig.config.SHOWTWITTERICON)
 		{
 			MainGame2.ShowTwitterIcon = 1;
 		}
-		bool debugMode = MainGame2.DebugMode;
-		if (debugMode)
+		if (MainGame2.DebugMode)
 		{
 			GameConfig.config.VOLUME_BGM = MainGame2.DebugBgmVolume;
 			GameConfig.config.VOLUME_SE = MainGame2.DebugSeVolume;
-			// config is a ConfigData value. Scaling through a ref changes the stored field itself
-			// rather than a copy. With DebugVolumeScale at its default of 1 the volumes stay at DebugBgmVolume and DebugSeVolume.
-			ref MainGame.ConfigData ptr = ref GameConfig.config;
-			ptr.VOLUME_BGM *= MainGame2.DebugVolumeScale;
-			ref MainGame.ConfigData ptr2 = ref GameConfig.config;
-			ptr2.VOLUME_SE *= MainGame2.DebugVolumeScale;
+			// With DebugVolumeScale at its default of 1 the volumes stay at DebugBgmVolume and DebugSeVolume.
+			GameConfig.config.VOLUME_BGM *= MainGame2.DebugVolumeScale;
+			GameConfig.config.VOLUME_SE *= MainGame2.DebugVolumeScale;
 			// DebugInfoOverlay makes Draw switch on the debug text and the frame rate (ScreenComponent.EnableDebugInfo, EnableFps).
 			MainGame2.DebugInfoOverlay = true;
 		}
@@ -56,12 +50,10 @@ public sealed partial class MainGame2 : Game
 		MainGame2.FxQuality = GameConfig.config.FXLEVEL + 1;
 		MainGame2.ApplyResolution();
 		MainGame2.ApplyInputSettings();
-		bool aUTOUPDATE = GameConfig.config.AUTOUPDATE;
-		if (aUTOUPDATE)
+		if (GameConfig.config.AUTOUPDATE)
 		{
 			MainGame2.CheckForUpdate();
-			bool proceedWithUpdate = MainGame2.UpdateAvailable;
-			if (proceedWithUpdate)
+			if (MainGame2.UpdateAvailable)
 			{
 				MainGame2.DownloadUpdate();
 				this.QuitIfUpdateReady();
@@ -70,11 +62,9 @@ public sealed partial class MainGame2 : Game
 		MainGame2.ApplyTextureQuality();
 		// When ExitForUpdate is set, no GraphicsDeviceManager or components are created, and LoadContent and
 		// Initialize skip their main blocks. The anti-aliasing block below still runs.
-		bool keepRunning = !MainGame2.ExitForUpdate;
-		if (keepRunning)
+		if (!MainGame2.ExitForUpdate)
 		{
-			bool dISABLEAERO = GameConfig.config.DISABLEAERO;
-			if (dISABLEAERO)
+			if (GameConfig.config.DISABLEAERO)
 			{
 				this.SetDesktopComposition(false);
 			}
@@ -86,8 +76,7 @@ public sealed partial class MainGame2 : Game
 			MainGame2.GraphicsManager.PreferredBackBufferWidth = MainGame2.ScreenWidth;
 			MainGame2.GraphicsManager.PreferredBackBufferHeight = MainGame2.ScreenHeight;
 			// IsHighResolutionFullScreen is true only for fullscreen at RESOLUTION 4 or higher.
-			bool highResolutionFullScreen = GameConfig.config.FULLSCREEN && GameConfig.config.RESOLUTION >= 4;
-			if (highResolutionFullScreen)
+			if (GameConfig.config.FULLSCREEN && GameConfig.config.RESOLUTION >= 4)
 			{
 				MainGame2.IsHighResolutionFullScreen = true;
 			}
@@ -124,19 +113,16 @@ public sealed partial class MainGame2 : Game
 			MainGame2.PostProcessing.Visible = true;
 			MainGame2.EffectLayers.CreateLayers(this, base.Content, base.Components);
 		}
-		bool antiAliasing = MainGame2.GameConfig.config.AA > 0;
-		if (antiAliasing)
+		if (MainGame2.GameConfig.config.AA > 0)
 		{
 			MainGame2.MultisampleSetup = new GraphicsSetup(this);
 			// AA 2 gives 4 samples and AA 1 gives 2. Any other positive AA creates GraphicsSetup
 			// but leaves MsaaSamples at 0.
-			bool highAntiAliasing = MainGame2.GameConfig.config.AA == 2;
-			if (highAntiAliasing)
+			if (MainGame2.GameConfig.config.AA == 2)
 			{
 				MainGame2.MsaaSamples = 4;
 			}
-			bool lowAntiAliasing = MainGame2.GameConfig.config.AA == 1;
-			if (lowAntiAliasing)
+			if (MainGame2.GameConfig.config.AA == 1)
 			{
 				MainGame2.MsaaSamples = 2;
 			}
@@ -159,28 +145,23 @@ public sealed partial class MainGame2 : Game
 	{
 		// UpdateCheckpoint is cleared at the start of every Update, before any pass runs.
 		MainGame2.UpdateCheckpoint = 0;
-		bool keepRunning = !MainGame2.ExitForUpdate;
-		if (keepRunning)
+		if (!MainGame2.ExitForUpdate)
 		{
-			bool fastForward = (MainGame2.IsReplay && !MainGame2.IsPaused) || MainGame2.DebugMode;
-			if (fastForward)
+			if ((MainGame2.IsReplay && !MainGame2.IsPaused) || MainGame2.DebugMode)
 			{
 				// Extra update passes grow as 2^ReplaySpeed - 1, and the call to RunUpdatePass after the loop always
 				// adds one more. That gives 1, 2, 4, 8 updates per frame for ReplaySpeed = 0, 1, 2, 3.
 				int passes = (int)Math.Pow(2.0, (double)MainGame2.ReplaySpeed) - 1;
-				bool debugMode = MainGame2.DebugMode;
-				if (debugMode)
+				if (MainGame2.DebugMode)
 				{
-					bool turboKey = MainGame2.DeviceInput.CurrentKeyboard.IsKeyDown(Keys.J) || MainGame2.PadInput.Button5Frames > 0;
-					if (turboKey)
+					if (MainGame2.DeviceInput.CurrentKeyboard.IsKeyDown(Keys.J) || MainGame2.PadInput.Button5Frames > 0)
 					{
 						// Debug turbo (J held, or PadInput.Button5Frames above zero) replaces the computed count
 						// with 20 extra passes.
 						passes = 20;
 					}
 				}
-				bool skipToStage = MainGame2.DebugMode && (MainGame2.StageFrames < MainGame2.EditorStartFrame) && MainGame2.CurrentStage == (LevelId)MainGame2.EditorStage;
-				if (skipToStage)
+				if (MainGame2.DebugMode && (MainGame2.StageFrames < MainGame2.EditorStartFrame) && MainGame2.CurrentStage == (LevelId)MainGame2.EditorStage)
 				{
 					// Stage skip wins over both earlier counts: 60 extra passes while StageFrames is below
 					// EditorStartFrame on the chosen stage.
@@ -188,8 +169,7 @@ public sealed partial class MainGame2 : Game
 				}
 				// Sound is muted only when more than one extra pass runs, so with ReplaySpeed = 1 (one
 				// extra pass) sound stays on during fast-forward.
-				bool multiplePasses = passes > 1;
-				if (multiplePasses)
+				if (passes > 1)
 				{
 					MainGame2.Audio.SoundEnabled = false;
 				}
@@ -202,8 +182,7 @@ public sealed partial class MainGame2 : Game
 					this.RunUpdatePass(p);
 					// The tone curve is rebuilt inside every extra pass while StageFrames is 0, not once
 					// per frame.
-					bool firstPhase = MainGame2.StageFrames == 0;
-					if (firstPhase)
+					if (MainGame2.StageFrames == 0)
 					{
 						MainGame2.DebugMenu.RenderToneCurve();
 					}
@@ -212,8 +191,7 @@ public sealed partial class MainGame2 : Game
 			}
 			// Sound comes back on whenever IsReplay is off, including debug-mode frames that ran the
 			// loop with sound muted above.
-			bool normalSpeed = !MainGame2.IsReplay;
-			if (normalSpeed)
+			if (!MainGame2.IsReplay)
 			{
 				MainGame2.Audio.SoundEnabled = true;
 			}
@@ -231,8 +209,7 @@ public sealed partial class MainGame2 : Game
 
 	protected override void LoadContent()
 	{
-		bool keepRunning = !MainGame2.ExitForUpdate;
-		if (keepRunning)
+		if (!MainGame2.ExitForUpdate)
 		{
 			MainGame2.SpriteBatch = new SpriteBatch(base.GraphicsDevice);
 			MainGame2.UpdateCount = 0;
@@ -273,24 +250,21 @@ public sealed partial class MainGame2 : Game
 			{
 				// Entries under 1000 get a prefix chosen by digit count (one, two or three
 				// digits). From 1000 to 10000 the digits stand alone.
-				bool oneDigit = j < 10;
-				if (oneDigit)
+				if (j < 10)
 				{
 					string oneDigitText = StringResolver.DecodeString(1182615399) + j;
 					MainGame2.PaddedNumberText[j] = oneDigitText.ToCharArray();
 				}
 				else
 				{
-					bool twoDigits = j < 100;
-					if (twoDigits)
+					if (j < 100)
 					{
 						string twoDigitText = StringResolver.DecodeString(1182625560) + j;
 						MainGame2.PaddedNumberText[j] = twoDigitText.ToCharArray();
 					}
 					else
 					{
-						bool threeDigits = j < 1000;
-						if (threeDigits)
+						if (j < 1000)
 						{
 							string threeDigitText = StringResolver.DecodeString(1182625044) + j;
 							MainGame2.PaddedNumberText[j] = threeDigitText.ToCharArray();
@@ -308,8 +282,7 @@ public sealed partial class MainGame2 : Game
 			}
 			for (int l = 0; l < 100; l++)
 			{
-				bool singleDigit = l < 10;
-				if (singleDigit)
+				if (l < 10)
 				{
 					// Single digits in TwoDigitNumberText take the same prefix as the three-digit entries of PaddedNumberText.
 					// From 10 to 99 the digits stand alone.
@@ -373,44 +346,37 @@ public sealed partial class MainGame2 : Game
 	{
 		// Each render target is disposed and then nulled, so a repeated UnloadContent skips it
 		// instead of disposing it twice.
-		bool hasTarget1 = MainGame2.SceneTarget != null;
-		if (hasTarget1)
+		if (MainGame2.SceneTarget != null)
 		{
 			MainGame2.SceneTarget.Dispose();
 			MainGame2.SceneTarget = null;
 		}
-		bool hasTarget2 = MainGame2.MainPassTarget != null;
-		if (hasTarget2)
+		if (MainGame2.MainPassTarget != null)
 		{
 			MainGame2.MainPassTarget.Dispose();
 			MainGame2.MainPassTarget = null;
 		}
-		bool hasTarget3 = MainGame2.FirstPassTarget != null;
-		if (hasTarget3)
+		if (MainGame2.FirstPassTarget != null)
 		{
 			MainGame2.FirstPassTarget.Dispose();
 			MainGame2.FirstPassTarget = null;
 		}
-		bool hasTarget4 = MainGame2.afy != null;
-		if (hasTarget4)
+		if (MainGame2.afy != null)
 		{
 			MainGame2.afy.Dispose();
 			MainGame2.afy = null;
 		}
-		bool hasTarget5 = MainGame2.afz != null;
-		if (hasTarget5)
+		if (MainGame2.afz != null)
 		{
 			MainGame2.afz.Dispose();
 			MainGame2.afz = null;
 		}
-		bool hasTarget6 = MainGame2.agd != null;
-		if (hasTarget6)
+		if (MainGame2.agd != null)
 		{
 			MainGame2.agd.Dispose();
 			MainGame2.agd = null;
 		}
-		bool hasTarget7 = MainGame2.age != null;
-		if (hasTarget7)
+		if (MainGame2.age != null)
 		{
 			MainGame2.age.Dispose();
 			MainGame2.age = null;
@@ -420,21 +386,18 @@ public sealed partial class MainGame2 : Game
 	protected override void Draw(GameTime p)
 	{
 		// The tone curve is refreshed every frame unless the phase is NONE and ToneCurveRendered is set.
-		bool refreshCurve = MainGame2.CurrentPhase != GameScene.LAUNCH || !MainGame2.ToneCurveRendered;
-		if (refreshCurve)
+		if (MainGame2.CurrentPhase != GameScene.LAUNCH || !MainGame2.ToneCurveRendered)
 		{
 			MainGame2.DebugMenu.RenderToneCurve();
 		}
-		bool overlayDebug = MainGame2.DebugInfoOverlay;
-		if (overlayDebug)
+		if (MainGame2.DebugInfoOverlay)
 		{
 			MainGame2.ScreenComponent.EnableDebugInfo();
 			MainGame2.ScreenComponent.EnableFps();
 		}
 		// DEVLOGO and NONE skip all scene passes. NONE hands the frame to DrawGridScreen, and DEVLOGO just
 		// clears SceneTarget to black.
-		bool sceneActive = MainGame2.CurrentPhase != GameScene.DEVLOGO && MainGame2.CurrentPhase != GameScene.LAUNCH;
-		if (sceneActive)
+		if (MainGame2.CurrentPhase != GameScene.DEVLOGO && MainGame2.CurrentPhase != GameScene.LAUNCH)
 		{
 			MainGame2.ScreenComponent.ShiftStreakTrail();
 			MainGame2.ScreenComponent.TurnLogoGlow();
@@ -442,8 +405,7 @@ public sealed partial class MainGame2 : Game
 			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 			// Screen-effects first pass: the scene is drawn into FirstPassTarget with the first technique
 			// name. FirstPassTarget is later fed to ScreenFxEffect as a texture parameter.
-			bool screenFx = MainGame2.GameConfig.config.SCREENFX != 0;
-			if (screenFx)
+			if (MainGame2.GameConfig.config.SCREENFX != 0)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.FirstPassTarget);
 				MainGame2.GraphicsManager.GraphicsDevice.Clear(Color.Black);
@@ -451,8 +413,7 @@ public sealed partial class MainGame2 : Game
 				MainGame2.aml.CurrentTechnique = MainGame2.aml.Techniques[StringResolver.DecodeString(1182624784)];
 				MainGame2.amm.CurrentTechnique = MainGame2.amm.Techniques[StringResolver.DecodeString(1182624784)];
 				MainGame2.Backdrop.Draw(StringResolver.DecodeString(1182624784));
-				bool inGame = MainGame2.CurrentPhase == GameScene.INGAME;
-				if (inGame)
+				if (MainGame2.CurrentPhase == GameScene.INGAME)
 				{
 					MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 					MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624784), true);
@@ -469,8 +430,7 @@ public sealed partial class MainGame2 : Game
 				else
 				{
 					// Menu state 11 draws the model rig and the boss even outside INGAME.
-					bool specialMenu = MainGame2.aqc == 11;
-					if (specialMenu)
+					if (MainGame2.aqc == 11)
 					{
 						MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 						MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624784), true);
@@ -480,8 +440,7 @@ public sealed partial class MainGame2 : Game
 			}
 			// Main pass target: MainPassTarget when screen effects are on, so it can be composited with FirstPassTarget,
 			// otherwise straight into SceneTarget.
-			bool screenFxTarget = MainGame2.GameConfig.config.SCREENFX != 0;
-			if (screenFxTarget)
+			if (MainGame2.GameConfig.config.SCREENFX != 0)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.MainPassTarget);
 			}
@@ -489,11 +448,9 @@ public sealed partial class MainGame2 : Game
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.SceneTarget);
 			}
-			bool logoActive = MainGame2.ScreenComponent.LogoActive;
-			if (logoActive)
+			if (MainGame2.ScreenComponent.LogoActive)
 			{
-				bool whiteBackground = MainGame2.WhiteBackground;
-				if (whiteBackground)
+				if (MainGame2.WhiteBackground)
 				{
 					MainGame2.GraphicsManager.GraphicsDevice.Clear(Color.White);
 				}
@@ -511,20 +468,17 @@ public sealed partial class MainGame2 : Game
 			MainGame2.amm.CurrentTechnique = MainGame2.amm.Techniques[StringResolver.DecodeString(1182624773)];
 			// At SCREENFX 2 samplers 0 to 2 get a mip LOD bias of -1 (SharpMipSamplerState), which picks one level
 			// sharper. They are put back to bias 0 (DefaultMipSamplerState) after the scene.
-			bool sharpSampling = MainGame2.GameConfig.config.SCREENFX == 2;
-			if (sharpSampling)
+			if (MainGame2.GameConfig.config.SCREENFX == 2)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[0] = MainGame2.SharpMipSamplerState;
 				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[1] = MainGame2.SharpMipSamplerState;
 				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[2] = MainGame2.SharpMipSamplerState;
 			}
-			bool drawBackdrop = MainGame2.CurrentPhase != GameScene.LAUNCH && MainGame2.WhiteBackground;
-			if (drawBackdrop)
+			if (MainGame2.CurrentPhase != GameScene.LAUNCH && MainGame2.WhiteBackground)
 			{
 				MainGame2.Backdrop.Draw(StringResolver.DecodeString(1182624773));
 			}
-			bool inGameMain = MainGame2.CurrentPhase == GameScene.INGAME;
-			if (inGameMain)
+			if (MainGame2.CurrentPhase == GameScene.INGAME)
 			{
 				MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624773), true);
 				// Additive blending with depth test on and depth write off lets glow layers
@@ -532,8 +486,7 @@ public sealed partial class MainGame2 : Game
 				// already drawn.
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
 				MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthReadOnlyState;
-				bool drawExtra = MainGame2.RunState.eci;
-				if (drawExtra)
+				if (MainGame2.RunState.eci)
 				{
 					MainGame2.DrawBeams();
 				}
@@ -557,8 +510,7 @@ public sealed partial class MainGame2 : Game
 			}
 			else
 			{
-				bool specialMenuMain = MainGame2.aqc == 11;
-				if (specialMenuMain)
+				if (MainGame2.aqc == 11)
 				{
 					MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
 					MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthReadOnlyState;
@@ -574,8 +526,7 @@ public sealed partial class MainGame2 : Game
 					MainGame2.ModelViewer.Draw(StringResolver.DecodeString(1182624773));
 				}
 			}
-			bool restoreSampling = MainGame2.GameConfig.config.SCREENFX == 2;
-			if (restoreSampling)
+			if (MainGame2.GameConfig.config.SCREENFX == 2)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[0] = MainGame2.DefaultMipSamplerState;
 				MainGame2.GraphicsManager.GraphicsDevice.SamplerStates[1] = MainGame2.DefaultMipSamplerState;
@@ -585,8 +536,7 @@ public sealed partial class MainGame2 : Game
 			// blending.
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
 			MainGame2.DebugLines.DrawMuzzles();
-			bool inGameOverlay = MainGame2.CurrentPhase == GameScene.INGAME;
-			if (inGameOverlay)
+			if (MainGame2.CurrentPhase == GameScene.INGAME)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
@@ -602,14 +552,12 @@ public sealed partial class MainGame2 : Game
 			MainGame2.EnemyRig.DrawActorSpheres(false);
 			MainGame2.DrawLockOnGlows();
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
-			bool showCullCells = MainGame2.DebugMenu.hideOverlay && MainGame2.DebugMode;
-			if (showCullCells)
+			if (MainGame2.DebugMenu.hideOverlay && MainGame2.DebugMode)
 			{
 				for (int i = 0; i < MainGame2.CullCellCount; i++)
 				{
 					// A cell is drawn red when camera position Camera.SpaceCenter lies fully inside its box.
-					bool cameraInside = MainGame2.CullCells[i].Bounds.Contains(MainGame2.Camera.SpaceCenter) == ContainmentType.Contains;
-					if (cameraInside)
+					if (MainGame2.CullCells[i].Bounds.Contains(MainGame2.Camera.SpaceCenter) == ContainmentType.Contains)
 					{
 						MainGame2.DebugLines.DrawBox(MainGame2.CullCells[i].Bounds, Color.Red);
 					}
@@ -619,8 +567,7 @@ public sealed partial class MainGame2 : Game
 					}
 				}
 			}
-			bool applyScreenFx = MainGame2.GameConfig.config.SCREENFX != 0;
-			if (applyScreenFx)
+			if (MainGame2.GameConfig.config.SCREENFX != 0)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.SetRenderTarget(MainGame2.SceneTarget);
 				EffectParameterCollection parameters = MainGame2.ScreenFxEffect.Parameters;
@@ -647,24 +594,21 @@ public sealed partial class MainGame2 : Game
 				MainGame2.SpriteBatch.Draw(MainGame2.MainPassTarget, Vector2.Zero, Color.White);
 				MainGame2.SpriteBatch.End();
 			}
-			bool notInGame = MainGame2.CurrentPhase != GameScene.INGAME;
-			if (notInGame)
+			if (MainGame2.CurrentPhase != GameScene.INGAME)
 			{
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
 				MainGame2.DrawRenderException();
 			}
 			// DepthDisabledState turns depth test and write off, so the overlays that follow ignore scene depth.
 			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthDisabledState;
-			bool debugMode = MainGame2.DebugMode;
-			if (debugMode)
+			if (MainGame2.DebugMode)
 			{
 				MainGame2.DrawShotQuads();
 			}
 		}
 		else
 		{
-			bool idle = MainGame2.CurrentPhase == GameScene.LAUNCH;
-			if (idle)
+			if (MainGame2.CurrentPhase == GameScene.LAUNCH)
 			{
 				MainGame2.DrawGridScreen();
 				MainGame2.ModelViewer.Draw(StringResolver.DecodeString(1182624773));
@@ -680,8 +624,7 @@ public sealed partial class MainGame2 : Game
 		MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
 		MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
 		MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-		bool debugStats = MainGame2.DebugMode && MainGame2.DebugMenuVisible;
-		if (debugStats)
+		if (MainGame2.DebugMode && MainGame2.DebugMenuVisible)
 		{
 			MainGame2.DrawDebugStats();
 		}
@@ -690,8 +633,7 @@ public sealed partial class MainGame2 : Game
 
 	protected override void Initialize()
 	{
-		bool keepRunning = !MainGame2.ExitForUpdate;
-		if (keepRunning)
+		if (!MainGame2.ExitForUpdate)
 		{
 			MainGame2.ApplyDisplaySettings();
 			MainGame2.LightSettings.RebuildDerivedValues();

@@ -136,14 +136,11 @@ namespace REVOLVER360REACTOR_Trial
             {
                 if (this.Particles[j].Index > 0)
                 {
-                    ref TrailSegment ptr = ref this.Particles[j];
                     // Count is age in updates and Index is remaining life. Count drives the colour
                     // fade and the short streak at the start; Index decides when the slot is
                     // freed.
-                    ptr.Count++;
-                    ref TrailSegment ptr2 = ref this.Particles[j];
-                    int remainingLife = ptr2.Index;
-                    ptr2.Index = remainingLife - 1;
+                    this.Particles[j].Count++;
+                    this.Particles[j].Index--;
                     // Index reaching 0 marks the slot free for FindFreeParticle. The count drops
                     // here so it stays equal to the number of live slots.
                     if (this.Particles[j].Index <= 0)
@@ -178,12 +175,9 @@ namespace REVOLVER360REACTOR_Trial
                             this.Particles[j].Offset = this.Particles[j].EndPosition;
                             this.Particles[j].EndPosition = this.Particles[j].StartPosition;
                         }
-                        ref Vector3 ptr3 = ref this.Particles[j].StartPosition;
-                        ptr3.X += this.Particles[j].Gravity.X;
-                        ref Vector3 ptr4 = ref this.Particles[j].StartPosition;
-                        ptr4.Y += this.Particles[j].Gravity.Y;
-                        ref Vector3 ptr5 = ref this.Particles[j].StartPosition;
-                        ptr5.Z += this.Particles[j].Gravity.Z;
+                        this.Particles[j].StartPosition.X += this.Particles[j].Gravity.X;
+                        this.Particles[j].StartPosition.Y += this.Particles[j].Gravity.Y;
+                        this.Particles[j].StartPosition.Z += this.Particles[j].Gravity.Z;
                         if (this.Particles[j].Flags == 0 || this.Particles[j].Flags == 9)
                         {
                             // Index counts down from 60, so this drag applies only while Index is
@@ -192,31 +186,24 @@ namespace REVOLVER360REACTOR_Trial
                             // speed.
                             if (this.Particles[j].Index > 40)
                             {
-                                ref Vector3 ptr6 = ref this.Particles[j].Gravity;
-                                ptr6.X *= 0.98f;
-                                ref Vector3 ptr7 = ref this.Particles[j].Gravity;
-                                ptr7.Y *= 0.98f;
-                                ref Vector3 ptr8 = ref this.Particles[j].Gravity;
-                                ptr8.Z *= 0.98f;
+                                this.Particles[j].Gravity.X *= 0.98f;
+                                this.Particles[j].Gravity.Y *= 0.98f;
+                                this.Particles[j].Gravity.Z *= 0.98f;
                             }
                             // The downward pull of 0.007 per frame stops once vertical speed
                             // reaches -0.3, which caps the fall speed.
                             if (this.Particles[j].Gravity.Y > -0.3f)
                             {
-                                ref Vector3 ptr9 = ref this.Particles[j].Gravity;
-                                ptr9.Y -= 0.007f;
+                                this.Particles[j].Gravity.Y -= 0.007f;
                             }
                         }
                         else
                         {
                             // Types other than 0 and 9 get no pull, only drag. Over 59 updates,
                             // 0.95 leaves about 5 percent of the launch speed.
-                            ref Vector3 ptr10 = ref this.Particles[j].Gravity;
-                            ptr10.X *= 0.95f;
-                            ref Vector3 ptr11 = ref this.Particles[j].Gravity;
-                            ptr11.Y *= 0.95f;
-                            ref Vector3 ptr12 = ref this.Particles[j].Gravity;
-                            ptr12.Z *= 0.95f;
+                            this.Particles[j].Gravity.X *= 0.95f;
+                            this.Particles[j].Gravity.Y *= 0.95f;
+                            this.Particles[j].Gravity.Z *= 0.95f;
                         }
                         // Each slot uses two vertices: the even one is the tail (Offset) and the
                         // odd one the head. The vertex buffer needs room for twice the pool size,
@@ -282,11 +269,8 @@ namespace REVOLVER360REACTOR_Trial
                 // into VertexBufferB.
                 if (this.Debris[k].Index > 0)
                 {
-                    ref TrailSegment ptr13 = ref this.Debris[k];
-                    ptr13.Count++;
-                    ref TrailSegment ptr14 = ref this.Debris[k];
-                    int remainingLife = ptr14.Index;
-                    ptr14.Index = remainingLife - 1;
+                    this.Debris[k].Count++;
+                    this.Debris[k].Index--;
                     if (this.Debris[k].Index <= 0)
                     {
                         this.DebrisCount--;
@@ -312,37 +296,27 @@ namespace REVOLVER360REACTOR_Trial
                             this.Debris[k].Offset = this.Debris[k].EndPosition;
                             this.Debris[k].EndPosition = this.Debris[k].StartPosition;
                         }
-                        ref Vector3 ptr15 = ref this.Debris[k].StartPosition;
-                        ptr15.X += this.Debris[k].Gravity.X;
-                        ref Vector3 ptr16 = ref this.Debris[k].StartPosition;
-                        ptr16.Y += this.Debris[k].Gravity.Y;
-                        ref Vector3 ptr17 = ref this.Debris[k].StartPosition;
-                        ptr17.Z += this.Debris[k].Gravity.Z;
+                        this.Debris[k].StartPosition.X += this.Debris[k].Gravity.X;
+                        this.Debris[k].StartPosition.Y += this.Debris[k].Gravity.Y;
+                        this.Debris[k].StartPosition.Z += this.Debris[k].Gravity.Z;
                         if (this.Debris[k].Flags == 0 || this.Debris[k].Flags == 9)
                         {
                             if (this.Debris[k].Index > 40)
                             {
-                                ref Vector3 ptr18 = ref this.Debris[k].Gravity;
-                                ptr18.X *= 0.98f;
-                                ref Vector3 ptr19 = ref this.Debris[k].Gravity;
-                                ptr19.Y *= 0.98f;
-                                ref Vector3 ptr20 = ref this.Debris[k].Gravity;
-                                ptr20.Z *= 0.98f;
+                                this.Debris[k].Gravity.X *= 0.98f;
+                                this.Debris[k].Gravity.Y *= 0.98f;
+                                this.Debris[k].Gravity.Z *= 0.98f;
                             }
                             if (this.Debris[k].Gravity.Y > -0.3f)
                             {
-                                ref Vector3 ptr21 = ref this.Debris[k].Gravity;
-                                ptr21.Y -= 0.007f;
+                                this.Debris[k].Gravity.Y -= 0.007f;
                             }
                         }
                         else
                         {
-                            ref Vector3 ptr22 = ref this.Debris[k].Gravity;
-                            ptr22.X *= 0.95f;
-                            ref Vector3 ptr23 = ref this.Debris[k].Gravity;
-                            ptr23.Y *= 0.95f;
-                            ref Vector3 ptr24 = ref this.Debris[k].Gravity;
-                            ptr24.Z *= 0.95f;
+                            this.Debris[k].Gravity.X *= 0.95f;
+                            this.Debris[k].Gravity.Y *= 0.95f;
+                            this.Debris[k].Gravity.Z *= 0.95f;
                         }
                         MainGame2.VertexBufferB[k * 2].Position = this.Debris[k].Offset;
                         MainGame2.VertexBufferB[k * 2 + 1].Position = this.Debris[k].StartPosition;
@@ -382,17 +356,13 @@ namespace REVOLVER360REACTOR_Trial
                 // free. Priority counts up as the sprite's age.
                 if (this.Sprites[l].Group > 0)
                 {
-                    ref Segment ptr25 = ref this.Sprites[l];
-                    ptr25.Group--;
-                    ref Segment ptr26 = ref this.Sprites[l];
-                    ptr26.Priority++;
-                    ref Segment ptr27 = ref this.Sprites[l];
+                    this.Sprites[l].Group--;
+                    this.Sprites[l].Priority++;
                     // Velocity decays by 0.9 each update. Over the 30-update life the sprite
                     // travels about 8.6 times its initial velocity (the sum of 0.9^1 through
                     // 0.9^30) and ends at about 4 percent of it.
-                    ptr27.Normal *= 0.9f;
-                    ref Segment ptr28 = ref this.Sprites[l];
-                    ptr28.Origin += this.Sprites[l].Normal;
+                    this.Sprites[l].Normal *= 0.9f;
+                    this.Sprites[l].Origin += this.Sprites[l].Normal;
                     // Slot 3 sprites copy Origin to Target without projection. All others project
                     // Origin to the screen. IsEnabled selects the overlay projection with an
                     // identity world; otherwise the scene projection with the camera world matrix
@@ -432,17 +402,14 @@ namespace REVOLVER360REACTOR_Trial
                     // resumes.
                     if (!MainGame2.IsPaused)
                     {
-                        ref ParticleEmitterState ptr29 = ref this.Flares[m];
-                        ptr29.FrameCounter--;
+                        this.Flares[m].FrameCounter--;
                     }
                     // The drift is added to a freshly computed Direction each update, so it does
                     // not accumulate; it equals the age, 60 - FrameCounter. At FrameCounter 30 the
                     // flare sits 30 units right of and 30 above its point, since screen Y grows
                     // downward.
-                    ref Vector3 ptr30 = ref this.Flares[m].Direction;
-                    ptr30.X += (float)(60 - this.Flares[m].FrameCounter);
-                    ref Vector3 ptr31 = ref this.Flares[m].Direction;
-                    ptr31.Y -= (float)(60 - this.Flares[m].FrameCounter);
+                    this.Flares[m].Direction.X += (float)(60 - this.Flares[m].FrameCounter);
+                    this.Flares[m].Direction.Y -= (float)(60 - this.Flares[m].FrameCounter);
                 }
             }
         }//Update All the Elements on screen
@@ -490,12 +457,9 @@ namespace REVOLVER360REACTOR_Trial
                     // factor times 0.5. The final heading therefore differs from the normalised
                     // one, and speed varies per axis.
                     this.Particles[this.NextParticleIndex].Gravity = Vector3.Normalize(this.Particles[this.NextParticleIndex].Gravity);
-                    ref Vector3 ptr = ref this.Particles[this.NextParticleIndex].Gravity;
-                    ptr.X *= MainGame2.RandomFloat() * 0.5f;
-                    ref Vector3 ptr2 = ref this.Particles[this.NextParticleIndex].Gravity;
-                    ptr2.Y *= MainGame2.RandomFloat() * 0.5f;
-                    ref Vector3 ptr3 = ref this.Particles[this.NextParticleIndex].Gravity;
-                    ptr3.Z *= MainGame2.RandomFloat() * 0.5f;
+                    this.Particles[this.NextParticleIndex].Gravity.X *= MainGame2.RandomFloat() * 0.5f;
+                    this.Particles[this.NextParticleIndex].Gravity.Y *= MainGame2.RandomFloat() * 0.5f;
+                    this.Particles[this.NextParticleIndex].Gravity.Z *= MainGame2.RandomFloat() * 0.5f;
                     this.ParticleCount++;
                 }
             }
@@ -518,14 +482,11 @@ namespace REVOLVER360REACTOR_Trial
                     this.Debris[this.NextDebrisIndex].Gravity.X = MainGame2.RandomFloat() - 0.5f;
                     this.Debris[this.NextDebrisIndex].Gravity.Z = MainGame2.RandomFloat() - 0.5f;
                     this.Debris[this.NextDebrisIndex].Gravity = Vector3.Normalize(this.Debris[this.NextDebrisIndex].Gravity);
-                    ref Vector3 ptr = ref this.Debris[this.NextDebrisIndex].Gravity;
                     // Debris use 7.5 as the per-axis scale, 15 times the particle scale of 0.5, so
                     // debris streaks are much longer.
-                    ptr.X *= MainGame2.RandomFloat() * 7.5f;
-                    ref Vector3 ptr2 = ref this.Debris[this.NextDebrisIndex].Gravity;
-                    ptr2.Y *= MainGame2.RandomFloat() * 7.5f;
-                    ref Vector3 ptr3 = ref this.Debris[this.NextDebrisIndex].Gravity;
-                    ptr3.Z *= MainGame2.RandomFloat() * 7.5f;
+                    this.Debris[this.NextDebrisIndex].Gravity.X *= MainGame2.RandomFloat() * 7.5f;
+                    this.Debris[this.NextDebrisIndex].Gravity.Y *= MainGame2.RandomFloat() * 7.5f;
+                    this.Debris[this.NextDebrisIndex].Gravity.Z *= MainGame2.RandomFloat() * 7.5f;
                     this.DebrisCount++;
                 }
             }
@@ -554,12 +515,9 @@ namespace REVOLVER360REACTOR_Trial
                 this.Debris[this.NextDebrisIndex].Gravity.X = direction.X + (MainGame2.RandomFloat() - 0.5f);
                 this.Debris[this.NextDebrisIndex].Gravity.Z = direction.Z + (MainGame2.RandomFloat() - 0.5f);
                 this.Debris[this.NextDebrisIndex].Gravity = Vector3.Normalize(this.Debris[this.NextDebrisIndex].Gravity);
-                ref Vector3 ptr = ref this.Debris[this.NextDebrisIndex].Gravity;
-                ptr.X *= MainGame2.RandomFloat() * 50f;
-                ref Vector3 ptr2 = ref this.Debris[this.NextDebrisIndex].Gravity;
-                ptr2.Y *= MainGame2.RandomFloat() * 50f;
-                ref Vector3 ptr3 = ref this.Debris[this.NextDebrisIndex].Gravity;
-                ptr3.Z *= MainGame2.RandomFloat() * 50f;
+                this.Debris[this.NextDebrisIndex].Gravity.X *= MainGame2.RandomFloat() * 50f;
+                this.Debris[this.NextDebrisIndex].Gravity.Y *= MainGame2.RandomFloat() * 50f;
+                this.Debris[this.NextDebrisIndex].Gravity.Z *= MainGame2.RandomFloat() * 50f;
                 this.DebrisCount++;
             }
         }
@@ -586,8 +544,7 @@ namespace REVOLVER360REACTOR_Trial
                 this.Particles[this.NextParticleIndex].Gravity.X = MainGame2.RandomFloat() - 0.5f;
                 this.Particles[this.NextParticleIndex].Gravity.Z = MainGame2.RandomFloat() - 0.5f;
                 this.Particles[this.NextParticleIndex].Gravity = Vector3.Normalize(this.Particles[this.NextParticleIndex].Gravity);
-                ref TrailSegment ptr = ref this.Particles[this.NextParticleIndex];
-                ptr.Gravity *= MainGame2.RandomFloat() * 0.5f;
+                this.Particles[this.NextParticleIndex].Gravity *= MainGame2.RandomFloat() * 0.5f;
                 this.ParticleCount++;
             }
         }
@@ -613,12 +570,9 @@ namespace REVOLVER360REACTOR_Trial
                 this.Particles[this.NextParticleIndex].Gravity.X = MainGame2.RandomFloat() - 0.5f;
                 this.Particles[this.NextParticleIndex].Gravity.Z = MainGame2.RandomFloat() - 0.5f;
                 this.Particles[this.NextParticleIndex].Gravity = Vector3.Normalize(this.Particles[this.NextParticleIndex].Gravity);
-                ref Vector3 ptr = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr.X *= MainGame2.RandomFloat() * 0.7f;
-                ref Vector3 ptr2 = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr2.Y *= MainGame2.RandomFloat() * 0.7f;
-                ref Vector3 ptr3 = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr3.Z *= MainGame2.RandomFloat() * 0.7f;
+                this.Particles[this.NextParticleIndex].Gravity.X *= MainGame2.RandomFloat() * 0.7f;
+                this.Particles[this.NextParticleIndex].Gravity.Y *= MainGame2.RandomFloat() * 0.7f;
+                this.Particles[this.NextParticleIndex].Gravity.Z *= MainGame2.RandomFloat() * 0.7f;
                 this.ParticleCount++;
             }
         }
@@ -642,12 +596,9 @@ namespace REVOLVER360REACTOR_Trial
                 this.Debris[this.NextDebrisIndex].Gravity.X = MainGame2.RandomFloat() - 0.5f;
                 this.Debris[this.NextDebrisIndex].Gravity.Z = MainGame2.RandomFloat() - 0.5f;
                 this.Debris[this.NextDebrisIndex].Gravity = Vector3.Normalize(this.Debris[this.NextDebrisIndex].Gravity);
-                ref Vector3 ptr = ref this.Debris[this.NextDebrisIndex].Gravity;
-                ptr.X *= MainGame2.RandomFloat() * 10.7f;
-                ref Vector3 ptr2 = ref this.Debris[this.NextDebrisIndex].Gravity;
-                ptr2.Y *= MainGame2.RandomFloat() * 10.7f;
-                ref Vector3 ptr3 = ref this.Debris[this.NextDebrisIndex].Gravity;
-                ptr3.Z *= MainGame2.RandomFloat() * 10.7f;
+                this.Debris[this.NextDebrisIndex].Gravity.X *= MainGame2.RandomFloat() * 10.7f;
+                this.Debris[this.NextDebrisIndex].Gravity.Y *= MainGame2.RandomFloat() * 10.7f;
+                this.Debris[this.NextDebrisIndex].Gravity.Z *= MainGame2.RandomFloat() * 10.7f;
                 this.DebrisCount++;
             }
         }
@@ -673,12 +624,9 @@ namespace REVOLVER360REACTOR_Trial
                 this.Particles[this.NextParticleIndex].Gravity.X = MainGame2.RandomFloat() - 2f;
                 this.Particles[this.NextParticleIndex].Gravity.Z = MainGame2.RandomFloat() - 0.4f;
                 this.Particles[this.NextParticleIndex].Gravity = Vector3.Normalize(this.Particles[this.NextParticleIndex].Gravity);
-                ref Vector3 ptr = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr.X *= MainGame2.RandomFloat() * 0.8f;
-                ref Vector3 ptr2 = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr2.Y *= MainGame2.RandomFloat() * 0.5f;
-                ref Vector3 ptr3 = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr3.Z *= MainGame2.RandomFloat() * 0.5f;
+                this.Particles[this.NextParticleIndex].Gravity.X *= MainGame2.RandomFloat() * 0.8f;
+                this.Particles[this.NextParticleIndex].Gravity.Y *= MainGame2.RandomFloat() * 0.5f;
+                this.Particles[this.NextParticleIndex].Gravity.Z *= MainGame2.RandomFloat() * 0.5f;
                 this.ParticleCount++;
             }
         }
@@ -703,12 +651,9 @@ namespace REVOLVER360REACTOR_Trial
                 this.Particles[this.NextParticleIndex].Gravity.X = MainGame2.RandomFloat() - 1.5f;
                 this.Particles[this.NextParticleIndex].Gravity.Z = MainGame2.RandomFloat() - 0.5f;
                 this.Particles[this.NextParticleIndex].Gravity = Vector3.Normalize(this.Particles[this.NextParticleIndex].Gravity);
-                ref Vector3 ptr = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr.X *= MainGame2.RandomFloat() * 0.6f;
-                ref Vector3 ptr2 = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr2.Y *= MainGame2.RandomFloat() * 1.8f;
-                ref Vector3 ptr3 = ref this.Particles[this.NextParticleIndex].Gravity;
-                ptr3.Z *= MainGame2.RandomFloat() * 1.8f;
+                this.Particles[this.NextParticleIndex].Gravity.X *= MainGame2.RandomFloat() * 0.6f;
+                this.Particles[this.NextParticleIndex].Gravity.Y *= MainGame2.RandomFloat() * 1.8f;
+                this.Particles[this.NextParticleIndex].Gravity.Z *= MainGame2.RandomFloat() * 1.8f;
                 this.ParticleCount++;
             }
         }
@@ -747,8 +692,7 @@ namespace REVOLVER360REACTOR_Trial
                 this.FindFreeSprite();
                 // Sprites start 4 units along X from the waypoint.
                 this.Sprites[this.NextSpriteIndex].Origin = MainGame2.Route.Waypoints[index].Position;
-                ref Vector3 ptr = ref this.Sprites[this.NextSpriteIndex].Origin;
-                ptr.X += 4f;
+                this.Sprites[this.NextSpriteIndex].Origin.X += 4f;
                 this.Sprites[this.NextSpriteIndex].Group = 30;
                 this.Sprites[this.NextSpriteIndex].Priority = 0;
                 // X velocity is centred on -1, so these sprites drift along negative X while
@@ -769,8 +713,7 @@ namespace REVOLVER360REACTOR_Trial
         {
             this.FindFreeSprite();
             this.Sprites[this.NextSpriteIndex].Origin = MainGame2.Route.Waypoints[index].Position;
-            ref Vector3 ptr = ref this.Sprites[this.NextSpriteIndex].Origin;
-            ptr.X += 4f;
+            this.Sprites[this.NextSpriteIndex].Origin.X += 4f;
             this.Sprites[this.NextSpriteIndex].Group = 30;
             this.Sprites[this.NextSpriteIndex].Priority = 0;
             this.Sprites[this.NextSpriteIndex].Normal = Vector3.Zero;
@@ -786,8 +729,7 @@ namespace REVOLVER360REACTOR_Trial
             {
                 this.FindFreeSprite();
                 this.Sprites[this.NextSpriteIndex].Origin = MainGame2.Route.Waypoints[index].Position;
-                ref Vector3 ptr = ref this.Sprites[this.NextSpriteIndex].Origin;
-                ptr.X += 4f;
+                this.Sprites[this.NextSpriteIndex].Origin.X += 4f;
                 this.Sprites[this.NextSpriteIndex].Group = 30;
                 this.Sprites[this.NextSpriteIndex].Priority = 0;
                 this.Sprites[this.NextSpriteIndex].Normal.X = -0.5f + MainGame2.RandomSigned() * 0.3f;
@@ -866,9 +808,8 @@ namespace REVOLVER360REACTOR_Trial
                 this.Sprites[this.NextSpriteIndex].Normal.Z = direction.Z * 2f + MainGame2.RandomSigned() * 0.5f;
                 if (screenSpace)
                 {
-                    ref Segment ptr = ref this.Sprites[this.NextSpriteIndex];
                     // Screen-space chain sprites move three times faster.
-                    ptr.Normal *= 3f;
+                    this.Sprites[this.NextSpriteIndex].Normal *= 3f;
                 }
                 // kind 1 maps to slot 1, and every other kind to slot 5.
                 if (kind == 1)
@@ -944,8 +885,7 @@ namespace REVOLVER360REACTOR_Trial
             MainGame2.Effects.Flares[slot].Position.X = -5f + position.X + (MainGame2.RandomFloat() - 0.5f) * 0.3f;
             MainGame2.Effects.Flares[slot].Position.Y = position.Y + (MainGame2.RandomFloat() - 0.5f) * 0.7f;
             MainGame2.Effects.Flares[slot].Position.Z = position.Z + (MainGame2.RandomFloat() - 0.5f) * 0.7f;
-            ref ParticleEmitterState ptr = ref MainGame2.Effects.Flares[slot];
-            ptr.Position += offset;
+            MainGame2.Effects.Flares[slot].Position += offset;
             // On boss stages the random and circular placement is discarded. The flare is forced
             // into world space at a fixed point 10 units along negative X.
             if (MainGame2.CurrentStage == LevelId.BOSS1 || MainGame2.CurrentStage == LevelId.BOSS2 || MainGame2.CurrentStage == LevelId.BOSS3 || MainGame2.CurrentStage == LevelId.BOSS4)
