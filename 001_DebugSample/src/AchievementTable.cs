@@ -304,7 +304,7 @@ public struct AchievementTable
 				setCount++;
 			}
 		}
-		return (float)setCount / 25f;
+		return setCount / 25f;
 	}
 
 	public void Unlock(int id)
@@ -438,11 +438,11 @@ public struct AchievementTable
 				{
 					this.Popups[i].attempts--;
 				}
-				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.7f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
-				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), Microsoft.Xna.Framework.MathHelper.ToRadians((float)(MainGame2.FrameCount * 2)), new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.8f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
-				MainGame2.SpriteBatch.DrawString(MainGame2.FontTitle, this.Popups[i].label, new Microsoft.Xna.Framework.Vector2(460f, (float)(580 + offsetY + this.Popups[i].rank)) * MainGame2.ScreenScale, MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, Microsoft.Xna.Framework.Vector2.Zero, 0.66f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
-				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(400f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) / 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
-				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(432f, (float)(630 + offsetY + this.Popups[i].rank)), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) % 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
+				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, 630 + offsetY + this.Popups[i].rank), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.7f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
+				MainGame2.Sprites.Draw(MainGame2.BadgeSheet.Texture, new Microsoft.Xna.Framework.Vector2(416f, 630 + offsetY + this.Popups[i].rank), MainGame2.BadgeSheet.SourceRectangle(0), MainGame2.PulseColor(MainGame2.FrameCount * 10), Microsoft.Xna.Framework.MathHelper.ToRadians(MainGame2.FrameCount * 2), new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.8f + MainGame2.PulseWave(MainGame2.FrameCount * 10) * 0.04f, SpriteEffects.None, 1f);
+				MainGame2.SpriteBatch.DrawString(MainGame2.FontTitle, this.Popups[i].label, new Microsoft.Xna.Framework.Vector2(460f, 580 + offsetY + this.Popups[i].rank) * MainGame2.ScreenScale, MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, Microsoft.Xna.Framework.Vector2.Zero, 0.66f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(400f, 630 + offsetY + this.Popups[i].rank), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) / 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
+				MainGame2.Sprites.Draw(MainGame2.DigitSheet.Texture, new Microsoft.Xna.Framework.Vector2(432f, 630 + offsetY + this.Popups[i].rank), MainGame2.DigitSheet.SourceRectangle((this.Popups[i].successes + 1) % 10), MainGame2.PulseColor(MainGame2.FrameCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(32f, 32f), 0.75f, SpriteEffects.None, 1f);
 				offsetY -= 90;
 			}
 		}

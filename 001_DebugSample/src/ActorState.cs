@@ -34,7 +34,7 @@ using Microsoft.Xna.Framework.Graphics;
             // Zero or negative time leaves the value where it is, since Advance then does nothing.
             if (this.Duration > 0)
             {
-                this.InvDuration = 1f / (float)this.Duration;
+                this.InvDuration = 1f / this.Duration;
             }
             this.Smooth = smooth;
         }
@@ -51,7 +51,7 @@ using Microsoft.Xna.Framework.Graphics;
             this.Duration = time;
             if (this.Duration > 0)
             {
-                this.InvDuration = 1f / (float)this.Duration;
+                this.InvDuration = 1f / this.Duration;
             }
             this.Smooth = smooth;
         }
@@ -171,7 +171,7 @@ using Microsoft.Xna.Framework.Graphics;
 
             if (this.Duration > 0)
             {
-                this.InvDuration = 1f / (float)this.Duration;
+                this.InvDuration = 1f / this.Duration;
             }
         }
 
@@ -183,8 +183,8 @@ using Microsoft.Xna.Framework.Graphics;
                 // Always SmoothStep, and the cast truncates toward zero: 0 to 100 over 4 steps
                 // gives 15.625 at step one, stored as 15.
                 this.Current = (int)MathHelper.SmoothStep(
-                    (float)this.From,
-                    (float)this.To,
+                    this.From,
+                    this.To,
                     this.InvDuration * this.Elapsed);
                 if (this.Elapsed == this.Duration)
                 {

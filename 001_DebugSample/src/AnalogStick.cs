@@ -63,7 +63,7 @@ using Microsoft.Xna.Framework.Storage;
         /// </summary>
         internal float ReadAxis(UInt32 rawValue)
         {
-            float axisValue = MathHelper.Clamp((float)rawValue / 65535.0f, 0f, 1f);
+            float axisValue = MathHelper.Clamp(rawValue / 65535.0f, 0f, 1f);
 
             if (this.GetAxisMode() == AnalogMode.Centered)
             {

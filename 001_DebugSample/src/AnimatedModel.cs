@@ -264,7 +264,7 @@ using System.Runtime.CompilerServices;
                             {
                                 // Pulses the highlighted mesh between 0 and 4. sin(UpdateCount * 20
                                 // degrees) repeats every 18 ticks of UpdateCount.
-                                effect.Parameters[StringResolver.DecodeString(1182640269)].SetValue(2f + (2f * ((float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame2.UpdateCount * 20))))));
+                                effect.Parameters[StringResolver.DecodeString(1182640269)].SetValue(2f + (2f * ((float)Math.Sin((double)MathHelper.ToRadians(MainGame2.UpdateCount * 20)))));
                                 MainGame2.ScreenComponent.HighlightMeshIndex = index;
                             }
                             effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.CharacterLights[0].pos);

@@ -167,13 +167,13 @@ public struct AnimatedModel2 {
                         effect.Parameters[StringResolver.DecodeString(1182608109)].SetValue(MainGame2.afv);
                     }
                     // Grows linearly with UpdateCount: UpdateCount = 5000 gives 5.
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.UpdateCount * 0.001f);
                     // Swings between 0.55 and 1.05 with UpdateCount taken as degrees: UpdateCount = 90 gives 1.05
                     // and UpdateCount = 270 gives 0.55.
                     effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
                     // Same range, but 1.3 times faster (a period of about 277 UpdateCount units against
                     // 360), so the two values drift out of step.
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
                     effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
@@ -225,9 +225,9 @@ public struct AnimatedModel2 {
                     if (mesh.Name.Contains(StringResolver.DecodeString(1182608096))) {
                         effect.Parameters[StringResolver.DecodeString(1182608109)].SetValue(MainGame2.afv);
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.UpdateCount * 0.001f);
                     effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
                     effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
@@ -306,9 +306,9 @@ public struct AnimatedModel2 {
                     if (mesh.Name.Contains(StringResolver.DecodeString(1182608096))) {
                         effect.Parameters[StringResolver.DecodeString(1182608109)].SetValue(MainGame2.afv);
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.UpdateCount * 0.001f);
                     effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
                     effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
@@ -335,7 +335,7 @@ public struct AnimatedModel2 {
                         }
                         // Applies only while MainGame2.StageFrames is below 3200. From then on the
                         // defaults above stand.
-                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1 && (float)MainGame2.StageFrames < 3200f && (mesh.Name == StringResolver.DecodeString(1182608260) || mesh.Name == StringResolver.DecodeString(1182608283))) {
+                        if (MainGame2.CurrentStage == LevelId.SECTOR1_1 && MainGame2.StageFrames < 3200f && (mesh.Name == StringResolver.DecodeString(1182608260) || mesh.Name == StringResolver.DecodeString(1182608283))) {
                             effect.Parameters[StringResolver.DecodeString(1182608295)].SetValue(new Vector3(190f, 300f, -11f));
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(-0.16f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(0.05f);
@@ -352,7 +352,7 @@ public struct AnimatedModel2 {
                     }
                     else if (MainGame2.CurrentMenu == MainStage.STAGE2) {
                         // Applies only while MainGame2.StageFrames is below 600.
-                        if (MainGame2.CurrentStage == LevelId.SECTOR2_1 && (float)MainGame2.StageFrames < 600f && mesh.Name == StringResolver.DecodeString(1182608341)) {
+                        if (MainGame2.CurrentStage == LevelId.SECTOR2_1 && MainGame2.StageFrames < 600f && mesh.Name == StringResolver.DecodeString(1182608341)) {
                             effect.Parameters[StringResolver.DecodeString(1182608000)].SetValue(0.02f);
                             effect.Parameters[StringResolver.DecodeString(1182608020)].SetValue(1.2f);
                         }
@@ -431,9 +431,9 @@ public struct AnimatedModel2 {
                     if (mesh.Name.Contains(StringResolver.DecodeString(1182608066))) {
                         effect.Parameters[StringResolver.DecodeString(1182608076)].SetValue(MainGame2.afu[0]);
                     }
-                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                    effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.UpdateCount * 0.001f);
                     effect.Parameters[StringResolver.DecodeString(1182608123)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount)) * 0.25f + 0.8f);
-                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians((float)MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
+                    effect.Parameters[StringResolver.DecodeString(1182608133)].SetValue((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 1.3f)) * 0.25f + 0.8f);
                     effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
                     effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
                     effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);
@@ -501,7 +501,7 @@ public struct AnimatedModel2 {
                 if (mesh.Name.Contains(StringResolver.DecodeString(1182608066))) {
                     effect.Parameters[StringResolver.DecodeString(1182608076)].SetValue(MainGame2.afu[0]);
                 }
-                effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue((float)MainGame2.UpdateCount * 0.001f);
+                effect.Parameters[StringResolver.DecodeString(1182615184)].SetValue(MainGame2.UpdateCount * 0.001f);
                 effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.LightSettings.BackgroundLights[0].pos);
                 effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.LightSettings.BackgroundLights[0].color);
                 effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.LightSettings.BackgroundLights[1].pos);

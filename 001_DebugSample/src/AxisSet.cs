@@ -104,7 +104,7 @@ using SkinnedModel;
             // rather than jumping to To.
             if (Duration > 0)
             {
-                InvDuration = 1.0f / (float)Duration;
+                InvDuration = 1.0f / Duration;
             }
         }
 

@@ -177,13 +177,13 @@ public class DebugConsole : DrawableGameComponent, IDebugCommandHost
 		Viewport viewport = base.GraphicsDevice.Viewport;
 		int lineHeight = font.LineSpacing;
 		Rectangle area = new Rectangle(viewport.X + DebugConsole.Margin, viewport.Y + DebugConsole.Margin, viewport.Width - DebugConsole.Margin * 2, lineHeight * (DebugConsole.MaxLineCount + 1) + DebugConsole.Margin);
-		Vector2 position = new Vector2((float)(area.X + DebugConsole.Margin / 2), (float)(area.Y + DebugConsole.Margin / 2));
+		Vector2 position = new Vector2(area.X + DebugConsole.Margin / 2, area.Y + DebugConsole.Margin / 2);
 		spriteBatch.Begin();
 		spriteBatch.Draw(this.debugManager.WhiteTexture, area, new Color(0, 0, 0, 200));
 		foreach (DebugConsole.EchoLine line in this.lines)
 		{
 			spriteBatch.DrawString(font, line.Text, position, DebugConsole.LevelColor(line.Level));
-			position.Y += (float)lineHeight;
+			position.Y += lineHeight;
 		}
 		string input = this.prompt + this.commandLine.ToString();
 		spriteBatch.DrawString(font, input, position, Color.White);

@@ -103,9 +103,9 @@ public sealed class DebugDrawer
 		for(int i = 0; i < 11; i++) 
 		{
 		    gridVertices[i * 2] = new VertexPositionColor (new Vector3( -25.0f, 0.0f, (float)((i * 5)-25)), Color.DarkSlateGray);
-            gridVertices[(i * 2) + 1] = new VertexPositionColor (new Vector3(25.0f, 0.0f, (float)((i * 5) - 25)), Color.DarkSlateGray);
-            gridVertices[(i * 2) + 22] = new VertexPositionColor(new Vector3((float)((i * 5) - 25), 0.0f, -25.0f), Color.DarkSlateGray);
-            gridVertices[(i * 2) + 23] = new VertexPositionColor(new Vector3((float)((i * 5) - 25), 0.0f, 25.0f), Color.DarkSlateGray);		    
+            gridVertices[(i * 2) + 1] = new VertexPositionColor (new Vector3(25.0f, 0.0f, (i * 5) - 25), Color.DarkSlateGray);
+            gridVertices[(i * 2) + 22] = new VertexPositionColor(new Vector3((i * 5) - 25, 0.0f, -25.0f), Color.DarkSlateGray);
+            gridVertices[(i * 2) + 23] = new VertexPositionColor(new Vector3((i * 5) - 25, 0.0f, 25.0f), Color.DarkSlateGray);		    
         }
         gridVertexBuffer.SetData(gridVertices);		
 
@@ -200,7 +200,7 @@ public sealed class DebugDrawer
         if (MainGame2.Controller.IsActive)
         {
             #region RevolverObjectMuzzleLines
-            int gunIndex = (int)MainGame2.Controller.GunType;
+            int gunIndex = MainGame2.Controller.GunType;
             for (int i = 0; i < MainGame2.MuzzleDataList[gunIndex].muzzle.Count; i++)
             {
                 int multiplier = 1;
@@ -278,7 +278,7 @@ public sealed class DebugDrawer
     {
         // Drawn only in phase 0 with the grid enabled. It uses the buffer filled in Build, so any
         // change to the grid vertices needs SetData again.
-        if ((int)MainGame2.CurrentPhase == 0 && MainGame2.GridEnabled)
+        if (MainGame2.CurrentPhase == 0 && MainGame2.GridEnabled)
         {
             MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffer(gridVertexBuffer);
             ColorEffect.World = MainGame2.WorldMatrix;

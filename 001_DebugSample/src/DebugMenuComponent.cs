@@ -199,16 +199,16 @@ public sealed class DebugMenuComponent
 		for (int i = 0; i < 256; i++)
 		{
 			tempValue = 0f;
-			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonefx, menuData.dbd[pageIndex][entryIndex].tonefy, (float)i / 255f);
+			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonefx, menuData.dbd[pageIndex][entryIndex].tonefy, i / 255f);
 			// fx is stored as the curve's offset from the identity plus 0.5, so that it fits 0..1
 			// in a Color channel. The identity gives 0.5 at every i. A curve value of 0.6 at i =
 			// 102 (t = 0.4) gives 0.6 + 0.5 − 0.4 = 0.7.
-			fxLookup[i] = tempValue + 0.5f - (float)i / 255f;
-			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonerx, menuData.dbd[pageIndex][entryIndex].tonery, (float)i / 255f);
+			fxLookup[i] = tempValue + 0.5f - i / 255f;
+			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonerx, menuData.dbd[pageIndex][entryIndex].tonery, i / 255f);
 			rxLookup[i] = tempValue;
-			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonegx, menuData.dbd[pageIndex][entryIndex].tonegy, (float)i / 255f);
+			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonegx, menuData.dbd[pageIndex][entryIndex].tonegy, i / 255f);
 			gxLookup[i] = tempValue;
-			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonebx, menuData.dbd[pageIndex][entryIndex].toneby, (float)i / 255f);
+			tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonebx, menuData.dbd[pageIndex][entryIndex].toneby, i / 255f);
 			bxLookup[i] = tempValue;
 		}
 	}
@@ -1308,13 +1308,13 @@ public sealed class DebugMenuComponent
 			for (sample = 0; sample < 256; sample++)
 			{
 				tempValue = 0f;
-				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonefx, menuData.dbd[pageIndex][entryIndex].tonefy, (float)sample / 255f);
-				fxLookup[sample] = tempValue + 0.5f - (float)sample / 255f;
-				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonerx, menuData.dbd[pageIndex][entryIndex].tonery, (float)sample / 255f);
+				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonefx, menuData.dbd[pageIndex][entryIndex].tonefy, sample / 255f);
+				fxLookup[sample] = tempValue + 0.5f - sample / 255f;
+				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonerx, menuData.dbd[pageIndex][entryIndex].tonery, sample / 255f);
 				rxLookup[sample] = tempValue;
-				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonegx, menuData.dbd[pageIndex][entryIndex].tonegy, (float)sample / 255f);
+				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonegx, menuData.dbd[pageIndex][entryIndex].tonegy, sample / 255f);
 				gxLookup[sample] = tempValue;
-				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonebx, menuData.dbd[pageIndex][entryIndex].toneby, (float)sample / 255f);
+				tempValue = EvaluateCurve(menuData.dbd[pageIndex][entryIndex].tonebx, menuData.dbd[pageIndex][entryIndex].toneby, sample / 255f);
 				bxLookup[sample] = tempValue;
 			}
 			int column = 0;
@@ -1323,10 +1323,10 @@ public sealed class DebugMenuComponent
 				// Draws fx as fxLookup − 0.5 + column/255, which undoes the stored offset so all
 				// four curves share one scale. A value of 1 plots at originY + 95 and 0 plots at
 				// originY + 350.
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - (fxLookup[column] - 0.5f + (float)column / 255f) * 255f + (float)originY), new Color(1f, 1f, 1f, 0.6f));
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - rxLookup[column] * 255f + (float)originY), new Color(1f, 0f, 0f, 0.6f));
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - gxLookup[column] * 255f + (float)originY), new Color(0f, 1f, 0f, 0.6f));
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - bxLookup[column] * 255f + (float)originY), new Color(0f, 0f, 1f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - (fxLookup[column] - 0.5f + column / 255f) * 255f + originY), new Color(1f, 1f, 1f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - rxLookup[column] * 255f + originY), new Color(1f, 0f, 0f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - gxLookup[column] * 255f + originY), new Color(0f, 1f, 0f, 0.6f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(column + 20 + originX, 350f - bxLookup[column] * 255f + originY), new Color(0f, 0f, 1f, 0.6f));
 			}
 			// Every channel's five points are drawn dimmed here; the selected point is drawn again
 			// on top below.
@@ -1337,16 +1337,16 @@ public sealed class DebugMenuComponent
 					switch (j)
 					{
 					case 0:
-						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[i] * 255f + (float)originY), new Color(0.5f, 0.5f, 0.5f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[i] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[i] * 255f + originY), new Color(0.5f, 0.5f, 0.5f, 0.6f));
 						break;
 					case 1:
-						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[i] * 255f + (float)originY), new Color(0.5f, 0f, 0f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[i] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[i] * 255f + originY), new Color(0.5f, 0f, 0f, 0.6f));
 						break;
 					case 2:
-						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[i] * 255f + (float)originY), new Color(0f, 0.5f, 0f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[i] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[i] * 255f + originY), new Color(0f, 0.5f, 0f, 0.6f));
 						break;
 					case 3:
-						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[i] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[i] * 255f + (float)originY), new Color(0f, 0f, 0.5f, 0.6f));
+						spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[i] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[i] * 255f + originY), new Color(0f, 0f, 0.5f, 0.6f));
 						break;
 					}
 				}
@@ -1357,16 +1357,16 @@ public sealed class DebugMenuComponent
 				// The blink colour sin(UpdateCount × 20°) repeats every 18 steps of UpdateCount, and its negative
 				// half clamps to 0, so the marker is dark about half the time. For example, UpdateCount 4
 				// gives 0.98 and UpdateCount 9 gives 0.
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonefx[curvePoint] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].tonefy[curvePoint] * 255f + originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			case 1:
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonerx[curvePoint] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].tonery[curvePoint] * 255f + originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			case 2:
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonegx[curvePoint] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].tonegy[curvePoint] * 255f + originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			case 3:
-				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[curvePoint] * 255f + 20f + (float)originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[curvePoint] * 255f + (float)originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
+				spriteBatch.Draw(MainGame2.WhitePixel, new Vector2(menuData.dbd[pageIndex][entryIndex].tonebx[curvePoint] * 255f + 20f + originX, 350f - menuData.dbd[pageIndex][entryIndex].toneby[curvePoint] * 255f + originY), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame2.UpdateCount * 20)), 0f, 0.8f));
 				break;
 			}
 		}
@@ -1437,13 +1437,13 @@ public sealed class DebugMenuComponent
 			for (int i = 0; i < 256; i++)
 			{
 				tempValue = 0f;
-				tempValue = EvaluateCurve(fxCurveX, fxCurveY, (float)i / 255f);
-				fxLookup[i] = tempValue + 0.5f - (float)i / 255f;
-				tempValue = EvaluateCurve(rxCurveX, rxCurveY, (float)i / 255f);
+				tempValue = EvaluateCurve(fxCurveX, fxCurveY, i / 255f);
+				fxLookup[i] = tempValue + 0.5f - i / 255f;
+				tempValue = EvaluateCurve(rxCurveX, rxCurveY, i / 255f);
 				rxLookup[i] = tempValue;
-				tempValue = EvaluateCurve(gxCurveX, gxCurveY, (float)i / 255f);
+				tempValue = EvaluateCurve(gxCurveX, gxCurveY, i / 255f);
 				gxLookup[i] = tempValue;
-				tempValue = EvaluateCurve(bxCurveX, bxCurveY, (float)i / 255f);
+				tempValue = EvaluateCurve(bxCurveX, bxCurveY, i / 255f);
 				bxLookup[i] = tempValue;
 			}
 		}

@@ -136,7 +136,7 @@ public sealed partial class EditorForm : Form
 			MainGame2.MoveDataList.Reverse(checked(selectedIndex - 1), 2);
 			RefreshMoveList();
 			selectedIndex = checked(selectedIndex - 1);
-			MathHelper.Clamp(System.Convert.ToSingle(selectedIndex), 0f, (float)MainGame2.MoveDataList.Count);
+			MathHelper.Clamp(System.Convert.ToSingle(selectedIndex), 0f, MainGame2.MoveDataList.Count);
 			// The list is rebuilt before re-selecting because Items.Clear drops the selection.
 			moveListBox.SelectedIndex = selectedIndex;
 		}
@@ -149,7 +149,7 @@ public sealed partial class EditorForm : Form
 			MainGame2.MoveDataList.Reverse(selectedIndex, 2);
 			RefreshMoveList();
 			selectedIndex = checked(selectedIndex + 1);
-			MathHelper.Clamp(System.Convert.ToSingle(selectedIndex), 0f, (float)MainGame2.MoveDataList.Count);
+			MathHelper.Clamp(System.Convert.ToSingle(selectedIndex), 0f, MainGame2.MoveDataList.Count);
 			moveListBox.SelectedIndex = selectedIndex;
 		}
 	}
@@ -445,7 +445,7 @@ public sealed partial class EditorForm : Form
 				MainGame2.MoveDataList[selectedIndex].command.Reverse(selectedCommandIndex - 1, 2);
 				RefreshCommandList();
 				selectedCommandIndex--;
-				MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command.Count);
+				MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, MainGame2.MoveDataList[selectedIndex].command.Count);
 				commandListBox.SelectedIndex = selectedCommandIndex;
 				if (MainGame2.ScreenComponent.LivePreview)
 				{
@@ -462,7 +462,7 @@ public sealed partial class EditorForm : Form
 			MainGame2.MoveDataList[selectedIndex].command.Reverse(selectedCommandIndex, 2);
 			RefreshCommandList();
 			selectedCommandIndex = checked(selectedCommandIndex + 1);
-			MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command.Count);
+			MathHelper.Clamp(System.Convert.ToSingle(selectedCommandIndex), 0f, MainGame2.MoveDataList[selectedIndex].command.Count);
 			commandListBox.SelectedIndex = selectedCommandIndex;
 			if (MainGame2.ScreenComponent.LivePreview)
 			{
@@ -1007,7 +1007,7 @@ public sealed partial class EditorForm : Form
 			// Reversing two entries swaps the key with the one above it.
 			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Reverse(checked(selectedTransRotIndex - 1), 2);
 			RefreshTransRotList(checked(selectedTransRotIndex - 1));
-			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
+			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
 			if (MainGame2.ScreenComponent.LivePreview)
 			{
@@ -1022,7 +1022,7 @@ public sealed partial class EditorForm : Form
 		{
 			MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Reverse(selectedTransRotIndex, 2);
 			RefreshTransRotList(checked(selectedTransRotIndex + 1));
-			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, (float)MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
+			MathHelper.Clamp(System.Convert.ToSingle(selectedTransRotIndex), 0f, MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count);
 			transRotListBox.SelectedIndex = selectedTransRotIndex;
 			if (MainGame2.ScreenComponent.LivePreview)
 			{
@@ -1179,7 +1179,7 @@ public sealed partial class EditorForm : Form
 			MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Reverse(checked(selectedPlaceIndex - 1), 2);
 			RefreshPlaceList();
 			selectedPlaceIndex = checked(selectedPlaceIndex - 1);
-			MathHelper.Clamp(System.Convert.ToSingle(selectedPlaceIndex), 0f, (float)MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count);
+			MathHelper.Clamp(System.Convert.ToSingle(selectedPlaceIndex), 0f, MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count);
 			placeListBox.SelectedIndex = selectedPlaceIndex;
 		}
 	}
@@ -1193,7 +1193,7 @@ public sealed partial class EditorForm : Form
 				MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Reverse(selectedPlaceIndex, 2);
 				RefreshPlaceList();
 				selectedPlaceIndex++;
-				MathHelper.Clamp(System.Convert.ToSingle(selectedPlaceIndex), 0f, (float)MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count);
+				MathHelper.Clamp(System.Convert.ToSingle(selectedPlaceIndex), 0f, MainGame2.PlaceDataList[selectedPlaceGroupIndex].placedata.Count);
 				placeListBox.SelectedIndex = selectedPlaceIndex;
 			}
 		}

@@ -351,7 +351,7 @@ public sealed partial class EditorForm : Form
 		// Stage 0 always seeks to the start frame, whether or not StartFromFrame is set. When both
 		// blocks run, this loop resumes from the index the first one left. Its condition is
 		// already false there, so it adds nothing.
-		if ((int)MainGame2.CurrentStage == 0)
+		if (MainGame2.CurrentStage == 0)
 		{
 			MainGame2.CurrentFrame = MainGame2.PlayStartFrame;
 			if (MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count)
@@ -951,7 +951,7 @@ public sealed partial class EditorForm : Form
 		capsuleTargetXScrollBar.Value = value;
 		// The slider works in tenths, and type 2 scales the result by 18. Example: slider 25 gives
 		// 2.5, or 45 under type 2.
-		float targetCoordinate = (float)value * 0.1f;
+		float targetCoordinate = value * 0.1f;
 		if (collisionTypeCombo.SelectedIndex == 2)
 		{
 			targetCoordinate *= 18f;
@@ -1000,7 +1000,7 @@ public sealed partial class EditorForm : Form
 	{
 		capsuleTargetYTrackBar.Value = value;
 		capsuleTargetYScrollBar.Value = value;
-		float targetCoordinate = (float)value * 0.1f;
+		float targetCoordinate = value * 0.1f;
 		if (collisionTypeCombo.SelectedIndex == 2)
 		{
 			targetCoordinate *= 18f;
@@ -1054,7 +1054,7 @@ public sealed partial class EditorForm : Form
 		}
 		capsuleTargetZTrackBar.Value = value;
 		capsuleTargetZScrollBar.Value = value;
-		float targetCoordinate = (float)value * 0.1f;
+		float targetCoordinate = value * 0.1f;
 		if (collisionTypeCombo.SelectedIndex == 2)
 		{
 			targetCoordinate *= 18f;
@@ -1163,13 +1163,13 @@ public sealed partial class EditorForm : Form
 		// the enabling below still runs.
 		try
 		{
-			primaryValueSpinnerA.Value = (decimal)motionData.command[selectedCommandIndex].param[0];
-			primaryValueSpinnerB.Value = (decimal)motionData.command[selectedCommandIndex].param[1];
-			secondaryValueSpinnerA.Value = (decimal)motionData.command[selectedCommandIndex].param[2];
-			secondaryValueSpinnerB.Value = (decimal)motionData.command[selectedCommandIndex].param[3];
-			secondaryValueSpinnerC.Value = (decimal)motionData.command[selectedCommandIndex].param[4];
-			secondaryValueSpinnerD.Value = (decimal)motionData.command[selectedCommandIndex].param[5];
-			secondaryValueSpinnerE.Value = (decimal)motionData.command[selectedCommandIndex].param[6];
+			primaryValueSpinnerA.Value = motionData.command[selectedCommandIndex].param[0];
+			primaryValueSpinnerB.Value = motionData.command[selectedCommandIndex].param[1];
+			secondaryValueSpinnerA.Value = motionData.command[selectedCommandIndex].param[2];
+			secondaryValueSpinnerB.Value = motionData.command[selectedCommandIndex].param[3];
+			secondaryValueSpinnerC.Value = motionData.command[selectedCommandIndex].param[4];
+			secondaryValueSpinnerD.Value = motionData.command[selectedCommandIndex].param[5];
+			secondaryValueSpinnerE.Value = motionData.command[selectedCommandIndex].param[6];
 		}
 		catch
 		{

@@ -560,7 +560,7 @@ public sealed partial class GameScreenComponent
     /// </summary>
     private void ApplyOption(Pipeline.MenuNode node)
     {
-        float value = node.relative ? (float)node.value / (float)node.maxvalue : (float)node.value;
+        float value = node.relative ? node.value / (float)node.maxvalue : node.value;
 
         switch ((OptionItem)node.optiontype)
         {
@@ -1304,7 +1304,7 @@ public sealed partial class GameScreenComponent
         {
             this.Render(this.GlowTexture, new Vector2(640f, 230f), this.GlowTexture.Bounds, Color.White * 0.3f, this.angleA, new Vector2(this.GlowTexture.Width * 0.5f, this.GlowTexture.Height * 0.5f), 6f, SpriteEffects.None, 0f);
 
-            this.Render(this.titleLogoTexture, new Vector2(128f, 100f), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
+            this.Render(this.titleLogoTexture, new Vector2(128f, 100f), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians(MainGame2.FrameTicks)) * 0.2f + 0.8f));
 
             // The mode switched by the bounce: icon 1 for CHALLENGE, icon 0 for the others.
             this.Render(this.IconTextures[(this.ModeIndex == (int)StageGroup.CHALLENGE) ? 1 : 0], new Vector2(1000f, 520f + this.BounceOffset * 2f), Color.White);
@@ -1422,7 +1422,7 @@ public sealed partial class GameScreenComponent
         {
             Pipeline.MenuNode node = menu.menunode[i];
 
-            float blend = (node.statecnt > 0) ? (float)node.cnt / (float)node.statecnt : 1f;
+            float blend = (node.statecnt > 0) ? node.cnt / (float)node.statecnt : 1f;
 
             if (node.moveState == node.nextState)
             {
@@ -1483,7 +1483,7 @@ public sealed partial class GameScreenComponent
 
         this.Render(0, MainGame2.LastStageNumber.ToString(), new Vector2(900f, 320f), this.textSize, this.defaultTextScale, this.AccentColor, -1, true);
 
-        this.RenderText(0, this.pauseCursorText, new Vector2(360f, (float)(420 + this.MarkerIndex * 50)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+        this.RenderText(0, this.pauseCursorText, new Vector2(360f, 420 + this.MarkerIndex * 50), this.textSize, this.defaultTextScale, Color.White, 1, false);
 
         this.Render(0, StringTables.OptionLabels[10], new Vector2(400f, 420f), this.textSize, this.defaultTextScale, (MainGame2.Recorder.Frames > 0) ? this.TextColor : this.DimColor, 1, false);
 
@@ -1501,7 +1501,7 @@ public sealed partial class GameScreenComponent
         {
             Color color = MainGame2.GameConfig.saveData.jissekiFlag[i] ? this.AccentColor : this.DimColor;
 
-            Vector2 at = new Vector2((float)(180 + i / 20 * 320), (float)(160 + i % 20 * 21));
+            Vector2 at = new Vector2(180 + i / 20 * 320, 160 + i % 20 * 21);
 
             this.Render(0, MainGame2.Achievements.Entries[i].index.ToString(), at, 10, this.tinyTextScale, color, 1, false);
 
@@ -1528,7 +1528,7 @@ public sealed partial class GameScreenComponent
 
         for (int i = 0; i < values.Length; i++)
         {
-            this.Render(0, values[i].ToString(), new Vector2(900f, (float)(200 + i * 50)), this.textSize, this.defaultTextScale, this.TextColor, -1, true);
+            this.Render(0, values[i].ToString(), new Vector2(900f, 200 + i * 50), this.textSize, this.defaultTextScale, this.TextColor, -1, true);
         }
     }
 
@@ -1545,7 +1545,7 @@ public sealed partial class GameScreenComponent
 
         for (int i = 0; i < scores.Count && i < 10; i++)
         {
-            float y = (float)(240 + i * 40);
+            float y = 240 + i * 40;
 
             this.Render(0, (i + 1).ToString(), new Vector2(300f, y), this.textSize, this.defaultTextScale, this.AccentColor, -1, false);
 
@@ -1586,10 +1586,10 @@ public sealed partial class GameScreenComponent
 
         for (int i = 0; i < 4; i++)
         {
-            this.Render(0, ((int)values[i]).ToString(), new Vector2(760f, (float)(260 + i * 50)), this.textSize, this.defaultTextScale, (i == this.RowIndex) ? this.TextColor : this.DimColor, -1, true);
+            this.Render(0, ((int)values[i]).ToString(), new Vector2(760f, 260 + i * 50), this.textSize, this.defaultTextScale, (i == this.RowIndex) ? this.TextColor : this.DimColor, -1, true);
         }
 
-        this.RenderText(0, this.pauseCursorText, new Vector2(520f, (float)(260 + this.RowIndex * 50)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+        this.RenderText(0, this.pauseCursorText, new Vector2(520f, 260 + this.RowIndex * 50), this.textSize, this.defaultTextScale, Color.White, 1, false);
     }
 
     /// <summary>
@@ -1603,14 +1603,14 @@ public sealed partial class GameScreenComponent
         {
             Color color = (i == this.RowIndex) ? this.TextColor : this.DimColor;
 
-            float y = (float)(180 + i * 50);
+            float y = 180 + i * 50;
 
             this.Render(0, GameScreenComponent.buttonSettingNames[i], new Vector2(400f, y), this.textSize, this.defaultTextScale, color, 1, false);
 
             this.Render(0, GameScreenComponent.ButtonSetting(i).ToString(), new Vector2(1000f, y), this.textSize, this.defaultTextScale, color, -1, true);
         }
 
-        this.RenderText(0, this.pauseCursorText, new Vector2(360f, (float)(180 + this.RowIndex * 50)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+        this.RenderText(0, this.pauseCursorText, new Vector2(360f, 180 + this.RowIndex * 50), this.textSize, this.defaultTextScale, Color.White, 1, false);
     }
 
     /// <summary>
@@ -1624,7 +1624,7 @@ public sealed partial class GameScreenComponent
         {
             Color color = (i == this.nameCursor) ? this.AccentColor : this.DimColor;
 
-            this.Render(0, this.nameEntry[i].ToString(), new Vector2((float)(400 + i * 60), 320f), this.textSize + 8, this.largeTextScale, color, 1, true);
+            this.Render(0, this.nameEntry[i].ToString(), new Vector2(400 + i * 60, 320f), this.textSize + 8, this.largeTextScale, color, 1, true);
 
             this.Render(MainGame2.PixelTexture, new Rectangle(400 + i * 60, 400, 40, 4), color);
         }
@@ -1638,10 +1638,10 @@ public sealed partial class GameScreenComponent
         {
             Color color = MainGame2.GameConfig.saveData.challengeFlag[i] ? this.AccentColor : this.TextColor;
 
-            this.Render(0, (i + 1).ToString(), new Vector2(200f, (float)(200 + i * 60)), this.textSize + 8, this.largeTextScale, (i == this.Level) ? color : color * 0.5f, 1, true);
+            this.Render(0, (i + 1).ToString(), new Vector2(200f, 200 + i * 60), this.textSize + 8, this.largeTextScale, (i == this.Level) ? color : color * 0.5f, 1, true);
         }
 
-        this.RenderText(0, this.pauseCursorText, new Vector2(160f, (float)(200 + this.Level * 60)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+        this.RenderText(0, this.pauseCursorText, new Vector2(160f, 200 + this.Level * 60), this.textSize, this.defaultTextScale, Color.White, 1, false);
     }
 
     /// <summary>
@@ -1684,7 +1684,7 @@ public sealed partial class GameScreenComponent
 
         for (int i = 0; i < lines.Length; i++)
         {
-            MainGame2.SpriteBatch.DrawString(MainGame2.FontSmall, lines[i], new Vector2(20f, (float)(60 + i * 18)) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, MainGame2.ScreenScale, SpriteEffects.None, 0f);
+            MainGame2.SpriteBatch.DrawString(MainGame2.FontSmall, lines[i], new Vector2(20f, 60 + i * 18) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, MainGame2.ScreenScale, SpriteEffects.None, 0f);
         }
 
         MainGame2.SpriteBatch.End();

@@ -921,7 +921,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                     // First half of the zoom. ZoomTimer 19..10 maps to 9..0, and the offset runs
                     // from 0 down to -10. At 19, sin 81° * 10 - 10 is about -0.12, which the int
                     // cast truncates to 0.
-                    this.ZoomOffset = (int)(Math.Sin((double)MathHelper.ToRadians((float)(this.ZoomOffset * 9))) * 10.0 - 10.0);
+                    this.ZoomOffset = (int)(Math.Sin((double)MathHelper.ToRadians(this.ZoomOffset * 9)) * 10.0 - 10.0);
                 }
                 else
                 {
@@ -929,7 +929,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                     // Second half: 10 - sin((10 - t) * 9°) * 10. This gives 8 at ZoomTimer 9 (sin
                     // 9° ≈ 0.156) and 0 at ZoomTimer 0.
-                    this.ZoomOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians((float)(this.ZoomOffset * 9))) * 10.0);
+                    this.ZoomOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians(this.ZoomOffset * 9)) * 10.0);
 
                     this.MenuVisible = false;
 
@@ -955,13 +955,13 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                 {
                     this.ZoomOffset = this.ZoomTimer * -1 - 10;
 
-                    this.ZoomOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians((float)(this.ZoomOffset * 9))) * 10.0);
+                    this.ZoomOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians(this.ZoomOffset * 9)) * 10.0);
                 }
                 else
                 {
                     this.ZoomOffset = this.ZoomTimer + 10;
 
-                    this.ZoomOffset = (int)(-10.0 + Math.Sin((double)MathHelper.ToRadians((float)(this.ZoomOffset * 9))) * 10.0);
+                    this.ZoomOffset = (int)(-10.0 + Math.Sin((double)MathHelper.ToRadians(this.ZoomOffset * 9)) * 10.0);
 
                     this.MenuVisible = true;
 
@@ -984,7 +984,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                     // The bounce uses 10° steps and splits at 9. BounceTimer 19 gives 0.
                     // BounceTimer 9 gives sin(-10°) * 10 - 10 ≈ -11.7, truncated to -11.
-                    this.BounceOffset = (int)(Math.Sin((double)MathHelper.ToRadians((float)(this.BounceOffset * 10))) * 10.0 - 10.0);
+                    this.BounceOffset = (int)(Math.Sin((double)MathHelper.ToRadians(this.BounceOffset * 10)) * 10.0 - 10.0);
                 }
                 else
                 {
@@ -992,7 +992,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                     // Second half: BounceTimer 8 gives 10 - sin(20°) * 10 ≈ 6.6, truncated to 6.
                     // BounceTimer 0 gives 10 - sin(100°) * 10 ≈ 0.15, truncated to 0.
-                    this.BounceOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians((float)(this.BounceOffset * 10))) * 10.0);
+                    this.BounceOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians(this.BounceOffset * 10)) * 10.0);
 
                     // On the frame the counter reaches 8 (or -8 in the mirrored branch), ModeIndex
                     // swaps between 0 and 5. Any other value is left as it is.
@@ -1021,13 +1021,13 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                 {
                     this.BounceOffset = this.BounceTimer * -1 - 10;
 
-                    this.BounceOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians((float)(this.BounceOffset * 10))) * 10.0);
+                    this.BounceOffset = (int)(10.0 - Math.Sin((double)MathHelper.ToRadians(this.BounceOffset * 10)) * 10.0);
                 }
                 else
                 {
                     this.BounceOffset = this.BounceTimer + 10;
 
-                    this.BounceOffset = (int)(-10.0 + Math.Sin((double)MathHelper.ToRadians((float)(this.BounceOffset * 10))) * 10.0);
+                    this.BounceOffset = (int)(-10.0 + Math.Sin((double)MathHelper.ToRadians(this.BounceOffset * 10)) * 10.0);
 
                     if (this.BounceTimer == -8)
                     {
@@ -1793,11 +1793,11 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                     // The title logo fades in over 20 screen ticks, gaining 0.05 alpha per tick.
                     // After that it pulses between 0.6 and 1.0 with a 360-frame period, since
                     // FrameTicks is used as degrees.
-                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)logoY), Color.White * (this.ScreenTicks * 0.05f));
+                    this.Render(this.titleLogoTexture, new Vector2(128f, logoY), Color.White * (this.ScreenTicks * 0.05f));
                 }
                 else
                 {
-                    this.Render(this.titleLogoTexture, new Vector2(128f, (float)logoY), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians((float)MainGame2.FrameTicks)) * 0.2f + 0.8f));
+                    this.Render(this.titleLogoTexture, new Vector2(128f, logoY), Color.White * ((float)Math.Sin((double)MathHelper.ToRadians(MainGame2.FrameTicks)) * 0.2f + 0.8f));
                 }
             }
 
@@ -1981,7 +1981,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                         {
                             // Brightness swings 1 ± 0.3. Color clamps float channels at 1, so the
                             // text ranges from 0.7 grey to full white.
-                            float brightness = 1f + (float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame2.StageTicks * 80))) * 0.3f;
+                            float brightness = 1f + (float)Math.Sin((double)MathHelper.ToRadians(MainGame2.StageTicks * 80)) * 0.3f;
 
                             this.Render(0, StringResolver.DecodeString(1182625333), new Vector2(470f, 492f), this.textSize + 4, new Vector2(1.5f, 1.5f), new Color(brightness, brightness, brightness), 1, false);
                         }
@@ -2020,11 +2020,11 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                     // Centring uses integer division, so a 9-character label starts at 620 - 4 *
                     // 20 = 540. Selection indexes the label table directly, so it must lie within
                     // the table.
-                    MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, StringTables.ButtonLabels[(int)this.Selection], new Vector2((float)(620 - StringTables.ButtonLabels[(int)this.Selection].Length / 2 * 20), 580f) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, 0.7f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                    MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, StringTables.ButtonLabels[(int)this.Selection], new Vector2(620 - StringTables.ButtonLabels[(int)this.Selection].Length / 2 * 20, 580f) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, 0.7f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
                 }
                 else
                 {
-                    MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, StringTables.ShortcutLabels[(int)this.Selection], new Vector2((float)(620 - StringTables.ShortcutLabels[(int)this.Selection].Length / 2 * 20), 580f) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, 0.7f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                    MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, StringTables.ShortcutLabels[(int)this.Selection], new Vector2(620 - StringTables.ShortcutLabels[(int)this.Selection].Length / 2 * 20, 580f) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, 0.7f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
                 }
             }
 
@@ -2035,7 +2035,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
                 {
                     this.Render(MainGame2.PixelTexture, new Rectangle(0, 530, 1280, 125), new Color(0f, 0f, 0f, 0.7f));
 
-                    MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, StringTables.OptionLabels[10], new Vector2((float)(900 - StringTables.OptionLabels[10].Length / 2 * 20), 540f) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, 0.5f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+                    MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, StringTables.OptionLabels[10], new Vector2(900 - StringTables.OptionLabels[10].Length / 2 * 20, 540f) * MainGame2.ScreenScale, Color.White, 0f, Vector2.Zero, 0.5f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
                 }
 
                 // The speed readout blinks. It is visible while FrameTicks % 80 is 31..79, which
@@ -2117,7 +2117,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
                 // The cursor row is 460 + Selection * 40 (420 in challenge), so each Selection
                 // step moves down one 40-unit item row.
-                this.RenderText(0, this.pauseCursorText, new Vector2(500f, (float)(460 + (int)this.Selection * 40)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+                this.RenderText(0, this.pauseCursorText, new Vector2(500f, 460 + (int)this.Selection * 40), this.textSize, this.defaultTextScale, Color.White, 1, false);
 
                 this.RenderText(0, this.pauseResumeText, new Vector2(540f, 460f), this.textSize, this.defaultTextScale, Color.White, 1, false);
 
@@ -2127,7 +2127,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
             {
                 this.RenderText(0, this.pauseTitleText, new Vector2(530f, 300f), this.textSize + 8, new Vector2(1.5f, 1.8f), Color.White, 1, false);
 
-                this.RenderText(0, this.pauseCursorText, new Vector2(500f, (float)(420 + (int)this.Selection * 40)), this.textSize, this.defaultTextScale, Color.White, 1, false);
+                this.RenderText(0, this.pauseCursorText, new Vector2(500f, 420 + (int)this.Selection * 40), this.textSize, this.defaultTextScale, Color.White, 1, false);
 
                 this.RenderText(0, this.pauseResumeText, new Vector2(540f, 420f), this.textSize, this.defaultTextScale, Color.White, 1, false);
 
@@ -2244,7 +2244,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
             // X is centred on the full text length rather than the revealed part, so the text does
             // not shift as it grows.
-            MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, this.CountdownText, new Vector2((float)(616 - seconds.Length / 2 * 24 + 24), 307f) * MainGame2.ScreenScale, Color.White * countdownAlpha, 0f, Vector2.Zero, 0.8f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
+            MainGame2.SpriteBatch.DrawString(MainGame2.FontMedium, this.CountdownText, new Vector2(616 - seconds.Length / 2 * 24 + 24, 307f) * MainGame2.ScreenScale, Color.White * countdownAlpha, 0f, Vector2.Zero, 0.8f * MainGame2.ScreenScale, SpriteEffects.None, 0f);
         }
 
         // Effects are drawn twice. The true pass runs here inside the alpha-blended batch. The
@@ -2409,9 +2409,9 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
         {
             for (int j = 0; j < 16; j++)
             {
-                this.GridPositions[entryIndex].X = (float)(j * 64);
+                this.GridPositions[entryIndex].X = j * 64;
 
-                this.GridPositions[entryIndex].Y = (float)(i * 64);
+                this.GridPositions[entryIndex].Y = i * 64;
 
                 entryIndex++;
             }
@@ -2433,9 +2433,9 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
         {
             for (int j = 0; j < 7; j++)
             {
-                this.tilePositions[entryIndex].X = (float)(j * 128);
+                this.tilePositions[entryIndex].X = j * 128;
 
-                this.tilePositions[entryIndex].Y = (float)(i * 128);
+                this.tilePositions[entryIndex].Y = i * 128;
 
                 entryIndex++;
             }

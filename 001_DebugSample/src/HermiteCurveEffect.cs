@@ -38,9 +38,9 @@ public struct HermiteCurveEffect
 		}
 		this.ControlPoints[0] = new Vector3(0f, 0f, 0f);
 		this.ControlPoints[1] = p1;
-		this.ControlPoints[2] = new Vector3((float)MainGame2.RandomUnit() * 1500f * (float)(-sideSign) * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 2500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 1500f * MainGame2.ScreenScale);
+		this.ControlPoints[2] = new Vector3((float)MainGame2.RandomUnit() * 1500f * -sideSign * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 2500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 1500f * MainGame2.ScreenScale);
 		this.ControlPoints[3] = p2;
-		this.ControlPoints[4] = new Vector3((float)MainGame2.RandomUnit() * 500f * (float)(-sideSign) * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale);
+		this.ControlPoints[4] = new Vector3((float)MainGame2.RandomUnit() * 500f * -sideSign * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale);
 		this.ControlPoints[5] = new Vector3(0f, 0f, 0f);
 		this.Offset = new Vector3((float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale);
 	}
@@ -61,12 +61,12 @@ public struct HermiteCurveEffect
 		{
 			this.ControlPoints[3] = target + this.Offset;
 		}
-		this.Progress = (float)this.Age * 0.06f;
+		this.Progress = this.Age * 0.06f;
 		if (this.Life > 0)
 		{
 			for (int i = 0; i < 16; i++)
 			{
-				float amount = this.Progress - 0.012f * (float)i;
+				float amount = this.Progress - 0.012f * i;
 				if (amount < 0f)
 				{
 					amount = 0f;

@@ -43,7 +43,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static void UpdateRenderState()
 	{
-		float aspectRatio = (float)MainGame2.Camera.Viewport.Width / (float)MainGame2.Camera.Viewport.Height;
+		float aspectRatio = Camera.Viewport.Width / (float)MainGame2.Camera.Viewport.Height;
 		// Camera.EyePosition is the eye, ViewWorld's translation the point looked at and UpVector the up vector, as
 		// BillboardParticle reads them.
 		MainGame2.ViewMatrix = Matrix.CreateLookAt(MainGame2.Camera.EyePosition, MainGame2.Camera.ViewWorld.Translation, MainGame2.Camera.UpVector);
@@ -81,12 +81,12 @@ public sealed partial class MainGame2
 
 	public static float SinDegrees(int degrees)
 	{
-		return (float)Math.Sin((double)MathHelper.ToRadians((float)degrees));
+		return (float)Math.Sin((double)MathHelper.ToRadians(degrees));
 	}
 
 	public static double CosDegrees(int degrees)
 	{
-		return Math.Cos((double)MathHelper.ToRadians((float)degrees));
+		return Math.Cos((double)MathHelper.ToRadians(degrees));
 	}
 
 	/// <summary>
@@ -94,9 +94,9 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static Color HueToColor(int degrees)
 	{
-		float red = (float)Math.Sin((double)MathHelper.ToRadians((float)degrees)) * 0.5f + 0.5f;
-		float green = (float)Math.Sin((double)MathHelper.ToRadians((float)(degrees + 120))) * 0.5f + 0.5f;
-		float blue = (float)Math.Sin((double)MathHelper.ToRadians((float)(degrees + 240))) * 0.5f + 0.5f;
+		float red = (float)Math.Sin((double)MathHelper.ToRadians(degrees)) * 0.5f + 0.5f;
+		float green = (float)Math.Sin((double)MathHelper.ToRadians(degrees + 120)) * 0.5f + 0.5f;
+		float blue = (float)Math.Sin((double)MathHelper.ToRadians(degrees + 240)) * 0.5f + 0.5f;
 		return new Color(red, green, blue);
 	}
 
@@ -177,8 +177,8 @@ public sealed partial class MainGame2
 	{
 		for (int i = 0; i < MainGame2.ColliderRingSegments; i++)
 		{
-			float angle1 = MathHelper.TwoPi * (float)i / (float)MainGame2.ColliderRingSegments;
-			float angle2 = MathHelper.TwoPi * (float)(i + 1) / (float)MainGame2.ColliderRingSegments;
+			float angle1 = MathHelper.TwoPi * i / ColliderRingSegments;
+			float angle2 = MathHelper.TwoPi * (i + 1) / ColliderRingSegments;
 			float cos1 = (float)Math.Cos((double)angle1) * radius;
 			float sin1 = (float)Math.Sin((double)angle1) * radius;
 			float cos2 = (float)Math.Cos((double)angle2) * radius;

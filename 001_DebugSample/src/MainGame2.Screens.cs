@@ -279,7 +279,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static float GetTitleOffset()
 	{
-		return (float)((MainGame2.LastStageNumber - 13) * -70);
+		return (MainGame2.LastStageNumber - 13) * -70;
 	}
 
 	/// <summary>
@@ -288,15 +288,15 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static Color PulseColor(int degrees)
 	{
-		float r = (float)Math.Sin((double)MathHelper.ToRadians((float)degrees)) * 0.5f + 0.5f;
-		float g = (float)Math.Sin((double)MathHelper.ToRadians((float)(degrees + 120))) * 0.5f + 0.5f;
-		float b = (float)Math.Sin((double)MathHelper.ToRadians((float)(degrees + 240))) * 0.5f + 0.5f;
+		float r = (float)Math.Sin((double)MathHelper.ToRadians(degrees)) * 0.5f + 0.5f;
+		float g = (float)Math.Sin((double)MathHelper.ToRadians(degrees + 120)) * 0.5f + 0.5f;
+		float b = (float)Math.Sin((double)MathHelper.ToRadians(degrees + 240)) * 0.5f + 0.5f;
 		return new Color(r, g, b);
 	}
 
 	public static float PulseWave(int degrees)
 	{
-		return (float)Math.Sin((double)MathHelper.ToRadians((float)degrees));
+		return (float)Math.Sin((double)MathHelper.ToRadians(degrees));
 	}
 
 	/// <summary>

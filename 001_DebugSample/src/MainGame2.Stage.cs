@@ -587,7 +587,7 @@ public sealed partial class MainGame2
 		if (MainGame2.ArenaSelection == StageGroup.CHALLENGE)
 		{
 			int level = MainGame2.ScreenComponent.Level;
-			int points = (int)Math.Min(MainGame2.Session.TotalScore, (ulong)int.MaxValue);
+			int points = (int)Math.Min(MainGame2.Session.TotalScore, int.MaxValue);
 			MainGame2.Session.ScoreChangeStart = points;
 			MainGame2.Session.ScoreThreshold = MainGame2.GameConfig.saveData.challengePoint[level];
 			if (!MainGame2.IsReplay)
@@ -687,8 +687,8 @@ public sealed partial class MainGame2
 	/// </summary>
 	private static Vector2 UnpackStick(uint input)
 	{
-		float x = (float)((int)((input >> 16) & 255U) - 128) / 127f;
-		float y = (float)((int)((input >> 24) & 255U) - 128) / 127f;
+		float x = ((int)((input >> 16) & 255U) - 128) / 127f;
+		float y = ((int)((input >> 24) & 255U) - 128) / 127f;
 		return new Vector2(x, y);
 	}
 
@@ -757,7 +757,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static Vector3 UnitRingPosition(int degrees)
 	{
-		float radians = MathHelper.ToRadians((float)degrees);
+		float radians = MathHelper.ToRadians(degrees);
 		return new Vector3(0f, (float)Math.Sin((double)radians), (float)Math.Cos((double)radians));
 	}
 
@@ -766,7 +766,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static float PickupRandom()
 	{
-		return (float)MainGame2.XorShiftRng.Next(0, 10000) * 0.0001f;
+		return MainGame2.XorShiftRng.Next(0, 10000) * 0.0001f;
 	}
 
 	/// <summary>

@@ -190,7 +190,7 @@ public sealed partial class MainGame2
 	/// </summary>
 	public static float SoundRandom()
 	{
-		return (float)MainGame2.XorShiftRng.Next(0, 10000) * 0.0001f;
+		return MainGame2.XorShiftRng.Next(0, 10000) * 0.0001f;
 	}
 
 	/// <summary>
@@ -241,7 +241,7 @@ public sealed partial class MainGame2
 			break;
 		}
 		MainGame2.ScreenHeight = MainGame2.ScreenWidth * 9 / 16;
-		MainGame2.ScreenScale = (float)MainGame2.ScreenWidth / 1280f;
+		MainGame2.ScreenScale = ScreenWidth / 1280f;
 	}
 
 	/// <summary>
@@ -252,7 +252,7 @@ public sealed partial class MainGame2
 	{
 		MainGame2.DeviceInput.DeviceType = (MainGame2.InputDeviceType)MainGame2.GameConfig.config.INPUTTYPE;
 		MainGame2.DeviceInput.StickAsDirections = MainGame2.GameConfig.config.USEANALOGKEY;
-		MainGame2.DeviceInput.StickDeadZone = (float)MainGame2.GameConfig.config.ANALOGASOBI * 0.01f;
+		MainGame2.DeviceInput.StickDeadZone = GameConfig.config.ANALOGASOBI * 0.01f;
 	}
 
 	/// <summary>
@@ -697,7 +697,7 @@ public sealed partial class MainGame2
 				for (int j = 0; j < 16; j++)
 				{
 					Vector3 point = MainGame2.PlayerCraft.projectiles[i].CurvePoints[j];
-					float size = (1f - (float)j / 16f) * 0.2f * MainGame2.ScreenScale;
+					float size = (1f - j / 16f) * 0.2f * MainGame2.ScreenScale;
 					MainGame2.SpriteBatch.Draw(MainGame2.SoftGlowTexture, new Vector2(point.X, point.Y), new Rectangle(0, 0, 128, 128), Color.White * 0.6f, 0f, new Vector2(64f, 64f), size, SpriteEffects.None, 0f);
 				}
 			}
@@ -799,7 +799,7 @@ public sealed partial class MainGame2
 		for (int i = 0; i < values.Length; i++)
 		{
 			MainGame2.SpriteBatch.DrawString(MainGame2.FontSmall, values[i].ToString(), position, Color.White);
-			position.Y += (float)MainGame2.FontSmall.LineSpacing;
+			position.Y += FontSmall.LineSpacing;
 		}
 		MainGame2.SpriteBatch.End();
 	}

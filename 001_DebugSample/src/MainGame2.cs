@@ -151,7 +151,7 @@ public sealed partial class MainGame2 : Game
 			{
 				// Extra update passes grow as 2^ReplaySpeed - 1, and the call to RunUpdatePass after the loop always
 				// adds one more. That gives 1, 2, 4, 8 updates per frame for ReplaySpeed = 0, 1, 2, 3.
-				int passes = (int)Math.Pow(2.0, (double)MainGame2.ReplaySpeed) - 1;
+				int passes = (int)Math.Pow(2.0, ReplaySpeed) - 1;
 				if (MainGame2.DebugMode)
 				{
 					if (MainGame2.DeviceInput.CurrentKeyboard.IsKeyDown(Keys.J) || MainGame2.PadInput.Button5Frames > 0)
@@ -579,7 +579,7 @@ public sealed partial class MainGame2 : Game
 				string fixedParamName = StringResolver.DecodeString(1182621387);
 				float fixedParamValue = 0.5f;
 				string sizeParamName = StringResolver.DecodeString(1182621407);
-				Vector2 backBufferSize = new Vector2((float)MainGame2.ScreenWidth, (float)MainGame2.ScreenHeight);
+				Vector2 backBufferSize = new Vector2(ScreenWidth, ScreenHeight);
 				string sourceParamName = StringResolver.DecodeString(1182621428);
 				Texture2D firstPassTexture = MainGame2.FirstPassTarget;
 				parameters[scaledParamName].SetValue(scaledParamValue);
@@ -3483,7 +3483,7 @@ public sealed partial class MainGame2 : Game
 		{
 			this.shakePower.Advance();
 			this.shakeTicks++;
-			float angle = MathHelper.TwoPi * this.shakeFrequency * (float)this.shakeTicks;
+			float angle = MathHelper.TwoPi * this.shakeFrequency * this.shakeTicks;
 			this.ShakeOffset = new Vector3((float)Math.Sin((double)angle), (float)Math.Cos((double)(angle * 1.3f)), 0f) * this.shakePower.Current;
 		}
 
@@ -3795,7 +3795,7 @@ public sealed partial class MainGame2 : Game
 						// Stream 0 carries mesh vertices and stream 1 carries per-instance data.
 						// Frequency 1 advances one instance element per drawn instance.
 						this.vertexBindings[0] = new VertexBufferBinding(part.VertexBuffer, part.VertexOffset);
-						this.vertexBindings[1] = new VertexBufferBinding((VertexBuffer)this.instanceBuffer.GetBuffer(), instanceOffset, 1);
+						this.vertexBindings[1] = new VertexBufferBinding(this.instanceBuffer.GetBuffer(), instanceOffset, 1);
 						MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffers(this.vertexBindings);
 						MainGame2.GraphicsManager.GraphicsDevice.Indices = part.IndexBuffer;
 						foreach (EffectPass pass in effect.CurrentTechnique.Passes)

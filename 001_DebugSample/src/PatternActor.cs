@@ -245,7 +245,7 @@ public sealed class PatternActor
             Orientation = Matrix.CreateFromQuaternion(MainGame2.TempQuaternion);
             Orientation *= Matrix.CreateRotationY(MathHelper.ToRadians(90.0f));
 
-            if ((int)MainGame2.CurrentStage == 0)
+            if (MainGame2.CurrentStage == 0)
             {
                 Position = new Vector3(100.0f, 0.0f, 0.0f);
                 Orientation = Matrix.CreateRotationY(MathHelper.ToRadians(0.0f));
@@ -597,7 +597,7 @@ public sealed class PatternActor
                 }
                 if (command.param[1] == 3 && command.transrot.Count > 0)
                 {
-                    Position = MainGame2.CirclePosition((float)command.param[2], command.transrot[0].pos.X);
+                    Position = MainGame2.CirclePosition(command.param[2], command.transrot[0].pos.X);
                 }
                 if (command.param[1] == 5)
                 {
@@ -688,7 +688,7 @@ public sealed class PatternActor
                 else
                 {
                     Rotation = Vector3.Normalize(new Vector3(MainGame2.RandomSigned(), MainGame2.RandomSigned(), MainGame2.RandomSigned()))
-                        * (float)(1 + command.param[2]);
+                        * (1 + command.param[2]);
                 }
             }
 
@@ -1638,7 +1638,7 @@ public sealed class PatternActor
                     if (command.param[6] > 0)
                     {
                         direction += new Vector3(MainGame2.RandomSigned(), MainGame2.RandomSigned(), MainGame2.RandomSigned())
-                            * 0.01f * (float)command.param[6];
+                            * 0.01f * command.param[6];
                     }
 
                     PatternActor bullet = MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock;
@@ -1698,7 +1698,7 @@ public sealed class PatternActor
                 if (command.param[6] > 0)
                 {
                     direction += new Vector3(MainGame2.RandomSigned(), MainGame2.RandomSigned(), MainGame2.RandomSigned())
-                        * 0.01f * (float)command.param[6];
+                        * 0.01f * command.param[6];
                 }
 
                 PatternActor bullet = MainGame2.Bullets.bullets[MainGame2.LastBullet].Clock;

@@ -338,7 +338,7 @@ public sealed class PostProcessor : DrawableGameComponent
         }
         // The zoom-blurred scene goes into a full-size target. It then becomes the source of the
         // half-size blur chain and is also read again by the combine pass.
-        DrawQuad((Texture2D)MainGame2.ScreenBuffer, scaledSceneRenderTarget, zoomBlurEffect, PassLevel.Scene); 
+        DrawQuad(MainGame2.ScreenBuffer, scaledSceneRenderTarget, zoomBlurEffect, PassLevel.Scene); 
 		
         GraphicsDevice.SamplerStates[1] = SamplerState.LinearClamp;
         
@@ -348,10 +348,10 @@ public sealed class PostProcessor : DrawableGameComponent
 
         // Both blur targets have the same size, so the texel step of target1 serves for both
         // directions.
-        SetBlurOffsets(1.0f / (float)gaussianBlurRenderTarget1.Width, 0);
+        SetBlurOffsets(1.0f / gaussianBlurRenderTarget1.Width, 0);
         DrawQuad(gaussianBlurRenderTarget1, gaussianBlurRenderTarget2, blurEffect, PassLevel.BlurHorizontal); 
         
-        SetBlurOffsets(0, 1.0f / (float)gaussianBlurRenderTarget1.Height);
+        SetBlurOffsets(0, 1.0f / gaussianBlurRenderTarget1.Height);
         DrawQuad(gaussianBlurRenderTarget2, gaussianBlurRenderTarget1, blurEffect, PassLevel.BlurVertical); 
        
         // ScreenBuffer was already copied into scaledSceneRenderTarget by the first pass, so it
@@ -366,10 +366,10 @@ public sealed class PostProcessor : DrawableGameComponent
 
         // The combine shader reads the zoom-blurred scene from slot 1, which was given linear
         // clamp sampling above.
-        GraphicsDevice.Textures[1] = (Texture)scaledSceneRenderTarget;
+        GraphicsDevice.Textures[1] = scaledSceneRenderTarget;
 
         // The half-size blur result is stretched to full screen by the destination rectangle.
-        DrawQuad((Texture2D)gaussianBlurRenderTarget1, MainGame2.ScreenWidth, MainGame2.ScreenHeight, combineEffect, PassLevel.Combine);
+        DrawQuad(gaussianBlurRenderTarget1, MainGame2.ScreenWidth, MainGame2.ScreenHeight, combineEffect, PassLevel.Combine);
 
         spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
  		if (MainGame2.CurrentPhase == GameScene.INGAME)

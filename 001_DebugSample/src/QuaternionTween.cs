@@ -28,7 +28,7 @@ public struct QuaternionTween
         this.Duration = rot_count;
         if (this.Duration > 0)
         {
-            this.StepFactor = 1f / ((float) this.Duration);
+            this.StepFactor = 1f / this.Duration;
         }
     }
 
@@ -39,7 +39,7 @@ public struct QuaternionTween
         // StepFactor is 0.25 and frame 4 lands exactly on EndValue.
         if (this.ElapsedFrames <= this.Duration)
         {
-            this.Current = Quaternion.Slerp(this.StartValue, this.EndValue, MathHelper.SmoothStep(0f, 1f, this.StepFactor * ((float) this.ElapsedFrames)));
+            this.Current = Quaternion.Slerp(this.StartValue, this.EndValue, MathHelper.SmoothStep(0f, 1f, this.StepFactor * this.ElapsedFrames));
         }
     }
 

@@ -31,7 +31,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 	/// </summary>
 	public void DrawEntitySprite(int index, int frame, float alpha, float scale)
 	{
-		MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Bullets.bullets[index].Clock.Anchor.X, MainGame2.Bullets.bullets[index].Clock.Anchor.Y), MainGame2.SpriteAtlas.SourceRectangle(frame), Color.White * alpha, 0f, new Vector2((float)MainGame2.SpriteAtlas.SourceRectangle(frame).Width * 0.5f, (float)MainGame2.SpriteAtlas.SourceRectangle(frame).Height * 0.5f), MainGame2.ScreenScale * scale, SpriteEffects.None, 0f);
+		MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Bullets.bullets[index].Clock.Anchor.X, MainGame2.Bullets.bullets[index].Clock.Anchor.Y), MainGame2.SpriteAtlas.SourceRectangle(frame), Color.White * alpha, 0f, new Vector2(MainGame2.SpriteAtlas.SourceRectangle(frame).Width * 0.5f, MainGame2.SpriteAtlas.SourceRectangle(frame).Height * 0.5f), MainGame2.ScreenScale * scale, SpriteEffects.None, 0f);
 	}
 
 	public override void Draw(GameTime gameTime)
@@ -101,7 +101,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 				{
 					if (MainGame2.Bullets.bullets[j].Clock.FrameCount < 3)
 					{
-						alpha = 2f - (float)MainGame2.Bullets.bullets[j].Clock.FrameCount * 0.5f;
+						alpha = 2f - MainGame2.Bullets.bullets[j].Clock.FrameCount * 0.5f;
 					}
 					if (MainGame2.Bullets.bullets[j].Clock.FrameCount > MainGame2.Bullets.bullets[j].Clock.Cooldown - 10)
 					{
@@ -115,7 +115,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 				{
 					if (MainGame2.Bullets.bullets[j].Clock.FrameCount < 3)
 					{
-						alpha = 2f - (float)MainGame2.Bullets.bullets[j].Clock.FrameCount * 0.5f;
+						alpha = 2f - MainGame2.Bullets.bullets[j].Clock.FrameCount * 0.5f;
 					}
 					if (MainGame2.Bullets.bullets[j].Clock.FrameCount > MainGame2.Bullets.bullets[j].Clock.Cooldown - 10)
 					{
@@ -165,8 +165,8 @@ public sealed class SceneRenderer : DrawableGameComponent
 				// rotated 180 degrees.
 				for (int m = 0; m < 30; m++)
 				{
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), color * 0.05f * (float)m, MathHelper.ToRadians((float)m * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), color * 0.05f * (float)m, MathHelper.ToRadians((float)m * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), color * 0.05f * m, MathHelper.ToRadians(m * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), color * 0.05f * m, MathHelper.ToRadians(m * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f, SpriteEffects.None, 0f);
 				}
 			}
 		}
@@ -210,7 +210,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 			if (MainGame2.PlayerShots.segments[beam].kind == 1)
 			{
 				// LaserCharge = 20 gives full alpha and a height scale of 0.06.
-				float charge = (float)MainGame2.RunState.LaserCharge * 0.05f;
+				float charge = MainGame2.RunState.LaserCharge * 0.05f;
 				MainGame2.BasicEffect.World = MainGame2.PlayerShots.segments[beam].transform;
 				MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, Vector2.Zero, MainGame2.SpriteAtlas.SourceRectangle(1), new Color(1f, 1f, 1f, charge), 0f, new Vector2(128f, 32f), new Vector2(0.05f, 0.06f * charge), SpriteEffects.None, 0f);
 			}
@@ -225,7 +225,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 			// Written as negated comparisons, so a NaN coordinate or depth passes. Type 27 is
 			// skipped, type 34 needs ajt >= 2, and the mark must lie within 100 scaled pixels of
 			// the screen.
-			if (MainGame2.EnemyRig.Particles[e].AnimationIndex != 27 && MainGame2.EnemyRig.Particles[e].Clock.Phase > 0 && MainGame2.EnemyRig.Particles[e].IsLooping && !(MainGame2.EnemyRig.Particles[e].RootPosition.Z >= 0f) && !((float)MainGame2.EnemyRig.Particles[e].Interpolation >= MainGame2.StageInfo.dataXml[MainGame2.EnemyRig.Particles[e].AnimationIndex, 1]) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X >= MainGame2.ScreenWidth + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X <= -100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y >= MainGame2.ScreenHeight + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y <= -100f * MainGame2.ScreenScale) && (MainGame2.EnemyRig.Particles[e].AnimationIndex != 34 || MainGame2.ajt >= 2))
+			if (MainGame2.EnemyRig.Particles[e].AnimationIndex != 27 && MainGame2.EnemyRig.Particles[e].Clock.Phase > 0 && MainGame2.EnemyRig.Particles[e].IsLooping && !(MainGame2.EnemyRig.Particles[e].RootPosition.Z >= 0f) && !(MainGame2.EnemyRig.Particles[e].Interpolation >= MainGame2.StageInfo.dataXml[MainGame2.EnemyRig.Particles[e].AnimationIndex, 1]) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X >= MainGame2.ScreenWidth + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X <= -100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y >= MainGame2.ScreenHeight + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y <= -100f * MainGame2.ScreenScale) && (MainGame2.EnemyRig.Particles[e].AnimationIndex != 34 || MainGame2.ajt >= 2))
 			{
 				float scaleFactor = 1f;
 				// rotation is changed before the inner mark is drawn, so when IsHidden is set both
@@ -242,13 +242,13 @@ public sealed class SceneRenderer : DrawableGameComponent
 		if (MainGame2.RunState.LaserCharge > 0)
 		{
 			// Fully opaque at LaserCharge = 25.
-			MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2((int)MainGame2.PlayerCraft.screenPoint.X + 30, (int)MainGame2.PlayerCraft.screenPoint.Y), MainGame2.SpriteAtlas.SourceRectangle(9), new Color(1f, 1f, 1f, (float)MainGame2.RunState.LaserCharge / 25f), 0f, new Vector2(64f, 64f), 2f, SpriteEffects.None, 1f);
+			MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2((int)MainGame2.PlayerCraft.screenPoint.X + 30, (int)MainGame2.PlayerCraft.screenPoint.Y), MainGame2.SpriteAtlas.SourceRectangle(9), new Color(1f, 1f, 1f, MainGame2.RunState.LaserCharge / 25f), 0f, new Vector2(64f, 64f), 2f, SpriteEffects.None, 1f);
 		}
 		int burstIndex = 0;
 		if (MainGame2.RunState.LaserCharge > 0)
 		{
 			// Width follows cos(LaserCharge * 3 degrees) * 360: 360 at LaserCharge 0, 0 at LaserCharge 30.
-			MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SoftGlowTexture, new Rectangle((int)MainGame2.PlayerCraft.screenPoint.X, (int)MainGame2.PlayerCraft.screenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians((float)MainGame2.RunState.LaserCharge * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)MainGame2.RunState.LaserCharge * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(85, 145, 255, (byte)(MainGame2.RunState.LaserCharge * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+			MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SoftGlowTexture, new Rectangle((int)MainGame2.PlayerCraft.screenPoint.X, (int)MainGame2.PlayerCraft.screenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame2.RunState.LaserCharge * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame2.RunState.LaserCharge * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(85, 145, 255, (byte)(MainGame2.RunState.LaserCharge * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 			// Integer math: LaserCharge = 10 gives (260 - 20) * 2 = 480.
 			MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Rectangle((int)MainGame2.PlayerCraft.screenPoint.X, (int)MainGame2.PlayerCraft.screenPoint.Y, (260 - MainGame2.RunState.LaserCharge * MainGame2.RunState.LaserCharge / 5) * 2, (260 - MainGame2.RunState.LaserCharge * MainGame2.RunState.LaserCharge / 5) * 2), MainGame2.SpriteAtlas.SourceRectangle(5), new Color(85, 145, 255, (byte)(MainGame2.RunState.LaserCharge * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
@@ -266,7 +266,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 						{
 							break;
 						}
-						MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.BulletDebris.Items[particle].spos.X - 16f, MainGame2.BulletDebris.Items[particle].spos.Y - 16f), MainGame2.SpriteAtlas.SourceRectangle(7), new Color(1f, 1f, 1f, 0.8f - 0.002f * (float)MainGame2.BulletDebris.ActiveCount));
+						MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.BulletDebris.Items[particle].spos.X - 16f, MainGame2.BulletDebris.Items[particle].spos.Y - 16f), MainGame2.SpriteAtlas.SourceRectangle(7), new Color(1f, 1f, 1f, 0.8f - 0.002f * MainGame2.BulletDebris.ActiveCount));
 					}
 				}
 			}
@@ -338,14 +338,14 @@ public sealed class SceneRenderer : DrawableGameComponent
 					{
 						if (MainGame2.RunState.OverdriveFrame > 240)
 						{
-							gaugeScale = 1.7f + 0.5f * (float)(MainGame2.RunState.OverdriveFrame - 240);
+							gaugeScale = 1.7f + 0.5f * (MainGame2.RunState.OverdriveFrame - 240);
 						}
 						// The ring fills at OverdriveFrame = 240; beyond that scale grows 0.5 per unit, e.g.
 						// OverdriveFrame 242 gives 2.7 before the 1.2 factor.
-						float progress = (float)MainGame2.RunState.OverdriveFrame / 240f;
+						float progress = MainGame2.RunState.OverdriveFrame / 240f;
 						for (int tick = 0; tick < 120; tick++)
 						{
-							if (progress > (float)tick / 120f)
+							if (progress > tick / 120f)
 							{
 								MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.GaugeBarTexture, MainGame2.PlayerCraft.screenAnchor, new Rectangle(0, 0, 64, 16), ringColor, MathHelper.ToRadians(tick * 3), new Vector2(0f, 8f), gaugeScale * 1.2f, SpriteEffects.None, 1f);
 							}
@@ -362,12 +362,12 @@ public sealed class SceneRenderer : DrawableGameComponent
 						}
 						if (MainGame2.RunState.OverdriveFrame > limit - 60)
 						{
-							gaugeScale = 1.7f + 0.5f * (float)(MainGame2.RunState.OverdriveFrame - (limit - 60));
+							gaugeScale = 1.7f + 0.5f * (MainGame2.RunState.OverdriveFrame - (limit - 60));
 						}
-						float limitProgress = (float)MainGame2.RunState.OverdriveFrame / (float)(limit - 60);
+						float limitProgress = MainGame2.RunState.OverdriveFrame / (float)(limit - 60);
 						for (int t = 0; t < 120; t++)
 						{
-							if (limitProgress > (float)t / 120f)
+							if (limitProgress > t / 120f)
 							{
 								MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.GaugeBarTexture, MainGame2.PlayerCraft.screenAnchor, new Rectangle(0, 0, 64, 16), ringColor, MathHelper.ToRadians(t * 3), new Vector2(0f, 8f), gaugeScale * 1.2f, SpriteEffects.None, 1f);
 							}
@@ -385,8 +385,8 @@ public sealed class SceneRenderer : DrawableGameComponent
 				for (int q = 0; q < 30; q++)
 				{
 					// StreakScales is read at 29 - q, so it needs at least 30 entries.
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), streakColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), streakColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), streakColor * 0.05f * q, MathHelper.ToRadians(q * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(15), streakColor * 0.05f * q, MathHelper.ToRadians(q * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
 				}
 			}
 			else
@@ -396,10 +396,10 @@ public sealed class SceneRenderer : DrawableGameComponent
 				{
 					// The ebw branch draws each streak twice, doubling brightness under additive
 					// blending.
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * (float)q, MathHelper.ToRadians((float)q * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * q, MathHelper.ToRadians(q * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * q, MathHelper.ToRadians(q * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * q, MathHelper.ToRadians(q * 2f + MainGame2.InGameFrames * 2), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, MainGame2.PlayerCraft.screenAnchor, MainGame2.SpriteAtlas.SourceRectangle(16), altColor * 0.05f * q, MathHelper.ToRadians(q * 2f + MainGame2.InGameFrames * 2 + 180f), new Vector2(0f, 16f), 0.7f + MainGame2.ScreenComponent.StreakScales[29 - q], SpriteEffects.None, 0f);
 				}
 			}
 		}
@@ -419,8 +419,8 @@ public sealed class SceneRenderer : DrawableGameComponent
 					// gives three times colour and size.
 					if (MainGame2.Bullets.bullets[entity].Clock.FrameCount < 4)
 					{
-						fadeAlpha = 2f - (float)MainGame2.Bullets.bullets[entity].Clock.FrameCount * 0.5f;
-						MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Bullets.bullets[entity].Clock.Anchor.X, MainGame2.Bullets.bullets[entity].Clock.Anchor.Y), MainGame2.SpriteAtlas.SourceRectangle(9), new Color(90, 90, 180) * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), 0f, new Vector2(64f, 64f), 0.4f * MainGame2.ScreenScale * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), SpriteEffects.None, 0f);
+						fadeAlpha = 2f - MainGame2.Bullets.bullets[entity].Clock.FrameCount * 0.5f;
+						MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Bullets.bullets[entity].Clock.Anchor.X, MainGame2.Bullets.bullets[entity].Clock.Anchor.Y), MainGame2.SpriteAtlas.SourceRectangle(9), new Color(90, 90, 180) * (4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), 0f, new Vector2(64f, 64f), 0.4f * MainGame2.ScreenScale * (4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), SpriteEffects.None, 0f);
 					}
 					if (MainGame2.Bullets.bullets[entity].Clock.FrameCount > MainGame2.Bullets.bullets[entity].Clock.Cooldown - 10)
 					{
@@ -437,8 +437,8 @@ public sealed class SceneRenderer : DrawableGameComponent
 				}
 				if (MainGame2.Bullets.bullets[entity].Clock.FrameCount < 4)
 				{
-					fadeAlpha = 2f - (float)MainGame2.Bullets.bullets[entity].Clock.FrameCount * 0.5f;
-					MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Bullets.bullets[entity].Clock.Anchor.X, MainGame2.Bullets.bullets[entity].Clock.Anchor.Y), MainGame2.SpriteAtlas.SourceRectangle(9), new Color(90, 90, 180) * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), 0f, new Vector2(64f, 64f), 0.5f * MainGame2.ScreenScale * (float)(4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), SpriteEffects.None, 0f);
+					fadeAlpha = 2f - MainGame2.Bullets.bullets[entity].Clock.FrameCount * 0.5f;
+					MainGame2.SpriteBatch.Draw(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Bullets.bullets[entity].Clock.Anchor.X, MainGame2.Bullets.bullets[entity].Clock.Anchor.Y), MainGame2.SpriteAtlas.SourceRectangle(9), new Color(90, 90, 180) * (4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), 0f, new Vector2(64f, 64f), 0.5f * MainGame2.ScreenScale * (4 - MainGame2.Bullets.bullets[entity].Clock.FrameCount), SpriteEffects.None, 0f);
 				}
 				if (MainGame2.Bullets.bullets[entity].Clock.FrameCount > MainGame2.Bullets.bullets[entity].Clock.Cooldown - 10)
 				{
@@ -458,24 +458,24 @@ public sealed class SceneRenderer : DrawableGameComponent
 				}
 				if (MainGame2.Effects.Sprites[fx].Slot == 0)
 				{
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(12), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame2.CosDegrees(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(12), new Color(1f, 1f, 1f, MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame2.CosDegrees(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
 				}
 				else if (MainGame2.Effects.Sprites[fx].Slot == 1)
 				{
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(3), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.CosDegrees(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(3), new Color(1f, 1f, 1f, MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.CosDegrees(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
 				}
 				else if (MainGame2.Effects.Sprites[fx].Slot == 5)
 				{
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(4), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.CosDegrees(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(4), new Color(1f, 1f, 1f, MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame2.CosDegrees(MainGame2.Effects.Sprites[fx].Group * 3), SpriteEffects.None, 0f);
 				}
 				else if (MainGame2.Effects.Sprites[fx].Slot == 4)
 				{
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(14), new Color(1f, 1f, 1f, (float)MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(32f, 32f), MainGame2.Effects.Sprites[fx].Priority * 0.06f, SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.Effects.Sprites[fx].Target.X, MainGame2.Effects.Sprites[fx].Target.Y), MainGame2.SpriteAtlas.SourceRectangle(14), new Color(1f, 1f, 1f, MainGame2.Effects.Sprites[fx].Group * 0.033f), 0f, new Vector2(32f, 32f), MainGame2.Effects.Sprites[fx].Priority * 0.06f, SpriteEffects.None, 0f);
 				}
 				else if (MainGame2.Effects.Sprites[fx].Slot == 2)
 				{
 					int shockLife = MainGame2.Effects.Sprites[fx].Group;
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SoftGlowTexture, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (int)(Math.Cos(MathHelper.ToRadians((float)shockLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)shockLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(shockLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SoftGlowTexture, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (int)(Math.Cos(MathHelper.ToRadians(shockLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(shockLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(shockLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 					float shade = 0f;
 					shade = shockLife * 4 - burstIndex * 3;
 					shade = MathHelper.Clamp(shade, 0f, 255f) * 1f;
@@ -489,7 +489,7 @@ public sealed class SceneRenderer : DrawableGameComponent
 					// Overwrites the screen position Target from Origin every frame before drawing, so
 					// this type uses the recomputed position.
 					MainGame2.Effects.Sprites[fx].Target = MainGame2.ProjectBackground(MainGame2.Effects.Sprites[fx].Origin);
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SoftGlowTexture, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (int)(Math.Cos(MathHelper.ToRadians((float)blastLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians((float)blastLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(blastLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SoftGlowTexture, new Rectangle((int)MainGame2.Effects.Sprites[fx].Target.X, (int)MainGame2.Effects.Sprites[fx].Target.Y, (int)(Math.Cos(MathHelper.ToRadians(blastLife * 3f)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(blastLife * 3f)) * 360.0)), new Rectangle(0, 0, 128, 128), new Color(255, 255, 255, (byte)(blastLife * 6)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 					float blastShade = 0f;
 					blastShade = blastLife * 4 - burstIndex * 3;
 					blastShade = MathHelper.Clamp(blastShade, 0f, 255f) * 2f;

@@ -368,8 +368,8 @@ public sealed class SoundManager
     /// </summary>
     public void SetVolumeLevel(int level)
     {
-        AmbientCategory.SetVolume((float)level * 0.02f * BgmVolume);
-        SeCategory.SetVolume((float)level * 0.02f * SeVolume);
+        AmbientCategory.SetVolume(level * 0.02f * BgmVolume);
+        SeCategory.SetVolume(level * 0.02f * SeVolume);
     }
 
     /// <summary>
@@ -377,8 +377,8 @@ public sealed class SoundManager
     /// </summary>
     public void SetVolumeLevelFine(int level)
     {
-        AmbientCategory.SetVolume((float)level * 0.01f * BgmVolume);
-        SeCategory.SetVolume((float)level * 0.01f * SeVolume);
+        AmbientCategory.SetVolume(level * 0.01f * BgmVolume);
+        SeCategory.SetVolume(level * 0.01f * SeVolume);
     }
 
     /// <summary>
@@ -386,7 +386,7 @@ public sealed class SoundManager
     /// </summary>
     public void SetBgmVolumeLevel(int level)
     {
-        AmbientCategory.SetVolume((float)level * 0.01f * BgmVolume);
+        AmbientCategory.SetVolume(level * 0.01f * BgmVolume);
     }
 
     public void SetBgmVolumeScale(float scale)
@@ -1218,8 +1218,8 @@ public sealed class SoundManager
     /// </summary>
     public void UpdateVolume(int level)
     {
-        MusicCategory.SetVolume((float)level * 0.01f * MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
-        AmbientCategory.SetVolume((float)level * 0.01f * MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+        MusicCategory.SetVolume(level * 0.01f * MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
+        AmbientCategory.SetVolume(level * 0.01f * MainGame2.GameConfig.config.VOLUME_BGM * MainGame2.GameConfig.config.VOLUME_MASTER);
     }
 
     /// <summary>

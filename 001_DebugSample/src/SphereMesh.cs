@@ -29,12 +29,12 @@ public sealed class SphereMesh : PrimitiveMesh
         {
             // Latitudes run strictly between -pi/2 and pi/2, because the poles are separate
             // vertices.
-            float angle = (((float) (i + 1)) * 3.1415927f) / ((float) verticalSegments) - 1.5707964f;
+            float angle = ((i + 1) * 3.1415927f) / verticalSegments - 1.5707964f;
             float dy = (float) Math.Sin((double) angle);
             float dxz = (float) Math.Cos((double) angle);
             for (int j = 0; j < horizontalSegments; j++)
             {
-                float longitude = (j * 6.2831855f) / ((float) horizontalSegments);
+                float longitude = (j * 6.2831855f) / horizontalSegments;
                 float dx = ((float) Math.Cos((double) longitude)) * dxz;
                 float dz = ((float) Math.Sin((double) longitude)) * dxz;
                 Vector3 direction = new Vector3(dx, dy, dz);

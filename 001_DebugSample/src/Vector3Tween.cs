@@ -29,7 +29,7 @@ public struct Vector3Tween
         // With a count of zero or less, Advance never changes Current.
         if (this.Duration > 0)
         {
-            this.StepFactor = 1f / ((float) this.Duration);
+            this.StepFactor = 1f / this.Duration;
         }
     }
 

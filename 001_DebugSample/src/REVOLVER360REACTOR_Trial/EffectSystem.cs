@@ -220,12 +220,12 @@ namespace REVOLVER360REACTOR_Trial
                                 // before the slot is freed, and the tail always starts at half the
                                 // head's alpha.
                                 MainGame2.VertexBufferA[j * 2].Color.R = (byte)(255 - this.Particles[j].Count * 3);
-                                MainGame2.VertexBufferA[j * 2].Color.G = (byte)(120f - (float)this.Particles[j].Count * 1.5f);
-                                MainGame2.VertexBufferA[j * 2].Color.B = (byte)(30f - (float)this.Particles[j].Count * 0.4f);
+                                MainGame2.VertexBufferA[j * 2].Color.G = (byte)(120f - this.Particles[j].Count * 1.5f);
+                                MainGame2.VertexBufferA[j * 2].Color.B = (byte)(30f - this.Particles[j].Count * 0.4f);
                                 MainGame2.VertexBufferA[j * 2].Color.A = (byte)(120 - this.Particles[j].Count * 2);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.R = (byte)(255 - this.Particles[j].Count * 3);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.G = (byte)(160 - this.Particles[j].Count * 2);
-                                MainGame2.VertexBufferA[j * 2 + 1].Color.B = (byte)(100f - (float)this.Particles[j].Count * 1.5f);
+                                MainGame2.VertexBufferA[j * 2 + 1].Color.B = (byte)(100f - this.Particles[j].Count * 1.5f);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.A = (byte)(240 - this.Particles[j].Count * 4);
                                 break;
                             case 2:
@@ -251,12 +251,12 @@ namespace REVOLVER360REACTOR_Trial
                                 break;
                             case 9:
                                 MainGame2.VertexBufferA[j * 2].Color.R = (byte)(255 - this.Particles[j].Count * 3);
-                                MainGame2.VertexBufferA[j * 2].Color.G = (byte)Math.Max(0f, 60f - (float)this.Particles[j].Count * 1.5f);
-                                MainGame2.VertexBufferA[j * 2].Color.B = (byte)(30f - (float)this.Particles[j].Count * 0.4f);
+                                MainGame2.VertexBufferA[j * 2].Color.G = (byte)Math.Max(0f, 60f - this.Particles[j].Count * 1.5f);
+                                MainGame2.VertexBufferA[j * 2].Color.B = (byte)(30f - this.Particles[j].Count * 0.4f);
                                 MainGame2.VertexBufferA[j * 2].Color.A = (byte)(120 - this.Particles[j].Count * 2);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.R = (byte)(255 - this.Particles[j].Count * 2);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.G = (byte)(80 - this.Particles[j].Count);
-                                MainGame2.VertexBufferA[j * 2 + 1].Color.B = (byte)(30f - (float)this.Particles[j].Count * 0.5f);
+                                MainGame2.VertexBufferA[j * 2 + 1].Color.B = (byte)(30f - this.Particles[j].Count * 0.5f);
                                 MainGame2.VertexBufferA[j * 2 + 1].Color.A = (byte)(240 - this.Particles[j].Count * 4);
                                 break;
                         }
@@ -327,12 +327,12 @@ namespace REVOLVER360REACTOR_Trial
                             case 0:
                             case 1:
                                 MainGame2.VertexBufferB[k * 2].Color.R = (byte)(255 - this.Debris[k].Count * 3);
-                                MainGame2.VertexBufferB[k * 2].Color.G = (byte)(120f - (float)this.Debris[k].Count * 1.5f);
-                                MainGame2.VertexBufferB[k * 2].Color.B = (byte)(30f - (float)this.Debris[k].Count * 0.4f);
+                                MainGame2.VertexBufferB[k * 2].Color.G = (byte)(120f - this.Debris[k].Count * 1.5f);
+                                MainGame2.VertexBufferB[k * 2].Color.B = (byte)(30f - this.Debris[k].Count * 0.4f);
                                 MainGame2.VertexBufferB[k * 2].Color.A = (byte)(120 - this.Debris[k].Count * 2);
                                 MainGame2.VertexBufferB[k * 2 + 1].Color.R = (byte)(255 - this.Debris[k].Count * 3);
                                 MainGame2.VertexBufferB[k * 2 + 1].Color.G = (byte)(160 - this.Debris[k].Count * 2);
-                                MainGame2.VertexBufferB[k * 2 + 1].Color.B = (byte)(100f - (float)this.Debris[k].Count * 1.5f);
+                                MainGame2.VertexBufferB[k * 2 + 1].Color.B = (byte)(100f - this.Debris[k].Count * 1.5f);
                                 MainGame2.VertexBufferB[k * 2 + 1].Color.A = (byte)(240 - this.Debris[k].Count * 4);
                                 break;
                             case 2:
@@ -408,8 +408,8 @@ namespace REVOLVER360REACTOR_Trial
                     // not accumulate; it equals the age, 60 - FrameCounter. At FrameCounter 30 the
                     // flare sits 30 units right of and 30 above its point, since screen Y grows
                     // downward.
-                    this.Flares[m].Direction.X += (float)(60 - this.Flares[m].FrameCounter);
-                    this.Flares[m].Direction.Y -= (float)(60 - this.Flares[m].FrameCounter);
+                    this.Flares[m].Direction.X += 60 - this.Flares[m].FrameCounter;
+                    this.Flares[m].Direction.Y -= 60 - this.Flares[m].FrameCounter;
                 }
             }
         }//Update All the Elements on screen
@@ -701,7 +701,7 @@ namespace REVOLVER360REACTOR_Trial
                 this.Sprites[this.NextSpriteIndex].Normal.Y = MainGame2.RandomSigned() * 0.5f;
                 this.Sprites[this.NextSpriteIndex].Normal.Z = MainGame2.RandomSigned() * 0.5f;
                 // Slot follows the waypoint kind, except kind 2, which is shown with slot 1.
-                this.Sprites[this.NextSpriteIndex].Slot = (int)MainGame2.Route.Waypoints[index].Kind;
+                this.Sprites[this.NextSpriteIndex].Slot = MainGame2.Route.Waypoints[index].Kind;
                 this.Sprites[this.NextSpriteIndex].IsEnabled = false;
                 if (MainGame2.Route.Waypoints[index].Kind == 2)
                 {
@@ -737,7 +737,7 @@ namespace REVOLVER360REACTOR_Trial
                 this.Sprites[this.NextSpriteIndex].Normal.Z = MainGame2.RandomSigned() * 0.5f;
                 // Unlike SpawnWaypointSprites, kind 2 keeps slot 2 here, and the X drift is
                 // centred on -0.5.
-                this.Sprites[this.NextSpriteIndex].Slot = (int)MainGame2.Route.Waypoints[index].Kind;
+                this.Sprites[this.NextSpriteIndex].Slot = MainGame2.Route.Waypoints[index].Kind;
                 this.Sprites[this.NextSpriteIndex].IsEnabled = false;
             }
         }
@@ -915,7 +915,7 @@ namespace REVOLVER360REACTOR_Trial
                 if (this.Flares[i].FrameCounter > 0)
                 {
                     Vector2 position = new Vector2(this.Flares[i].Direction.X, this.Flares[i].Direction.Y);
-                    float alpha = (float)this.Flares[i].FrameCounter / 60f;
+                    float alpha = this.Flares[i].FrameCounter / 60f;
                     if (textPass)
                     {
                         MainGame2.SpriteBatch.DrawString(MainGame2.FontSmall, this.Flares[i].StepCounter.ToString(), position, Color.White * alpha, 0f, Vector2.Zero, MainGame2.ScreenScale, SpriteEffects.None, 0f);
