@@ -178,7 +178,7 @@ public sealed class BulletManager
     }
 
     /// <summary>
-    /// Frame 0 leaves one Spawn burst and other frames leave three. Finished bullets use FixedViewBulletDebris, others
+    /// Frame 0 spawns one burst and other frames leave three. Finished bullets use FixedViewBulletDebris, others
     /// BulletDebris. jisseki[13] counts only while IsReplay is false.
     /// </summary>
     private void DestroyBullet(int index)

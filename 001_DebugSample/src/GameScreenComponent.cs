@@ -876,7 +876,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
         {
             // Left and right repeat by horizontalRepeatInterval. By default they fire every frame after 20 held
             // frames, and every 4th frame in menu modes 7, 13 and 14. Both mode checks that set
-            // horizontalRepeatInterval run before this point, where it is first read.
+            // set the interval run before this point, where it is first read.
             if (MainGame2.KeyLeft.JustPressed || (MainGame2.KeyLeft.HeldFrames >= repeatDelay && MainGame2.KeyLeft.HeldFrames % horizontalRepeatInterval == 0))
             {
                 this.LeftPressedFrames = 1;

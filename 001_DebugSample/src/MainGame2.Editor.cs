@@ -2,9 +2,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
 /// <summary>
-/// What the stage editor (EditorForm) reads and drives in the game. Several of its names are
-/// second names of the game's own fields: the stage it picks is EditorStage, its start frame is EditorStartFrame (as
-/// PlayStartFrame), its move-kind slot is SelectedMoveKind (default DefaultMoveKind).
+/// What the stage editor (EditorForm) reads and drives in the game: the stage it picks is EditorStage, its
+/// start frame is EditorStartFrame (also PlayStartFrame), its move-kind slot is SelectedMoveKind (default
+/// DefaultMoveKind).
 /// </summary>
 public sealed partial class MainGame2
 {

@@ -44,10 +44,10 @@ public sealed partial class MainGame2
 	public static void UpdateRenderState()
 	{
 		float aspectRatio = Camera.Viewport.Width / (float)MainGame2.Camera.Viewport.Height;
-		// Camera.EyePosition is the eye, ViewWorld's translation the point looked at and UpVector the up vector, as
+		// Camera.EyePosition is the eye, ViewWorld's translation the point looked at and UpVector the up direction, as
 		// BillboardParticle reads them.
 		MainGame2.ViewMatrix = Matrix.CreateLookAt(MainGame2.Camera.EyePosition, MainGame2.Camera.ViewWorld.Translation, MainGame2.Camera.UpVector);
-		// The perspective Perspective widens or narrows the 45-degree view from its neutral 65.
+		// Perspective widens or narrows the 45-degree view from its neutral 65.
 		float fieldOfView = MathHelper.PiOver4 * MainGame2.Camera.Perspective.Current / 65f;
 		MainGame2.FarProjection = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 50000f);
 		MainGame2.NearProjection = Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, 1f, 1000f);
@@ -537,7 +537,7 @@ public sealed partial class MainGame2
 
 		public RenderTarget2D ShadowMap;
 
-		public Lightdata[] PointLights
+		public Lightdata[] CharacterLights
 		{
 			get
 			{
@@ -553,7 +553,7 @@ public sealed partial class MainGame2
 			}
 		}
 
-		public Colordata KeyLight
+		public Colordata HemiSkyColor
 		{
 			get
 			{
@@ -561,7 +561,7 @@ public sealed partial class MainGame2
 			}
 		}
 
-		public Colordata FillLight
+		public Colordata HemiGroundColor
 		{
 			get
 			{
@@ -569,7 +569,7 @@ public sealed partial class MainGame2
 			}
 		}
 
-		public Vector2 SpecularPower
+		public Vector2 FogRange
 		{
 			get
 			{
@@ -577,7 +577,7 @@ public sealed partial class MainGame2
 			}
 		}
 
-		public Vector2 SpecularIntensity
+		public Vector2 HeightFogRange
 		{
 			get
 			{
@@ -585,7 +585,7 @@ public sealed partial class MainGame2
 			}
 		}
 
-		public Vector4 FogStart
+		public Vector4 FogColor
 		{
 			get
 			{
@@ -593,7 +593,7 @@ public sealed partial class MainGame2
 			}
 		}
 
-		public Vector4 FogEnd
+		public Vector4 HeightFogColor
 		{
 			get
 			{

@@ -100,7 +100,7 @@ public sealed partial class MainGame2
 	public static RenderTarget2D RenderTarget;
 
 	/// <summary>
-	/// The white pixel the overlays are drawn with (WhitePixel).
+	/// The white pixel the overlays are drawn with.
 	/// </summary>
 	public static Texture2D PixelTexture
 	{

@@ -366,7 +366,7 @@ public sealed partial class MainGame2
 	/// <summary>
 	/// The play camera: it looks at the centre of the camera space from CameraDistance along Z,
 	/// turned about the X axis by CameraAngle (PlaneRotation, the turn the player's offsets and shots take)
-	/// and then sideways by the pan Pan, with up along the turned Y axis. The camera world (World,
+	/// and then sideways by Pan, with up along the turned Y axis. The camera world (World,
 	/// where its path has put it; ViewWorld) places the camera space in the scene; CameraSpaceToView takes
 	/// camera-space points into view space. The view and projections follow.
 	/// </summary>

@@ -267,7 +267,7 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// Fetches the files CheckForUpdate listed. Nothing can be fetched here, so UpdateReady (update ready) stays false.
+	/// Fetches the files CheckForUpdate listed. Nothing can be fetched here, so UpdateReady stays false.
 	/// </summary>
 	private static void DownloadUpdate()
 	{
@@ -357,7 +357,7 @@ public sealed partial class MainGame2
 	}
 
 	/// <summary>
-	/// Objects made on the device: the white pixel WhitePixel, the glow textures, the sprite sheet SpriteAtlas, the
+	/// Objects made on the device: WhitePixel, the glow textures, the sprite sheet SpriteAtlas, the
 	/// debug sphere and the render targets; then the content of the screens, the stages and the
 	/// effects.
 	/// </summary>

@@ -438,7 +438,7 @@ public sealed partial class MainGame2 : Game
 					}
 				}
 			}
-			// Main pass target: MainPassTarget when screen effects are on, so it can be composited with FirstPassTarget,
+			// MainPassTarget when screen effects are on, so it can be composited with FirstPassTarget,
 			// otherwise straight into SceneTarget.
 			if (MainGame2.GameConfig.config.SCREENFX != 0)
 			{
@@ -574,7 +574,7 @@ public sealed partial class MainGame2 : Game
 				string scaledParamName = StringResolver.DecodeString(1182621371);
 				// The first parameter scales with ScreenScale: 0.3 at scale 1, 0.45 at scale 1.5.
 				// The second is fixed at 0.5, the third is the back-buffer size in pixels and the
-				// fourth is the first-pass target FirstPassTarget.
+				// fourth is FirstPassTarget.
 				float scaledParamValue = 0.3f * MainGame2.ScreenScale;
 				string fixedParamName = StringResolver.DecodeString(1182621387);
 				float fixedParamValue = 0.5f;
@@ -3508,8 +3508,8 @@ public sealed partial class MainGame2 : Game
 
 		/// <summary>
 		/// One frame along the path (advance), or only World from the path: the commands of this
-		/// frame (SPEED sets the speed, PAN the sideways turn of the view Pan, ROTATE the turn of
-		/// the camera plane, with TurnStep its turn in this frame, PERSPECTIVE the perspective Perspective; each
+		/// frame (SPEED sets the speed, PAN Pan, the sideways turn of the view, ROTATE the turn of
+		/// the camera plane, with TurnStep its turn in this frame, PERSPECTIVE Perspective; each
 		/// eases to value1 over value2 frames, or at once when value2 is 0), then Progress by the
 		/// speed. World is then the place on the path at Progress, the distance along the keys:
 		/// pathtype 0 runs straight from key to key, 1 through them as a Catmull-Rom curve. The
@@ -3713,7 +3713,7 @@ public sealed partial class MainGame2 : Game
 		public void SpawnScatteredFixedSpeed(Vector3 position, int stage, int baseCount, int kind)
 		{
 			float spread = MainGame2.StageInfo.GetAttribute(stage);
-			// Unlike the SpawnScattered overload, speed here is always 5 and does not come from the stage
+			// Unlike SpawnScattered, speed here is always 5 and does not come from the stage
 			// table.
 			float speed = 5f;
 			float scale = 1f + MainGame2.StageInfo.dataXml[stage, 5] * 0.1f;

@@ -97,7 +97,7 @@ using System;
                             default:
                                 continue;
                         }
-                        // Adds 5000 up to a cap of 10000. Reaching the cap plays PlayListenerCue again and
+                        // Adds 5000 up to a cap of 10000. Reaching the cap plays the cue again and
                         // sets GaugeFullFrames to 180. For example, 6000 reaches the cap, and a value already
                         // at 10000 gets nothing.
                         if (MainGame2.RunState.OverdriveGauge < 0x2710)

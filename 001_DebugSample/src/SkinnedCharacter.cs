@@ -216,18 +216,18 @@ public sealed class SkinnedCharacter
                 effect.Parameters[StringResolver.DecodeString(1182615152)].SetValue(MainGame2.ProjectionMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182628837)].SetValue(MainGame2.ShadowMatrix);
                 effect.Parameters[StringResolver.DecodeString(1182607698)].SetValue(this.SkinTransforms);
-                effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.Lighting.PointLights[0].pos);
-                effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.Lighting.PointLights[0].color);
-                effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.Lighting.PointLights[1].pos);
-                effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.Lighting.PointLights[1].color);
+                effect.Parameters[StringResolver.DecodeString(1182621039)].SetValue(MainGame2.Lighting.CharacterLights[0].pos);
+                effect.Parameters[StringResolver.DecodeString(1182621058)].SetValue(MainGame2.Lighting.CharacterLights[0].color);
+                effect.Parameters[StringResolver.DecodeString(1182621076)].SetValue(MainGame2.Lighting.CharacterLights[1].pos);
+                effect.Parameters[StringResolver.DecodeString(1182621099)].SetValue(MainGame2.Lighting.CharacterLights[1].color);
                 effect.Parameters[StringResolver.DecodeString(1182621117)].SetValue(MainGame2.AmbientColor);
                 effect.Parameters[StringResolver.DecodeString(1182621136)].SetValue(MainGame2.CameraTween.Current);
-                effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.Lighting.SpecularPower);
-                effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.Lighting.SpecularIntensity);
-                effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.Lighting.FogStart);
-                effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.Lighting.FogEnd);
-                effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.Lighting.KeyLight.color);
-                effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.Lighting.FillLight.color);
+                effect.Parameters[StringResolver.DecodeString(1182621154)].SetValue(MainGame2.Lighting.FogRange);
+                effect.Parameters[StringResolver.DecodeString(1182621170)].SetValue(MainGame2.Lighting.HeightFogRange);
+                effect.Parameters[StringResolver.DecodeString(1182621186)].SetValue(MainGame2.Lighting.FogColor);
+                effect.Parameters[StringResolver.DecodeString(1182621202)].SetValue(MainGame2.Lighting.HeightFogColor);
+                effect.Parameters[StringResolver.DecodeString(1182621218)].SetValue(MainGame2.Lighting.HemiSkyColor.color);
+                effect.Parameters[StringResolver.DecodeString(1182621235)].SetValue(MainGame2.Lighting.HemiGroundColor.color);
                 effect.Parameters[StringResolver.DecodeString(1182607710)].SetValue(MainGame2.Lighting.RimColor);
                 // With w at 0, a 4x4 transform applies no translation to this vector.
                 effect.Parameters[StringResolver.DecodeString(1182607727)].SetValue(new Vector4(MainGame2.Lighting.SunLight.pos, 0f));
