@@ -2213,7 +2213,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
         this.SpriteLayerA.DrawOverlay();
 
-        if (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.Session.IsTimeAttack && MainGame2.StageTicks > 3500 && MainGame2.StageTicks < 3750)
+        if (MainGame2.CurrentPhase == GameScene.INGAME && MainGame2.Session.IsTimeAttack && MainGame2.StageTicks > 3500 && MainGame2.StageTicks < MainGame2.TimeAttackFrames)
         {
             string seconds = StringResolver.DecodeString(1182625350);
 
@@ -2239,7 +2239,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
             // It fades over the last 50 ticks: alpha 1 at 3700, 0.5 at 3725 and 0.02 at 3749.
             if (MainGame2.StageTicks > 3700)
             {
-                countdownAlpha = (3750 - MainGame2.StageTicks) * 0.02f;
+                countdownAlpha = (MainGame2.TimeAttackFrames - MainGame2.StageTicks) * 0.02f;
             }
 
             // X is centred on the full text length rather than the revealed part, so the text does
