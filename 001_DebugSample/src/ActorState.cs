@@ -130,7 +130,7 @@ using Microsoft.Xna.Framework.Graphics;
         /// <summary>
         /// MaxFrames is 999 here but 0 in the overload without an argument.
         /// </summary>
-        public void Reset(int find)
+        public void Reset(int stage)
         {
             this.Frame = 0;
             this.MaxFrames = 999;
@@ -138,7 +138,7 @@ using Microsoft.Xna.Framework.Graphics;
             this.Timer = 0;
             this.Phase = 0;
             this.Cooldown = 0;
-            this.Stage = find;
+            this.Stage = stage;
             this.Active = true;
             this.Velocity = Vector3.Zero;
             this.Transform = Matrix.Identity;

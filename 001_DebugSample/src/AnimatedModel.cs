@@ -283,7 +283,7 @@ using System.Runtime.CompilerServices;
                         mesh.Draw();
                         index++;
                     }
-                    if (MainGame2.ShowCollision && (MainGame2.CurrentPhase == 0))
+                    if (MainGame2.ShowCollision && (MainGame2.CurrentPhase == GameScene.LAUNCH))
                     {
                         this.DrawSpheres(MainGame2.ViewMatrix, MainGame2.FarProjection);
                     }

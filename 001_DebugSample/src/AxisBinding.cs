@@ -12,15 +12,15 @@ public sealed class AxisBinding
     {
     }
 
-    public AxisBinding(InputButton Button, bool Negative)
+    public AxisBinding(InputButton axis, bool negate)
     {
-        this.SetBinding(Button);
-        this.SetInverted(Negative);
+        this.SetBinding(axis);
+        this.SetInverted(negate);
     }
 
-    public AxisBinding(InputButton Button)
+    public AxisBinding(InputButton axis)
     {
-        this.SetBinding(Button);
+        this.SetBinding(axis);
         this.SetInverted(false);
     }
 
@@ -47,12 +47,12 @@ public sealed class AxisBinding
     /// <summary>
     /// An inverted binding returns the negated reading: 0.5 becomes -0.5.
     /// </summary>
-    internal float ComputeValue(ref PadState C)
+    internal float ComputeValue(ref PadState padState)
     {
         if (this.IsInverted())
         {
-            return (0f - C.GetAxisValue(this.GetBinding()));
+            return (0f - padState.GetAxisValue(this.GetBinding()));
         }
-        return C.GetAxisValue(this.GetBinding());
+        return padState.GetAxisValue(this.GetBinding());
     }
 }

@@ -84,9 +84,9 @@ using SkinnedModel;
         public int Elapsed;
         public float InvDuration;
 
-        public void SetImmediate(Color bkM)
+        public void SetImmediate(Color color)
         {
-            Current = bkM;
+            Current = color;
             Duration = 0;
             Elapsed = 0;
             InvDuration = 0f;
@@ -94,12 +94,12 @@ using SkinnedModel;
 
         }
 
-        public void StartLerp(Color blT, int timeTVC)
+        public void StartLerp(Color target, int duration)
         {
             From = Current;
-            To = blT;
+            To = target;
             Elapsed = 0;
-            Duration = timeTVC;
+            Duration = duration;
             // With a duration of zero or less Advance does nothing, so Current keeps its old value
             // rather than jumping to To.
             if (Duration > 0)
@@ -140,18 +140,18 @@ using SkinnedModel;
         /// Arguments fill, in order, left X, left Y, right X, right Y, left trigger and right
         /// trigger.
         /// </summary>
-        public PadState(bool pluggedIn, Single left, Single right,
-            Single air, Single button, Single trigger, Single click, Int32 playerNumber, GamePadDPad dpads)
+        public PadState(bool pluggedIn, Single leftStickX, Single leftStickY,
+            Single rightStickX, Single rightStickY, Single leftTriggerValue, Single rightTriggerValue, Int32 playerNumber, GamePadDPad dpadState)
         {
             connected = pluggedIn;
-            leftX = left;
-            leftY = right;
-            rightX = air;
-            rightY = button;
-            leftTrigger = trigger;
-            rightTrigger = click;
+            leftX = leftStickX;
+            leftY = leftStickY;
+            rightX = rightStickX;
+            rightY = rightStickY;
+            leftTrigger = leftTriggerValue;
+            rightTrigger = rightTriggerValue;
             playerIndex = playerNumber;
-            dpad = dpads;
+            dpad = dpadState;
         }
 
         public bool IsConnected()
@@ -189,11 +189,11 @@ using SkinnedModel;
             return rightTrigger;
         }
 
-        public float GetAxisValue(InputButton kcL)
+        public float GetAxisValue(InputButton axis)
         {
             // Maps each InputButton to the axis in the same place in the constructor's argument
             // order. Any other value throws.
-            switch (kcL)
+            switch (axis)
             {
                 case InputButton.LeftStickX:
                     return leftX;

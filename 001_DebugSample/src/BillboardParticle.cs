@@ -19,12 +19,12 @@ public struct BillboardParticle
         this.anchor = Vector3.Zero;
     }
 
-    public void Spawn(int p, Vector3 r, float x)
+    public void Spawn(int lifetime, Vector3 anchor, float scale)
     {
-        this.lifetime = p;
-        this.anchor = r;
+        this.lifetime = lifetime;
+        this.anchor = anchor;
         this.age = 0;
-        this.scale = x;
+        this.scale = scale;
     }
 
     public void Update()

@@ -37,9 +37,9 @@ internal sealed class BlurFilter
         return this.sourceTexture;
     }
 
-    public void SetSourceTexture(Texture2D p)
+    public void SetSourceTexture(Texture2D texture)
     {
-        this.sourceTexture = p;
+        this.sourceTexture = texture;
     }
 
     public RenderTarget2D GetFirstPassTarget()
@@ -47,9 +47,9 @@ internal sealed class BlurFilter
         return this.firstPassTarget;
     }
 
-    public void SetFirstPassTarget(RenderTarget2D p)
+    public void SetFirstPassTarget(RenderTarget2D target)
     {
-        this.firstPassTarget = p;
+        this.firstPassTarget = target;
     }
 
     public RenderTarget2D GetSecondPassTarget()
@@ -57,9 +57,9 @@ internal sealed class BlurFilter
         return this.secondPassTarget;
     }
 
-    public void SetSecondPassTarget(RenderTarget2D p)
+    public void SetSecondPassTarget(RenderTarget2D target)
     {
-        this.secondPassTarget = p;
+        this.secondPassTarget = target;
     }
 
     public Effect GetBlurEffect()
@@ -67,9 +67,9 @@ internal sealed class BlurFilter
         return this.blurEffect;
     }
 
-    public void SetBlurEffect(Effect p)
+    public void SetBlurEffect(Effect effect)
     {
-        this.blurEffect = p;
+        this.blurEffect = effect;
     }
 
     public int GetWidth()
@@ -77,9 +77,9 @@ internal sealed class BlurFilter
         return this.width;
     }
 
-    public void SetWidth(int p)
+    public void SetWidth(int width)
     {
-        this.width = p;
+        this.width = width;
     }
 
     public int GetHeight()
@@ -87,9 +87,9 @@ internal sealed class BlurFilter
         return this.height;
     }
 
-    public void SetHeight(int p)
+    public void SetHeight(int height)
     {
-        this.height = p;
+        this.height = height;
     }
 
     public Vector2 GetFirstOffset()
@@ -97,9 +97,9 @@ internal sealed class BlurFilter
         return this.firstOffset;
     }
 
-    public void SetFirstOffset(Vector2 p)
+    public void SetFirstOffset(Vector2 offset)
     {
-        this.firstOffset = p;
+        this.firstOffset = offset;
     }
 
     public Vector2 GetSecondOffset()
@@ -107,29 +107,29 @@ internal sealed class BlurFilter
         return this.secondOffset;
     }
 
-    public void SetSecondOffset(Vector2 p)
+    public void SetSecondOffset(Vector2 offset)
     {
-        this.secondOffset = p;
+        this.secondOffset = offset;
     }
 
-    public void SetRenderSettings(VoidAction p)
+    public void SetRenderSettings(VoidAction settings)
     {
-        this.renderSettings = p;
+        this.renderSettings = settings;
     }
 
     /// <summary>
-    /// The value p divides the squared distance directly, so it acts as a variance. Taps sit at
+    /// The value sigma divides the squared distance directly, so it acts as a variance. Taps sit at
     /// distances 1, 3, 5 and 7 on both sides, and doubling each term makes the eight weights sum to
-    /// 1. For example, p = 4 gives about 0.352, 0.130, 0.0175 and 0.0009. The value p must be
+    /// 1. For example, sigma = 4 gives about 0.352, 0.130, 0.0175 and 0.0009. The value sigma must be
     /// positive; at 0 every weight becomes NaN.
     /// </summary>
-    public void SetBlurSigma(double p)
+    public void SetBlurSigma(double sigma)
     {
         float total = 0f;
         for (int i = 0; i < 4; i++)
         {
             double distance = 1.0 + (2.0 * i);
-            this.weights[i] = (float)Math.Exp((double)((-0.5 * (distance * distance)) / p));
+            this.weights[i] = (float)Math.Exp((double)((-0.5 * (distance * distance)) / sigma));
             total += 2f * this.weights[i];
         }
         float scale = 1f / total;
@@ -156,7 +156,7 @@ internal sealed class BlurFilter
     /// Full-screen quad in clip space. The V coordinate is flipped so the screen's top-left samples
     /// texture coordinate (0,0).
     /// </summary>
-    private void CreateQuad(GraphicsDevice p)
+    private void CreateQuad(GraphicsDevice device)
     {
         this.vertexDeclaration = new VertexDeclaration(VertexPositionTexture.VertexDeclaration.GetVertexElements());
         VertexPositionTexture[] points = new VertexPositionTexture[4];
@@ -164,45 +164,45 @@ internal sealed class BlurFilter
         points[1] = new VertexPositionTexture(new Vector3(1f, 1f, 0f), new Vector2(1f, 0f));
         points[2] = new VertexPositionTexture(new Vector3(-1f, -1f, 0f), new Vector2(0f, 1f));
         points[3] = new VertexPositionTexture(new Vector3(1f, -1f, 0f), new Vector2(1f, 1f));
-        this.vertexBuffer = new VertexBuffer(p, this.vertexDeclaration, 4, BufferUsage.None);
+        this.vertexBuffer = new VertexBuffer(device, this.vertexDeclaration, 4, BufferUsage.None);
         this.vertexBuffer.SetData<VertexPositionTexture>(points);
     }
 
-    public void Initialize(GraphicsDevice p, int r, int x)
+    public void Initialize(GraphicsDevice device, int width, int height)
     {
-        this.width = r;
-        this.height = x;
+        this.width = width;
+        this.height = height;
         // Recomputed from the real size so the 8-texel step stays correct at any resolution.
         this.firstOffset = new Vector2(8f / this.width, 0f / this.height);
         this.secondOffset = new Vector2(0f / this.width, 8f / this.height);
-        this.firstPassTarget = new RenderTarget2D(p, r, x, false, SurfaceFormat.Color, DepthFormat.Depth24);
-        this.secondPassTarget = new RenderTarget2D(p, r, x, false, SurfaceFormat.Color, DepthFormat.Depth24);
-        this.CreateQuad(p);
+        this.firstPassTarget = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24);
+        this.secondPassTarget = new RenderTarget2D(device, width, height, false, SurfaceFormat.Color, DepthFormat.Depth24);
+        this.CreateQuad(device);
     }
 
-    private void DrawQuad(GraphicsDevice p)
+    private void DrawQuad(GraphicsDevice device)
     {
-        p.SetVertexBuffer(this.vertexBuffer);
+        device.SetVertexBuffer(this.vertexBuffer);
         // Four vertices drawn as a triangle strip make two triangles.
-        p.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 2);
+        device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 2);
     }
 
-    public void ApplyBlur(GraphicsDevice p)
+    public void ApplyBlur(GraphicsDevice device)
     {
         this.blurEffect.CurrentTechnique = this.blurEffect.Techniques[StringResolver.DecodeString(1182641078)];
-        p.SetRenderTarget(this.firstPassTarget);
-        p.Clear(Color.White);
+        device.SetRenderTarget(this.firstPassTarget);
+        device.Clear(Color.White);
         this.blurEffect.Parameters[StringResolver.DecodeString(1182641094)].SetValue(this.sourceTexture);
         this.blurEffect.CurrentTechnique.Passes[0].Apply();
-        this.DrawQuad(p);
+        this.DrawQuad(device);
         // firstPassTarget must be unbound before it is set as the texture input below; XNA does
         // not allow sampling a texture that is bound as the current target.
-        p.SetRenderTarget(this.secondPassTarget);
-        p.Clear(Color.White);
+        device.SetRenderTarget(this.secondPassTarget);
+        device.Clear(Color.White);
         this.blurEffect.Parameters[StringResolver.DecodeString(1182641094)].SetValue(this.firstPassTarget);
         this.blurEffect.CurrentTechnique.Passes[1].Apply();
         // secondPassTarget is still bound on return; the caller must reset the render target
         // before drawing to the back buffer.
-        this.DrawQuad(p);
+        this.DrawQuad(device);
     }
 }

@@ -64,14 +64,14 @@ public sealed class BossEntity
         for (int i = 0; i < 40; i++) projectiles[i].Reset();
     }
 
-    public void LoadContent(ContentManager Content)
+    public void LoadContent(ContentManager content)
     {
         //Player Model Initialize
         bossModel = new AnimatedModel();
-        bossModel.Asset = Content.Load<Model>(StringResolver.DecodeString(1182620180));
+        bossModel.Asset = content.Load<Model>(StringResolver.DecodeString(1182620180));
         bossModel.LoadModel(0);
-        baseTexture = Content.Load<Texture2D>(StringResolver.DecodeString(1182641109));
-        altTexture = Content.Load<Texture2D>(StringResolver.DecodeString(1182641140));
+        baseTexture = content.Load<Texture2D>(StringResolver.DecodeString(1182641109));
+        altTexture = content.Load<Texture2D>(StringResolver.DecodeString(1182641140));
     }
     /// <summary>
     /// Restores the constructor values but leaves projectiles, tiltAngle and the loaded content as
@@ -377,10 +377,10 @@ public sealed class BossEntity
         {
             int meshIndex = 0;
             int modeNum;
-            foreach (ModelMesh modeL in bossModel.Asset.Meshes)
+            foreach (ModelMesh modelMesh in bossModel.Asset.Meshes)
             {
                 modeNum = 0;
-                foreach (ModelMeshPart mesh in modeL.MeshParts)
+                foreach (ModelMeshPart mesh in modelMesh.MeshParts)
                 {
                     MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffer(mesh.VertexBuffer, mesh.VertexOffset);
                     MainGame2.GraphicsManager.GraphicsDevice.Indices = mesh.IndexBuffer;
@@ -390,7 +390,7 @@ public sealed class BossEntity
                         // If Player is null, AnimatedModelBones keeps whatever it held before.
                         if (bossModel.Player != null) MainGame2.AnimatedModelBones = bossModel.Player.GetBoneTransforms();
                         boneTransform = Matrix.Identity;
-                        currentBone = modeL.ParentBone;
+                        currentBone = modelMesh.ParentBone;
                         // Multiplies bone transforms from the mesh's parent bone upward. The loop
                         // stops before the root, so the root's transform never enters the product.
                         while (currentBone.Parent != null)
@@ -669,7 +669,7 @@ public sealed class BossEntity
     /// <summary>
     /// Uses the first projectile slot with Life == 0. When all 40 are busy, the request is dropped.
     /// </summary>
-    public void SpawnProjectile(int index, int row, int i2)
+    public void SpawnProjectile(int index, int row, int partIndex)
     {
         MainGame2.UpdateCheckpoint = 40;
         int slot = 0;
@@ -680,7 +680,7 @@ public sealed class BossEntity
         }
         if (slot != 40)
         {
-            projectiles[slot].Start(screenPoint, MainGame2.EnemyRig.Particles[index].Particles[i2].Point, index, row, i2);
+            projectiles[slot].Start(screenPoint, MainGame2.EnemyRig.Particles[index].Particles[partIndex].Point, index, row, partIndex);
         }
     }
 }

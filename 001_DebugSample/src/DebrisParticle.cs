@@ -55,17 +55,17 @@ public sealed class DebrisParticle
         }
     }
 
-    public bool Advance(GameTime t)
+    public bool Advance(GameTime gameTime)
     {
         // Scaled by elapsed seconds. Example: at 1/60 s, Y velocity drops by about 1.33 per frame.
-        float x = (float)t.ElapsedGameTime.TotalSeconds;
+        float seconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-        position += velocity * x;
-        velocity.Y -= (x * 80);
+        position += velocity * seconds;
+        velocity.Y -= (seconds * 80);
 
-        age += (x);
+        age += (seconds);
 
-        trail.Advance(t, position);
+        trail.Advance(gameTime, position);
 
         if (age > 1.5f)
         {

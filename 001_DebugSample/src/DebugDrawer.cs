@@ -68,7 +68,7 @@ public sealed class DebugDrawer
     /// Needs the graphics device from MainGame2. Calling it again replaces the effect and all the
     /// buffers.
     /// </summary>
-    public void Build(ContentManager Content) 
+    public void Build(ContentManager content) 
     {
 		//the basic effect we use to display the axis
 		ColorEffect = new BasicEffect(MainGame2.GraphicsManager.GraphicsDevice);
@@ -278,7 +278,7 @@ public sealed class DebugDrawer
     {
         // Drawn only in phase 0 with the grid enabled. It uses the buffer filled in Build, so any
         // change to the grid vertices needs SetData again.
-        if (MainGame2.CurrentPhase == 0 && MainGame2.GridEnabled)
+        if (MainGame2.CurrentPhase == GameScene.LAUNCH && MainGame2.GridEnabled)
         {
             MainGame2.GraphicsManager.GraphicsDevice.SetVertexBuffer(gridVertexBuffer);
             ColorEffect.World = MainGame2.WorldMatrix;

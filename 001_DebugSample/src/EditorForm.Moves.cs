@@ -43,7 +43,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnMoveSelectionChanged(object p, EventArgs r)
+	private void OnMoveSelectionChanged(object sender, EventArgs e)
 	{
 		// Only a focused (user) change reloads the editors. The list is re-selected in code after
 		// every rebuild, and that must not rerun SelectMove. The index label is updated in either
@@ -79,7 +79,7 @@ public sealed partial class EditorForm : Form
 	/// spinner, and no keys. It goes after the selected move, or at the front when nothing is
 	/// selected or the list is empty.
 	/// </summary>
-	private void AddMove(object p, EventArgs r)
+	private void AddMove(object sender, EventArgs e)
 	{
 		MainGame2.EnemyRig.ClearActors();
 		Movedata movedata;
@@ -115,7 +115,7 @@ public sealed partial class EditorForm : Form
 		SelectMove();
 	}
 
-	private void DeleteMove(object p, EventArgs r)
+	private void DeleteMove(object sender, EventArgs e)
 	{
 		MainGame2.EnemyRig.ClearActors();
 		if (selectedIndex != -1)
@@ -126,7 +126,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MoveMoveUp(object p, EventArgs r)
+	private void MoveMoveUp(object sender, EventArgs e)
 	{
 		if (moveListBox.SelectedIndex > 0)
 		{
@@ -142,7 +142,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MoveMoveDown(object p, EventArgs r)
+	private void MoveMoveDown(object sender, EventArgs e)
 	{
 		if (moveListBox.SelectedIndex < MainGame2.MoveDataList.Count - 1)
 		{
@@ -154,7 +154,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnLivePreviewChanged(object p, EventArgs r)
+	private void OnLivePreviewChanged(object sender, EventArgs e)
 	{
 		MainGame2.ScreenComponent.LivePreview = livePreviewCheck.Checked;
 	}
@@ -172,7 +172,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnCommandListChanged(object p, EventArgs r)
+	private void OnCommandListChanged(object sender, EventArgs e)
 	{
 		if (commandListBox.Focused)
 		{
@@ -363,7 +363,7 @@ public sealed partial class EditorForm : Form
 	{
 	}
 
-	private void OnCommandTypeChanged(object p, EventArgs r)
+	private void OnCommandTypeChanged(object sender, EventArgs e)
 	{
 		if (commandTypeCombo.Focused)
 		{
@@ -383,7 +383,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void AddCommand(object p, EventArgs r)
+	private void AddCommand(object sender, EventArgs e)
 	{
 		if (selectedIndex != -1)
 		{
@@ -411,7 +411,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void DeleteCommand(object p, EventArgs r)
+	private void DeleteCommand(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -436,7 +436,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MoveCommandUp(object p, EventArgs r)
+	private void MoveCommandUp(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -455,7 +455,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MoveCommandDown(object p, EventArgs r)
+	private void MoveCommandDown(object sender, EventArgs e)
 	{
 		if (selectedCommandIndex < MainGame2.MoveDataList[selectedIndex].command.Count - 1)
 		{
@@ -471,7 +471,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void SortCommands(object p, EventArgs r)
+	private void SortCommands(object sender, EventArgs e)
 	{
 		// List.Sort with the default comparer needs Commandmove to implement IComparable;
 		// otherwise it throws InvalidOperationException.
@@ -536,7 +536,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnTransRotSelectionChanged(object p, EventArgs r)
+	private void OnTransRotSelectionChanged(object sender, EventArgs e)
 	{
 		if (transRotListBox.Focused)
 		{
@@ -552,7 +552,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void AddTransRot(object p, EventArgs r)
+	private void AddTransRot(object sender, EventArgs e)
 	{
 		TransRot transRot;
 		transRot = default(TransRot);
@@ -573,7 +573,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void DeleteTransRot(object p, EventArgs r)
+	private void DeleteTransRot(object sender, EventArgs e)
 	{
 		MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.RemoveRange(selectedTransRotIndex, 1);
 		RefreshTransRotList();
@@ -616,19 +616,19 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPlaceListEmptyHook(object p, EventArgs r)
+	private void OnPlaceListEmptyHook(object sender, EventArgs e)
 	{
 	}
 
-	private void OnPlaceAddedHook(object p, EventArgs r)
+	private void OnPlaceAddedHook(object sender, EventArgs e)
 	{
 	}
 
-	private void OnPlaceNameKeyPress(object p, KeyPressEventArgs r)
+	private void OnPlaceNameKeyPress(object sender, KeyPressEventArgs e)
 	{
 		// ConditionalCompareObjectEqual compares the typed char with '\r', so the name is
 		// committed only on Enter.
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			Placedata placedata;
 			placedata = new Placedata();
@@ -646,9 +646,9 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnMoveNameKeyPress(object p, KeyPressEventArgs r)
+	private void OnMoveNameKeyPress(object sender, KeyPressEventArgs e)
 	{
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			Movedata movedata;
 			movedata = new Movedata();
@@ -666,9 +666,9 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPosXKeyPress(object p, KeyPressEventArgs r)
+	private void OnPosXKeyPress(object sender, KeyPressEventArgs e)
 	{
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			TransRot transRot;
 			transRot = default(TransRot);
@@ -688,9 +688,9 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPosYKeyPress(object p, KeyPressEventArgs r)
+	private void OnPosYKeyPress(object sender, KeyPressEventArgs e)
 	{
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			TransRot transRot;
 			transRot = default(TransRot);
@@ -704,9 +704,9 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPosZKeyPress(object p, KeyPressEventArgs r)
+	private void OnPosZKeyPress(object sender, KeyPressEventArgs e)
 	{
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			TransRot transRot;
 			transRot = default(TransRot);
@@ -720,9 +720,9 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnRotXKeyPress(object p, KeyPressEventArgs r)
+	private void OnRotXKeyPress(object sender, KeyPressEventArgs e)
 	{
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			TransRot transRot;
 			transRot = default(TransRot);
@@ -736,9 +736,9 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnRotYKeyPress(object p, KeyPressEventArgs r)
+	private void OnRotYKeyPress(object sender, KeyPressEventArgs e)
 	{
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			TransRot transRot;
 			transRot = default(TransRot);
@@ -752,9 +752,9 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnRotZKeyPress(object p, KeyPressEventArgs r)
+	private void OnRotZKeyPress(object sender, KeyPressEventArgs e)
 	{
-		if (Operators.ConditionalCompareObjectEqual(r.KeyChar, '\r', false))
+		if (Operators.ConditionalCompareObjectEqual(e.KeyChar, '\r', false))
 		{
 			TransRot transRot;
 			transRot = default(TransRot);
@@ -768,7 +768,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPlaceUpdateHook(object p, EventArgs r)
+	private void OnPlaceUpdateHook(object sender, EventArgs e)
 	{
 	}
 
@@ -776,7 +776,7 @@ public sealed partial class EditorForm : Form
 	{
 	}
 
-	private void TriggerCrash(object p, EventArgs r)
+	private void TriggerCrash(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -786,7 +786,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void ResetSelectionAndSave(object p, EventArgs r)
+	private void ResetSelectionAndSave(object sender, EventArgs e)
 	{
 		// Resets MainGame2.CurrentEditMode to EditMode's default value and stores the selected move in
 		// MainGame2.SelectedMoveIndex. The push only runs when a move is selected.
@@ -798,7 +798,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnParam0Changed(object p, EventArgs r)
+	private void OnParam0Changed(object sender, EventArgs e)
 	{
 		if (param0Spin.Focused)
 		{
@@ -814,7 +814,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnParam1Changed(object p, EventArgs r)
+	private void OnParam1Changed(object sender, EventArgs e)
 	{
 		if (param1Spin.Focused)
 		{
@@ -822,7 +822,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnParam2Changed(object p, EventArgs r)
+	private void OnParam2Changed(object sender, EventArgs e)
 	{
 		if (param2Spin.Focused)
 		{
@@ -830,7 +830,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnParam3Changed(object p, EventArgs r)
+	private void OnParam3Changed(object sender, EventArgs e)
 	{
 		if (param3Spin.Focused)
 		{
@@ -838,7 +838,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnParam4Changed(object p, EventArgs r)
+	private void OnParam4Changed(object sender, EventArgs e)
 	{
 		if (param4Spin.Focused)
 		{
@@ -846,7 +846,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnParam5Changed(object p, EventArgs r)
+	private void OnParam5Changed(object sender, EventArgs e)
 	{
 		if (param5Spin.Focused)
 		{
@@ -854,7 +854,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnParam6Changed(object p, EventArgs r)
+	private void OnParam6Changed(object sender, EventArgs e)
 	{
 		if (param6Spin.Focused)
 		{
@@ -862,7 +862,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnCameraPlaneChanged(object p, EventArgs r)
+	private void OnCameraPlaneChanged(object sender, EventArgs e)
 	{
 		if (cameraPlaneCheck.Focused)
 		{
@@ -870,7 +870,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPosXTextChanged(object p, EventArgs r)
+	private void OnPosXTextChanged(object sender, EventArgs e)
 	{
 		// The guard avoids indexing an empty key list. Text that does not parse, such as "" or
 		// "-", is ignored and the stored value stays. This lets typing pass through partial
@@ -889,7 +889,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPosYTextChanged(object p, EventArgs r)
+	private void OnPosYTextChanged(object sender, EventArgs e)
 	{
 		if (MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count > 0)
 		{
@@ -905,7 +905,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPosZTextChanged(object p, EventArgs r)
+	private void OnPosZTextChanged(object sender, EventArgs e)
 	{
 		if (MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count > 0)
 		{
@@ -921,7 +921,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnRotXTextChanged(object p, EventArgs r)
+	private void OnRotXTextChanged(object sender, EventArgs e)
 	{
 		if (MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count > 0)
 		{
@@ -937,7 +937,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnRotYTextChanged(object p, EventArgs r)
+	private void OnRotYTextChanged(object sender, EventArgs e)
 	{
 		if (MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count > 0)
 		{
@@ -953,7 +953,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnRotZTextChanged(object p, EventArgs r)
+	private void OnRotZTextChanged(object sender, EventArgs e)
 	{
 		if (MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count > 0)
 		{
@@ -969,7 +969,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnLoopChanged(object p, EventArgs r)
+	private void OnLoopChanged(object sender, EventArgs e)
 	{
 		if (loopSpin.Focused)
 		{
@@ -980,7 +980,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnTypeTwoModeChanged(object p, EventArgs r)
+	private void OnTypeTwoModeChanged(object sender, EventArgs e)
 	{
 		if (layerIndexList.Focused)
 		{
@@ -991,7 +991,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnTypeOneModeChanged(object p, EventArgs r)
+	private void OnTypeOneModeChanged(object sender, EventArgs e)
 	{
 		if (phaseIndexList.Focused)
 		{
@@ -1000,7 +1000,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MoveTransRotUp(object p, EventArgs r)
+	private void MoveTransRotUp(object sender, EventArgs e)
 	{
 		if (selectedTransRotIndex > 0)
 		{
@@ -1016,7 +1016,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MoveTransRotDown(object p, EventArgs r)
+	private void MoveTransRotDown(object sender, EventArgs e)
 	{
 		if (selectedTransRotIndex < MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot.Count - 1)
 		{
@@ -1031,7 +1031,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void CopyMove(object p, EventArgs r)
+	private void CopyMove(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -1039,7 +1039,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void PasteMove(object p, EventArgs r)
+	private void PasteMove(object sender, EventArgs e)
 	{
 		// Builds a new Movedata from copiedMove, and that replaces the selected move at its index.
 		MainGame2.MoveDataList[selectedIndex] = new Movedata(copiedMove);
@@ -1051,12 +1051,12 @@ public sealed partial class EditorForm : Form
 		moveListBox.SelectedIndex = restoreIndex;
 	}
 
-	private void CopyCommand(object p, EventArgs r)
+	private void CopyCommand(object sender, EventArgs e)
 	{
 		copiedCommand = MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex];
 	}
 
-	private void PasteCommand(object p, EventArgs r)
+	private void PasteCommand(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -1076,7 +1076,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void CopyTransRot(object p, EventArgs r)
+	private void CopyTransRot(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -1086,7 +1086,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void PasteTransRot(object p, EventArgs r)
+	private void PasteTransRot(object sender, EventArgs e)
 	{
 		MainGame2.MoveDataList[selectedIndex].command[selectedCommandIndex].transrot[transRotListBox.SelectedIndex] = copiedTransRot;
 		RefreshTransRotList();
@@ -1096,13 +1096,13 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnRefreshRequested(object p, EventArgs r)
+	private void OnRefreshRequested(object sender, EventArgs e)
 	{
 		LoadMoveLabels();
 		FillAttackLabels();
 	}
 
-	private void OnPlaceGroupChanged(object p, EventArgs r)
+	private void OnPlaceGroupChanged(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -1114,7 +1114,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void AddPlace(object p, EventArgs r)
+	private void AddPlace(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -1152,7 +1152,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void DeletePlace(object p, EventArgs r)
+	private void DeletePlace(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -1172,7 +1172,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MovePlaceUp(object p, EventArgs r)
+	private void MovePlaceUp(object sender, EventArgs e)
 	{
 		if (selectedPlaceIndex > 0)
 		{
@@ -1184,7 +1184,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void MovePlaceDown(object p, EventArgs r)
+	private void MovePlaceDown(object sender, EventArgs e)
 	{
 		checked
 		{
@@ -1209,7 +1209,7 @@ public sealed partial class EditorForm : Form
 		}
 	}
 
-	private void OnPlaceListChanged(object p, EventArgs r)
+	private void OnPlaceListChanged(object sender, EventArgs e)
 	{
 		if (placeListBox.Focused)
 		{

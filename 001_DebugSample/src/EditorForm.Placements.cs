@@ -351,7 +351,7 @@ public sealed partial class EditorForm : Form
 		// Stage 0 always seeks to the start frame, whether or not StartFromFrame is set. When both
 		// blocks run, this loop resumes from the index the first one left. Its condition is
 		// already false there, so it adds nothing.
-		if (MainGame2.CurrentStage == 0)
+		if (MainGame2.CurrentStage == LevelId.TITLE)
 		{
 			MainGame2.CurrentFrame = MainGame2.PlayStartFrame;
 			if (MainGame2.Spawner.NextPlaceIndex < MainGame2.PlaceDataList[MainGame2.PlaceListIndex].placedata.Count)

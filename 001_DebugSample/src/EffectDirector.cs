@@ -48,22 +48,22 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
 
 
         //エフェクトを初期化
-        public void CreateLayers(Game kag, ContentManager kah, GameComponentCollection gameComponents)
+        public void CreateLayers(Game game, ContentManager content, GameComponentCollection gameComponents)
         {
-            beamLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182609243));
-            glowLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182609267));
+            beamLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182609243));
+            glowLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182609267));
 
-            trailLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182609292));
-            ringLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182609323));
-            dustLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182609353));
-            fireLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182609376));
-            smokeLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182609397));
+            trailLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182609292));
+            ringLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182609323));
+            dustLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182609353));
+            fireLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182609376));
+            smokeLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182609397));
 
-            shockLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182607371));
-            debrisLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182607391));
-            sparkLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182607408));
-            rainLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182607428));
-            meteorLayer = new EffectEmitter(kag, kah, StringResolver.DecodeString(1182607448));
+            shockLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182607371));
+            debrisLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182607391));
+            sparkLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182607408));
+            rainLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182607428));
+            meteorLayer = new EffectEmitter(game, content, StringResolver.DecodeString(1182607448));
    
 
             // Lower DrawOrder values come earlier in the game's component draw pass; debris shares
@@ -103,7 +103,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         }
 
 
-        public void Update(GameTime Zr)
+        public void Update(GameTime gameTime)
         {
 
             MainGame2.UpdateStep = 12;
@@ -189,7 +189,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
                     }
                 }
             }
-            UpdateEmitters(Zr);
+            UpdateEmitters(gameTime);
 
 
             beamLayer.UpdateView();
@@ -217,43 +217,43 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         }
 
         /// <summary>
-        /// bql picks the pass: false draws only the shock layer, true draws all the others.
+        /// mainPass picks the pass: false draws only the shock layer, true draws all the others.
         /// </summary>
-        public void Draw(GameTime kag, bool bql)
+        public void Draw(GameTime gameTime, bool mainPass)
         {
-            if (!(bql))
+            if (!(mainPass))
             {
-                shockLayer.DrawParticles(kag);
+                shockLayer.DrawParticles(gameTime);
             }
             else
             {
-                sparkLayer.DrawParticles(kag);
+                sparkLayer.DrawParticles(gameTime);
 
-                beamLayer.DrawParticles(kag);
-                glowLayer.DrawParticles(kag);
+                beamLayer.DrawParticles(gameTime);
+                glowLayer.DrawParticles(gameTime);
 
-                trailLayer.DrawParticles(kag);
-                ringLayer.DrawParticles(kag);
-                dustLayer.DrawParticles(kag);
-                fireLayer.DrawParticles(kag);
-                smokeLayer.DrawParticles(kag);
-                debrisLayer.DrawParticles(kag);
+                trailLayer.DrawParticles(gameTime);
+                ringLayer.DrawParticles(gameTime);
+                dustLayer.DrawParticles(gameTime);
+                fireLayer.DrawParticles(gameTime);
+                smokeLayer.DrawParticles(gameTime);
+                debrisLayer.DrawParticles(gameTime);
 
                 if (MainGame2.CurrentMenu == MainStage.STAGE1 || MainGame2.CurrentStage == LevelId.SECTOR3_1)
-                    rainLayer.DrawParticles(kag);
+                    rainLayer.DrawParticles(gameTime);
 
                 if (MainGame2.CurrentMenu == MainStage.STAGE4 || MainGame2.CurrentStage == LevelId.SECTOR3_1)
-                    meteorLayer.DrawParticles(kag);
+                    meteorLayer.DrawParticles(gameTime);
             }
         }
 
         /// <summary>
-        /// Integer division: num 8 at EffectLevel 1 gives 8 / 4 = 2; at EffectLevel 3, 8 / 2 = 4. A
+        /// Integer division: baseRate 8 at EffectLevel 1 gives 8 / 4 = 2; at EffectLevel 3, 8 / 2 = 4. A
         /// result of zero or less means SpawnDebris adds nothing.
         /// </summary>
-        public void SetSpawnRate(int num)
+        public void SetSpawnRate(int baseRate)
         {
-            spawnMultiplier = num / (5 - MainGame2.EffectLevel);
+            spawnMultiplier = baseRate / (5 - MainGame2.EffectLevel);
         }
 
         /// <summary>
@@ -281,18 +281,18 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         }
 
         /// <summary>
-        /// Scatters num rain particles within ±400 on x and z and ±150 on y around q.
+        /// Scatters count rain particles within ±400 on x and z and ±150 on y around center.
         /// </summary>
-        public void SpawnBurst(Vector3 q, int num)
+        public void SpawnBurst(Vector3 center, int count)
         {
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
 
                 Vector3 pos = new Vector3(
-                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (800f) + q.X,
-                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + q.Y,
-                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (800f) + q.Z);
+                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (800f) + center.X,
+                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + center.Y,
+                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (800f) + center.Z);
 
                 rainLayer.AddParticle(pos, Vector3.Zero);
 
@@ -304,16 +304,16 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         /// <summary>
         /// Like SpawnBurst but on the meteor layer, within ±150 on x and z and ±50 on y.
         /// </summary>
-        public void SpawnMeteors(Vector3 q, int num)
+        public void SpawnMeteors(Vector3 center, int count)
         {
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
 
                 Vector3 pos = new Vector3(
-                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + q.X,
-                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (100f) + q.Y,
-                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + q.Z);
+                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + center.X,
+                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (100f) + center.Y,
+                ((float)MainGame2.Rng.NextDouble() - 0.5f) * (300f) + center.Z);
 
                 meteorLayer.AddParticle(pos, Vector3.Zero);
 
@@ -324,11 +324,11 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         /// <summary>
         /// Drops each debris entry whose Advance returns false.
         /// </summary>
-        private void UpdateEmitters(GameTime Uw)
+        private void UpdateEmitters(GameTime gameTime)
         {
             for (int i = 0; i < emitters.Count; i++)
             {
-                if (!emitters[i].Advance(Uw))
+                if (!emitters[i].Advance(gameTime))
                 {
                     emitters.RemoveAt(i);
                     // Step back so the element that slid into slot i is not skipped.
@@ -348,21 +348,21 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         private ColorLerp lerp;
         public bool holdFinal;
 
-        public void StartFade(Color Ri, int kTF, bool bqk)
+        public void StartFade(Color color, int duration, bool holdAtEnd)
         {
-            lerp.StartLerp(Ri, kTF);
+            lerp.StartLerp(color, duration);
             // remaining matches the lerp duration so both end on the same frame.
-            remaining = kTF;
-            holdFinal = bqk;
+            remaining = duration;
+            holdFinal = holdAtEnd;
         }
 
-        public void StartFade(Color q, Color color, int duration, bool fade)
+        public void StartFade(Color startColor, Color color, int duration, bool holdAtEnd)
         {
-            // Sets Current first so StartLerp takes q as its starting colour.
-            lerp.Current = q;
+            // Sets Current first so StartLerp takes startColor as its starting colour.
+            lerp.Current = startColor;
             lerp.StartLerp(color, duration);
             remaining = duration;
-            holdFinal = fade;
+            holdFinal = holdAtEnd;
         }
 
         //色を変える

@@ -22,7 +22,7 @@ public struct HermiteCurveEffect
 		this.HasStarted = false;
 	}
 
-	public void Start(Vector3 p1, Vector3 p2, int stageIndex, int enemyIndex, int partIndex)
+	public void Start(Vector3 start, Vector3 target, int stageIndex, int enemyIndex, int partIndex)
 	{
 		this.Life = 30;
 		this.Age = 0;
@@ -32,14 +32,14 @@ public struct HermiteCurveEffect
 		this.TargetIndex = partIndex;
 		this.HasStarted = true;
 		int sideSign = 1;
-		if (p1.X > p2.X)
+		if (start.X > target.X)
 		{
 			sideSign = -1;
 		}
 		this.ControlPoints[0] = new Vector3(0f, 0f, 0f);
-		this.ControlPoints[1] = p1;
+		this.ControlPoints[1] = start;
 		this.ControlPoints[2] = new Vector3((float)MainGame2.RandomUnit() * 1500f * -sideSign * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 2500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 1500f * MainGame2.ScreenScale);
-		this.ControlPoints[3] = p2;
+		this.ControlPoints[3] = target;
 		this.ControlPoints[4] = new Vector3((float)MainGame2.RandomUnit() * 500f * -sideSign * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale);
 		this.ControlPoints[5] = new Vector3(0f, 0f, 0f);
 		this.Offset = new Vector3((float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale);

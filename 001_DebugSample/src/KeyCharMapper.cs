@@ -31,7 +31,7 @@ public static class KeyCharMapper
         InitializeKeys();
     }
 
-    public static bool TryGetChar(Keys k, bool shift, out char result)
+    public static bool TryGetChar(Keys key, bool shift, out char result)
     {
         bool ret = false;
         // If the method returns false, result is still a space, so callers must check the return
@@ -41,15 +41,15 @@ public static class KeyCharMapper
         // Keys.A through Keys.Z have the same values as the uppercase ASCII letters, and
         // Keys.Space equals ' '. A cast therefore gives the character directly, and ToLower leaves
         // the space unchanged.
-        if ((Keys.A <= k && k <= Keys.Z) || k == Keys.Space)
+        if ((Keys.A <= key && key <= Keys.Z) || key == Keys.Space)
         {
-            result = shift ? (char)k : Char.ToLower((char)k);
+            result = shift ? (char)key : Char.ToLower((char)key);
             ret = true;
         }
         else
         {
             KeyCharEntry entry;
-            if (keyDict.TryGetValue(k, out entry))
+            if (keyDict.TryGetValue(key, out entry))
             {
                 // Without shift, every table entry gives its base character.
                 if (!shift)
@@ -112,15 +112,15 @@ public static class KeyCharMapper
     }
 
     /// <summary>
-    /// s must hold at least one character. Any characters after the second are ignored. Adding the
+    /// chars must hold at least one character. Any characters after the second are ignored. Adding the
     /// same key twice throws, because Dictionary.Add refuses duplicates.
     /// </summary>
-    private static void AddKeyDef(Keys k, string s)
+    private static void AddKeyDef(Keys key, string chars)
     {
-        char normalKey = s[0];
+        char normalKey = chars[0];
         char? shiftKey = null;
-        if (s.Length > 1)
-            shiftKey = s[1];
-        keyDict.Add(k, new KeyCharEntry(normalKey, shiftKey));
+        if (chars.Length > 1)
+            shiftKey = chars[1];
+        keyDict.Add(key, new KeyCharEntry(normalKey, shiftKey));
     }
 }

@@ -7,14 +7,14 @@ public struct LogEntry
     public int priority;
 
     /// <summary>
-    /// Arguments fill the fields in order: Score goes into timestamp and Kills into index.
+    /// Arguments fill the fields in order: threshold goes into timestamp and points into index.
     /// </summary>
-    public LogEntry(string Name, ulong Score, int Kills, string Difficulty, int Stage)
+    public LogEntry(string name, ulong threshold, int points, string difficulty, int stage)
     {
-        key = Name;
-        timestamp = Score;
-        index = Kills;
-        tag = Difficulty;
-        priority = Stage;
+        key = name;
+        timestamp = threshold;
+        index = points;
+        tag = difficulty;
+        priority = stage;
     }
 }

@@ -141,7 +141,7 @@ public sealed partial class MainGame2 : Game
 	[DllImport("user32.dll", EntryPoint = "SendMessage")]
 	private static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
-	protected override void Update(GameTime p)
+	protected override void Update(GameTime gameTime)
 	{
 		// UpdateCheckpoint is cleared at the start of every Update, before any pass runs.
 		MainGame2.UpdateCheckpoint = 0;
@@ -179,14 +179,14 @@ public sealed partial class MainGame2 : Game
 				}
 				for (int i = 0; i < passes; i++)
 				{
-					this.RunUpdatePass(p);
+					this.RunUpdatePass(gameTime);
 					// The tone curve is rebuilt inside every extra pass while StageFrames is 0, not once
 					// per frame.
 					if (MainGame2.StageFrames == 0)
 					{
 						MainGame2.DebugMenu.RenderToneCurve();
 					}
-					MainGame2.ScreenComponent.Update(p);
+					MainGame2.ScreenComponent.Update(gameTime);
 				}
 			}
 			// Sound comes back on whenever IsReplay is off, including debug-mode frames that ran the
@@ -195,7 +195,7 @@ public sealed partial class MainGame2 : Game
 			{
 				MainGame2.Audio.SoundEnabled = true;
 			}
-			this.RunUpdatePass(p);
+			this.RunUpdatePass(gameTime);
 			MainGame2.ModelViewer.Update();
 			MainGame2.UpdateEditor(base.Window);
 		}
@@ -203,7 +203,7 @@ public sealed partial class MainGame2 : Game
 		{
 			// Exit is requested here, and base.Update is called only on this branch.
 			base.Exit();
-			base.Update(p);
+			base.Update(gameTime);
 		}
 	}
 
@@ -383,7 +383,7 @@ public sealed partial class MainGame2 : Game
 		}
 	}
 
-	protected override void Draw(GameTime p)
+	protected override void Draw(GameTime gameTime)
 	{
 		// The tone curve is refreshed every frame unless the phase is NONE and ToneCurveRendered is set.
 		if (MainGame2.CurrentPhase != GameScene.LAUNCH || !MainGame2.ToneCurveRendered)
@@ -497,7 +497,7 @@ public sealed partial class MainGame2 : Game
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
 				MainGame2.FixedViewBulletDebris.Draw(false);
 				MainGame2.FixedViewEnemyDebris.Draw(false);
-				MainGame2.EffectLayers.Draw(p, true);
+				MainGame2.EffectLayers.Draw(gameTime, true);
 				MainGame2.DebugLines.DrawPrimaryGrid();
 				MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
 				MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Opaque;
@@ -519,7 +519,7 @@ public sealed partial class MainGame2 : Game
 					MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 					MainGame2.FixedViewBulletDebris.Draw(false);
 					MainGame2.FixedViewEnemyDebris.Draw(false);
-					MainGame2.EffectLayers.Draw(p, true);
+					MainGame2.EffectLayers.Draw(gameTime, true);
 					MainGame2.DebugLines.DrawPrimaryGrid();
 					MainGame2.EnemyRig.DrawActors(StringResolver.DecodeString(1182624773), true);
 					MainGame2.PlayerCraft.Draw(StringResolver.DecodeString(1182624773));
@@ -545,7 +545,7 @@ public sealed partial class MainGame2 : Game
 				MainGame2.BulletDebris.Draw(false);
 				MainGame2.EnemyDebris.Draw(false);
 			}
-			MainGame2.EffectLayers.Draw(p, false);
+			MainGame2.EffectLayers.Draw(gameTime, false);
 			MainGame2.GraphicsManager.GraphicsDevice.BlendState = BlendState.Additive;
 			MainGame2.GraphicsManager.GraphicsDevice.DepthStencilState = MainGame2.DepthReadOnlyState;
 			MainGame2.EnemyRig.DrawHitGlows(false);
@@ -628,7 +628,7 @@ public sealed partial class MainGame2 : Game
 		{
 			MainGame2.DrawDebugStats();
 		}
-		base.Draw(p);
+		base.Draw(gameTime);
 	}
 
 	protected override void Initialize()
@@ -1811,7 +1811,7 @@ public sealed partial class MainGame2 : Game
 
 	public static bool abi = false;
 
-	public static EditMode CurrentEditMode = (EditMode)2;
+	public static EditMode CurrentEditMode = EditMode.Edit;
 
 	public static bool abk = false;
 

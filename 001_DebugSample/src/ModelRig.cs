@@ -127,7 +127,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         /// </summary>
         public void DrawActorSpheres(bool background)
         {
-            if (!MainGame2.ShowCollision || MainGame2.CurrentPhase == 0)
+            if (!MainGame2.ShowCollision || MainGame2.CurrentPhase == GameScene.LAUNCH)
             {
                 return;
             }

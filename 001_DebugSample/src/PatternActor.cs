@@ -245,7 +245,7 @@ public sealed class PatternActor
             Orientation = Matrix.CreateFromQuaternion(MainGame2.TempQuaternion);
             Orientation *= Matrix.CreateRotationY(MathHelper.ToRadians(90.0f));
 
-            if (MainGame2.CurrentStage == 0)
+            if (MainGame2.CurrentStage == LevelId.TITLE)
             {
                 Position = new Vector3(100.0f, 0.0f, 0.0f);
                 Orientation = Matrix.CreateRotationY(MathHelper.ToRadians(0.0f));

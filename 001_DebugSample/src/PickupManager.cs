@@ -123,13 +123,13 @@ using System;
         public void MovePickup(SpriteFrame pickup)
         {
             MainGame2.UpdateCheckpoint = 0x1f;
-            double a = Math.Sqrt((double)(((MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X) * (MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X)) + ((MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y) * (MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y))));
-            if (a == 0.0)
+            double distance = Math.Sqrt((double)(((MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X) * (MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X)) + ((MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y) * (MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y))));
+            if (distance == 0.0)
             {
-                a = 1.0;
+                distance = 1.0;
             }
-            pickup.Scale.X = (((MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X) / ((float)a)) * 4f) * MainGame2.ScreenScale;
-            pickup.Scale.Y = (((MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y) / ((float)a)) * 4f) * MainGame2.ScreenScale;
+            pickup.Scale.X = (((MainGame2.PlayerCraft.screenPoint.X - pickup.Origin.X) / ((float)distance)) * 4f) * MainGame2.ScreenScale;
+            pickup.Scale.Y = (((MainGame2.PlayerCraft.screenPoint.Y - pickup.Origin.Y) / ((float)distance)) * 4f) * MainGame2.ScreenScale;
             pickup.FrameX--;
             pickup.Origin.X += pickup.Scale.X;
             pickup.Origin.Y += pickup.Scale.Y;

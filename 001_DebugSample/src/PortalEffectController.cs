@@ -110,13 +110,13 @@ public sealed class SegmentPool
     /// <summary>
     /// This only raises maxLevel on active kind-1 segments and never lowers it.
     /// </summary>
-    public void ApplyLevelCap(int i)
+    public void ApplyLevelCap(int level)
     {
         for (int x = 0; x < 120; x++)
         {
-            if (segments[x].active > 0 && segments[x].kind == 1 && segments[x].maxLevel < i)
+            if (segments[x].active > 0 && segments[x].kind == 1 && segments[x].maxLevel < level)
             {
-                segments[x].maxLevel = i;
+                segments[x].maxLevel = level;
             }
         }
     }
@@ -406,22 +406,22 @@ public sealed class PostProcessor : DrawableGameComponent
 		}
         spriteBatch.End();
     } 
-	public void RenderPass(Microsoft.Xna.Framework.Graphics.Texture2D texture, RenderTarget2D renderTarget, Effect effect, PassLevel ff)
+	public void RenderPass(Microsoft.Xna.Framework.Graphics.Texture2D texture, RenderTarget2D renderTarget, Effect effect, PassLevel passLevel)
 	{
 		GraphicsDevice.SetRenderTarget(renderTarget);
-		DrawQuad(texture, renderTarget.Width,renderTarget.Height, effect, ff);
+		DrawQuad(texture, renderTarget.Width,renderTarget.Height, effect, passLevel);
 	}
-	private void DrawQuad(Microsoft.Xna.Framework.Graphics.Texture2D texture, RenderTarget2D renderTarget, Effect effect, PassLevel ff)
+	private void DrawQuad(Microsoft.Xna.Framework.Graphics.Texture2D texture, RenderTarget2D renderTarget, Effect effect, PassLevel passLevel)
 	{
-		RenderPass(texture, renderTarget, effect, ff);
+		RenderPass(texture, renderTarget, effect, passLevel);
 	}
-	public void DrawQuad(Microsoft.Xna.Framework.Graphics.Texture2D texture, int width, int height, Effect effect, PassLevel ff)
+	public void DrawQuad(Microsoft.Xna.Framework.Graphics.Texture2D texture, int width, int height, Effect effect, PassLevel passLevel)
     {
 		// PassLevel values are compared by their order here, so a pass whose level is above the
 		// chosen quality draws its texture as a plain copy with no effect. With the default of
 		// Combine every pass runs its shader. With Blur, the two blur passes and the combine pass
 		// only copy.
-		if (effectToUse < ff) { effect = null; }
+		if (effectToUse < passLevel) { effect = null; }
 		spriteBatch.Begin(SpriteSortMode.Deferred,BlendState.Opaque,null,null,null,effect);
         spriteBatch.Draw(texture, new Microsoft.Xna.Framework.Rectangle(0, 0, width, height), Microsoft.Xna.Framework.Color.White);
         spriteBatch.End();

@@ -104,9 +104,9 @@ public abstract class PrimitiveMesh : IDisposable
     /// <summary>
     /// Frees the buffers and the effect the mesh uses.
     /// </summary>
-    protected virtual void Dispose2(bool g)
+    protected virtual void Dispose2(bool disposing)
     {
-        if (g)
+        if (disposing)
         {
             if (vertexBuffer != null) vertexBuffer.Dispose();
             if (indexBuffer != null) indexBuffer.Dispose();
@@ -132,9 +132,9 @@ public abstract class PrimitiveMesh : IDisposable
             pass.Apply();
             // Three indices make one triangle; 14 indices draw 4 triangles and leave the last two
             // unused.
-            int init = indices.Count / 3;
+            int primitiveCount = indices.Count / 3;
             device.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0,
-                                         vertices.Count, 0, init);
+                                         vertices.Count, 0, primitiveCount);
         }
 
     }

@@ -20,12 +20,12 @@ public struct QuaternionTween
         this.StepFactor = 0f;
     }
 
-    public void Begin(Quaternion nextRotatio, int rot_count)
+    public void Begin(Quaternion nextRotation, int duration)
     {
         this.StartValue = this.Current;
-        this.EndValue = nextRotatio;
+        this.EndValue = nextRotation;
         this.ElapsedFrames = 0;
-        this.Duration = rot_count;
+        this.Duration = duration;
         if (this.Duration > 0)
         {
             this.StepFactor = 1f / this.Duration;

@@ -220,23 +220,23 @@ public sealed class SceneRenderer : DrawableGameComponent
 		GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 		MainGame2.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 		float rotation = 0f;
-		for (int e = 0; e < 150; e++)
+		for (int enemyIndex = 0; enemyIndex < 150; enemyIndex++)
 		{
 			// Written as negated comparisons, so a NaN coordinate or depth passes. Type 27 is
 			// skipped, type 34 needs ajt >= 2, and the mark must lie within 100 scaled pixels of
 			// the screen.
-			if (MainGame2.EnemyRig.Particles[e].AnimationIndex != 27 && MainGame2.EnemyRig.Particles[e].Clock.Phase > 0 && MainGame2.EnemyRig.Particles[e].IsLooping && !(MainGame2.EnemyRig.Particles[e].RootPosition.Z >= 0f) && !(MainGame2.EnemyRig.Particles[e].Interpolation >= MainGame2.StageInfo.dataXml[MainGame2.EnemyRig.Particles[e].AnimationIndex, 1]) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X >= MainGame2.ScreenWidth + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X <= -100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y >= MainGame2.ScreenHeight + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y <= -100f * MainGame2.ScreenScale) && (MainGame2.EnemyRig.Particles[e].AnimationIndex != 34 || MainGame2.ajt >= 2))
+			if (MainGame2.EnemyRig.Particles[enemyIndex].AnimationIndex != 27 && MainGame2.EnemyRig.Particles[enemyIndex].Clock.Phase > 0 && MainGame2.EnemyRig.Particles[enemyIndex].IsLooping && !(MainGame2.EnemyRig.Particles[enemyIndex].RootPosition.Z >= 0f) && !(MainGame2.EnemyRig.Particles[enemyIndex].Interpolation >= MainGame2.StageInfo.dataXml[MainGame2.EnemyRig.Particles[enemyIndex].AnimationIndex, 1]) && !(MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.X >= MainGame2.ScreenWidth + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.X <= -100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.Y >= MainGame2.ScreenHeight + 100f * MainGame2.ScreenScale) && !(MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.Y <= -100f * MainGame2.ScreenScale) && (MainGame2.EnemyRig.Particles[enemyIndex].AnimationIndex != 34 || MainGame2.ajt >= 2))
 			{
 				float scaleFactor = 1f;
 				// rotation is changed before the inner mark is drawn, so when IsHidden is set both
 				// marks spin, in opposite directions.
 				rotation = (float)Math.PI / 4f;
-				if (MainGame2.EnemyRig.Particles[e].Bones[0].IsHidden)
+				if (MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].IsHidden)
 				{
 					rotation += MainGame2.UpdateCount * 0.03f;
-					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X, MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y), MainGame2.SpriteAtlas.SourceRectangle(20), Color.White, 0f - rotation, new Vector2(128f, 128f), scaleFactor * 0.7f, SpriteEffects.None, 1f);
+					MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.X, MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.Y), MainGame2.SpriteAtlas.SourceRectangle(20), Color.White, 0f - rotation, new Vector2(128f, 128f), scaleFactor * 0.7f, SpriteEffects.None, 1f);
 				}
-				MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.EnemyRig.Particles[e].Bones[0].Direction.X, MainGame2.EnemyRig.Particles[e].Bones[0].Direction.Y), MainGame2.SpriteAtlas.SourceRectangle(20), Color.White, rotation, new Vector2(128f, 128f), scaleFactor * 0.6f, SpriteEffects.None, 1f);
+				MainGame2.ScreenComponent.RenderScreenPixels(MainGame2.SpriteAtlas.Texture, new Vector2(MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.X, MainGame2.EnemyRig.Particles[enemyIndex].Bones[0].Direction.Y), MainGame2.SpriteAtlas.SourceRectangle(20), Color.White, rotation, new Vector2(128f, 128f), scaleFactor * 0.6f, SpriteEffects.None, 1f);
 			}
 		}
 		if (MainGame2.RunState.LaserCharge > 0)

@@ -12,11 +12,11 @@ public struct ScoreEntry : IComparable
     /// <summary>
     /// Constructor
     /// </summary>
-    public ScoreEntry(int s, string n, string v)
+    public ScoreEntry(int score, string name, string label)
     {
-        Score = s;
-        Name = n;
-        Label = v;
+        Score = score;
+        Name = name;
+        Label = label;
     }
 
     /// <summary>

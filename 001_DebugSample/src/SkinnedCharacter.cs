@@ -280,12 +280,12 @@ public sealed class SkinnedCharacter
     }
 
     /// <summary>
-    /// Tests point P0 against the capsule from sphere id's center to CapsuleTargetPosNow, with both
+    /// Tests point against the capsule from sphere id's center to CapsuleTargetPosNow, with both
     /// radii summed. UpdateSpheres must have run this frame.
     /// </summary>
-    public bool CollidesWith(int id, Vector3 P0, float r)
+    public bool CollidesWith(int id, Vector3 point, float radius)
     {
-        return MainGame2.CapsuleIntersects(P0, this.BoundingSpheres[id].Center, this.Spheres[id].CapsuleTargetPosNow, this.BoundingSpheres[id].Radius + r);
+        return MainGame2.CapsuleIntersects(point, this.BoundingSpheres[id].Center, this.Spheres[id].CapsuleTargetPosNow, this.BoundingSpheres[id].Radius + radius);
     }
 
     /// <summary>
@@ -323,7 +323,7 @@ public sealed class SkinnedCharacter
     /// Debug wireframe: type 0 is a sphere, 1 a capsule, 2 a box from Size and Rot, and a negative
     /// state hides the volume. Ends on CullCounterClockwise rather than the previous state.
     /// </summary>
-    public void DrawCollisionSpheres(Matrix bbox_world_mtx, Matrix bbox_default_mtx)
+    public void DrawCollisionSpheres(Matrix view, Matrix projection)
     {
         MainGame2.GraphicsManager.GraphicsDevice.RasterizerState = MainGame2.WireframeState;
         int i = 0;
@@ -337,7 +337,7 @@ public sealed class SkinnedCharacter
                 Matrix sphereWorld = (Matrix.CreateScale(sphere.Radius * 2f) * Matrix.CreateTranslation(sphere.Center));
                 if (this.Spheres[i].state >= 0)
                 {
-                    MainGame2.DebugSphere.Draw(sphereWorld, bbox_world_mtx, bbox_default_mtx, bbox_disp_color);
+                    MainGame2.DebugSphere.Draw(sphereWorld, view, projection, bbox_disp_color);
                 }
             }
             if ((this.Spheres[i].CollisionType == 1) && (this.Spheres[i].state >= 0))

@@ -318,11 +318,11 @@ public sealed class StageData
     /// <summary>
     /// Fetches a cell of Layouts for easier reading
     /// </summary>
-    public int GetCell(int stageNum, int rowNum, int num)
+    public int GetCell(int stageNum, int rowNum, int column)
     {
-        // No bounds check: stageNum must be 0 to 36, rowNum below GetRowCount(stageNum), and num 0
+        // No bounds check: stageNum must be 0 to 36, rowNum below GetRowCount(stageNum), and column 0
         // to 3, or an IndexOutOfRangeException is thrown.
-        return Layouts[stageNum][rowNum, num];
+        return Layouts[stageNum][rowNum, column];
     }
 
     /// <summary>
@@ -343,10 +343,10 @@ public sealed class StageData
         return Layouts[stageNum].GetLength(0);
     }
 
-    public bool IsTierOne(int i)
+    public bool IsTierOne(int kind)
     {
         // Bounds are inclusive; 0 falls in neither tier.
-        if (1 <= i && i <= 3)
+        if (1 <= kind && kind <= 3)
             return true;
         return false;
     }
@@ -354,9 +354,9 @@ public sealed class StageData
     /// <summary>
     /// Kinds that shoot back only while FrameState.OverdriveFrame is above 0 (BulletManager.FireAtEnemy).
     /// </summary>
-    public bool IsConditionalShooter(int i)
+    public bool IsConditionalShooter(int kind)
     {
-        if (4 <= i && i <= 8)
+        if (4 <= kind && kind <= 8)
             return true;
         return false;
     }
@@ -364,84 +364,84 @@ public sealed class StageData
     /// <summary>
     /// Kinds after tier one that always shoot back (BulletManager.FireAtEnemy).
     /// </summary>
-    public bool IsAlwaysShooter(int i)
+    public bool IsAlwaysShooter(int kind)
     {
-        if (11 <= i && i <= 23)
+        if (11 <= kind && kind <= 23)
             return true;
         return false;
     }
 
-    public bool IsTierTwo(int i)
+    public bool IsTierTwo(int kind)
     {
-        if (4 <= i && i <= 8)
+        if (4 <= kind && kind <= 8)
             return true;
         return false;
     }
 
-    public bool IsBonusTarget(int i)
+    public bool IsBonusTarget(int kind)
     {
-        if (i == 9 || i == 10 || i == 28)
+        if (kind == 9 || kind == 10 || kind == 28)
             return true;
         return false;
     }
 
-    public bool IsStandardTarget(int i)
+    public bool IsStandardTarget(int kind)
     {
         // Covers 11 to 23 and every value from 25 up with no upper limit; 24 is the only value of
         // 11 or more left out. It overlaps IsMidTarget and the single-value checks, so one value
         // can pass several of these tests.
-        if ((11 <= i && i <= 23) || (25 <= i))
+        if ((11 <= kind && kind <= 23) || (25 <= kind))
             return true;
         return false;
     }
 
-    public bool IsMidTarget(int i)
+    public bool IsMidTarget(int kind)
     {
-        if (14 <= i && i <= 16)
+        if (14 <= kind && kind <= 16)
             return true;
         return false;
     }
 
-    public bool IsTargetEighteen(int i)
+    public bool IsTargetEighteen(int kind)
     {
-        // A one-value range, the same test as i == 18.
-        if (18 <= i && i <= 18)
+        // A one-value range, the same test as kind == 18.
+        if (18 <= kind && kind <= 18)
             return true;
         return false;
     }
 
-    public bool IsTargetSeventeen(int i)
+    public bool IsTargetSeventeen(int kind)
     {
-        if (17 <= i && i <= 17)
+        if (17 <= kind && kind <= 17)
             return true;
         return false;
     }
 
-    public bool IsTargetNineteen(int i)
+    public bool IsTargetNineteen(int kind)
     {
-        if (19 <= i && i <= 19)
+        if (19 <= kind && kind <= 19)
             return true;
         return false;
     }
 
-    public bool IsLateStage(int i)
+    public bool IsLateStage(int kind)
     {
-        if (29 <= i && i <= 36)
+        if (29 <= kind && kind <= 36)
             return true;
         return false;
     }
 
-    public bool IsSpecialTwentyFive(int i)
+    public bool IsSpecialTwentyFive(int kind)
     {
-        if (i == 25)
+        if (kind == 25)
             return true;
         return false;
     }
 
-    public bool IsSpecialGroup(int i)
+    public bool IsSpecialGroup(int kind)
     {
         // True for 7, 9, 10, 28 and 29 to 36.
-        if (IsLateStage(i) || IsBonusTarget(i) || i==7)
+        if (IsLateStage(kind) || IsBonusTarget(kind) || kind==7)
             return true;
         return false;
     }
@@ -467,52 +467,52 @@ public sealed class StageData
         }
     }
 
-    public bool IsSpawnAllowed(int i, int e)
+    public bool IsSpawnAllowed(int pattern, int shotIndex)
     {
-        // Each case rejects a fixed share of e in a repeating cycle. Allowed shares: case 1 two in
+        // Each case rejects a fixed share of shotIndex in a repeating cycle. Allowed shares: case 1 two in
         // three, 2 two in four, 3 two in five, 4 three in four, 5 three in five, 6 three in six, 7
-        // four in five, 8 four in six, 9 five in six, 10 five in seven. Any other i always passes.
-        // A negative e gives a remainder of zero or below, which none of these tests reject.
-        switch (i)
+        // four in five, 8 four in six, 9 five in six, 10 five in seven. Any other pattern always passes.
+        // A negative shotIndex gives a remainder of zero or below, which none of these tests reject.
+        switch (pattern)
         {
             case 1:
-                if (e % 3 == 2)
+                if (shotIndex % 3 == 2)
                     return false;
                 break;
             case 2:
-                if (e % 4 >= 2)
+                if (shotIndex % 4 >= 2)
                     return false;
                 break;
             case 3:
-                if (e % 5 >= 2)
+                if (shotIndex % 5 >= 2)
                     return false;
                 break;
             case 4:
-                if (e % 4 == 3)
+                if (shotIndex % 4 == 3)
                     return false;
                 break;
             case 5:
-                if (e % 5 >= 3)
+                if (shotIndex % 5 >= 3)
                     return false;
                 break;
             case 6:
-                if (e % 6 >= 3)
+                if (shotIndex % 6 >= 3)
                     return false;
                 break;
             case 7:
-                if (e % 5 == 4)
+                if (shotIndex % 5 == 4)
                     return false;
                 break;
             case 8:
-                if (e % 6 >= 4)
+                if (shotIndex % 6 >= 4)
                     return false;
                 break;
             case 9:
-                if (e % 6 == 5)
+                if (shotIndex % 6 == 5)
                     return false;
                 break;
             case 10:
-                if (e % 7 >= 5)
+                if (shotIndex % 7 >= 5)
                     return false;
                 break;
         }

@@ -20,12 +20,12 @@ public struct Vector3Tween
         this.StepFactor = 0f;
     }
 
-    public void Begin(Vector3 nextPosition, int move_count)
+    public void Begin(Vector3 nextPosition, int duration)
     {
         this.StartValue = this.Current;
         this.EndValue = nextPosition;
         this.ElapsedFrames = 0;
-        this.Duration = move_count;
+        this.Duration = duration;
         // With a count of zero or less, Advance never changes Current.
         if (this.Duration > 0)
         {

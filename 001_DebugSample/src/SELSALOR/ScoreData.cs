@@ -28,9 +28,9 @@ namespace SELSALOR
         /// Equal scores return 0, so ties may sort in any order. Any other type of object fails the
         /// cast.
         /// </summary>
-        public int CompareTo(object x)
+        public int CompareTo(object obj)
         {
-            Scoredata other = (Scoredata)x;
+            Scoredata other = (Scoredata)obj;
  
             return other.score.CompareTo(this.score); //スコアの高い順に並び替え
         
