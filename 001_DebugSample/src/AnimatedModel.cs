@@ -459,7 +459,7 @@ using System.Runtime.CompilerServices;
             }
             this.Spheres[this.Spheres.Length - 1].Radius = 1f;
             this.Spheres[this.Spheres.Length - 1].CollisionType = 0;
-            this.Spheres[this.Spheres.Length - 1].Offset = new Vector3(0f, 0f, 0f);
+            this.Spheres[this.Spheres.Length - 1].Offset = Vector3.Zero;
         }
 
         /// <summary>

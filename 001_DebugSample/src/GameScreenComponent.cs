@@ -474,7 +474,7 @@ public sealed partial class GameScreenComponent : DrawableGameComponent
 
     private int textSizeB = 25;
 
-    public Vector2 ShakeVector = new Vector2(0f, 0f);
+    public Vector2 ShakeVector = Vector2.Zero;
 
     private char[] text001 = StringResolver.DecodeString(1182625560).ToCharArray();
 

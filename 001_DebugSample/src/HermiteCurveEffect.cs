@@ -36,12 +36,12 @@ public struct HermiteCurveEffect
 		{
 			sideSign = -1;
 		}
-		this.ControlPoints[0] = new Vector3(0f, 0f, 0f);
+		this.ControlPoints[0] = Vector3.Zero;
 		this.ControlPoints[1] = start;
 		this.ControlPoints[2] = new Vector3((float)MainGame2.RandomUnit() * 1500f * -sideSign * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 2500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 1500f * MainGame2.ScreenScale);
 		this.ControlPoints[3] = target;
 		this.ControlPoints[4] = new Vector3((float)MainGame2.RandomUnit() * 500f * -sideSign * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 500f * MainGame2.ScreenScale);
-		this.ControlPoints[5] = new Vector3(0f, 0f, 0f);
+		this.ControlPoints[5] = Vector3.Zero;
 		this.Offset = new Vector3((float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale, (float)MainGame2.RandomSigned() * 50f * MainGame2.ScreenScale);
 	}
 

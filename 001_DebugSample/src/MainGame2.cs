@@ -3294,13 +3294,13 @@ public sealed partial class MainGame2 : Game
 
 		public float ehn = 0.01f;
 
-		public Vector3 eho = new Vector3(0f, 0f, 0f);
+		public Vector3 eho = Vector3.Zero;
 
-		public Vector3 ehp = new Vector3(0f, 0f, 0f);
+		public Vector3 ehp = Vector3.Zero;
 
-		public Vector3 ehq = new Vector3(0f, 0f, 0f);
+		public Vector3 ehq = Vector3.Zero;
 
-		public Vector3 ehr = new Vector3(0f, 0f, 0f);
+		public Vector3 ehr = Vector3.Zero;
 
 		public Matrix ehs = Matrix.Identity;
 
@@ -3354,11 +3354,11 @@ public sealed partial class MainGame2 : Game
 
 		public Vector3 eij = Vector3.Zero;
 
-		public Vector3 EyePosition = new Vector3(0f, 0f, 0f);
+		public Vector3 EyePosition = Vector3.Zero;
 
-		public Vector3 SpaceCenter = new Vector3(0f, 0f, 0f);
+		public Vector3 SpaceCenter = Vector3.Zero;
 
-		public Vector3 UpVector = new Vector3(0f, 0f, 0f);
+		public Vector3 UpVector = Vector3.Zero;
 
 		public Vector3 PortalCorner1 = new Vector3(-1f, -1f, 0f);
 
