@@ -221,7 +221,7 @@ using Microsoft.Xna.Framework.Graphics.PackedVector;
         /// </summary>
         public void Draw(GameTime gameTime, bool mainPass)
         {
-            if (!(mainPass))
+            if (!mainPass)
             {
                 shockLayer.DrawParticles(gameTime);
             }
