@@ -387,7 +387,7 @@ public sealed partial class MainGame2
 	/// The player's weapons, from the play buttons: the shot button fires a spread of three
 	/// every 6 frames held; the laser button charges LaserCharge up to 25 (the laser grows with it) and
 	/// fires every 3 frames held, and letting go drops the charge; holding the overdrive button
-	/// 21 frames with a full gauge (OverdriveGauge, the frames the gauge takes to empty on screen) starts an
+	/// 21 frames with a full gauge (OverdriveGauge at 10000) starts an
 	/// overdrive: OverdriveFrame counts up, a charge shot leaves every 10 frames, and it ends 10 frames
 	/// after its ring is full. Nothing fires while the craft is down or held.
 	/// </summary>
